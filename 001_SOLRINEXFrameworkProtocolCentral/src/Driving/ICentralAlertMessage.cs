@@ -1,0 +1,18 @@
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto;
+using SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.Data;
+using SOLRINEX.Framework.Protocol.Central.Interface.Message;
+using SOLRINEX.Utilities.Attributes;
+
+namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving
+{
+    /// <summary>
+    /// Public contract for central alert messages; its payload is the concrete CentralAlert type,
+    /// not an interface, so implementers cannot swap in another shape.
+    /// </summary>
+    [PublicAPI]
+    public interface ICentralAlertMessage : ICentralMessage
+    {
+        CentralAlert Data { get; }
+    }
+}

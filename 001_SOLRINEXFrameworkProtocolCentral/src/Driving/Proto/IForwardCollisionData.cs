@@ -1,0 +1,10 @@
+namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto
+{
+    public interface IForwardCollisionData : IMobilEyeEventData
+    {
+        /// <summary>
+        /// Speed reported with the MobilEye event, in km/h; a byte holds 0 to 255.
+        /// </summary>
+        byte MESpeedKmh { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using System; using System.Collections.Generic; using System.ComponentModel; using System.Diagnostics; using System.Diagnostics.CodeAnalysis; using System.Linq; using System.Net; using System.Runtime.Serialization; using System.Text.RegularExpressions; using System.Xml; using System.Xml.Serialization; using SOLRINEX.Framework; using SOLRINEX.Framework.Protocol.Base; using SOLRINEX.Framework.Protocol.Base.Protobuf; using System.Diagnostics.Contracts;namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.Data{[ProtoContract] public class TripEndInternalsData {
+ /// <summary>
+ /// EndTimeout is hidden from XML and travels there as text through EndTimeoutString. The binary
+ /// format carries it directly under tag 2.
+ /// </summary>
+ [ProtoMember(1)]public int Code {get;set;}[ProtoMember(2), XmlIgnore]public TimeSpan EndTimeout {get;set;}[ProtoMember(3)]public int CurrentVoltage {get;set;}[ProtoMember(4)]public int MaxVoltage {get;set;}[ProtoMember(5)]public int Strength {get;set;}[ProtoMember(6)]public int ValidGPSSampleCount {get;set;}
+ /// <summary>
+ /// This property round-trips through TimeSpan.ToString and TimeSpan.Parse, so 90 seconds is
+ /// written as "00:01:30". A malformed or null attribute throws while XML is being read.
+ /// IgnoreDataMember keeps this copy out of data-contract serialization. Equals(object) below needs
+ /// the exact type, so a subclass never compares equal.
+ /// </summary>
+ [XmlAttribute("EndTimeout")]
+ [IgnoreDataMember]public string EndTimeoutString { get { return EndTimeout.ToString(); } set { EndTimeout = TimeSpan.Parse(value); } }public bool Equals(TripEndInternalsData other){if (ReferenceEquals(null, other)) { return false; }if (ReferenceEquals(this, other)) { return true; }return other.Code == Code && other.EndTimeout.Equals(EndTimeout) && other.CurrentVoltage == CurrentVoltage && other.MaxVoltage == MaxVoltage && other.Strength == Strength && other.ValidGPSSampleCount == ValidGPSSampleCount;}public override bool Equals(object obj){if (ReferenceEquals(null, obj)) { return false; }if (ReferenceEquals(this, obj)) { return true; }if (obj.GetType() != typeof (TripEndInternalsData)) { return false; }return Equals((TripEndInternalsData) obj);}public override int GetHashCode(){unchecked{var result = Code;result = (result * 397) ^ EndTimeout.GetHashCode();result = (result * 397) ^ CurrentVoltage;result = (result * 397) ^ MaxVoltage;result = (result * 397) ^ Strength;result = (result * 397) ^ ValidGPSSampleCount;return result;}}public override string ToString(){Contract.Ensures(Contract.Result<string>() != null);var result = String.Format("Code: {0}, EndTimeout: {1}, CurrentVoltage: {2}, MaxVoltage: {3}, Strength: {4}, ValidGPSSampleCount: {5}" , Code, EndTimeout, CurrentVoltage, MaxVoltage, Strength, ValidGPSSampleCount);return result;}}}

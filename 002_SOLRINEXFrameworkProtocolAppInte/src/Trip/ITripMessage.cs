@@ -1,0 +1,14 @@
+using System;
+using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs;
+
+namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Trip
+{
+    /// <summary>
+    /// Base for trip start and end reports with the unit sequence number and position.
+    /// </summary>
+    public interface ITripMessage : IBaseUnitSessionMessage
+    {
+        UInt16 UnitSN { get; }
+        IGPSInfo GPS { get; }
+    }
+}

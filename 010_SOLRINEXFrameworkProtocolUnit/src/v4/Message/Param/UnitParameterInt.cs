@@ -1,0 +1,107 @@
+using System;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+using SOLRINEX.Framework.Protocol.Unit.Message.Param;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
+{
+    /// <summary>
+    /// Four-byte unit parameter sent big-endian on the wire.
+    /// </summary>
+    public class UnitParameterInt : BaseUnitParameter
+    {
+        #region Constants
+
+        private const short SIZE = 4;
+
+        /// <summary>
+        /// By default the upper bound is uint.MaxValue, though the values checked below are signed
+        /// ints.
+        /// </summary>
+        public UnitParameterInt(string sName, int iStartAddress, bool bWritable) : 
+            this(sName, iStartAddress, bWritable, 0, uint.MaxValue)
+        {
+            
+        }
+
+        public UnitParameterInt(string sName, int iStartAddress,
+            bool bWritable, uint iMinValue, uint iMaxValue)
+            : base(sName, iStartAddress, SIZE, bWritable, iMinValue,
+            iMaxValue, ParameterSecurityLevel.Install)
+        {
+        }
+
+        #endregion
+
+        public override ParameterType ParamType
+        {
+            get { return ParameterType.INT; }
+        }
+
+        #region IBaseUnitParameter Members
+
+        /// <summary>
+        /// Accepts a raw buffer, an int, or text that parses as an int; null is rejected.
+        /// </summary>
+        public override bool IsValid(object value)
+        {
+            bool bValid = false;
+            if (value == null)
+                bValid = false;
+            else if (value is byte[])
+            {
+                // Read in machine byte order, while ToBuffer writes the reversed order.
+                int iVal = BitConverter.ToInt32((byte[])value, 0);
+                bValid = iVal >= MinValue && iVal <= MaxValue;
+            }
+            else if (value is int)
+            {
+                int iVal = (int)value;
+                bValid = iVal >= MinValue && iVal <= MaxValue;
+            }
+            else
+            {
+                int iVal;
+                // A value that does not fit in an int fails TryParse and is reported as invalid.
+                if (int.TryParse(value.ToString(), out iVal))
+                {
+                    bValid = iVal >= MinValue && iVal <= MaxValue;
+                }
+            }
+
+            return bValid;
+        }
+
+
+        /// <summary>
+        /// Converts the value to four bytes, most significant first.
+        /// </summary>
+        public override byte[] ToBuffer(object oValue)
+        {
+            byte[] bytarValue;
+            if (oValue == null)
+                bytarValue = null;
+            else if (oValue is byte[])
+                bytarValue = (byte[])oValue;
+            else if (oValue is int)
+            {
+                byte[] bytarTmp = BitConverter.GetBytes((int)oValue);
+                // BitConverter gives machine order, little-endian on x86, so reversing puts it
+                // most significant first; for example, 1 becomes 00 00 00 01.
+                Array.Reverse(bytarTmp);
+                bytarValue = bytarTmp;
+            }
+            else
+            {
+                // int.Parse throws on text that is not an int.
+                int iVal = int.Parse(oValue.ToString());
+                byte[] bytarTmp = BitConverter.GetBytes(iVal);
+                Array.Reverse(bytarTmp);
+                bytarValue = bytarTmp;
+            }
+            return bytarValue;
+        }
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Param;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v5.v5345
+{
+    public class UnitParameters : v5344.UnitParameters
+    {
+        internal UnitParameters(int iReadAddrStart, int iReadAddrEnd)
+            : base(iReadAddrStart, iReadAddrEnd)
+        {
+        }
+    }
+}

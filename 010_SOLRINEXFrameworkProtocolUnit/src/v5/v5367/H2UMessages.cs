@@ -1,0 +1,19 @@
+using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2UMessages;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v5.v5367
+{
+    /// <summary>
+    /// Adds nothing new for this version; all host-to-unit commands come from v5364.
+    /// </summary>
+    class H2UMessages : v5364.H2UMessages
+    {
+        internal H2UMessages(IUnitParameters unitParameters)
+            : base(unitParameters)
+        {
+            // All commands that are active for given version must be added here.
+        }
+    }
+}

@@ -1,0 +1,117 @@
+using System;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2UMessages;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v5.v5375
+{
+    /// <summary>
+    /// First version with the reliable write, calibration and reset commands. Every later version
+    /// inherits them.
+    /// </summary>
+    class H2UMessages : v5371.H2UMessages
+    {
+        internal H2UMessages(IUnitParameters unitParameters)
+            : base(unitParameters)
+        {
+            // All commands that are active for given version must be added here.
+            AddCommand(Messages.ReliableWrite);
+            AddCommand(Messages.ReliableCalib3DStart);
+            AddCommand(Messages.ReliableCalibUnit);
+            AddCommand(Messages.ReliableResetBuffer);
+            AddCommand(Messages.ReliableWdtReset);
+        }
+
+        /// <summary>
+        /// Each reliable command is checked before the base, so it takes priority over any older
+        /// command with the same id.
+        /// </summary>
+        public override IBaseMessage GetMessageByCommandName(string sCommandName, uint uiUnitId, params object[] msgParams)
+        {
+            var cmdId = GetCommandId(sCommandName, uiUnitId);
+
+            if (cmdId == Messages.ReliableWrite.Command.Id)
+            {
+                // Expects msgParams in this order: parameter name (string), value,
+                // reload-from-flash flag (bool). A wrong type or a shorter array throws.
+                return WriteMessageByParamName(uiUnitId, (String)msgParams[0], msgParams[1], (bool)msgParams[2]);
+            }
+
+            if (cmdId == Messages.ReliableCalib3DStart.Command.Id)
+            {
+                return new H2UReliable3DCalibStartMessage(uiUnitId);
+            }
+
+            if (cmdId == Messages.ReliableCalibUnit.Command.Id)
+            {
+                return new H2UReliableCalibUnitMessage(uiUnitId);
+            }
+
+            if (cmdId == Messages.ReliableResetBuffer.Command.Id)
+            {
+                return new H2UReliableResetBufferMessage(uiUnitId);
+            }
+
+            if (cmdId == Messages.ReliableWdtReset.Command.Id)
+            {
+                return new H2UReliableWdtResetMessage(uiUnitId);
+            }
+
+            return base.GetMessageByCommandName(sCommandName, uiUnitId, msgParams);
+        }
+
+        /// <summary>
+        /// Messages built here carry unit id 0 because no unit is known yet; the caller fills them
+        /// in afterwards.
+        /// </summary>
+        public override IBaseMessage GetMessageByMsgTypeId(int iMsgTypeId)
+        {
+            if (iMsgTypeId == Messages.ReliableWrite.MessageTypeId)
+            {
+                return new H2UReliableWriteMessage(0);
+            }
+
+            if (iMsgTypeId == Messages.ReliableCalib3DStart.MessageTypeId)
+            {
+                return new H2UReliable3DCalibStartMessage(0);
+            }
+
+            if (iMsgTypeId == Messages.ReliableCalibUnit.MessageTypeId)
+            {
+                return new H2UReliableCalibUnitMessage(0);
+            }
+
+            if (iMsgTypeId == Messages.ReliableResetBuffer.MessageTypeId)
+            {
+                return new H2UReliableResetBufferMessage(0);
+            }
+
+            if (iMsgTypeId == Messages.ReliableWdtReset.MessageTypeId)
+            {
+                return new H2UReliableWdtResetMessage(0);
+            }
+
+            return base.GetMessageByMsgTypeId(iMsgTypeId);
+        }
+
+        public override IBaseMessage WriteMessageByParamName(uint uiUnitId, String sParamName, object value, bool bReloadFromFlash)
+        {
+            var objParam = UnitParameters.GetWriteParam(sParamName);
+            // The value is validated before the message is built, so an out-of-range write never
+            // reaches the unit. String parameters report the length limit, all others the min/max
+            // range.
+            if (!objParam.IsValid(value))
+            {
+                var str = objParam as Message.Param.UnitParameterString;
+                if (str != null)
+                {
+                    throw new Base.Interface.Exceptions.SOLRINEXProtocolException(String.Format("UnitParameter '{0}' must not exceed {1} characters. {2}.", objParam.Name, objParam.MaxByteCount, objParam), null);
+                }
+                throw new Base.Interface.Exceptions.SOLRINEXProtocolException(String.Format("UnitParameter '{0}' value must be between {1} and {2}. {3}.", objParam.Name, objParam.MinValue, objParam.MaxValue, objParam), null);
+            }
+            var msgReliableWriteUnitParameter = new H2UReliableWriteUnitParameterMessage(uiUnitId, objParam, value, bReloadFromFlash);
+            return msgReliableWriteUnitParameter;
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using SOLRINEX.Framework.Protocol.v5.Unit;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v5.v5377 {
+
+    /// <summary>
+    /// Protocol minor version 5377
+    /// </summary>
+    public class MinorVersion : V5BaseMinorVersion {
+        public const int FW_VERSION = 5377;
+
+        private const string FW_FORMATED_VERSION = "5.3.7.7";
+
+        private const int READ_ADDRESS_START = 0x5000FC00;
+        private const int READ_ADDRESS_END = 0x5000FD51;
+
+
+        #region Constructors
+
+        public MinorVersion() 
+            : base(FW_FORMATED_VERSION, FW_VERSION, new DateTime(2010, 12, 1), READ_ADDRESS_START, READ_ADDRESS_END){
+
+
+            this.U2HMessages = new U2HMessages();
+            // The outgoing message set gets the same address range as the base class, so both read
+            // the same window; changing the constants changes both.
+            this.H2UMessages = new H2UMessages(new UnitParameters(READ_ADDRESS_START, READ_ADDRESS_END));
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,14 @@
+namespace SOLRINEX.Framework.Protocol.Unit.v5.v5502
+{
+    /// <summary>
+    /// No new unit-to-host messages.
+    /// </summary>
+    class U2HMessages : v5500.U2HMessages
+    {
+        internal U2HMessages()
+            : base()
+        {
+            // All commands that are active for given version must be added here.
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v5.v5623
+{
+    /// <summary>
+    /// Same command set as v5612.
+    /// </summary>
+    class H2UMessages : v5612.H2UMessages
+    {
+        internal H2UMessages(IUnitParameters unitParameters)
+            : base(unitParameters)
+        {
+            // All commands that are active for given version must be added here.
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V557;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V559;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V563;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages;
+using SOLRINEX.Framework.Protocol.Base.Interface.FrameworkMessage;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2H_5854;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.V557;
+using SOLRINEX.Framework.Protocol.Unit.v5.Parameters;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v5.v5855
+{
+    /// <summary>
+    /// Holds a collection of the <code>U2HMessage</code>
+    /// Created this class to encapsulate work done during code startup (mainly resetting messages' binary data to track)
+    /// </summary>
+    class U2HMessages : Unit.v5.v5844.U2HMessages
+    {
+        //CTOR
+        internal U2HMessages() : base() { }//CTOR
+    }//class U2HMessages
+}//namespace SOLRINEX.Framework.Protocol.Unit.v5.v5855

@@ -72,6 +72,16 @@ namespace SOLRINEX.Framework.Logging
             logFormattedMessage(category, TraceEventType.Critical, sFormat, args);
         }
 
+        public static void LogCriticalFormat(string sFormat, params object[] args)
+        {
+            LogCriticalFormat(LogCategory.General, sFormat, args);
+        }
+
+        public static void LogCriticalFormat(LogCategory category, string sFormat, params object[] args)
+        {
+            logFormattedMessage(category.ToString(), TraceEventType.Critical, sFormat, args);
+        }
+
         public static void LogError(object oMsg)
         {
             LogError(oMsg, LogCategory.General.ToString());
@@ -172,6 +182,11 @@ namespace SOLRINEX.Framework.Logging
                 return;
 
             logFormattedMessage(category, TraceEventType.Verbose, sFormat, args);
+        }
+
+        public static void LogDebugFormat(LogCategory category, string sFormat, params object[] args)
+        {
+            LogDebugFormat(category.ToString(), sFormat, args);
         }
 
         public static void LogMessage(object oMsg, string category, TraceEventType eventType, IDictionary<string, object> extendedProperties)

@@ -6,6 +6,7 @@ using System.Linq;
 using Solrinex.Infrastructure.Logging.Sending.AppLogDetails;
 using Solrinex.Infrastructure.Logging.Sending.Config;
 using Solrinex.Infrastructure.Logging.Sending.Enums;
+using Solrinex.Infrastructure.Logging.Sending.Interfaces;
 
 namespace Solrinex.Infrastructure.Logging.Sending
 {

@@ -11,11 +11,11 @@ namespace Solrinex.Infrastructure.Logging.Sending
     /// JSON serialization that records member errors instead of failing, so a log with
     /// unserializable data is still written.
     /// </summary>
-    internal static class Utils
+    public static class Utils
     {
         public const string SerializationExceptionsFieldName = "__solrinexSerializationWarning";
 
-        public static string ToJsonString(object data, Formatting formatting = Formatting.None, JsonSerializerSettings jsonSerializerSettings = null)
+        public static string ToJsonString(this object data, Formatting formatting = Formatting.None, JsonSerializerSettings jsonSerializerSettings = null)
         {
             var serializationExceptions = new List<Exception>();
 

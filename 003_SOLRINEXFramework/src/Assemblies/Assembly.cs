@@ -17,11 +17,11 @@ namespace SOLRINEX.Framework.Assemblies
         private Assembly m_Assembly;
 
         /// <summary>
-        /// Chains to the other constructor, so GetCallingAssembly sees this class's own assembly as
-        /// the caller, not the code that called this constructor.
+        /// Describes the assembly of the code that called this constructor.
         /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public AssemblyInformation()
-            : this((Assembly)null)
+            : this(Assembly.GetCallingAssembly())
         {
         }
 

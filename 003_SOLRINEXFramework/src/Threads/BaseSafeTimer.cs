@@ -57,7 +57,7 @@ namespace SOLRINEX.Framework.Threads
                 // A restart after Dispose would call Change on a disposed Timer and throw.
                 if (bIsReset && !IsDisposed)
                 {
-                    Start();
+                    Start(InvokeIntervalMSec);
                 }
             }
         } // onTimer().
@@ -139,9 +139,14 @@ namespace SOLRINEX.Framework.Threads
         }
 
         protected BaseSafeTimer(object state, TimeSpan tsInvokationInterval, bool bIsAutoStart = false)
-            : this(state, bIsAutoStart)
+            : this(state)
         {
             InvokeInterval = tsInvokationInterval;
+
+            if (bIsAutoStart)
+            {
+                Start();
+            }
         }
 
         protected BaseSafeTimer(bool bIsAutoStart = false)
@@ -158,8 +163,7 @@ namespace SOLRINEX.Framework.Threads
 
             if (bIsAutoStart)
             {
-                // Runs before derived constructors finish and before the other constructors set
-                // InvokeInterval, so it uses the one-minute default.
+                // Runs before derived constructors finish.
                 Start();
             }
         }

@@ -284,6 +284,7 @@ namespace SOLRINEX.Framework.Utils
             return source.OfType<object>().ToArray();
         }
 
+#if DYNAMIC_STORED_PROCEDURES_PROXY // left out with MultipleResults, its only caller: DynamicStoredProceduresProxy is missing
        public static IEnumerable EagerLoadNow(this IEnumerable source, Type enumerableType)
         {
             SOLRINEXContract.Requires(source != null);
@@ -302,6 +303,7 @@ namespace SOLRINEX.Framework.Utils
             var castedItems = Enumerable_Cast.MakeGenericMethod(enumerableType).Invoke(null, new[] { source });
             return (IEnumerable)Enumerable_ToArray.MakeGenericMethod(enumerableType).Invoke(null, new[] { castedItems });
         }
+#endif
 
         public static IEnumerable<T> OfExactType<T>(this IEnumerable source)
         {
@@ -367,6 +369,18 @@ namespace SOLRINEX.Framework.Utils
                            Provider = connection.ProviderName ?? "System.Data.SqlClient",
                            ProviderConnectionString = connection.ConnectionString
                        }.ConnectionString;
+        }
+
+        /// <summary>
+        /// Enumerates the public instance properties of an object as "Name: Value", e.g. to describe an item in a log.
+        /// </summary>
+        public static IEnumerable<string> EnumerateProperties(this object source)
+        {
+            SOLRINEXContract.Requires(source != null);
+
+            return source.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                         .Where(property => property.GetIndexParameters().Length == 0)
+                         .Select(property => string.Format("{0}: {1}", property.Name, property.GetValue(source, null)));
         }
 
         /// <summary>

@@ -475,9 +475,8 @@ namespace SOLRINEX.Framework.Utils
 			String[] sLatitude = RMCFields[1].Split(new char[] { '.' });
 			if (sLatitude.Length != 2)
 				this.Error = GPSError.INVALID_LATITUDE;
-			// The degrees-and-minutes part needs at least "DDMM". Four characters are read after
-			// the minimum check of three, so "DDM" throws.
-			if (sLatitude[0].Length < 3)
+			// The degrees-and-minutes part needs at least "DDMM".
+			if (sLatitude[0].Length < 4)
 				this.Error = GPSError.INVALID_LATITUDE;
 			if (!IsError(GPSError.INVALID_LATITUDE))
 			{
@@ -634,9 +633,11 @@ namespace SOLRINEX.Framework.Utils
 				this.Error = GPSError.INVALID_LONGITUDE_DECIMAL_MINUTES;
 
 			// Short fractions are padded on the right, so ".1" means 1000 ten-thousandths. Longer
-			// fractions are kept as they are and scale wrongly.
+			// fractions are cut to ten-thousandths.
 			if (sLongDecMin.Length < 4)
 				iOut *= (int)Math.Pow(10, 4 - sLongDecMin.Length);
+			else
+				iOut /= (int)Math.Pow(10, sLongDecMin.Length - 4);
 
 			return iOut;
 		}
@@ -696,6 +697,8 @@ namespace SOLRINEX.Framework.Utils
 
 			if (sLatDecMin.Length < 4)
 				iOut *= (int)Math.Pow(10, 4 - sLatDecMin.Length);
+			else
+				iOut /= (int)Math.Pow(10, sLatDecMin.Length - 4);
 
 			return iOut;
 		}
@@ -753,9 +756,8 @@ namespace SOLRINEX.Framework.Utils
 
 		public override int GetHashCode()
 		{
-			// Hashes the array reference while Equals compares contents, so equal fixes can get
-			// different hash codes.
-			return Buffer.GetHashCode();
+			// Hashes the bytes that Equals compares, so equal fixes get equal hash codes.
+			return Buffer.Aggregate(17, (hash, b) => hash * 31 + b);
 		}
 
 		#endregion

@@ -131,7 +131,7 @@ namespace Solrinex.Infrastructure.Logging.Sending.EL.SolrinexLog
 					return LogSeverity.Warning;
 				case Solrinex.Infrastructure.Logging.Sending.Enums.LogSeverity.Info:
 					return LogSeverity.Info;
-				case Solrinex.Infrastructure.Logging.Sending.Enums.LogSeverity.Verbose:
+				case Solrinex.Infrastructure.Logging.Sending.Enums.LogSeverity.Debug:
 					return LogSeverity.Verbose;
 				default:
 					return LogSeverity.Info;

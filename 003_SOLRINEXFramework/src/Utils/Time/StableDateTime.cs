@@ -61,4 +61,15 @@ namespace SOLRINEX.Framework.Utils.Time
             return new TimeSpan((long)(timerTicks / TimerTicksRatio));
         }
     }
+
+    /// <summary>
+    /// The name other parts use for <see cref="StableDateTime"/>.
+    /// </summary>
+    public static class FastDateTime
+    {
+        public static DateTime Now
+        {
+            get { return StableDateTime.Now; }
+        }
+    }
 }

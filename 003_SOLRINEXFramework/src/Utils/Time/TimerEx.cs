@@ -96,7 +96,7 @@ namespace SOLRINEX.Framework.Utils.Time
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing == false)
+            if (disposing)
             {
                 Timer.TryDispose();
             }

@@ -84,6 +84,22 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void CloseFlushesWhatIsLeftAndLogsIt()
+        {
+            var batches = new ConcurrentQueue<Item[]>();
+            using (var trace = new TraceCapture())
+            {
+                var manager = Manager(batches, 0, TimeSpan.FromMinutes(1));
+                manager.AddItem(new Item { Key = "a" });
+                manager.Close();
+
+                Assert.Single(batches);
+                Assert.Equal("[General|Information] Successfully closed BulkStorageManager 'BulkStorageManager<Item>' - all items were persisted.",
+                             trace.Find("Successfully closed"));
+            }
+        }
+
+        [Fact]
         public void AFailingBatchIsBisectedAndOnlyTheBadItemDropped()
         {
             var persisted = new ConcurrentQueue<Item>();
@@ -220,6 +236,9 @@ namespace Solrinex.Tests
         }
     }
 
+    /// <summary>Timing tests run alone, after the others, so a busy thread pool cannot delay their ticks.</summary>
+    [CollectionDefinition(nameof(TimerTests), DisableParallelization = true)]
+    [Collection(nameof(TimerTests))]
     public class TimerTests
     {
         private sealed class CountingTimer : BaseSafeTimer

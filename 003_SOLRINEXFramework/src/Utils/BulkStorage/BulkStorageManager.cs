@@ -273,7 +273,7 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
                 }
                 else
                 {
-                    Logger.LogInfoFormat(
+                    Logger.LogInfoFormat(LogCategory.General.ToString(),
                         "Successfully closed BulkStorageManager '{0}' - all items were persisted.",
                         Name);
                 }

@@ -157,7 +157,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
             var eventCache = new TraceEventCache();
             foreach (var listener in Listeners)
             {
-                lock (listener.IsThreadSafe ? new object() : listener)
+                lock (listener)
                 {
                     listener.TraceData(eventCache, Name, eventType, id, logEntry);
                     listener.Flush();

@@ -41,7 +41,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Interface
         /// <summary>
         /// Deserialize message from stream
         /// </summary>
-        IBaseMessage DeserializeMessage(int iMsgTypeId, Stream stream, MessageSerialazationType eSerializationType = MessageSerialazationType.BINARY);
+        IBaseMessage DeserializeMessage(int iMsgTypeId, Stream stream, MessageSerialazationType eSerializationType = MessageSerialazationType.Binary);
 
         /// <summary>
         /// Deserialize message from stream with header

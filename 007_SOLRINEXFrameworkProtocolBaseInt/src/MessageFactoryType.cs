@@ -13,19 +13,24 @@ namespace SOLRINEX.Framework.Protocol.Base.Interface
         /// <summary>
         /// Component type enum of Client/Server.
         /// </summary>
-        APP = 1 << 28,
+        App = 1 << 28,
         /// <summary>
         /// 점유 단말기 구분그룹.
         /// </summary>
-        UNIT = 1 << 29,
+        Unit = 1 << 29,
         /// <summary>
         /// 통제잔치 장비로부터 유입되는 정보 구분 그룹.
         /// </summary>
-        CENTRAL = 3 << 28,
+        Central = 3 << 28,
         /// <summary>
         /// 외부 시스템으로부터 유입되는 정보 구분 그룹
         /// </summary>
-        FACTORY = 3 << 29,
+        Factory = 3 << 29,
+        /// <summary>
+        /// Messages that belong to no protocol version (e.g. the unit bulk message); used only
+        /// through ToString() to build type names, not for routing.
+        /// </summary>
+        General = 1 << 30,
         /// <summary>
         /// 팩토리 메시지 종류 구분.
         /// </summary>

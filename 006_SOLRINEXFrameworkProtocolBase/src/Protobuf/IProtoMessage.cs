@@ -5,6 +5,13 @@ using ProtoBuf;
 namespace SOLRINEX.Framework.Protocol.Base.Protobuf
 {
     /// <summary>
+    /// Marker for every proto message type, whatever its self type.
+    /// </summary>
+    public interface IProtoMessage
+    {
+    }
+
+    /// <summary>
     /// Methods all types must have for later serialization support (Self Type)
     /// </summary>
     /// <typeparam name="T"></typeparam>

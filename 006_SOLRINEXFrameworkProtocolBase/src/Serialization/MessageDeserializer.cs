@@ -166,6 +166,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Serialization
                     break;
 
                 case MessageSerialazationType.Binary:
+                case MessageSerialazationType.ProtoBuffer:
                     baseMsg = Deserialize(stream);
                     break;
 

@@ -9,6 +9,8 @@ using SOLRINEX.Framework.Protocol.Base.Message;
 
 namespace SOLRINEX.Framework.Protocol.Base.Wrapper
 {
+    using Message = System.Messaging.Message;
+
     public class MSMQMessageWrapper : IMSMQMessageWrapper
     {
         #region Constants Declaration
@@ -69,7 +71,8 @@ namespace SOLRINEX.Framework.Protocol.Base.Wrapper
         public Message Wrap(IBaseMessage msg,
                             MessageSerialazationType eSerializationType,
                             DateTime messageTime,
-                            Message msmq = null)
+                            Message msmq = null,
+                            bool bRecoverable = true)
         {
             // A null message gives a null result, and no queue message is created.
             if (msg == null)
@@ -87,13 +90,19 @@ namespace SOLRINEX.Framework.Protocol.Base.Wrapper
             }
             try
             {
+                // Mono leaves BodyStream null on a new message; .NET creates it on first use.
+                if (msmq.BodyStream == null)
+                {
+                    msmq.BodyStream = new System.IO.MemoryStream();
+                }
+
                 //Part that always change for each message
                 msg.Serialize(eSerializationType, msmq.BodyStream);
                 msmq.Label = GetMessageLabel(msg);
 
                 //Part that rarely change
-                msmq.Priority = msg.Priority;
-                msmq.Recoverable = true;
+                msmq.Priority = (MessagePriority)msg.Priority;
+                msmq.Recoverable = bRecoverable;
                 // The type id is also placed in AppSpecific, so the type can be seen without
                 // reading the extension.
                 msmq.AppSpecific = msg.MessageTypeId;

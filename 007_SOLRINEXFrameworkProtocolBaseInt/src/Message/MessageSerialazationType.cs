@@ -2,10 +2,19 @@ namespace SOLRINEX.Framework.Protocol.Base.Interface.Message
 {
     public enum MessageSerialazationType : byte
     {
-        BINARY = 0, XML = 1, XML_NO_HEADER = 2,
+        Binary = 0, Xml = 1, XML_NO_HEADER = 2,
+        /// <summary>
+        /// The body is the binary frame of a message whose buffer holds protobuf data.
+        /// </summary>
+        ProtoBuffer = 3,
+        /// <summary>
+        /// Latest and PerformanceAssembly name the current fastest format, the binary frame.
+        /// </summary>
+        Latest = Binary,
+        PerformanceAssembly = Binary,
         /// <summary>
         /// DEFAULT is an alias with the same value as BINARY.
         /// </summary>
-        DEFAULT = BINARY,
+        DEFAULT = Binary,
     }
 }

@@ -37,7 +37,11 @@ namespace SOLRINEX.Framework.Protocol.Base.Serialization
                 if (xmlSerializer == null && Deserializer != null)
                 {
                     IBaseMessage baseMsg = Deserializer.GetMessage(iMsgTypeId);
-                    xmlSerializer = GetXmlSerializer(baseMsg);
+                    // An id the factory does not know gives null, not a serializer.
+                    if (baseMsg != null)
+                    {
+                        xmlSerializer = GetXmlSerializer(baseMsg);
+                    }
                 }
             }
 

@@ -47,6 +47,6 @@ namespace SOLRINEX.Framework.Protocol.App.Messages
             base.ConcatenateSubType(category.ToString(), (int)category);
         }
 
-        private BaseAppMessageCategory() : base(MessageFactoryType.APP) { }
+        private BaseAppMessageCategory() : base(MessageFactoryType.App) { }
     }
 }

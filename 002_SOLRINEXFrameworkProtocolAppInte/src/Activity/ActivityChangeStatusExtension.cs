@@ -1,5 +1,4 @@
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
-using SOLRINEX.Framework.Protocol.Base.Interface.Messages.MetaData;
 using SOLRINEX.Framework.Protocol.Base.Protobuf;
 
 namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Activity

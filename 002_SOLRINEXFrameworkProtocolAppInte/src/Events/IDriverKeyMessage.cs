@@ -9,7 +9,8 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events
     public enum DriverKeyType:byte
     {
         DALLAS=0,
-        RFID=1
+        RFID=1,
+        Unknown=0xFF
     }
     /// <summary>
     /// Reports a driver identification key read by the unit.

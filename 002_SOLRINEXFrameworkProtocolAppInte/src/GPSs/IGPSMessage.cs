@@ -1,5 +1,6 @@
 using SOLRINEX.Framework.Protocol.App.Interface.Message;
 using SOLRINEX.Framework.Utils;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 
 namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 
 namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Maneuver
 {

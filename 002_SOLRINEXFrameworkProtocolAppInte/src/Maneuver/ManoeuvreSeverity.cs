@@ -12,6 +12,11 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Maneuver
         NONE = 255,
         GREEN = 0,
         YELLOW = 2,
-        RED = 3
+        RED = 3,
+        Information = 4,
+        Information_type2 = 5,
+        Icon_And_Text_Warning = 6,
+        Icon_And_Text_Warning_type2 = 7,
+        UrgentWarning = 8
     }
 }

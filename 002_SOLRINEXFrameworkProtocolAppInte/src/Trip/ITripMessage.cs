@@ -1,5 +1,6 @@
 using System;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 
 namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Trip
 {

@@ -14,7 +14,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.General
     /// </summary>
     public class AppBulkMessage : Base.Message.BulkMessage, IAppBulkMessage
     {
-        public AppBulkMessage() : this(null) { }
+        public AppBulkMessage() : this((IEnumerable<Base.Interface.Message.IBaseMessage>)null) { }
 
         public AppBulkMessage(IEnumerable<Base.Interface.Message.IBaseMessage> messagse) : base(s_BulkMsgInfo.MessageTypeName, s_BulkMsgInfo.MessageTypeId, messagse) { }
 

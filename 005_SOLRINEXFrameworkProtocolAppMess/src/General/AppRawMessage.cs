@@ -60,6 +60,8 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.General
 
             reader.ReadToElement(GeneralCategoryMessages.Messages.Raw.Name);
             RawData = Convert.FromBase64String(reader.GetAttribute(@"RawData"));
+
+            FieldsToBuffer();
         }
 
         public override void WriteXml(XmlWriter writer)

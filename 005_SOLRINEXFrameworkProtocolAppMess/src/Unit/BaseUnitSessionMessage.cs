@@ -10,10 +10,10 @@ using SOLRINEX.Framework.Protocol.Base.Serialization;
 namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
 {
     /// <summary>
-    /// Base for unit messages that carry a trip number, stored as the "TripId" field after the base
-    /// unit fields.
+    /// Base for unit messages that carry a trip number and a session sequential number, stored as
+    /// the "TripId" and "SessionSN" fields after the base unit fields.
     /// </summary>
-    public abstract class BaseUnitSessionMessage : BaseUnitMessage, IBaseUnitSessionMessage
+    public abstract class BaseUnitSessionMessage : BaseUnitMessage, IBaseUnitSessionMessage, IUnitSessionMessage
     {
         #region Constants
         /// <summary>
@@ -27,9 +27,15 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
         public const long TRIP_ID_NONE = long.MinValue;
 
         /// <summary>
-        /// The constant message size, in bytes.
+        /// The field name of the session sequential number. GPSExt and the over-speed messages add
+        /// their own "UnitSessionSN" field, so this one has another name.
         /// </summary>
-        private const int APP_UNIT_SESSION_MESSAGE_SIZE = 8;
+        private const string SESSION_SN = "SessionSN";
+
+        /// <summary>
+        /// The constant message size, in bytes: the 64-bit trip id and the 32-bit session number.
+        /// </summary>
+        private const int APP_UNIT_SESSION_MESSAGE_SIZE = 12;
         #endregion // Constants
 
         #region Constructors
@@ -38,6 +44,14 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
         {
             // The field name "TripId" must match the indexer lookups in the TripId property.
             AddField(new MessageFieldLong("TripId", lTripId));
+            AddField(new MessageFieldInt(SESSION_SN, 0));
+        }
+
+        protected BaseUnitSessionMessage(IAppMessageInfo msgInfo, DateTime dtMsgTime, DateTime dtRcvTime, uint uiUnitId, int unitFWVersion, long lTripId, int unitSessionSN)
+            : base(msgInfo, dtMsgTime, dtRcvTime, uiUnitId, unitFWVersion)
+        {
+            AddField(new MessageFieldLong("TripId", lTripId));
+            AddField(new MessageFieldInt(SESSION_SN, unitSessionSN));
         }
 
         protected BaseUnitSessionMessage(IAppMessageInfo msgInfo, byte[] byarrBuffer)
@@ -46,6 +60,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             // The field starts without a value here; callers must fill it from the buffer or from
             // XML before TripId is read.
             AddField(new MessageFieldLong("TripId"));
+            AddField(new MessageFieldInt(SESSION_SN));
         }
         #endregion // Constructors
 
@@ -63,6 +78,37 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             {
                 ((MessageFieldLong)this["TripId"]).SetValue(value);
             }
+        }
+
+        /// <summary>
+        /// Zero and negative trip ids, TRIP_ID_NONE among them, count as no trip.
+        /// </summary>
+        public bool IsTripIdValid
+        {
+            get { return TripId > 0; }
+        }
+
+        /// <summary>
+        /// Implemented explicitly: GPSExt and the over-speed messages name their own ushort field
+        /// UnitSessionSN (Fields.UnitSessionSN, through "using static").
+        /// </summary>
+        int IUnitSessionMessage.UnitSessionSN
+        {
+            get { return SessionSN; }
+        }
+
+        private int SessionSN
+        {
+            get { return (int)this[SESSION_SN].GetValue(); }
+            set { ((MessageFieldInt)this[SESSION_SN]).SetValue(value); }
+        }
+
+        /// <summary>
+        /// The unit numbers sessions from 1, so 0 means no session.
+        /// </summary>
+        public bool IsUnitSessionSNValid
+        {
+            get { return SessionSN > 0; }
         }
 
         public override int ConstantSize
@@ -83,6 +129,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             reader.ReadToElement(XML_ELEMENT_NAME);
             // long.Parse throws if the TripId attribute is missing or is not a valid number.
             TripId = long.Parse(reader.GetAttribute("TripId"));
+            SessionSN = int.Parse(reader.GetAttribute(SESSION_SN));
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -90,6 +137,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             base.WriteXml(writer);
             writer.WriteStartElement(XML_ELEMENT_NAME);
             writer.WriteAttributeString("TripId", TripId.ToString());
+            writer.WriteAttributeString(SESSION_SN, SessionSN.ToString());
             writer.WriteEndElement();
         }
         #endregion // IXmlSerializable
@@ -97,7 +145,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
         #region Object Override
         public override string ToString()
         {
-            return string.Format("{0}, TripId:{1}", base.ToString(), TripId);
+            return string.Format("{0}, TripId:{1}, UnitSessionSN:{2}", base.ToString(), TripId, SessionSN);
         }
         #endregion // Object Override
     }

@@ -92,8 +92,10 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
 
             // int.Parse throws if the attribute is missing or not numeric.
             BatteryLevel = int.Parse(reader.GetAttribute(Fields.BatteryLevel.Name));
-            // The setter does not rebuild the buffer after an XML read.
             BeaconShortCode = reader.GetAttribute(Fields.BeaconShortCode.Name);
+
+            // Rebuilds the buffer so it matches the values just read from XML.
+            FieldsToBuffer();
         }
 
         public override void WriteXml(XmlWriter writer)

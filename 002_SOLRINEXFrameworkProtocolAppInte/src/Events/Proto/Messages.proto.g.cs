@@ -418,8 +418,8 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto
             (UInt16) (100*locationInfo.Heading), 
             (int) (1000000*locationInfo.Latitude), 
             (int) (1000000*locationInfo.Longitude), 
-            GPSStatus.GpsUTCAvail | GPSStatus.GpsVelocityAvail, 
-            GPSError.GpsNoErr);
+            (char)GPSStatus.OK, 
+            GPSError.NONE);
 
         return new SOLRINEX.Framework.Protocol.Base.Message.GPSInfo(gps, locationInfo.Timestamp);
       }

@@ -1,4 +1,3 @@
-using SOLRINEX.Framework.Convertors;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Proto;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto.Interface;
 using SOLRINEX.Framework.Protocol.Base.Protobuf;

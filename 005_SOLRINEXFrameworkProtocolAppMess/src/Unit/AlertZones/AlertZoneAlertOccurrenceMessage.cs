@@ -29,7 +29,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.AlertZones
 
         public short UnitSessionSN
         {
-            get { return Convert.ToInt16(this[Fields.UnitSessionSN.Name].GetValue()); }
+            get { return unchecked((short)(ushort)this[Fields.UnitSessionSN.Name].GetValue()); }
             // Stored as a ushort field; the cast keeps the bit pattern, so -1 round-trips as 65535
             // and back.
             private set { ((MessageFieldUShort)this[Fields.UnitSessionSN.Name]).SetValue((ushort)value); }
@@ -165,9 +165,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.AlertZones
 
         protected virtual void ReadXmlAttributes(XmlReader reader)
         {
-            // Parsed as ushort then cast, matching the write side where a negative value appears
-            // as its unsigned form only if written that way; a negative text value makes
-            // ushort.Parse throw.
+            // Parsed as ushort then cast, matching the write side, which writes the unsigned form.
             UnitSessionSN = (short)ushort.Parse(reader.GetAttribute(Fields.UnitSessionSN.Name));
             ZoneId = ushort.Parse(reader.GetAttribute(Fields.ZoneId.Name));
             AlertGroup = byte.Parse(reader.GetAttribute(Fields.AlertGroup.Name));
@@ -178,7 +176,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.AlertZones
 
         protected virtual void WriteXmlAttributes(XmlWriter writer)
         {
-            writer.WriteAttributeString(Fields.UnitSessionSN.Name, UnitSessionSN.ToString());
+            writer.WriteAttributeString(Fields.UnitSessionSN.Name, ((ushort)UnitSessionSN).ToString());
             writer.WriteAttributeString(Fields.ZoneId.Name, ZoneId.ToString());
             writer.WriteAttributeString(Fields.AlertGroup.Name, AlertGroup.ToString());
             writer.WriteAttributeString(Fields.DBVersion.Name, DBVersion.ToString());

@@ -34,7 +34,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.AlertZones
         {
             // Stored as ushort but exposed as short; values above 32767 become negative, and the
             // setter casts them back.
-            get { return Convert.ToInt16(this[AppFields.UnitSessionSN.Name].GetValue()); }
+            get { return unchecked((short)(ushort)this[AppFields.UnitSessionSN.Name].GetValue()); }
             private set { ((MessageFieldUShort)this[AppFields.UnitSessionSN.Name]).SetValue((ushort)value); }
         }
       
@@ -178,7 +178,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.AlertZones
 
         protected virtual void WriteXmlAttributes(XmlWriter writer)
         {
-            writer.WriteAttributeString(AppFields.UnitSessionSN.Name, UnitSessionSN.ToString());
+            writer.WriteAttributeString(AppFields.UnitSessionSN.Name, ((ushort)UnitSessionSN).ToString());
             writer.WriteAttributeString(AppFields.SystemActive.Name, SystemActive.ToString());
             writer.WriteAttributeString(AppFields.SystemStatusBitmap.Name, SystemStatusBitmap.ToString());
             writer.WriteAttributeString(AppFields.CorrelationId.Name, CorrelationId ?? string.Empty);

@@ -71,6 +71,8 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
             // number, so an empty message reads back as zero minutes for both periods.
             RestPeriodPolicyInMin = restPeriodPolicyInMin;
             DriverRestPeriodInMin = driverRestPeriodInMin;
+
+            FieldsToBuffer();
         }
 
         /// <summary>
@@ -80,15 +82,14 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
         public DriverRestPeriodUnitMessage(Byte[] buffer)
             : base(UnitEventsCategoryMessages.Messages.DriverRestPeriodUnitMessage, buffer)
         {
-            // Same field order as the typed constructor. The GPS starts as null here, so GPS stays
-            // null until the fields are filled.
+            // Same field order as the typed constructor; BufferToFields then fills them.
             AddField(new MessageFieldInt(AppMessagesDefinitions.Fields.UnitSessionSN.Name, 0));
-            // Unlike the other buffer constructors in this namespace, this one does not call
-            // BufferToFields, so every field keeps these initial values unless it is filled later.
             AddField(new MessageFieldGPS(AppMessagesDefinitions.Fields.GPS.Name, null));
             AddField(new MessageFieldShort(AppMessagesDefinitions.Fields.RestPeriodPolicyInMin.Name));
             AddField(new MessageFieldShort(AppMessagesDefinitions.Fields.DriverRestPeriodInMin.Name));
             AddField(new MessageFieldInt(AppMessagesDefinitions.Fields.PreviousUnitSessionSN.Name, 0));
+
+            BufferToFields();
         }
         #endregion
 
@@ -197,8 +198,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
         public override void WriteXml(XmlWriter writer)
         {
             // The write order mirrors ReadXml: base content, then this element with its
-            // attributes, then the GPS child. The message element opened here is never closed in
-            // this method.
+            // attributes, then the GPS child.
             base.WriteXml(writer);
 
             writer.WriteStartElement(NAME);
@@ -214,6 +214,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
             GPS.WriteXml(writer);
             writer.WriteEndElement();
 
+            writer.WriteEndElement();
         }
         #endregion
 

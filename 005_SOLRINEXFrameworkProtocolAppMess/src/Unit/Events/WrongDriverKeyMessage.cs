@@ -86,7 +86,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
             AddField(new MessageFieldGPS(AppMessagesDefinitions.Fields.GPS.Name, null));
             AddField(new MessageFieldUShort(AppMessagesDefinitions.Fields.DriversDbVersion.Name));
             AddField(new MessageFieldByte(AppMessagesDefinitions.Fields.DriverKeyType.Name, (Byte)DriverKeyType.Unknown));
-            AddField(new MessageFieldString(AppMessagesDefinitions.Fields.DriverKey.Name, AppMessagesDefinitions.Fields.DriverKey.Size));
+            AddField(new MessageFieldString(AppMessagesDefinitions.Fields.DriverKey, AppMessagesDefinitions.Fields.DriverKey.Size));
             // This field is added last, so it is read from the buffer after the key.
             AddField(new MessageFieldString(AppMessagesDefinitions.Fields.CorrelationId));
 

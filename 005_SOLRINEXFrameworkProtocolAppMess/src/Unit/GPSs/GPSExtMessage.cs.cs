@@ -1,5 +1,5 @@
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs;
-using SOLRINEX.Framework.Protocol.App.Message.Fields;
+using static SOLRINEX.Framework.Protocol.App.Message.Fields;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using System;
 using System.Xml;
@@ -20,7 +20,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs
 
         #region C'Tor(s)
         public GPSExtMessage()
-            : this(DateTime.UtcNow, DateTime.UtcNow, 0, long.MinValue, 0, string.Empty, 0, 0, 0, SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType.None)
+            : this(DateTime.UtcNow, DateTime.UtcNow, 0, long.MinValue, 0, string.Empty, 0, 0, 0, SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType.UNKNOWN)
         {
 
         }

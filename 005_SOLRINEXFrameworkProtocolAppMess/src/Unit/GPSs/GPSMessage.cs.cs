@@ -2,12 +2,14 @@ using System;
 using SOLRINEX.Framework.Protocol.App.Interface.Message;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs;
 using SOLRINEX.Framework.Protocol.App.Message;
-using SOLRINEX.Framework.Protocol.App.Message.Fields;
+using static SOLRINEX.Framework.Protocol.App.Message.Fields;
 using SOLRINEX.Framework.Protocol.Base;
+using SOLRINEX.Framework.Protocol.Base.Message;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Utils;
 using System.Xml;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using MessageFields = SOLRINEX.Framework.Protocol.App.Message.Fields;
 
 namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs
@@ -77,9 +79,9 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs
             {
                 // A missing GPS field and a GPS field marked not valid both count as Invalid.
                 if (GPS == null || GPS.IsValid == false)
-                    return GPSStatus.Invalid;
+                    return GPSStatus.ERROR;
 
-                return GPSStatus.Valid;
+                return GPSStatus.OK;
             }
         }
 

@@ -1,11 +1,6 @@
-using SOLRINEX.Framework.Logging.Interface;
-using SOLRINEX.Framework.Protocol.App.Configs.Unit.Pages.Maintenance;
-using SOLRINEX.Framework.Protocol.App.Configs.Unit.Maintenance;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Maintenance;
-using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Pages.Maintenance;
 using SOLRINEX.Framework.Protocol.Base;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
-using SOLRINEX.Framework.Protocol.Base.Interface.Protocol;
 
 namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Maintenance
 {

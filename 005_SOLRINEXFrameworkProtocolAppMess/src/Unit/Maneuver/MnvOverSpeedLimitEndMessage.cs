@@ -5,12 +5,12 @@ using SOLRINEX.Framework.Protocol.App.Factory;
 using SOLRINEX.Framework.Protocol.App.Interface.Message;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Maneuver;
-using SOLRINEX.Framework.Protocol.App.Message.Fields;
+using SOLRINEX.Framework.Protocol.App.Message;
 using SOLRINEX.Framework.Protocol.App.Messages.General;
 using SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs;
 using SOLRINEX.Framework.Protocol.Base;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
-using SOLRINEX.Framework.Protocol.Base.Interface.Version;
+using SOLRINEX.Framework.Protocol.Base.Message;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 

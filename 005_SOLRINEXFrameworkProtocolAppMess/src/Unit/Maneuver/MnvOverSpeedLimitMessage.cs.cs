@@ -2,11 +2,12 @@ using System;
 using SOLRINEX.Framework.Protocol.App.Interface.Message;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Maneuver;
-using SOLRINEX.Framework.Protocol.App.Message.Fields;
+using static SOLRINEX.Framework.Protocol.App.Message.Fields;
 using SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using MessageFields = SOLRINEX.Framework.Protocol.App.Message.Fields;
 
 namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Maneuver

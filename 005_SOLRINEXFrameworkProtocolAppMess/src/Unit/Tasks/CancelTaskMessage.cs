@@ -16,7 +16,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Tasks
 		}
 
         public CancelTaskMessage(Guid taskId, int uiUnitId)
-            : base(UnitTasksCategoryMessages.Messages.CancleTask, taskId, TaskType.None, uiUnitId, 0)
+            : base(UnitTasksCategoryMessages.Messages.CancleTask, taskId, TaskType.Unknown, uiUnitId, 0)
 		{
 			// Fills the raw bytes from the fields just set, so a freshly built message can be sent
 			// at once.

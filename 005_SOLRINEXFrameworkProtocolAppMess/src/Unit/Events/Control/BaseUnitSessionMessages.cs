@@ -21,7 +21,11 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events.Control
 
         private void initiate()
         {
+            DeviceReset = AppMessagesInfoContainer.Add(Category, (ushort)1, @"DeviceReset");
         }
+
+        public IAppMessageInfo DeviceReset
+        { get; private set; }
 
         /// <summary>
         /// The fixed <see cref="EventsCtrlCategory"/> instance.

@@ -1,4 +1,3 @@
-using SOLRINEX.Framework.Protocol.Base.Interface.Messages.MetaData;
 using SOLRINEX.Framework.Protocol.Base.Protobuf;
 using JetBrains.Annotations;
 using System;

@@ -1,0 +1,145 @@
+using System;
+using System.IO;
+using System.Linq;
+using SOLRINEX.Framework.Protocol.App.Factory;
+using SOLRINEX.Framework.Protocol.App.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Control;
+using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto;
+using SOLRINEX.Framework.Protocol.App.Messages.General;
+using SOLRINEX.Framework.Protocol.App.Messages.Unit;
+using SOLRINEX.Framework.Protocol.App.Messages.Unit.AlertZones;
+using SOLRINEX.Framework.Protocol.App.Messages.Unit.Events;
+using SOLRINEX.Framework.Protocol.App.Messages.Unit.Events.Control;
+using SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Base.Message;
+using Xunit;
+
+namespace Solrinex.Tests
+{
+    public class AppTests
+    {
+        private const string Rmc = "A,3219.1001,N,03452.2002,E,012.50,090.00";
+        private static readonly DateTime MsgTime = new DateTime(2026, 1, 2, 3, 4, 5, DateTimeKind.Utc);
+        private static readonly DateTime RcvTime = MsgTime.AddSeconds(3);
+        private static readonly AppMessageFactory Factory = AppMessageFactory.Factory;
+
+        private static GPSMessage Gps(uint unitId) => new GPSMessage(MsgTime, RcvTime, unitId, 5, Rmc, 9);
+
+        private static AlertZoneAlertOccurrenceMessage Zone() =>
+            new AlertZoneAlertOccurrenceMessage(MsgTime, RcvTime, 77, 3, 40000, 12, 2, 7, new GPSInfo(Rmc, 1), "corr-1");
+
+        private static DeviceResetMessage Reset() => new DeviceResetMessage(MsgTime, RcvTime, 77, 3, DeviceResetCause.EXTERNAL_RESET);
+
+        private static BeaconBatteryLevelMessage Beacon() => new BeaconBatteryLevelMessage(MsgTime, RcvTime, 77, 3, 88, "BC1");
+
+        private static LiveIdlingMessage Idling() => new LiveIdlingMessage(new LiveIdlingData
+        {
+            UnitId = 77, TripId = 5, UnitSessionSN = 2, MessageTime = MsgTime, MessageReceiveTime = RcvTime,
+            EventDuration = 120, IdlingSerialNumber = 4, LiveIdlingStatus = 1,
+            Location = new LocationInfo { Latitude = 32.3, Longitude = 34.8, SpeedKmh = 0, Timestamp = MsgTime }
+        });
+
+        [Fact]
+        public void Factory_builds_messages_by_type_id_and_from_their_buffer()
+        {
+            foreach (IBaseMessage msg in new IBaseMessage[] { Gps(77), Zone(), Reset(), Beacon() })
+            {
+                Assert.IsType(msg.GetType(), Factory.GetMessage(msg.MessageTypeId));
+
+                IBaseMessage copy = Factory.GetMessage(msg.MessageTypeId, msg.Buffer);
+                Assert.IsType(msg.GetType(), copy);
+                Assert.Equal(msg.Buffer, copy.Buffer);
+                Assert.Equal(MsgTime, copy.MessageTime);
+                Assert.Equal(RcvTime, ((BaseUnitMessage)copy).MessageReceiveTime);
+                Assert.Equal(77u, copy.RoutingKey);
+            }
+
+            var gps = (GPSMessage)Factory.GetMessage(Gps(77).MessageTypeId, Gps(77).Buffer);
+            Assert.Equal(5, gps.TripId);
+            Assert.Equal(new GPSInfo(Rmc, 9).Latitude, gps.GPS.Latitude);
+            Assert.Equal(9, gps.GPS.SN);
+
+            var zone = (AlertZoneAlertOccurrenceMessage)Factory.GetMessage(Zone().MessageTypeId, Zone().Buffer);
+            Assert.Equal(new object[] { 12, 2, 7, "corr-1" }, new object[] { (int)zone.ZoneId, (int)zone.AlertGroup, (int)zone.DBVersion, zone.CorrelationId });
+            Assert.Equal(Rmc, zone.Location.RMC);
+
+            Assert.Equal(DeviceResetCause.EXTERNAL_RESET, ((DeviceResetMessage)Factory.GetMessage(Reset().MessageTypeId, Reset().Buffer)).ResetCause);
+
+            var beacon = (BeaconBatteryLevelMessage)Factory.GetMessage(Beacon().MessageTypeId, Beacon().Buffer);
+            Assert.Equal(new object[] { 88, "BC1", 3 }, new object[] { beacon.BatteryLevel, beacon.BeaconShortCode, beacon.UnitFirmwareVersion });
+        }
+
+        [Fact]
+        public void Binary_frame_round_trip_through_the_factory()
+        {
+            var ms = new MemoryStream();
+            Zone().Serialize(MessageSerialazationType.Binary, ms);
+            ms.Position = 0;
+
+            var back = Assert.IsType<AlertZoneAlertOccurrenceMessage>(Factory.DeserializeMessage(ms));
+            Assert.Equal(Zone().Buffer, back.Buffer);
+        }
+
+        [Fact]
+        public void Xml_round_trip_rebuilds_the_buffer()
+        {
+            foreach (IBaseMessage msg in new IBaseMessage[] { Gps(77), Zone(), Reset(), Beacon(), Idling() })
+            {
+                var ms = new MemoryStream();
+                msg.Serialize(MessageSerialazationType.Xml, ms);
+                ms.Position = 0;
+
+                IBaseMessage back = Factory.DeserializeMessage(msg.MessageTypeId, ms, MessageSerialazationType.Xml);
+                Assert.IsType(msg.GetType(), back);
+                Assert.Equal(msg.Buffer, back.Buffer);
+            }
+        }
+
+        [Fact]
+        public void Bulk_of_several_messages_reads_back()
+        {
+            var bulk = new AppBulkMessage(new IBaseMessage[] { Gps(1), Reset(), Idling() });
+
+            var back = (AppBulkMessage)Factory.GetMessage(bulk.MessageTypeId, bulk.Buffer);
+            Assert.Equal(new[] { typeof(GPSMessage), typeof(DeviceResetMessage), typeof(LiveIdlingMessage) }, back.Select(m => m.GetType()));
+            Assert.Equal(1u, back.Cast<GPSMessage>().First().UnitId);
+            Assert.Equal(MsgTime, back.GetMessage(1).MessageTime);
+        }
+
+        [Fact]
+        public void Protobuf_event_message_round_trip()
+        {
+            LiveIdlingMessage msg = Idling();
+
+            var back = (LiveIdlingMessage)Factory.GetMessage(msg.MessageTypeId, msg.Buffer);
+            Assert.IsType<LiveIdlingData>(back.Data);
+            Assert.Equal(new object[] { 77u, 5L, 2, (ushort)120, (byte)1 }, new object[] { back.UnitId, back.TripId, back.UnitSessionSN, back.Data.EventDuration, back.Data.LiveIdlingStatus });
+            Assert.Equal(32.3, back.Data.Location.Latitude);
+            Assert.Equal(MsgTime, back.MessageTime);
+            Assert.Equal(77u, back.RoutingKey);
+            Assert.True(back.IsTripIdValid && back.IsUnitSessionSNValid);
+        }
+
+        [Fact]
+        public void Type_names_and_ids_look_each_other_up()
+        {
+            IBaseMessage gps = Gps(1);
+            Assert.Equal(0x10230007, gps.MessageTypeId);
+            Assert.Equal("App.UNIT.GPS.GPS", Factory.GetMessageTypeName(gps.MessageTypeId));
+            Assert.Equal(gps.MessageTypeId, Factory.GetMessageTypeId(" app.unit.gps.gps "));
+            Assert.Equal(0x17F00002, AppMessageFactory.Messages.General.Bulk.MessageTypeId);
+            Assert.Equal(0x10220008, AppMessageFactory.Messages.Unit.Maneuver.OverSpeedLimitEnd.MessageTypeId);
+            Assert.Equal(0x10252001, Reset().MessageTypeId);
+        }
+
+        [Fact]
+        public void Unknown_id_or_name_is_an_app_protocol_error()
+        {
+            Assert.Throws<SOLRINEXProtocolAppException>(() => Factory.GetMessage(0x10FFFFFF));
+            Assert.Throws<SOLRINEXProtocolAppException>(() => Factory.GetMessage(0x10FFFFFF, new byte[0]));
+            Assert.Throws<SOLRINEXProtocolAppException>(() => Factory.GetMessageTypeName(0x10FFFFFF));
+            Assert.Throws<SOLRINEXProtocolAppException>(() => Factory.GetMessageTypeId("App.NO.Such"));
+        }
+    }
+}

@@ -97,6 +97,34 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void Older_and_newer_session_messages_round_trip_in_binary_and_xml()
+        {
+            var gpsInfo = new GPSInfo(Rmc, 3);
+            var messages = new IBaseMessage[]
+            {
+                new GPSExtMessage(MsgTime, RcvTime, 77, 5, 6, Rmc, 9, 90, 50, SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType.TRUCK),
+                new WrongDriverKeyMessage(MsgTime, RcvTime, 77, 3, 5, 6, gpsInfo, 4, SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.DriverKeyType.RFID, "00A1B2", "c-9"),
+                new DriverRestPeriodUnitMessage(MsgTime, RcvTime, 77, 3, 5, 6, gpsInfo, 45, 30, 5),
+                new MobileTamperingMessage(MsgTime, RcvTime, 77, 3, 5, 6, 1, "drv", gpsInfo, gpsInfo, gpsInfo)
+            };
+
+            foreach (IBaseMessage msg in messages)
+            {
+                Assert.Equal(msg.Buffer, Factory.GetMessage(msg.MessageTypeId, msg.Buffer).Buffer);
+
+                var ms = new MemoryStream();
+                msg.Serialize(MessageSerialazationType.Xml, ms);
+                ms.Position = 0;
+                Assert.Equal(msg.Buffer, Factory.DeserializeMessage(msg.MessageTypeId, ms, MessageSerialazationType.Xml).Buffer);
+            }
+
+            var rest = (DriverRestPeriodUnitMessage)Factory.GetMessage(messages[2].MessageTypeId, messages[2].Buffer);
+            Assert.Equal(new object[] { 6, (short)45, (short)30, 5 }, new object[] { rest.UnitSessionSN, rest.RestPeriodPolicyInMin, rest.DriverRestPeriodInMin, rest.PreviousUnitSessionSN });
+            var key = (WrongDriverKeyMessage)Factory.GetMessage(messages[1].MessageTypeId, messages[1].Buffer);
+            Assert.Equal(new object[] { "c-9", 6, true }, new object[] { key.CorrelationId, ((SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.IUnitSessionMessage)key).UnitSessionSN, key.IsTripIdValid });
+        }
+
+        [Fact]
         public void Bulk_of_several_messages_reads_back()
         {
             var bulk = new AppBulkMessage(new IBaseMessage[] { Gps(1), Reset(), Idling() });

@@ -162,9 +162,8 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
         }
 
         /// <summary>
-        /// StartGps, EndGps and MaxGps are cast to IXmlSerializable and written as child elements,
-        /// so each must be non-null. A default-constructed message therefore cannot be written
-        /// until all three are set.
+        /// StartGps, EndGps and MaxGps are cast to IXmlSerializable and written as child elements;
+        /// a GPS never set reads back as an empty sample.
         /// </summary>
         public override void WriteXml(XmlWriter writer)
         {
@@ -184,6 +183,8 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
 
             writer.WriteStartElement(Fields.MaxGps.Name);
             ((IXmlSerializable)MaxGps).WriteXml(writer);
+            writer.WriteEndElement();
+
             writer.WriteEndElement();
         }
 

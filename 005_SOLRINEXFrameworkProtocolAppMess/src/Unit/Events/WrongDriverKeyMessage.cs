@@ -203,14 +203,13 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
             writer.WriteAttributeString(AppMessagesDefinitions.Fields.DriversDbVersion.Name, DriversDbVersion.ToString());
             writer.WriteAttributeEnum(AppMessagesDefinitions.Fields.DriverKeyType.Name, DriverKeyType);
             writer.WriteAttributeString(AppMessagesDefinitions.Fields.DriverKey.Name, WrongDriverKeyCode);
+            writer.WriteAttributeString(AppMessagesDefinitions.Fields.CorrelationId.Name, CorrelationId ?? string.Empty);
 
             writer.WriteStartElement(AppMessagesDefinitions.Fields.GPS.Name);
-            // The correlation id is written on the GPS element, while ReadXml reads it from the
-            // message element.
-            writer.WriteAttributeString(AppMessagesDefinitions.Fields.CorrelationId.Name, CorrelationId ?? string.Empty);
             GPS.WriteXml(writer);
             writer.WriteEndElement();
 
+            writer.WriteEndElement();
         }
         #endregion
 

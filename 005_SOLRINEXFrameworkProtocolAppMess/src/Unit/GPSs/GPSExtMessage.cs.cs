@@ -1,6 +1,7 @@
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs;
 using static SOLRINEX.Framework.Protocol.App.Message.Fields;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
+using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System;
 using System.Xml;
 
@@ -124,6 +125,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs
         {
             base.ReadXml(reader);
 
+            reader.ReadToElement(UnitGPSCategoryMessages.Messages.GPSExt.Name);
             // Enum.Parse and ushort.Parse throw if an attribute is missing or malformed, which
             // leaves the message partly updated.
             VehicleType = (SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType)Enum.Parse(typeof(SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType), reader.GetAttribute(SOLRINEX.Framework.Protocol.App.Message.Fields.VehicleType.Name));

@@ -136,6 +136,26 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void Over_speed_end_carries_its_locations_as_a_bulk()
+        {
+            var vehicle = SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType.CAR;
+            var locations = new[] { 10, 90, 40 }.Select((knots, i) => new GPSExtMessage(MsgTime.AddSeconds(i), RcvTime, 77, 5, 6,
+                string.Format("A,3219.1001,N,03452.2002,E,{0:000.00},090.00", knots), (ushort)i, 90, 50, vehicle)).ToList();
+            var msg = new SOLRINEX.Framework.Protocol.App.Messages.Unit.Maneuver.MnvOverSpeedLimitEndMessage(MsgTime, RcvTime, 77, 5, 6, locations, 80, true);
+
+            var back = (SOLRINEX.Framework.Protocol.App.Messages.Unit.Maneuver.MnvOverSpeedLimitEndMessage)Factory.GetMessage(msg.MessageTypeId, msg.Buffer);
+            Assert.Equal(3, back.SpeedLocations.Count);
+            Assert.Equal(locations[1].GPS.Speed, back.MaxSpeed);
+            Assert.Equal(MsgTime.AddSeconds(1), back.MaxSpeedTime);
+            Assert.Equal(MsgTime.AddSeconds(2).AddMinutes(2), back.EndTime);
+
+            var ms = new MemoryStream();
+            msg.Serialize(MessageSerialazationType.Xml, ms);
+            ms.Position = 0;
+            Assert.Equal(msg.Buffer, Factory.DeserializeMessage(msg.MessageTypeId, ms, MessageSerialazationType.Xml).Buffer);
+        }
+
+        [Fact]
         public void Protobuf_event_message_round_trip()
         {
             LiveIdlingMessage msg = Idling();

@@ -13,7 +13,9 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto
 
 		public BackingStartData(IBackingStartData data)
 			: base(data)
-		{ }
+		{
+			TimeParked = data.TimeParked;
+		}
 
 		/// <summary>
 		/// Stored as whole seconds. TimeParked reads and writes through it.

@@ -14,11 +14,8 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto
         {
         }
 
-        /// <summary>
-        /// Unlike the other copy constructors here, this one does not call base(data), so inherited
-        /// session fields keep their defaults.
-        /// </summary>
         public LiveIdlingData(ILiveIdlingData data)
+            : base(data)
         {
             EventDuration = data.EventDuration;
             IdlingSerialNumber = data.IdlingSerialNumber;

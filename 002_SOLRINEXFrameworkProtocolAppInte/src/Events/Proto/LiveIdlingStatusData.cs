@@ -13,11 +13,8 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto
         {
         }
 
-        /// <summary>
-        /// Copies only the two idling fields; inherited session fields are not passed to the base
-        /// constructor.
-        /// </summary>
         public LiveIdlingStatusData(ILiveIdlingStatusData data)
+            : base(data)
         {
             EventDuration = data.EventDuration;
             IdlingSerialNumber = data.IdlingSerialNumber;

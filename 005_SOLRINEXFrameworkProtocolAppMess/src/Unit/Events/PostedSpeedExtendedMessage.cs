@@ -28,7 +28,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
         /// Constructor
         /// </summary>
         /// <param name="data">The data associated with this event type</param>
-        public PostedSpeedExtendedMessage(IPostedSpeedData data)
+        public PostedSpeedExtendedMessage(IPostedSpeedExtendedData data)
             : base(UnitEventsCategoryMessages.Messages.PostedSpeedExtended, (UnitSessionData)data)
         {
         }
@@ -46,8 +46,6 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
 
         public IPostedSpeedExtendedData Data
         {
-            // The cast throws if the base data is not IPostedSpeedExtendedData, even though the
-            // constructor only requires IPostedSpeedData.
             get { return (IPostedSpeedExtendedData)base.Data; }
         }
 

@@ -104,11 +104,11 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Maneuver
 			get
 			{
 				IGPSMessage maxGPS = GetMaxGPS();
-				if (maxGPS.GPS != null)
+				if (maxGPS != null)
 				{
 					return maxGPS.GPS;
 				}
-				return new GPSInfo(maxGPS.GPS.RMC);
+				return null;
 			}
 		}
 

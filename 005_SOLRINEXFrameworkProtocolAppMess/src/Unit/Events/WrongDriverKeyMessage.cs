@@ -86,7 +86,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
             AddField(new MessageFieldGPS(AppMessagesDefinitions.Fields.GPS.Name, null));
             AddField(new MessageFieldUShort(AppMessagesDefinitions.Fields.DriversDbVersion.Name));
             AddField(new MessageFieldByte(AppMessagesDefinitions.Fields.DriverKeyType.Name, (Byte)DriverKeyType.Unknown));
-            AddField(new MessageFieldString(AppMessagesDefinitions.Fields.DriverKey.Name, AppMessagesDefinitions.Fields.DriverKey.Size));
+            AddField(new MessageFieldString(AppMessagesDefinitions.Fields.DriverKey, AppMessagesDefinitions.Fields.DriverKey.Size));
             // This field is added last, so it is read from the buffer after the key.
             AddField(new MessageFieldString(AppMessagesDefinitions.Fields.CorrelationId));
 
@@ -203,14 +203,13 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
             writer.WriteAttributeString(AppMessagesDefinitions.Fields.DriversDbVersion.Name, DriversDbVersion.ToString());
             writer.WriteAttributeEnum(AppMessagesDefinitions.Fields.DriverKeyType.Name, DriverKeyType);
             writer.WriteAttributeString(AppMessagesDefinitions.Fields.DriverKey.Name, WrongDriverKeyCode);
+            writer.WriteAttributeString(AppMessagesDefinitions.Fields.CorrelationId.Name, CorrelationId ?? string.Empty);
 
             writer.WriteStartElement(AppMessagesDefinitions.Fields.GPS.Name);
-            // The correlation id is written on the GPS element, while ReadXml reads it from the
-            // message element.
-            writer.WriteAttributeString(AppMessagesDefinitions.Fields.CorrelationId.Name, CorrelationId ?? string.Empty);
             GPS.WriteXml(writer);
             writer.WriteEndElement();
 
+            writer.WriteEndElement();
         }
         #endregion
 

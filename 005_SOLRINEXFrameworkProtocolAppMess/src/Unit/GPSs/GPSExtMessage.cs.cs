@@ -1,6 +1,7 @@
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs;
-using SOLRINEX.Framework.Protocol.App.Message.Fields;
+using static SOLRINEX.Framework.Protocol.App.Message.Fields;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
+using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System;
 using System.Xml;
 
@@ -20,7 +21,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs
 
         #region C'Tor(s)
         public GPSExtMessage()
-            : this(DateTime.UtcNow, DateTime.UtcNow, 0, long.MinValue, 0, string.Empty, 0, 0, 0, SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType.None)
+            : this(DateTime.UtcNow, DateTime.UtcNow, 0, long.MinValue, 0, string.Empty, 0, 0, 0, SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType.UNKNOWN)
         {
 
         }
@@ -124,6 +125,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs
         {
             base.ReadXml(reader);
 
+            reader.ReadToElement(UnitGPSCategoryMessages.Messages.GPSExt.Name);
             // Enum.Parse and ushort.Parse throw if an attribute is missing or malformed, which
             // leaves the message partly updated.
             VehicleType = (SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType)Enum.Parse(typeof(SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType), reader.GetAttribute(SOLRINEX.Framework.Protocol.App.Message.Fields.VehicleType.Name));

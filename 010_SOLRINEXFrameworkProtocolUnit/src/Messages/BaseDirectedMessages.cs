@@ -73,6 +73,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
             m_dictCommands[cmd.Name.ToUpper()] = cmd;
         }
 
+        protected void AddCommand(IUnitMessageInfo info)
+        {
+            if (info == null)
+                return;
+            AddCommand(info.Command);
+        }
+
         protected void AddObsoleteCommand(string sCommandName)
         {
             if (string.IsNullOrWhiteSpace(sCommandName))
@@ -128,6 +135,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
             // 0xFF is returned when the name is unknown, so callers must not treat 0xFF as a real
             // command id.
             return cmd != null ? cmd.Id : (byte)0xFF;
+        }
+
+        /// <summary>
+        /// The command id of a name for a given unit; every unit of a release shares one table.
+        /// </summary>
+        public byte GetCommandId(string sCommandName, uint uiUnitId)
+        {
+            return GetCommandId(sCommandName);
         }
 
         public string GetCommandName(byte byCommandId)

@@ -20,6 +20,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
         public int ParamsAddressStart { get; protected set; }
         public int ParamsAddressEnd { get; protected set; }
 
+        /// <summary>
+        /// The firmware version whose parameter table this is (set by each release's table).
+        /// </summary>
+        public int CurrentFirmwareVersion { get; protected set; }
+
+        public int MaxFirmwareVersion { get; protected set; }
+
         #endregion
 
         #region Object Lifecycle
@@ -146,6 +153,26 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
             if (!param.IsWritable)
                 throw new UnsupportedParameterException(param);
             return param;
+        }
+
+        /// <summary>
+        /// Turns a parameter's raw big-endian bytes into its value: a number for the integer
+        /// types, text (up to the first NUL) for strings, else the bytes themselves.
+        /// </summary>
+        public virtual object GetParamFormatedValueByOffsetAndData(IUnitParameter unitParameter, byte[] data)
+        {
+            if (unitParameter.ParamType == ParameterType.String)
+            {
+                string sText = System.Text.Encoding.ASCII.GetString(data);
+                int iEnd = sText.IndexOf('\0');
+                return (iEnd > -1 ? sText.Substring(0, iEnd) : sText).Trim();
+            }
+            if (data.Length > 8 || unitParameter.ParamType == ParameterType.ArrayOfUShort)
+                return data;
+            long lValue = 0;
+            foreach (byte b in data)
+                lValue = (lValue << 8) | b;
+            return lValue;
         }
 
         public IUnitParameter GetWriteParam(int iParamAddress)

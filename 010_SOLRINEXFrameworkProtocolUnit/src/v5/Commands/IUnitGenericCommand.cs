@@ -1,5 +1,4 @@
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.Base.H2U;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Commands
 {

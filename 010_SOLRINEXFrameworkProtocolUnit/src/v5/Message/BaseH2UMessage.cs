@@ -1,5 +1,4 @@
 using System.Xml;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.Direction;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Factory;

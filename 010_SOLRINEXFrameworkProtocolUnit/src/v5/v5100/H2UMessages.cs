@@ -7,13 +7,15 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5100
 {
-    using Messages = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2UMessages.Messages;
 
     /// <summary>
     /// H2U messages
     /// </summary>
     public class H2UMessages : BaseH2UMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.H2UMessages Messages = v5.Messages.H2UMessages.Messages;
+
         /// <summary>
         /// Every command this factory builds or decodes is registered here, because
         /// GetMessageByBuffer returns null for any command id not added.

@@ -2,8 +2,6 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5341
 {
@@ -13,6 +11,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5341
     /// </summary>
     internal class U2HMessages : v5340.U2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
+
         /// <summary>
         /// Registering the commands lets GetCommandId resolve their names, which
         /// GetMessageByCommandName relies on below.

@@ -1,6 +1,5 @@
 using System;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
-using SOLRINEX.Framework.Protocol.Unit.Factory.FactoryMessage;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5345
 {

@@ -2,7 +2,6 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5367
 {
@@ -11,6 +10,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5367
     /// </summary>
     class U2HMessages : v5364.U2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
+
         internal U2HMessages()
             : base()
         {

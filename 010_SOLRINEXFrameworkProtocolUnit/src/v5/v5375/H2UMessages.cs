@@ -2,7 +2,6 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2UMessages;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5375
 {
@@ -12,6 +11,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5375
     /// </summary>
     class H2UMessages : v5371.H2UMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.H2UMessages Messages = v5.Messages.H2UMessages.Messages;
+
         internal H2UMessages(IUnitParameters unitParameters)
             : base(unitParameters)
         {

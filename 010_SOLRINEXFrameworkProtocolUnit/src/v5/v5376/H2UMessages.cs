@@ -1,6 +1,5 @@
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2UMessages;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5376
 {
@@ -9,6 +8,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5376
     /// </summary>
     class H2UMessages : v5375.H2UMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.H2UMessages Messages = v5.Messages.H2UMessages.Messages;
+
         internal H2UMessages(IUnitParameters unitParameters)
             : base(unitParameters)
         {

@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Protocol.v5.Unit;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5377 {
 

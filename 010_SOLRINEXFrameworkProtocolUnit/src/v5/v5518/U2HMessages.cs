@@ -1,4 +1,3 @@
-using Messages = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages;
 using File = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 
@@ -13,6 +12,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5518
     /// </summary>
     internal class U2HMessages : v5515.U2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
+
         /// <summary>
         /// Runs after every base constructor, so these commands join the inherited table rather
         /// than replace it.

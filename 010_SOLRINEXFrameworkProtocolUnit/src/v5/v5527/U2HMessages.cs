@@ -1,4 +1,3 @@
-using Messages = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages;
 using File = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
@@ -18,6 +17,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5527
     /// </summary>
     internal class U2HMessages : v5518.U2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
+
         /// <summary>
         /// Registers eight more commands on top of everything from v5518 and older.
         /// </summary>

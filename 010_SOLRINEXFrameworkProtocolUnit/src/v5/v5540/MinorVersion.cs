@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Protocol.Unit.Interface.Minor;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5540
 {

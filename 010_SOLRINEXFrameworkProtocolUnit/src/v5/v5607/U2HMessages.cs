@@ -1,4 +1,3 @@
-using Messages = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages;
 using File = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
@@ -13,6 +12,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5607
     /// </summary>
     internal class U2HMessages : v5540.U2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
+
         /// <summary>
         /// Adds RF node health and posted speed to the inherited command table.
         /// </summary>

@@ -1,4 +1,3 @@
-using Messages = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages;
 using File = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
@@ -7,6 +6,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5642
 {
     internal class U2HMessages : v5623.U2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
+
         /// <summary>
         /// RF network diagnostics is the only command this version adds.
         /// </summary>

@@ -1,12 +1,14 @@
 using File = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
-using Messages = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5650
 {
     internal class U2HMessages : v5642.U2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
+
         /// <summary>
         /// Registers the driver-assist event commands and real-time GPS on top of v5642.
         /// </summary>

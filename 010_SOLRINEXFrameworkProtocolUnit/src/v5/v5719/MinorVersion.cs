@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Protocol.Unit.v5.v5699;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5719
 {

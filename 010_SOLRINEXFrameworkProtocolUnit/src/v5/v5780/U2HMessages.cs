@@ -1,14 +1,6 @@
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V557;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V559;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V563;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V5831;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages;
-using SOLRINEX.Framework.Protocol.Base.Interface.FrameworkMessage;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2H_5854;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.V557;
 using SOLRINEX.Framework.Protocol.Unit.v5.Parameters;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5780
@@ -19,6 +11,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5780
     /// </summary>
     class U2HMessages : SOLRINEX.Framework.Protocol.Unit.v5.v5755.U2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
+
         //CTOR
         internal U2HMessages() : base()
         {

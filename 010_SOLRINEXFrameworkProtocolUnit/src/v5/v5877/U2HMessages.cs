@@ -1,12 +1,6 @@
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V557;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V559;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V563;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.V5831;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2H_5854;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.V557;
 using SOLRINEX.Framework.Protocol.Unit.v5.Parameters;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5877

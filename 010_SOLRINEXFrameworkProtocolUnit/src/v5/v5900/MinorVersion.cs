@@ -1,5 +1,4 @@
 using SOLRINEX.Framework.Protocol.Unit.Factory;
-using SOLRINEX.Framework.Protocol.Unit.Factory.FactoryMessage;
 using System;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;

@@ -1,6 +1,5 @@
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 using SOLRINEX.Framework.Protocol.Unit.v5.Parameters;
-using SOLRINEX.Framework.Common.Collections.NamesQueue;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5927
 {

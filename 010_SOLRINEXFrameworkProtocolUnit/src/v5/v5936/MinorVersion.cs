@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Common.Logging;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5936
 {

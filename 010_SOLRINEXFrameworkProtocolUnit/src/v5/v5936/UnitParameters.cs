@@ -1,8 +1,5 @@
-using SOLRINEX.Framework.Common.ExtensionMethods;
-using SOLRINEX.Framework.Common.Utils;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.Messages.ParametersMessages;
 using SOLRINEX.Framework.Protocol.Unit.v5.Parameters;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5936

@@ -1,6 +1,4 @@
-using SOLRINEX.Framework.Common.Logging;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
-using SOLRINEX.Framework.Common.Collections.NamesQueue;
 using SOLRINEX.Framework.Protocol.Unit.v5.Parameters;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5960

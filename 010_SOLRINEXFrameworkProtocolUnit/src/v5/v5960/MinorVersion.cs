@@ -1,6 +1,4 @@
 using System;
-using SOLRINEX.Framework.Common.Logging;
-using SOLRINEX.Framework.Common.Resources;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5960
 {

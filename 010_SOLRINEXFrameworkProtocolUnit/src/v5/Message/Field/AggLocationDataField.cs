@@ -1,6 +1,5 @@
 using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
-using SOLRINEX.Framework.Protocol.Base.Message.Common;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 

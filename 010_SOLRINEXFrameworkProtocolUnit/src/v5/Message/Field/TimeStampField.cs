@@ -1,7 +1,6 @@
 using System;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
-using SOLRINEX.Framework.Protocol.Base.Message.Param;
 using System.Xml.Serialization;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field

@@ -13,7 +13,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using Fields = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 

@@ -1,13 +1,11 @@
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
-using SOLRINEX.Framework.Protocol.Unit.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.Commands;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H

@@ -7,7 +7,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using MESpeedField = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.MESpeed;
 using MELowVisibilityField = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.MELowVisibility;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using SOLRINEX.Framework.Protocol.Base.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
@@ -9,10 +8,9 @@ using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using SOLRINEX.Framework.Utils;
 using SOLRINEX.Framework.Utils.Time;
 

@@ -1,7 +1,7 @@
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v5.Commands;
-using SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using System;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;

@@ -1,14 +1,12 @@
 using System;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
-using SOLRINEX.Framework.Protocol.Unit.Interface.Id;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Param;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
-using SOLRINEX.Framework.Protocol.Base.Message.Param;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H

@@ -53,6 +53,34 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Parameters
         /// <summary>
         /// 255 is the byte maximum and is reserved for an unknown level.
         /// </summary>
-        UNKNOWN = 255
+        UNKNOWN = 255,
+
+        // Access levels named in the releases' parameter tables, by the role allowed to change
+        // the parameter; a larger value is still a stricter level.
+        Default = NONE,
+        Viewer = 1,
+        DistributorCanView = 2,
+        Compatability = 3,
+        Install = 12,
+        Technician = 14,
+        Service = 16,
+        Dallas = 20,
+        Backend = 25,
+        Svr = 26,
+        Supervisor = 35,
+        PASSWORD_LEVEL_2 = 40,
+        Level50 = Normal,
+        Level_50 = Normal,
+        Daf = 55,
+        Administrator = 60,
+        Superuser = 75,
+        HighPrivilege = 80,
+        Manufacturer = 85,
+        SwLdr = 88,
+        SwLdrAssy = 89,
+        SpecialReadWriteAccess = 92,
+        Developer = 93,
+        System = 94,
+        NoAccess = 251
     }
 }

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace SOLRINEX.Framework.Protocol.Unit.Interface.Factory
+{
+    /// <summary>
+    /// The registered releases of one major version, keyed by numeric firmware version.
+    /// </summary>
+    public interface IMajorVersionFactory
+    {
+        MajorVersionType MajorVersion { get; }
+        byte VersionIdentifier { get; }
+        string HeaderPrefix { get; }
+
+        IMinorVersion LatestMinorVersion { get; }
+        IEnumerable<IMinorVersion> MinorVersions { get; }
+
+        bool IsFirmwareSupported(int iFwVersion);
+        IMinorVersion GetMinorVersion(int iFwVersion);
+    }
+}

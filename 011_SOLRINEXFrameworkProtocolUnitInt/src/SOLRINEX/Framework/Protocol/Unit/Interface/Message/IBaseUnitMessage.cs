@@ -1,0 +1,42 @@
+using System;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
+
+namespace SOLRINEX.Framework.Protocol.Unit.Interface.Message
+{
+    /// <summary>
+    /// A unit protocol message: envelope values and the command it carries.
+    /// </summary>
+    public interface IBaseUnitMessage : IBaseMessage
+    {
+        uint UnitId { get; }
+        byte MajorVersion { get; }
+        byte VersionIdentifier { get; }
+        string VersionPrefix { get; }
+        short DataLength { get; }
+        byte CommandId { get; }
+        IBaseUnitCommand Command { get; }
+    }
+
+    /// <summary>
+    /// A unit message whose unit id can be changed.
+    /// </summary>
+    public interface IBaseUnitModifierMessage : IBaseUnitMessage
+    {
+        new uint UnitId { get; set; }
+    }
+
+    /// <summary>
+    /// A message that carries the unit's time stamp.
+    /// </summary>
+    public interface ITimeStampMessage
+    {
+        DateTime TimeStamp { get; }
+        bool IsValidTimeStamp { get; }
+    }
+
+    public interface ITimeStampModifierMessage : ITimeStampMessage
+    {
+        new DateTime TimeStamp { get; set; }
+    }
+}

@@ -1,0 +1,58 @@
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+
+namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages
+{
+    /// <summary>
+    /// One direction's message table of one release: builds messages from buffers, type ids or
+    /// command names, and reads the envelope.
+    /// </summary>
+    public interface IDirectedMessages : IUnitCommands
+    {
+        MessageDirection Direction { get; }
+        MajorVersionType MajorVerType { get; }
+        int MessageMaxSize { get; }
+
+        IBaseMessage GetMessageByBuffer(byte[] buffer);
+        IBaseMessage GetMessageByMsgTypeId(int iMsgTypeId);
+        IBaseMessage GetMessageByCommandName(string sCommandName, uint uiUnitId, params object[] msgParams);
+        IBaseMessage GetMessageByCommandId(byte byCmdId);
+
+        uint ExtractUnitId(byte[] buffer);
+        byte ExtractCommandId(byte[] buffer);
+        short ExtractDataLength(byte[] buffer);
+        short ExtractBufferLength(byte[] buffer);
+    }
+
+    public interface IU2HMessages : IDirectedMessages
+    {
+        IU2HCommand CommandById(byte cmdId);
+    }
+
+    public interface IH2UMessages : IDirectedMessages
+    {
+        IUnitParameters UnitParameters { get; }
+        IH2UCommand CommandById(byte byCommandId);
+        IBaseMessage WriteMessageByParamName(uint uiUnitId, string sParamName, object value, bool bReloadFromFlash);
+        IBaseMessage ReadMessageByParamName(uint uiUnitId, string sParamName);
+    }
+}
+
+namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H
+{
+    public interface IU2HCommand : IBaseUnitCommand
+    {
+    }
+}
+
+namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U
+{
+    public interface IH2UCommand : IBaseUnitCommand
+    {
+    }
+}

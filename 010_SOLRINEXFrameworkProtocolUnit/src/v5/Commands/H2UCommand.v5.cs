@@ -6,7 +6,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Commands
     /// Host-to-unit command whose total buffer size is derived from the payload length plus a fixed
     /// envelope.
     /// </summary>
-    internal class H2UCommand : Messages.H2U.H2UCommand
+    internal class H2UCommand : Unit.Messages.H2U.H2UCommand
     {
         public const short H2U_MESSAGE_ENVELOPE_SIZE = 6;
         public H2UCommand(string sName, byte byCmdId, short shDataLength, bool bRequiresAck = true)

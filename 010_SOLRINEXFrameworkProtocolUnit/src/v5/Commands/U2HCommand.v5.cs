@@ -6,7 +6,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Commands
     /// Unit-to-host command; its envelope is larger than the host-to-unit one, so sizes differ for
     /// equal payloads.
     /// </summary>
-    internal class U2HCommand : Messages.U2H.U2HCommand
+    internal class U2HCommand : Unit.Messages.U2H.U2HCommand
     {
         public const short U2H_MESSAGE_ENVELOPE_SIZE = 10;
         public U2HCommand(string sName, byte byCmdId, short shDataLength, bool bRequiresAck = true)

@@ -8,8 +8,6 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
-using MESpeedField = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.MESpeed;
-using MELowVisibilityField = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.MELowVisibility;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 {
@@ -25,7 +23,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         /// base size in ConstantSize.
         /// </summary>
         protected static readonly int UNIT_U2HCMD_ME_FORWARD_COLLISION_MESSAGE_SIZE =
-            1 + SSN.Size + MEDeviceNum.Size + MESpeedField.Size + MELowVisibilityField.Size + LocationData.Size;
+            1 + SSN.Size + MEDeviceNum.Size + Fields.MESpeed.Size + Fields.MELowVisibility.Size + LocationData.Size;
 
         /// <summary>
         /// Used by XML deserialization; ReadXml replaces every field afterwards.
@@ -52,8 +50,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // same order.
             AddField(new UnitMessageFieldUShort(SSN.Name, unitSessionNumber));
             AddField(new UnitMessageFieldByte(MEDeviceNum.Name, medevnum));
-            AddField(new UnitMessageFieldByte(MESpeedField.Name, mespeed));
-            AddField(new UnitMessageFieldByte(MELowVisibilityField.Name, melowvisibility));
+            AddField(new UnitMessageFieldByte(Fields.MESpeed.Name, mespeed));
+            AddField(new UnitMessageFieldByte(Fields.MELowVisibility.Name, melowvisibility));
             AddField(new LocationDataField(LocationData.Name, location));
 
             // Serializes the fields now, so the raw buffer is valid right after construction.
@@ -76,8 +74,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // Same field order as the building constructor; BufferToFields reads by position.
             AddField(new UnitMessageFieldUShort(SSN.Name));
             AddField(new UnitMessageFieldByte(MEDeviceNum.Name));
-            AddField(new UnitMessageFieldByte(MESpeedField.Name));
-            AddField(new UnitMessageFieldByte(MELowVisibilityField.Name));
+            AddField(new UnitMessageFieldByte(Fields.MESpeed.Name));
+            AddField(new UnitMessageFieldByte(Fields.MELowVisibility.Name));
             AddField(new LocationDataField(LocationData.Name));
 
             BufferToFields();
@@ -88,12 +86,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         /// </summary>
         public byte MESpeed
         {
-            get { return (byte) this[MESpeedField.Name].GetValue(); }
+            get { return (byte) this[Fields.MESpeed.Name].GetValue(); }
             // Each private setter rewrites the buffer so the bytes stay in step with the field
             // after ReadXml.
             private set
             {
-                ((UnitMessageFieldByte) this[MESpeedField.Name]).SetValue(value);
+                ((UnitMessageFieldByte) this[Fields.MESpeed.Name]).SetValue(value);
                 FieldsToBuffer();
             }
         }
@@ -116,10 +114,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         /// </summary>
         public byte MELowVisibility
         {
-            get { return (byte) this[MELowVisibilityField.Name].GetValue(); }
+            get { return (byte) this[Fields.MELowVisibility.Name].GetValue(); }
             private set
             {
-                ((UnitMessageFieldByte) this[MELowVisibilityField.Name]).SetValue(value);
+                ((UnitMessageFieldByte) this[Fields.MELowVisibility.Name]).SetValue(value);
                 FieldsToBuffer();
             }
         }
@@ -204,8 +202,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // OverflowException.
             UnitSessionSN = int.Parse(reader.GetAttribute(SSN.Name));
             MEDeviceNumber = byte.Parse(reader.GetAttribute(MEDeviceNum.Name));
-            MESpeed = byte.Parse(reader.GetAttribute(MESpeedField.Name));
-            MELowVisibility = byte.Parse(reader.GetAttribute(MELowVisibilityField.Name));
+            MESpeed = byte.Parse(reader.GetAttribute(Fields.MESpeed.Name));
+            MELowVisibility = byte.Parse(reader.GetAttribute(Fields.MELowVisibility.Name));
             reader.ReadToElement(LocationData.Name);
             // A fresh Location is filled from XML and then assigned, so the setter writes it back
             // into the buffer.
@@ -224,10 +222,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteStartElement(COMMAND.Name);
             writer.WriteAttributeString(SSN.Name, UnitSessionSN.ToString());
             writer.WriteAttributeString(MEDeviceNum.Name, MEDeviceNumber.ToString());
-            // Written under MESpeedAvg.Name while ReadXml reads MESpeedField.Name; a round trip
-            // depends on the two names matching.
-            writer.WriteAttributeString(MESpeedAvg.Name, MESpeed.ToString());
-            writer.WriteAttributeString(MELowVisibilityField.Name, MELowVisibility.ToString());
+            writer.WriteAttributeString(Fields.MESpeed.Name, MESpeed.ToString());
+            writer.WriteAttributeString(Fields.MELowVisibility.Name, MELowVisibility.ToString());
             writer.WriteStartElement(LocationData.Name);
             ((IXmlSerializable) Location).WriteXml(writer);
             // Closes the location element first and then the command element, mirroring the order

@@ -11,7 +11,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using IBaseUnitCommand = SOLRINEX.Framework.Protocol.Unit.Interface.Commands.IBaseUnitCommand;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using ILocation = SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H.ILocation;
-using U2HMessages = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HMessages;
+using U2HMessages = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages;
 using BaseU2HMessage = SOLRINEX.Framework.Protocol.Unit.v5.Message.BaseU2HMessage;
 using Fields = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 

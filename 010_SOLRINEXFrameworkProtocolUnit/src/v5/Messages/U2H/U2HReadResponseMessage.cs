@@ -101,6 +101,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         }
 
         /// <summary>
+        /// Number of data bytes in the response.
+        /// </summary>
+        public byte DataCount
+        {
+            get { return (byte)Data.Length; }
+        }
+
+        /// <summary>
         /// Gets or sets the time stamp of this message.
         /// </summary>
         public DateTime TimeStamp

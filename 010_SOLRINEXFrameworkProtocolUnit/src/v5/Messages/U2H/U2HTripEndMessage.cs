@@ -50,7 +50,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         {
             get
             {
-                return Common.Common.SplitCsvKvp(EcmRawData); ;
+                return Common.SplitCsvKvp(EcmRawData);
             }
         }
 

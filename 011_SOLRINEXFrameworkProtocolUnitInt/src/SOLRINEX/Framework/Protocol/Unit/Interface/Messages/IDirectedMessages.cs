@@ -23,7 +23,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages
         IBaseMessage GetMessageByCommandName(string sCommandName, uint uiUnitId, params object[] msgParams);
         IBaseMessage GetMessageByCommandId(byte byCmdId);
 
-        uint ExtractUnitId(byte[] buffer);
         byte ExtractCommandId(byte[] buffer);
         short ExtractDataLength(byte[] buffer);
         short ExtractBufferLength(byte[] buffer);
@@ -32,12 +31,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages
     public interface IU2HMessages : IDirectedMessages
     {
         IU2HCommand CommandById(byte cmdId);
+        uint ExtractUnitId(byte[] buffer);
     }
 
     public interface IH2UMessages : IDirectedMessages
     {
         IUnitParameters UnitParameters { get; }
         IH2UCommand CommandById(byte byCommandId);
+        uint ExtractUnitId(byte[] buffer);
         IBaseMessage WriteMessageByParamName(uint uiUnitId, string sParamName, object value, bool bReloadFromFlash);
         IBaseMessage ReadMessageByParamName(uint uiUnitId, string sParamName);
     }

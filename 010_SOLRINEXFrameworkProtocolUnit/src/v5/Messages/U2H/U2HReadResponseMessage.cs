@@ -7,7 +7,7 @@ using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v5.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
@@ -98,6 +98,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         {
             get { return (byte[])this[v5.Message.Fields.ResponseData.Name].GetValue(); }
             private set { ((UnitMessageFieldBuffer)this[v5.Message.Fields.ResponseData.Name]).SetValue(value); FieldsToBuffer(); }
+        }
+
+        /// <summary>
+        /// Number of data bytes in the response.
+        /// </summary>
+        public byte DataCount
+        {
+            get { return (byte)Data.Length; }
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     {
         private const char PAD_CHAR = '\0';
 
-        private string m_sValue = string.Empty;
+        protected string m_sValue = string.Empty;
 
         #region Constructors
 

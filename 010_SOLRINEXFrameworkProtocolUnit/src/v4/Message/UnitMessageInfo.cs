@@ -1,6 +1,5 @@
 #region USING DIRECTIVES
 
-using SOLRINEX.Framework.Protocol.Base.MsgBasic;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Message;

@@ -8,8 +8,10 @@ using SOLRINEX.Framework.Protocol.Unit.Interface;
 
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages;
-using SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2UMessages;
-using SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2UMessages.Messages;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using H2UAckMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.H2UAckMessage;
+using H2UReadMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.H2UReadMessage;
+using H2UWriteMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.H2UWriteMessage;
 
 
 #endregion
@@ -22,6 +24,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.v4472
     /// </summary>
     public class H2UMessages : BaseH2UMessages
     {
+        // The catalogue entries; members win over the namespace v4.Messages in name lookup.
+        private static readonly IUnitMessageInfo Ack = v4.Messages.H2UMessages.Messages.Ack;
+        private static readonly IUnitMessageInfo Bias = v4.Messages.H2UMessages.Messages.Bias;
+        private static readonly IUnitMessageInfo SetRTC = v4.Messages.H2UMessages.Messages.SetRTC;
+        private static readonly IUnitMessageInfo Write = v4.Messages.H2UMessages.Messages.Write;
+        private static readonly IUnitMessageInfo Read = v4.Messages.H2UMessages.Messages.Read;
+
         #region CONSTRUCTORS
 
         internal H2UMessages(IUnitParameters unitParameters)

@@ -1,8 +1,6 @@
 #region USING DIRECTIVES
 
 using System;
-using SOLRINEX.Framework.Protocol.Base.Interface.MsgBasic;
-using SOLRINEX.Framework.Protocol.Base.MsgProtobuf;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages;
 

@@ -2,18 +2,18 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2HMessages;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v4.v4472
 {
-    using Messages = SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2HMessages.Messages;
-
     /// <summary>
     /// Maps unit-to-host command ids, raw buffers and message type ids to typed message objects for
     /// this protocol revision.
     /// </summary>
     public class U2HMessages : BaseU2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v4.Messages in name lookup.
+        private static readonly v4.Messages.U2HMessages Messages = v4.Messages.U2HMessages.Messages;
+
         /// <summary>
         /// Only commands registered here pass IsCommandSupported, so a new message type needs an
         /// entry here as well as a branch in each factory method.
@@ -111,8 +111,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.v4472
                 msg = new U2HTreeCSMessage(uiUnitId, (byte)msgParams[0], (short)msgParams[1], (DateTime)msgParams[2]);
             else if (cmdId == Messages.KeepAlive.Command.Id)
                 msg = new U2HKeepAliveMessage(uiUnitId);
+#if V4_SESSION_STATISTICS // U2HSessionStatisticsMessage exists nowhere (see README)
             else if (cmdId == Messages.SessionStatistics.Command.Id)
                 msg = new U2HSessionStatisticsMessage(uiUnitId, (byte)msgParams[0], (byte)msgParams[1], (byte)msgParams[2], (byte)msgParams[3], (short)msgParams[4], (byte)msgParams[5], (byte)msgParams[6], (byte)msgParams[7], (short)msgParams[8]);
+#endif
             else if (cmdId == Messages.SpeedProblem.Command.Id)
                 msg = new U2HSpeedProblemMessage(uiUnitId, (short)msgParams[0]);
             else if (cmdId == Messages.CimiId.Command.Id)
@@ -169,8 +171,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.v4472
                 msg = new U2HTreeCSMessage();
             else if (cmdId == Messages.KeepAlive.Command.Id)
                 msg = new U2HKeepAliveMessage();
+#if V4_SESSION_STATISTICS // U2HSessionStatisticsMessage exists nowhere (see README)
             else if (cmdId == Messages.SessionStatistics.Command.Id)
                 msg = new U2HSessionStatisticsMessage();
+#endif
             else if (cmdId == Messages.SpeedProblem.Command.Id)
                 msg = new U2HSpeedProblemMessage();
             else if (cmdId == Messages.CimiId.Command.Id)
@@ -225,8 +229,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.v4472
                 msg = new U2HTreeCSMessage(buffer);
             else if (cmdId == Messages.KeepAlive.Command.Id)
                 msg = new U2HKeepAliveMessage(buffer);
+#if V4_SESSION_STATISTICS // U2HSessionStatisticsMessage exists nowhere (see README)
             else if (cmdId == Messages.SessionStatistics.Command.Id)
                 msg = new U2HSessionStatisticsMessage(buffer);
+#endif
             else if (cmdId == Messages.SpeedProblem.Command.Id)
                 msg = new U2HSpeedProblemMessage(buffer);
             else if (cmdId == Messages.CimiId.Command.Id)
@@ -319,10 +325,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.v4472
             {
                 return new U2HSSNBiasMessage2();
             }
+#if V4_SESSION_STATISTICS // U2HSessionStatisticsMessage exists nowhere (see README)
             else if (iMsgTypeId == Messages.SessionStatistics.MessageTypeId) //SessionStatistics
             {
                 return new U2HSessionStatisticsMessage();
             }
+#endif
             else if (iMsgTypeId == Messages.ModemSWReset.MessageTypeId) //Modem SW reset
             {
                 return new U2HModemSWResetMessage();

@@ -31,6 +31,18 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
         {
         }
 
+        /// <summary>
+        /// The newer table shape (as UnitParameterUShort): security level, limits and the
+        /// internal, database and auto-healing flags.
+        /// </summary>
+        public UnitParameterByte(string sName, int iStartAddress, bool bWritable,
+            ParameterSecurityLevel securityLevel, byte byMinValue, byte byMaxValue,
+            bool bIsInternal, bool bIsDBPersistence, bool bAutoHealingEnabled)
+            : base(sName, iStartAddress, bWritable, bIsInternal, bIsDBPersistence,
+            bAutoHealingEnabled, SIZE, byMinValue, byMaxValue, securityLevel)
+        {
+        }
+
         #endregion
 
         public override ParameterType ParamType

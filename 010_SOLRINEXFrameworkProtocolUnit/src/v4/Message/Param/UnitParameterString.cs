@@ -16,6 +16,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
             base(sName, iStartAddress, shByteCount, bWritable, ParameterSecurityLevel.Technician)
         {}
 
+        /// <summary>
+        /// The newer table shape (as UnitParameterUShort): security level and the internal,
+        /// database and auto-healing flags.
+        /// </summary>
+        public UnitParameterString(string sName, int iStartAddress, short shByteCount, bool bWritable,
+            ParameterSecurityLevel securityLevel, bool bIsInternal, bool bIsDBPersistence, bool bAutoHealingEnabled) :
+            base(sName, iStartAddress, bWritable, bIsInternal, bIsDBPersistence, bAutoHealingEnabled,
+            shByteCount, 0, 0, securityLevel)
+        {}
+
         #endregion
 
         #region GETTER /SETTERS

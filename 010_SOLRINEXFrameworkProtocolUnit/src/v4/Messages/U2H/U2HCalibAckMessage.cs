@@ -6,7 +6,6 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v4.Commands.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Field;
 
@@ -16,7 +15,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
     /// Calibration result from the unit: X and Y bias plus a timestamp. Z bias is part of the
     /// interface but has no field in this message.
     /// </summary>
-    public class U2HCalibAckMessage : BaseU2HMessage, IU2HCalibAckMessageModifier
+    public class U2HCalibAckMessage : BaseU2HMessage, IU2HCalibAckMessage
     {
         #region Consts
 

@@ -2,7 +2,6 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Message;
-using SOLRINEX.Framework.Protocol.Unit.v4.Commands.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 

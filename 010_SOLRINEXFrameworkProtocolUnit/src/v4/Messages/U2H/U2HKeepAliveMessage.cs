@@ -2,7 +2,6 @@ using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v4.Commands.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H

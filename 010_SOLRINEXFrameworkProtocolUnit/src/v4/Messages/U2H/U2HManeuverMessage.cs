@@ -6,7 +6,6 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v4.Commands.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Field;
 

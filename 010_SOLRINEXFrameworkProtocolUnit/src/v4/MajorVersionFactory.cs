@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v4
+{
+    /// <summary>
+    /// A singleton to enable access to the v4 minor versions and the latest of them.
+    /// </summary>
+    public class MajorVersionFactory : BaseMajorVersionFactory
+    {
+        public static readonly MajorVersionType MAJOR_VERSION_TYPE = MajorVersionType.V4;
+        public const byte MESSAGE_MAJOR_VERSION = 4;
+        public const string MESSAGE_HEADER_PREFIX = "#DU";
+        public const byte MESSAGE_VERSION_IDENTIFIER = (byte)'U';
+        public static readonly IMajorVersionFactory Factory = new MajorVersionFactory();
+        public static readonly MajorVersionMessages Messages = MajorVersionMessages.Messages;
+
+        /// <summary>
+        /// Returns the latest software version settings.
+        /// </summary>
+        public static IMinorVersion Latest
+        {
+            get { return Factory.LatestMinorVersion; }
+        }
+
+        public static readonly IUnitParameters UnitParameters = Latest.UnitParameters;
+
+        private MajorVersionFactory()
+            : base(MAJOR_VERSION_TYPE, MESSAGE_VERSION_IDENTIFIER, MESSAGE_HEADER_PREFIX)
+        {
+            // The v4 releases live in the namespaces v4.vNNNN.
+            string sNamespacePrefix = typeof(MajorVersionFactory).Namespace + ".v";
+            var minorVersions = (from t in typeof(MajorVersionFactory).Assembly.GetTypes()
+                                 where typeof(IMinorVersion).IsAssignableFrom(t) && !t.IsAbstract &&
+                                       t.Namespace != null && t.Namespace.StartsWith(sNamespacePrefix)
+                                 select (IMinorVersion)Activator.CreateInstance(t, true))
+                                 .OrderBy(v => v.FirmwareVersion).ToArray();
+
+            foreach (var v in minorVersions)
+            {
+                AddFWVersion(v);
+            }
+
+            MarkVersionAsLatest(minorVersions.Last().FirmwareVersion);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.v4.Commands;
+using SOLRINEX.Framework.Protocol.Unit.v4.Message;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages
+{
+    /// <summary>
+    /// Contains a strongly typed desciption of all valid v4 H2U messages.
+    /// Ack, Write and Read are built by the v5 message classes, so they keep the v5 ids and
+    /// lengths; SetRTC carries one v4 timestamp (12 characters) and Bias no data.
+    /// </summary>
+    public class H2UMessages
+    {
+        /// <summary>
+        /// Single shared catalogue; the private constructor prevents any other instance.
+        /// </summary>
+        public static readonly H2UMessages Messages = new H2UMessages();
+
+        public readonly MessageDirection DIRECTION = MessageDirection.H2U;
+
+        public readonly IUnitMessageInfo Ack = new UnitMessageInfo(new H2UCommand("Ack", 0x01, 1, false));
+        public readonly IUnitMessageInfo Write = new UnitMessageInfo(new H2UCommand("Write", 0x03, -1, true));
+        public readonly IUnitMessageInfo Read = new UnitMessageInfo(new H2UCommand("Read", 0x04, 7, true));
+        public readonly IUnitMessageInfo SetRTC = new UnitMessageInfo(new H2UCommand("SetRTC", 0x05, 12, true));
+        /// <summary>
+        /// No file gives the Bias id; 0x10 is the id of the SSNBias report the unit answers with.
+        /// </summary>
+        public readonly IUnitMessageInfo Bias = new UnitMessageInfo(new H2UCommand("Bias", 0x10, 0, true));
+
+        private H2UMessages()
+        {
+        }
+    }
+}

@@ -401,6 +401,10 @@ namespace SOLRINEX.Framework.Utils
 			Status = cStatus;
 			Error = eError;
 		}
+		public GPS(ushort ushSpeed, ushort ushHeading, Int32 iLatitude, Int32 iLongitude, GPSStatus eStatus, GPSError eError = GPSError.NONE)
+			: this(ushSpeed, ushHeading, iLatitude, iLongitude, (char)eStatus, eError)
+		{
+		}
 		#endregion ctor
 
 		#region Methods
@@ -544,6 +548,15 @@ namespace SOLRINEX.Framework.Utils
 													iLongitudeDeg, fLongitudeMin, this.LongitudeDirection,
 													fSpeedKnot, this.HeadingDecDeg);
 			return sRMC;
+		}
+
+		/// <summary>
+		/// The RMC string of a position given as raw latitude/longitude, speed in km/h and heading
+		/// in degrees.
+		/// </summary>
+		public static String ToRMCFormat(Int32 iLatitude, Int32 iLongitude, double dSpeedKmHr, double dHeading, char cStatus)
+		{
+			return new GPS((ushort)Math.Round(dSpeedKmHr * 100.0), (ushort)Math.Round(dHeading * 100.0), iLatitude, iLongitude, cStatus).ToRMC();
 		}
 
 		#region Private Conversion Methods

@@ -70,6 +70,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
             m_dicWriteParams.Remove(key);
         }
 
+        protected void AddObsoleteParameter(IUnitParameter param)
+        {
+            if (param == null)
+                return;
+            AddObsoleteParameter(param.Name);
+        }
+
         public IUnitParameter this[string sParamName]
         {
             get

@@ -43,7 +43,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message
         /// The header is always "#DS"; when isComplete is false, the subclass adds its own fields
         /// and then calls FieldsToBuffer itself.
         /// </summary>
-        protected BaseH2UMessage(IBaseUnitCommand cmd, short dataLength, uint uiUnitId, bool isComplete)
+        protected BaseH2UMessage(IBaseUnitCommand cmd, short dataLength, uint uiUnitId = 0, bool isComplete = false)
             : base(cmd, UNIT_BASE_H2U_ENVELOPE_SIZE, uiUnitId)
         {
             AddField(new HeaderField("#DS"));
@@ -56,7 +56,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message
         /// Fields are added empty and filled from the buffer; a subclass passing isComplete false
         /// must add its fields first and then call BufferToFields.
         /// </summary>
-        protected BaseH2UMessage(IBaseUnitCommand cmd, byte[] msgBuffer, uint uiUnitId, bool isComplete)
+        protected BaseH2UMessage(IBaseUnitCommand cmd, byte[] msgBuffer, uint uiUnitId = 0, bool isComplete = false)
             : base(cmd, UNIT_BASE_H2U_ENVELOPE_SIZE, msgBuffer)
         {
             UnitId = uiUnitId;

@@ -35,7 +35,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message {
         /// Builds a frame from values. With isComplete false, a subclass adds its own fields and
         /// then serialises them itself.
         /// </summary>
-        protected BaseU2HMessage( IBaseUnitCommand cmd, short dataLength, uint uiUnitId, bool isComplete )
+        protected BaseU2HMessage( IBaseUnitCommand cmd, short dataLength, uint uiUnitId, bool isComplete = false )
                 : base( cmd, U2H_MESSAGE_ENVELOPE_SIZE, uiUnitId ) {
             // Fields are added in wire order, so the order of these calls fixes the frame layout.
             AddField( new HeaderField( "#DS" ) );;
@@ -50,7 +50,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message {
         /// Parses an existing buffer. Subclasses pass false so BufferToFields runs only after all
         /// their fields are registered.
         /// </summary>
-        protected BaseU2HMessage( IBaseUnitCommand cmd, byte[] msgBuffer, bool isComplete )
+        protected BaseU2HMessage( IBaseUnitCommand cmd, byte[] msgBuffer, bool isComplete = false )
                 : base( cmd, U2H_MESSAGE_ENVELOPE_SIZE, msgBuffer ) {
             AddField( new HeaderField() );
             AddField( new UnitIdField() );

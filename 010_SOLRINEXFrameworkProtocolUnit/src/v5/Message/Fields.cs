@@ -134,6 +134,94 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message
         /// </summary>
         internal static readonly FieldInfo FirmwareVersion = new FieldInfo("FirmwareVersion ", 4);
 
+        // Names the messages use that the table lacked; sizes from the field class each is
+        // written with (or v5.7's table); no file gives the sample buffer sizes (see README).
+        internal static readonly FieldInfo AccSampleRate = new FieldInfo("AccSampleRate", 4);
+        internal static readonly FieldInfo AggregatedHeading = new FieldInfo("AggregatedHeading", 2);
+        internal static readonly FieldInfo AggregatedLatGap = new FieldInfo("AggregatedLatGap", 1);
+        internal static readonly FieldInfo AggregatedLatLGD = new FieldInfo("AggregatedLatLGD", 1);
+        internal static readonly FieldInfo AggregatedLonGap = new FieldInfo("AggregatedLonGap", 1);
+        internal static readonly FieldInfo AggregatedLonLGD = new FieldInfo("AggregatedLonLGD", 1);
+        internal static readonly FieldInfo AggregatedRawData = new FieldInfo("AggregatedRawData", -1);
+        internal static readonly FieldInfo AggregatedSpeed = new FieldInfo("AggregatedSpeed", 2);
+        internal static readonly FieldInfo AggregatedTimeGap = new FieldInfo("AggregatedTimeGap", 1);
+        internal static readonly FieldInfo AlertGroup = new FieldInfo("AlertGroup", 1);
+        internal static readonly FieldInfo AnchorLocationData = new FieldInfo("AnchorLocationData", 16);
+        internal static readonly FieldInfo ButtonPressed = new FieldInfo("ButtonPressed", 1);
+        internal static readonly FieldInfo CSQ = new FieldInfo("CSQ", 1);
+        internal static readonly FieldInfo CalibX = new FieldInfo("CalibX", 2);
+        internal static readonly FieldInfo CalibY = new FieldInfo("CalibY", 2);
+        internal static readonly FieldInfo DBVersion = new FieldInfo("DBVersion", 2);
+        internal static readonly FieldInfo Distance = new FieldInfo("Distance", 2);
+        internal static readonly FieldInfo DistanceToCenter = new FieldInfo("DistanceToCenter", 2);
+        internal static readonly FieldInfo DriversDbVersion = new FieldInfo("DriversDbVersion", 2);
+        internal static readonly FieldInfo EcmData = new FieldInfo("EcmData", -1);
+        internal static readonly FieldInfo EndLocationData = new FieldInfo("EndLocationData", 19);
+        internal static readonly FieldInfo EventDuration = new FieldInfo("EventDuration", 2);
+        internal static readonly FieldInfo EventSerialNumber = new FieldInfo("EventSerialNumber", 2);
+        internal static readonly FieldInfo EventType = new FieldInfo("EventType", 1);
+        internal static readonly FieldInfo GpsHdop = new FieldInfo("GpsHdop", 1);
+        internal static readonly FieldInfo Heading = new FieldInfo("Heading", 1);
+        internal static readonly FieldInfo IdlingSerialNumber = new FieldInfo("IdlingSerialNumber", 2);
+        internal static readonly FieldInfo IgnitionStatus = new FieldInfo("IgnitionStatus", 1);
+        internal static readonly FieldInfo IntAccGravityX = new FieldInfo("IntAccGravityX", 2);
+        internal static readonly FieldInfo IntAccGravityY = new FieldInfo("IntAccGravityY", 2);
+        internal static readonly FieldInfo IntAccGravityZ = new FieldInfo("IntAccGravityZ", 2);
+        internal static readonly FieldInfo IntAccSamplingRate = new FieldInfo("IntAccSamplingRate", 1);
+        internal static readonly FieldInfo IntAccXSamples = new FieldInfo("IntAccXSamples", 20);
+        internal static readonly FieldInfo IntAccYSamples = new FieldInfo("IntAccYSamples", 20);
+        internal static readonly FieldInfo IntAccZSamples = new FieldInfo("IntAccZSamples", 20);
+        internal static readonly FieldInfo LandmarkHeading = new FieldInfo("LandmarkHeading", 1);
+        internal static readonly FieldInfo LandmarkId = new FieldInfo("LandmarkId", 2);
+        internal static readonly FieldInfo LandmarkRadius = new FieldInfo("LandmarkRadius", 1);
+        internal static readonly FieldInfo Latitude = new FieldInfo("Latitude", 4);
+        internal static readonly FieldInfo LightsTestByte = new FieldInfo("LightsTestByte", 1);
+        internal static readonly FieldInfo LiveIdlingStatus = new FieldInfo("LiveIdlingStatus", 1);
+        internal static readonly FieldInfo LocationData = new FieldInfo("LocationData", 19);
+        internal static readonly FieldInfo LogDebugData = new FieldInfo("LogDebugData", -1);
+        internal static readonly FieldInfo Longitude = new FieldInfo("Longitude", 4);
+        internal static readonly FieldInfo MEDeviceNum = new FieldInfo("MEDeviceNum", 1);
+        internal static readonly FieldInfo MEEventDuration = new FieldInfo("MEEventDuration", 2);
+        internal static readonly FieldInfo MEHeadwayAvg = new FieldInfo("MEHeadwayAvg", 2);
+        internal static readonly FieldInfo MEHeadwayMin = new FieldInfo("MEHeadwayMin", 1);
+        internal static readonly FieldInfo MELowVisibility = new FieldInfo("MELowVisibility", 1);
+        internal static readonly FieldInfo MERightLeft = new FieldInfo("MERightLeft", 1);
+        internal static readonly FieldInfo MESeverity = new FieldInfo("MESeverity", 1);
+        internal static readonly FieldInfo MESpeed = new FieldInfo("MESpeed", 1);
+        internal static readonly FieldInfo MESpeedAvg = new FieldInfo("MESpeedAvg", 1);
+        internal static readonly FieldInfo MEStatus = new FieldInfo("MEStatus", 1);
+        internal static readonly FieldInfo MaxLocationData = new FieldInfo("MaxLocationData", 19);
+        internal static readonly FieldInfo MnvXEvent = new FieldInfo("MnvXEvent", 1);
+        internal static readonly FieldInfo MnvYEvent = new FieldInfo("MnvYEvent", 1);
+        internal static readonly FieldInfo NumGpsSats = new FieldInfo("NumGpsSats", 1);
+        internal static readonly FieldInfo PanicButtonMessageType = new FieldInfo("PanicButtonMessageType", 1);
+        internal static readonly FieldInfo PercentTimeInEcoSpeed = new FieldInfo("PercentTimeInEcoSpeed", 2);
+        internal static readonly FieldInfo PercentTimeInXNegAcc = new FieldInfo("PercentTimeInXNegAcc", 2);
+        internal static readonly FieldInfo PowerSample = new FieldInfo("PowerSample", 4);
+        internal static readonly FieldInfo RFNetDiag = new FieldInfo("RFNetDiag", -1);
+        internal static readonly FieldInfo RFNodeHealth = new FieldInfo("RFNodeHealth", -1);
+        internal static readonly FieldInfo RTGPSSpeed = new FieldInfo("RTGPSSpeed", 1);
+        internal static readonly FieldInfo SLocationData = new FieldInfo("SLocationData", 14);
+        internal static readonly FieldInfo Source = new FieldInfo("Source", 1);
+        internal static readonly FieldInfo Speed = new FieldInfo("Speed", 2);
+        internal static readonly FieldInfo SpeedByte = new FieldInfo("SpeedByte", 1);
+        internal static readonly FieldInfo SpeedLimit = new FieldInfo("SpeedLimit", 1);
+        internal static readonly FieldInfo SpeedLimitType = new FieldInfo("SpeedLimitType", 1);
+        internal static readonly FieldInfo SpeedsBeforeEvent = new FieldInfo("SpeedsBeforeEvent", 10);
+        internal static readonly FieldInfo StartLocationData = new FieldInfo("StartLocationData", 19);
+        internal static readonly FieldInfo SystemActive = new FieldInfo("SystemActive", 1);
+        internal static readonly FieldInfo SystemStatusBitmap = new FieldInfo("SystemStatusBitmap", 1);
+        internal static readonly FieldInfo TimeParked = new FieldInfo("TimeParked", 2);
+        internal static readonly FieldInfo TimeStamp = new FieldInfo("TimeStamp", 4);
+        internal static readonly FieldInfo TreeNode = new FieldInfo("TreeNode", 2);
+        internal static readonly FieldInfo TripHealthData = new FieldInfo("TripHealthData", -1);
+        internal static readonly FieldInfo ValidGpsSampleCount = new FieldInfo("ValidGpsSampleCount", 2);
+        internal static readonly FieldInfo VarAccX = new FieldInfo("VarAccX", 2);
+        internal static readonly FieldInfo Voltage = new FieldInfo("Voltage", 2);
+        internal static readonly FieldInfo VoltageAvg = new FieldInfo("VoltageAvg", 2);
+        internal static readonly FieldInfo XNegAcc = new FieldInfo("XNegAcc", 2);
+
+
         /// <summary>
         /// Immutable pair of field name and byte size.
         /// </summary>

@@ -136,6 +136,97 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages {
         public readonly IUnitMessageInfo RegisterUnitIMEI = new UnitMessageInfo(
                 new U2HCommand("RegisterUnitIMEI", 112, 57, true) );
 
+        // Entries the v5 releases use that the table lacked: ids and lengths from v5.7's table
+        // (BinaryGPS from v6's, AggregatedGPS = v6's BinaryGPSAggr); ids 150-168 are picked (README).
+        public readonly IUnitMessageInfo AggregatedGPS = new UnitMessageInfo(
+                new U2HCommand("AggregatedGPS", 144, -1, true) );
+        public readonly IUnitMessageInfo AlertZoneAlert = new UnitMessageInfo(
+                new U2HCommand("AlertZoneAlert", 150, -1, true) );
+        public readonly IUnitMessageInfo AlertZoneAlertEx = new UnitMessageInfo(
+                new U2HCommand("AlertZoneAlertEx", 151, -1, true) );
+        public readonly IUnitMessageInfo AlertZoneAlertV2 = new UnitMessageInfo(
+                new U2HCommand("AlertZoneAlertV2", 152, -1, true) );
+        public readonly IUnitMessageInfo AlertZoneAlertExV2 = new UnitMessageInfo(
+                new U2HCommand("AlertZoneAlertExV2", 153, -1, true) );
+        public readonly IUnitMessageInfo AlertZoneStatus = new UnitMessageInfo(
+                new U2HCommand("AlertZoneStatus", 154, -1, true) );
+        public readonly IUnitMessageInfo Backing = new UnitMessageInfo(
+                new U2HCommand("Backing", 132, 73, true) );
+        public readonly IUnitMessageInfo BackingStart = new UnitMessageInfo(
+                new U2HCommand("BackingStart", 131, 35, true) );
+        public readonly IUnitMessageInfo BackingEnd = new UnitMessageInfo(
+                new U2HCommand("BackingEnd", 155, -1, true) );
+        public readonly IUnitMessageInfo BinaryGPS = new UnitMessageInfo(
+                new U2HCommand("BinaryGPS", 21, -1, true) );
+        public readonly IUnitMessageInfo BinaryGPSEx = new UnitMessageInfo(
+                new U2HCommand("BinaryGPSEx", 156, -1, true) );
+        public readonly IUnitMessageInfo ButtonPressed = new UnitMessageInfo(
+                new U2HCommand("ButtonPressed", 50, 2, true) );
+        public readonly IUnitMessageInfo CollisionDetectionReport = new UnitMessageInfo(
+                new U2HCommand("CollisionDetectionReport", 157, -1, true) );
+        public readonly IUnitMessageInfo CollisionDetectionData1 = new UnitMessageInfo(
+                new U2HCommand("CollisionDetectionData1", 158, -1, true) );
+        public readonly IUnitMessageInfo CollisionDetectionData2 = new UnitMessageInfo(
+                new U2HCommand("CollisionDetectionData2", 159, -1, true) );
+        public readonly IUnitMessageInfo ConfigurationChanged = new UnitMessageInfo(
+                new U2HCommand("ConfigurationChanged", 68, -1, true) );
+        public readonly IUnitMessageInfo EcmData = new UnitMessageInfo(
+                new U2HCommand("ECMData", 119, -1, true) );
+        public readonly IUnitMessageInfo EcmIgnition = new UnitMessageInfo(
+                new U2HCommand("EcmIgnition", 133, -1, true) );
+        public readonly IUnitMessageInfo EndInstallationEx = new UnitMessageInfo(
+                new U2HCommand("EndInstallationEx", 10, 17, true) );
+        public readonly IUnitMessageInfo LiveIdlingEvent = new UnitMessageInfo(
+                new U2HCommand("LiveIdlingEvent", 160, -1, true) );
+        public readonly IUnitMessageInfo LiveIdlingStatus = new UnitMessageInfo(
+                new U2HCommand("LiveIdlingStatus", 161, -1, true) );
+        public readonly IUnitMessageInfo LogDebug = new UnitMessageInfo(
+                new U2HCommand("LogDebug", 113, -1, true) );
+        public readonly IUnitMessageInfo MEForwardCollision = new UnitMessageInfo(
+                new U2HCommand("MEForwardCollision", 141, 33, true) );
+        public readonly IUnitMessageInfo MEHeadway = new UnitMessageInfo(
+                new U2HCommand("MEHeadway", 139, 58, true) );
+        public readonly IUnitMessageInfo MELaneDeparture = new UnitMessageInfo(
+                new U2HCommand("MELaneDeparture", 140, 34, true) );
+        public readonly IUnitMessageInfo MEPedestrianCollision = new UnitMessageInfo(
+                new U2HCommand("MEPedestrianCollision", 143, 33, true) );
+        public readonly IUnitMessageInfo METampering = new UnitMessageInfo(
+                new U2HCommand("METampering", 142, 33, true) );
+        public readonly IUnitMessageInfo NoSeatbelt = new UnitMessageInfo(
+                new U2HCommand("NoSeatbelt", 129, 71, true) );
+        public readonly IUnitMessageInfo NoSeatbeltStart = new UnitMessageInfo(
+                new U2HCommand("NoSeatbeltStart", 128, 33, true) );
+        public readonly IUnitMessageInfo NoSeatbeltEnd = new UnitMessageInfo(
+                new U2HCommand("NoSeatbeltEnd", 162, -1, true) );
+        public readonly IUnitMessageInfo PanicButton = new UnitMessageInfo(
+                new U2HCommand("PanicButton", 163, -1, true) );
+        public readonly IUnitMessageInfo PostedSpeed = new UnitMessageInfo(
+                new U2HCommand("PostedSpeed", 137, 72, true) );
+        public readonly IUnitMessageInfo PostedSpeedExtended = new UnitMessageInfo(
+                new U2HCommand("PostedSpeedExtended", 164, -1, true) );
+        public readonly IUnitMessageInfo RealTimeGPS = new UnitMessageInfo(
+                new U2HCommand("RealTimeGPS", 165, -1, true) );
+        public readonly IUnitMessageInfo RfNetDiagnostics = new UnitMessageInfo(
+                new U2HCommand("RfNetDiagnostics", 138, -1, true) );
+        public readonly IUnitMessageInfo RfNodeHealth = new UnitMessageInfo(
+                new U2HCommand("RFNodeHealth", 136, -1, true) );
+        public readonly IUnitMessageInfo TreeNode = new UnitMessageInfo(
+                new U2HCommand("TreeNode", 11, 5, true) );
+        public readonly IUnitMessageInfo TripStart = new UnitMessageInfo(
+                new U2HCommand("TripStart", 134, -1, true) );
+        public readonly IUnitMessageInfo TripEnd = new UnitMessageInfo(
+                new U2HCommand("TripEnd", 135, -1, true) );
+        public readonly IUnitMessageInfo TripHealth = new UnitMessageInfo(
+                new U2HCommand("TripHealth", 166, -1, true) );
+        public readonly IUnitMessageInfo UnitHealth = new UnitMessageInfo(
+                new U2HCommand("UnitHealth", 17, 18, true) );
+        public readonly IUnitMessageInfo VideoRecordButton = new UnitMessageInfo(
+                new U2HCommand("VideoRecordButton", 167, -1, true) );
+        public readonly IUnitMessageInfo VoltageCalibDebug = new UnitMessageInfo(
+                new U2HCommand("VoltageCalibDebug", 16, 15, true) );
+        public readonly IUnitMessageInfo WrongDriverKeyReport = new UnitMessageInfo(
+                new U2HCommand("WrongDriverKeyReport", 168, -1, true) );
+
         /// <summary>
         /// Built once at type load; the private constructor stops any other instance being made.
         /// </summary>

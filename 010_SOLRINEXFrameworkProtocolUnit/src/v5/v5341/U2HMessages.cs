@@ -20,9 +20,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5341
         /// </summary>
         internal U2HMessages()
         {
-            AddCommand(Ignition.Command);
-            AddCommand(FirmwareParams.Command);
-            AddCommand(DriverKey.Command);
+            AddCommand(Messages.Ignition.Command);
+            AddCommand(Messages.FirmwareParams.Command);
+            AddCommand(Messages.DriverKey.Command);
         }
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5341
                 // Only generic command buffers can carry the new reports; any other unknown
                 // command stays null.
                 var commandId = ExtractCommandId(buffer);
-                if (commandId == GenericCommand.Command.Id)
+                if (commandId == Messages.GenericCommand.Command.Id)
                 {
                     // The structure type inside the generic payload picks the concrete message; an
                     // unlisted type leaves the result null.
@@ -68,22 +68,22 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5341
             if (msg == null)
             {
                 var commandId = GetCommandId(sCommandName);
-                if (commandId == GenericCommand.Command.Id)
+                if (commandId == Messages.GenericCommand.Command.Id)
                 {
                     // The name is compared ordinally and case-sensitively, so callers must pass
                     // the exact registered name.
-                    if (Ignition.Command.Name.Equals(sCommandName))
+                    if (Messages.Ignition.Command.Name.Equals(sCommandName))
                     {
                         // msgParams must hold exactly these boxed types in this order; a wrong
                         // type throws InvalidCastException and a short array throws
                         // IndexOutOfRangeException.
                         msg = new U2HIgnitionMessage(uiUnitId, (byte)msgParams[0], (byte)msgParams[1], (ushort)msgParams[2], (DateTime)msgParams[3], (byte)msgParams[4], (int)msgParams[5], (DateTime)msgParams[6]);
                     }
-                    else if (FirmwareParams.Command.Name.Equals(sCommandName))
+                    else if (Messages.FirmwareParams.Command.Name.Equals(sCommandName))
                     {
                         msg = new U2HFirmwareParamsMessage(uiUnitId, (byte)msgParams[0], (byte)msgParams[1], (ushort)msgParams[2], (DateTime)msgParams[3], (short)msgParams[4]);
                     }
-                    else if (DriverKey.Command.Name.Equals(sCommandName))
+                    else if (Messages.DriverKey.Command.Name.Equals(sCommandName))
                     {
                         msg = new U2HDriverKeyMessage(uiUnitId, (byte)msgParams[0], (byte)msgParams[1], (ushort)msgParams[2], (DateTime)msgParams[3], (byte)msgParams[4], (byte)msgParams[5], (byte[])msgParams[6]);
                     }
@@ -101,15 +101,15 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5341
             var msg = base.GetMessageByMsgTypeId(iMsgTypeId);
             if (msg == null)
             {
-                if (iMsgTypeId == (int)FirmwareParams.MessageTypeId)
+                if (iMsgTypeId == (int)Messages.FirmwareParams.MessageTypeId)
                 {
                     msg = new U2HFirmwareParamsMessage();
                 }
-                else if (iMsgTypeId == (int)Ignition.MessageTypeId)
+                else if (iMsgTypeId == (int)Messages.Ignition.MessageTypeId)
                 {
                     msg = new U2HIgnitionMessage();
                 }
-                else if (iMsgTypeId == (int)DriverKey.MessageTypeId)
+                else if (iMsgTypeId == (int)Messages.DriverKey.MessageTypeId)
                 {
                     msg = new U2HDriverKeyMessage();
                 }

@@ -12,7 +12,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
 
         internal U2HMessages()
         {
-            AddCommand(RFID.Command);
+            AddCommand(Messages.RFID.Command);
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
             if (msg == null)
             {
                 var commandId = ExtractCommandId(buffer);
-                if (commandId == GenericCommand.Command.Id)
+                if (commandId == Messages.GenericCommand.Command.Id)
                 {
                     var structureType = U2HGenericCommandMessage.GetStructureType(buffer);
                     switch (structureType)
@@ -45,9 +45,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
             if (msg == null)
             {
                 var commandId = GetCommandId(sCommandName);
-                if (commandId == GenericCommand.Command.Id)
+                if (commandId == Messages.GenericCommand.Command.Id)
                 {
-                    if (RFID.Command.Name.Equals(sCommandName))
+                    if (Messages.RFID.Command.Name.Equals(sCommandName))
                     {
                         // RFID takes eight parameters in this order, with the tag bytes as a byte
                         // array at index 5; casts fail on any other boxed type.
@@ -66,7 +66,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
             var msg = base.GetMessageByMsgTypeId(iMsgTypeId);
             if (msg == null)
             {
-                if (iMsgTypeId == (int)RFID.MessageTypeId)
+                if (iMsgTypeId == (int)Messages.RFID.MessageTypeId)
                 {
                     msg = new U2HRFIDMessage();
                 }

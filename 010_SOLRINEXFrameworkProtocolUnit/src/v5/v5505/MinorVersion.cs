@@ -15,7 +15,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5505
         /// <summary>
         /// The formatted version of the represented minor version.
         /// </summary>
-        private const string FW_FORMATED_VERSION = "5.0.0.5";
+        private const string FW_FORMATED_VERSION = "5.5.0.5";
 
         /// <summary>
         /// Readable address span for this version. The end minus the start is 0x18E, which is 398,

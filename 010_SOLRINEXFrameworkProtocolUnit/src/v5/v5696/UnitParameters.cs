@@ -8,7 +8,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5696
         internal UnitParameters(int iReadAddrStart, int iReadAddrEnd)
             : base(iReadAddrStart, iReadAddrEnd)
         {
-            CurrentFirmwareVersion = v5696.MinorVersion.FW_VERSION;
+            CurrentFirmwareVersion = 5696;
 
             // Adds the mode learn switch and its interval on top of the 5685 set.
             AddParameter(UnitParameterFactory.Factory.ModeLearnOnOff);

@@ -12,9 +12,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5755
     /// </summary>
     class U2HMessages : SOLRINEX.Framework.Protocol.Unit.v5.v5749.U2HMessages
     {
-        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
-        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
-
         //CTOR
         internal U2HMessages()
             : base()

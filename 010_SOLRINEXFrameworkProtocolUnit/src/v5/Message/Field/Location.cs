@@ -4,6 +4,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using SOLRINEX.Framework.Utils;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
 {

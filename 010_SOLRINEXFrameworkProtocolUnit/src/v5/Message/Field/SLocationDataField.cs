@@ -3,6 +3,7 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
 {

@@ -12,6 +12,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
     {
         public const string NAME = "TimeStamp";
         public const int SIZE = 6;
+        public const string FieldName = NAME;
+        public const int FieldSize = SIZE;
 
         public TimeStampField(DateTime dtTimeStamp)
             : this(NAME, dtTimeStamp)

@@ -9,6 +9,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Utils;
 using SOLRINEX.Framework.Utils.Time;
 using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using MessageFields = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H

@@ -9,6 +9,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Utils;
 using SOLRINEX.Framework.Utils.Time;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 {
     /// <summary>

@@ -9,6 +9,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using SOLRINEX.Framework.Utils;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 {
@@ -104,7 +105,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             get { return (string)this[Fields.EcmData.Name].GetValue(); }
             private set
             {
-                ((UnitMessageFieldString)this[Fields.EcmData.Name]).SetValue(value);
+                ((UnitMessageFieldString)this[Fields.EcmData.Name]).SetValue(value, false);
                 // Each setter rewrites the buffer so the binary form matches the new value.
                 FieldsToBuffer();
             }

@@ -169,7 +169,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             IdlingSerialNumber = ushort.Parse(reader.GetAttribute(Fields.IdlingSerialNumber.Name));
             reader.ReadToElement(Fields.LocationData.Name);
             // A fresh location is read and then assigned, so the setter refreshes the byte buffer.
-            var location = new Field.Location();
+            var location = new Message.Field.Location();
             location.ReadXml(reader);
             Location = location;
         }

@@ -9,6 +9,8 @@ using SOLRINEX.Framework.Utils.Time;
 using System;
 using System.Xml;
 using System.Xml.Serialization;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 {

@@ -15,7 +15,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
     {
         #region Fields
 
-        private static readonly IBaseUnitCommand COMMAND = v5.U2HMessages.Messages.PostedSpeed.Command;
+        private static readonly IBaseUnitCommand COMMAND = U2HMessages.Messages.PostedSpeed.Command;
 
 
         /// <summary>

@@ -13,6 +13,8 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using SOLRINEX.Framework.Utils;
 using SOLRINEX.Framework.Utils.Time;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 {

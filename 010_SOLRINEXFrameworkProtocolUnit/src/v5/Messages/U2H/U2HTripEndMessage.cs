@@ -8,6 +8,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using SOLRINEX.Framework.Utils;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 {

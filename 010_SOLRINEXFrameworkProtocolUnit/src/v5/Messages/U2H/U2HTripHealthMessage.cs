@@ -7,6 +7,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using Fields = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H

@@ -16,6 +16,7 @@ using IBaseUnitCommand = SOLRINEX.Framework.Protocol.Unit.Interface.Commands.IBa
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 using SOLRINEX.Framework.Utils;
 using SOLRINEX.Framework.Utils.Time;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 {

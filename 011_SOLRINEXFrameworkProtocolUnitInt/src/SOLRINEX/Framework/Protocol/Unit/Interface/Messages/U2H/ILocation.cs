@@ -1,4 +1,5 @@
 using System;
+using System.Xml;
 
 namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H
 {
@@ -17,6 +18,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H
         DateTime Timestamp { get; set; }
         bool IsValid { get; }
         bool IsValidTimestamp { get; }
+        void WriteXml(XmlWriter writer);
     }
 
     /// <summary>
@@ -32,6 +34,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H
         bool IsAnchor { get; set; }
         bool IsValid { get; }
         bool IsValidTimestamp { get; }
+        void WriteXml(XmlWriter writer);
     }
 
     /// <summary>

@@ -1,0 +1,56 @@
+// The v5 releases (5349, 5375) use this message too: v5 copy of v57/Messages/H2U/H2UReliable3DCalibStartMessage.cs.
+using System.Xml;
+using SOLRINEX.Framework.Protocol.Base.Serialization;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using Fields = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
+{
+    /// <summary>
+    /// Reliable 3D calibration start; its only payload is the unit id.
+    /// </summary>
+    public class H2UReliable3DCalibStartMessage : BaseH2UMessage, IH2U3DCalibStartMessage
+    {
+        private static readonly IBaseUnitCommand COMMAND = H2UMessages.Messages.ReliableCalib3DStart.Command;
+
+        public H2UReliable3DCalibStartMessage(uint uiUnitId = 0)
+            : base(COMMAND, COMMAND.DataLength, uiUnitId, false)
+        {
+
+            // The unit id is sent as a payload field in addition to the id passed to the base.
+            AddField(new UnitIdField(uiUnitId));
+
+            FieldsToBuffer();
+        }
+
+        public H2UReliable3DCalibStartMessage(byte[] msgBuffer)
+            : base(COMMAND, msgBuffer, 0, false)
+        {
+            AddField(new UnitIdField());
+            BufferToFields();
+            // The unit id is taken from the payload, overriding the zero passed to the base when
+            // parsing.
+            UnitId = (uint)this["UnitID"].GetValue();
+        }
+
+        public override void ReadXml(XmlReader reader)
+        {
+            base.ReadXml(reader);
+            reader.ReadToElement(COMMAND.Name);
+            // UnitId is restored from the attribute after the base XML, so the element value wins.
+            UnitId = uint.Parse(reader.GetAttribute(Fields.UnitId.Name));
+        }
+
+        public override void WriteXml(XmlWriter writer)
+        {
+            base.WriteXml(writer);
+            writer.WriteStartElement(COMMAND.Name);
+            writer.WriteAttributeString(Fields.UnitId.Name, UnitId.ToString());
+            writer.WriteEndElement();
+        }
+    }
+}

@@ -154,9 +154,25 @@ namespace SOLRINEX.Framework.Protocol.Base.Protobuf
                 .Where(a => a == rootAssembly || a.GetReferencedAssemblies().Any(n => n.Name == sRootAssembly));
 
             return assemblies.SelectMany(GetLoadableTypes)
-                             .Where(t => t != root && root.IsAssignableFrom(t) && t.IsClass && GetContract(t) != null)
+                             .Where(t => t != root && IsContractDerivedFrom(t, root))
                              .OrderBy(GetDepth)
                              .ToList();
+        }
+
+        /// <summary>
+        /// The contract attribute is checked first, so types that cannot be loaded here (e.g.
+        /// they need an assembly Mono lacks) are seldom touched; those that still fail are skipped.
+        /// </summary>
+        private static bool IsContractDerivedFrom(Type type, Type root)
+        {
+            try
+            {
+                return type.IsClass && GetContract(type) != null && root.IsAssignableFrom(type);
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
 
         private static int GetDepth(Type type)

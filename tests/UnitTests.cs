@@ -1,0 +1,262 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Text;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Factory;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.Messages.General;
+using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
+using Xunit;
+
+namespace Solrinex.Tests
+{
+    /// <summary>
+    /// Unit protocol (010/011, firmware line v5): buffers are made by hand from the wire layout.
+    /// U2H: "#DS" | unit id (4) | data length (2) | command | data | XOR of all previous bytes.
+    /// H2U: "#DS" | data length (2) | command | data | XOR. The data length counts the checksum.
+    /// </summary>
+    public class UnitTests
+    {
+        private static readonly UnitMessageFactory Factory = UnitMessageFactory.Factory;
+        private const uint UNIT_ID = 0x01020304;
+        private const int FW = 5936;
+        private static readonly DateTime Time = new DateTime(2024, 3, 15, 10, 30, 0);
+        private static readonly byte[] TimeBytes = { 24, 3, 15, 10, 30, 0 };
+
+        #region Wire helpers
+
+        private static byte[] Seal(byte[] withoutChecksum)
+        {
+            byte xor = withoutChecksum.Aggregate((byte)0, (a, b) => (byte)(a ^ b));
+            return withoutChecksum.Concat(new[] { xor }).ToArray();
+        }
+
+        private static byte[] BE(long value, int size)
+        {
+            return Enumerable.Range(0, size).Select(i => (byte)(value >> (8 * (size - 1 - i)))).ToArray();
+        }
+
+        private static byte[] U2H(byte cmd, byte[] data, uint unitId = UNIT_ID)
+        {
+            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(unitId, 4)).Concat(BE(data.Length + 1, 2))
+                            .Concat(new[] { cmd }).Concat(data).ToArray());
+        }
+
+        private static byte[] H2U(byte cmd, byte[] data)
+        {
+            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(data.Length + 1, 2)).Concat(new[] { cmd }).Concat(data).ToArray());
+        }
+
+        /// <summary>
+        /// Generic command (0x66): control bit, message number, session (2), time stamp (6),
+        /// structure type (2) and a 2-byte header checksum over bytes 3-21, then the structure.
+        /// </summary>
+        private static byte[] Generic(short structureType, byte[] structure)
+        {
+            byte[] head = Encoding.ASCII.GetBytes("#DS").Concat(BE(UNIT_ID, 4)).Concat(BE(14 + structure.Length + 1, 2))
+                .Concat(new byte[] { 0x66, 1, 7 }).Concat(BE(0x0203, 2)).Concat(TimeBytes).Concat(BE(structureType, 2)).ToArray();
+            var headerChecksum = new[] { head[3], head[4] };
+            for (int i = 5; i < 22; i += 2)
+            {
+                headerChecksum[0] ^= head[i];
+                if (i < 21)
+                    headerChecksum[1] ^= head[i + 1];
+            }
+            return Seal(head.Concat(headerChecksum).Concat(structure).ToArray());
+        }
+
+        private static readonly string Rmc = "$GPRMC,103000,A,3203.1234,N,03448.5678,E,12"; // RMC field: 43 characters
+
+        private static byte[] GpsBuffer()
+        {
+            return U2H(12, Encoding.ASCII.GetBytes(Rmc).Concat(TimeBytes).ToArray());
+        }
+
+        private static byte[] IgnitionBuffer()
+        {
+            return Generic(3, new byte[] { 1 }.Concat(BE(12345, 4)).Concat(TimeBytes).ToArray());
+        }
+
+        #endregion
+
+        [Fact]
+        public void ParsesU2HBuffersIntoTypedMessagesAndBuildsTheSameBytes()
+        {
+            byte[] gpsBuffer = GpsBuffer();
+            var gps = (U2HGPSMessage)Factory.GetMessage(MessageDirection.U2H, gpsBuffer);
+            Assert.True(gps.IsValid);
+            Assert.Equal(UNIT_ID, gps.UnitId);
+            Assert.Equal(Rmc, gps.GPSRMC);
+            Assert.Equal(Time, gps.TimeStamp);
+            Assert.Equal(gpsBuffer, Factory.GetMessage(MessageDirection.U2H, FW, "GPS", UNIT_ID, Rmc, Time).Buffer);
+
+            // Generic commands share id 0x66; the structure type picks the message.
+            byte[] ignitionBuffer = IgnitionBuffer();
+            var ignition = (U2HIgnitionMessage)Factory.GetMessage(MessageDirection.U2H, ignitionBuffer);
+            Assert.True(ignition.IsValid);
+            Assert.Equal(1, ignition.IgnitionStatus);
+            Assert.Equal(12345, ignition.PowerSample);
+            Assert.Equal(Time, ignition.IgnitionTimeStamp);
+            Assert.Equal(ignitionBuffer, new U2HIgnitionMessage(UNIT_ID, 1, 7, 0x0203, Time, 1, 12345, Time).Buffer);
+
+            byte[] key = { 1, 2, 3, 4, 5, 6, 7, 8 };
+            byte[] driverKeyBuffer = Generic(2, new byte[] { 1, 9 }.Concat(key).ToArray());
+            var driverKey = (IU2HDriverKeyMessage)Factory.GetMessage(MessageDirection.U2H, driverKeyBuffer);
+            Assert.True(driverKey.IsValid);
+            Assert.Equal(key, driverKey.KeyCode);
+            Assert.Equal(9, driverKey.KeyType);
+        }
+
+        [Fact]
+        public void FlagsAWrongChecksumOrLengthAndSkipsUnknownCommands()
+        {
+            byte[] badChecksum = GpsBuffer();
+            badChecksum[badChecksum.Length - 1] ^= 0xFF;
+            Assert.False(Factory.GetMessage(MessageDirection.U2H, badChecksum).IsValid);
+
+            // The length field says one byte more than the data holds.
+            byte[] badLength = GpsBuffer();
+            badLength[8]++;
+            badLength = Seal(badLength.Take(badLength.Length - 1).ToArray());
+            Assert.False(Factory.GetMessage(MessageDirection.U2H, badLength).IsValid);
+
+            Assert.Null(Factory.GetMessage(MessageDirection.U2H, U2H(0x7E, new byte[] { 0 })));
+            Assert.Throws<UnsupportedCommandException>(() => Factory.GetMessage(MessageDirection.H2U, FW, "NoSuchCommand", UNIT_ID));
+        }
+
+        [Fact]
+        public void BuildsAnH2UCommandByNameForAFirmware()
+        {
+            var setRtc = Factory.GetMessage(MessageDirection.H2U, 5340, "SetRTC", UNIT_ID, Time);
+            Assert.IsType<H2USetRTCMessage>(setRtc);
+            Assert.Equal(H2U(0x05, TimeBytes), setRtc.Buffer);
+
+            var svrStatus = Factory.GetMessage(MessageDirection.H2U, 5340, "svrstatus", UNIT_ID, (byte)2);
+            Assert.Equal(H2U(17, new byte[] { 2 }), svrStatus.Buffer);
+
+            // And back from the bytes.
+            var parsed = (IH2USetRTCMessage)Factory.GetMessage(MessageDirection.H2U, H2U(0x05, TimeBytes));
+            Assert.Equal(Time, parsed.TimeStamp);
+        }
+
+        [Fact]
+        public void ExtractsTheEnvelope()
+        {
+            byte[] buffer = GpsBuffer();
+            Assert.Equal(UNIT_ID, Factory.ExtractUnitId(buffer));
+            Assert.Equal(12, Factory.ExtractCommandId(buffer));
+            Assert.Equal(Rmc.Length + 7, Factory.ExtractDataLength(buffer));
+            Assert.Equal(buffer.Length, Factory.ExtractBufferLength(buffer));
+            Assert.Equal("#DS", Factory.ExtractVersionPrefix(buffer));
+            Assert.Throws<SOLRINEX.Framework.Protocol.Base.Interface.Exceptions.SOLRINEXProtocolException>(() => Factory.ExtractUnitId(new byte[5]));
+        }
+
+        [Fact]
+        public void ReadsWritesListsAndChecksUnitParametersByName()
+        {
+            IMinorVersion version = Factory.GetMinorVersion(5340);
+            var parameters = version.UnitParameters;
+            var sessionTimeout = parameters.GetParam("SessionTimeout");
+            Assert.Equal(0x5000FC00 + 12, sessionTimeout.StartAddress);
+
+            // Read: start address (4) and byte count (2).
+            var read = version.H2UMessages.ReadMessageByParamName(UNIT_ID, "sessiontimeout");
+            Assert.Equal(H2U(0x04, BE(0x5000FC0C, 4).Concat(BE(1, 2)).ToArray()), read.Buffer);
+
+            // Write: start address (4), commit flag, then the value.
+            var write = version.H2UMessages.WriteMessageByParamName(UNIT_ID, "SessionTimeout", (byte)30, true);
+            Assert.Equal(H2U(0x03, BE(0x5000FC0C, 4).Concat(new byte[] { 1, 30 }).ToArray()), write.Buffer);
+
+            Assert.Contains(parameters.ListParameters(), p => p.Name == "UnitId");
+            Assert.True(parameters.IsParamSupported("SoftwareVersion"));
+            Assert.False(parameters.IsWriteParamSupported("SoftwareVersion"));
+            Assert.Contains(parameters.ListWriteParameters(), p => p.Name == "SessionTimeout");
+            Assert.DoesNotContain(parameters.ListWriteParameters(), p => p.Name == "SoftwareVersion");
+            Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.WriteMessageByParamName(UNIT_ID, "SoftwareVersion", (ushort)1, false));
+            Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.ReadMessageByParamName(UNIT_ID, "NoSuchParameter"));
+        }
+
+        [Fact]
+        public void MapsFirmwareVersionsToReleases()
+        {
+            Assert.Equal(5340, Factory.GetMinorVersion(5340).FirmwareVersion);
+            Assert.Equal(5340, Factory.GetMinorVersion("5.3.4.0").FirmwareVersion);
+            // Closest lower release.
+            Assert.Equal(5349, Factory.GetMinorVersion(5350).FirmwareVersion);
+            Assert.Equal(5936, Factory.GetMinorVersion(5960).FirmwareVersion);
+            Assert.Throws<UnsupportedFirmwareException>(() => Factory.GetMinorVersion(4000));
+            Assert.True(Factory.IsFirmwareSupported("5.3.5.0"));
+            Assert.False(Factory.IsFirmwareSupported(5000));
+            Assert.Contains("5.5.0.5", Factory.GetSupportedFWs(MajorVersionType.V5));
+            Assert.Equal(5936, Factory.GetMajorVersion(MajorVersionType.V5).LatestMinorVersion.FirmwareVersion);
+        }
+
+        [Fact]
+        public void RoundTripsAUnitMessageThroughXmlAndTypeIds()
+        {
+            var gps = Factory.GetMessage(MessageDirection.U2H, GpsBuffer());
+            Assert.Equal(0x20000000 | (int)MajorVersionType.V5 | (int)MessageDirection.U2H | 12, gps.MessageTypeId);
+            Assert.Equal("Unit.V5.U2H.GPS", gps.MessageType);
+            Assert.Equal(gps.MessageType, Factory.GetMessageTypeName(gps.MessageTypeId));
+            Assert.Equal(gps.MessageTypeId, Factory.GetMessageTypeId("Unit.V5.U2H.GPS"));
+
+            var stream = new MemoryStream();
+            gps.Serialize(MessageSerialazationType.Xml, stream);
+            stream.Position = 0;
+            var back = (IU2HGPSMessage)Factory.DeserializeMessage(gps.MessageTypeId, stream, MessageSerialazationType.Xml);
+            Assert.Equal(Rmc, back.GPSRMC);
+            Assert.Equal(UNIT_ID, back.UnitId);
+            Assert.Equal(gps.Buffer, back.Buffer);
+        }
+
+        [Fact]
+        public void PacksAndUnpacksAUnitBulkMessage()
+        {
+            var gps = Factory.GetMessage(MessageDirection.U2H, GpsBuffer());
+            var ignition = Factory.GetMessage(MessageDirection.U2H, IgnitionBuffer());
+            var bulk = new UnitBulkMessage(new[] { gps, ignition });
+            Assert.Equal(0x2000FFFF, bulk.MessageTypeId);
+
+            var back = (UnitBulkMessage)Factory.GetMessage(bulk.MessageTypeId, bulk.Buffer);
+            Assert.Equal(2, back.Messages.Count);
+            Assert.IsType<U2HGPSMessage>(back.Messages[0]);
+            Assert.IsType<U2HIgnitionMessage>(back.Messages[1]);
+            Assert.Equal(GpsBuffer(), back.Messages[0].Buffer);
+            Assert.Equal(IgnitionBuffer(), back.Messages[1].Buffer);
+        }
+
+        [Fact]
+        public void BuildsAVspDownloadWithZlibDataAndItsCrc32()
+        {
+            Assert.Equal(unchecked((int)0xCBF43926), ZLib.CRC32(Encoding.ASCII.GetBytes("123456789")));
+
+            const string xml = "<Tree Version=\"1\"><Node Id=\"0x10\" Next=\"2\">7</Node><Node Id=\"3\"/></Tree>";
+            byte[] tree = { 1, 0x10, 2, 7, 3 };
+            var vsp = new H2UVSPMessage(UNIT_ID, 9, xml);
+            Assert.True(vsp.IsValid);
+            Assert.Equal(tree, vsp.Data);
+
+            // The data field is zlib: a 2-byte header, deflate data, then the Adler-32 of the tree.
+            byte[] zlib = vsp.Buffer.Skip(3 + 2 + 1 + 4 + 2 + 4).Take(vsp.Buffer.Length - 17).ToArray();
+            Assert.Equal(0, ((zlib[0] << 8) | zlib[1]) % 31);
+            using (var inflate = new DeflateStream(new MemoryStream(zlib, 2, zlib.Length - 6), CompressionMode.Decompress))
+            {
+                var output = new MemoryStream();
+                inflate.CopyTo(output);
+                Assert.Equal(tree, output.ToArray());
+            }
+            Assert.Equal(BE(0x0061001E, 4), zlib.Skip(zlib.Length - 4).ToArray());
+            Assert.Equal(ZLib.CRC32(zlib), vsp.CRC32);
+
+            Assert.Throws<FormatException>(() => new H2UVSPMessage(UNIT_ID, 9, "<Tree A=\"300\"/>"));
+        }
+    }
+}

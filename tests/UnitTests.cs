@@ -194,7 +194,7 @@ namespace Solrinex.Tests
             Assert.Equal(5936, Factory.GetMinorVersion(5960).FirmwareVersion);
             Assert.Throws<UnsupportedFirmwareException>(() => Factory.GetMinorVersion(4000));
             Assert.True(Factory.IsFirmwareSupported("5.3.5.0"));
-            Assert.False(Factory.IsFirmwareSupported(5000));
+            Assert.False(Factory.IsFirmwareSupported(4000));
             Assert.Contains("5.5.0.5", Factory.GetSupportedFWs(MajorVersionType.V5));
             Assert.Equal(5936, Factory.GetMajorVersion(MajorVersionType.V5).LatestMinorVersion.FirmwareVersion);
         }

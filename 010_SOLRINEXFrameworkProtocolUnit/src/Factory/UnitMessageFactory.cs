@@ -47,6 +47,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
             : base(MessageFactoryType.Unit)
         {
             // One line per firmware line in the build.
+            AddMajorVersion(v4.MajorVersionFactory.Factory);
             AddMajorVersion(v5.MajorVersionFactory.Factory);
         }
 

@@ -32,9 +32,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4
         {
             // The v4 releases live in the namespaces v4.vNNNN.
             string sNamespacePrefix = typeof(MajorVersionFactory).Namespace + ".v";
-            var minorVersions = (from t in typeof(MajorVersionFactory).Assembly.GetTypes()
-                                 where typeof(IMinorVersion).IsAssignableFrom(t) && !t.IsAbstract &&
-                                       t.Namespace != null && t.Namespace.StartsWith(sNamespacePrefix)
+            var minorVersions = (from t in LoadableTypes()
+                                 where t.Namespace != null && t.Namespace.StartsWith(sNamespacePrefix) &&
+                                       typeof(IMinorVersion).IsAssignableFrom(t) && !t.IsAbstract
                                  select (IMinorVersion)Activator.CreateInstance(t, true))
                                  .OrderBy(v => v.FirmwareVersion).ToArray();
 
@@ -44,6 +44,22 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4
             }
 
             MarkVersionAsLatest(minorVersions.Last().FirmwareVersion);
+        }
+
+        /// <summary>
+        /// The assembly's types; under Mono a few types of other parts may fail to load, and those
+        /// are skipped.
+        /// </summary>
+        private static System.Collections.Generic.IEnumerable<Type> LoadableTypes()
+        {
+            try
+            {
+                return typeof(MajorVersionFactory).Assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null);
+            }
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
@@ -11,7 +12,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
     /// Unit reset notice (14 characters): a timestamp followed by the reset cause as two hex
     /// characters.
     /// </summary>
-    public class U2HResetMessage : U2HDefaultMessage, IU2HResetMessage
+    public class U2HResetMessage : BaseU2HMessage, IU2HResetMessage
     {
         public static readonly IBaseUnitCommand COMMAND = U2HMessages.Messages.Reset.Command;
 
@@ -23,8 +24,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
         }
 
         public U2HResetMessage(uint uiUnitId, DateTime dtTimeStamp, byte byResetCause)
-            : base(uiUnitId, COMMAND, COMMAND.DataLength, dtTimeStamp)
+            : base(uiUnitId, COMMAND, COMMAND.DataLength)
         {
+            AddField(new TimeStampField(dtTimeStamp));
             AddField(new UnitMessageFieldByte(RESET_CAUSE_FIELD_NAME, byResetCause));
             FieldsToBuffer();
         }
@@ -32,8 +34,19 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
         public U2HResetMessage(byte[] bytarResetMessage)
             : base(COMMAND, bytarResetMessage)
         {
+            AddField(new TimeStampField());
             AddField(new UnitMessageFieldByte(RESET_CAUSE_FIELD_NAME));
             BufferToFields();
+        }
+
+        public DateTime TimeStamp
+        {
+            get { return (DateTime)this[TIME_STAMP_FIELD_NAME].GetValue(); }
+            set
+            {
+                ((TimeStampField)this[TIME_STAMP_FIELD_NAME]).SetValue(value);
+                FieldsToBuffer();
+            }
         }
 
         public byte ResetCause

@@ -1,0 +1,117 @@
+using System;
+using System.Text;
+using SOLRINEX.Framework.Protocol.Unit.Factory;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Message;
+using SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H;
+using Xunit;
+
+namespace Solrinex.Tests
+{
+    /// <summary>
+    /// Firmware line v4 (release 4472) through UnitMessageFactory.Factory. v4 frames are ASCII:
+    /// U2H "#DU" | unit id (6 decimal digits) | command (2 hex) | data length (2 hex) | data | checksum (2 hex);
+    /// H2U "#DU" | command (2 hex) | data length (2 hex) | data | checksum (2 hex).
+    /// The checksum XORs the header and unit id characters, the command and length values and the data
+    /// characters; a checksum of 0 skips the check. A v4 timestamp is six hex pairs, YY MM DD hh mm ss.
+    /// </summary>
+    public class UnitV4Tests
+    {
+        private const int FW_4472 = 4472;
+        private const uint UNIT_ID = 1234;
+        private static readonly DateTime TIME = new DateTime(2024, 12, 31, 23, 59, 59); // "180C1F173B3B"
+
+        // ModemHWReset (cmd 0x0E), 12 data characters: the timestamp. Checksum 0x3F.
+        private const string MODEM_HW_RESET = "#DU0012340E0C180C1F173B3B3F";
+
+        private static byte[] Ascii(string s)
+        {
+            return Encoding.ASCII.GetBytes(s);
+        }
+
+        [Fact]
+        public void U2HBufferParsesIntoItsMessageAndBuildsBackToTheSameBytes()
+        {
+            var msg = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, Ascii(MODEM_HW_RESET));
+
+            var reset = Assert.IsType<U2HModemHWResetMessage>(msg);
+            Assert.True(reset.IsValid);
+            Assert.Equal(UNIT_ID, reset.UnitId);
+            Assert.Equal(0x0E, reset.CommandId);
+            Assert.Equal(12, reset.DataLength);
+            Assert.Equal(TIME, reset.TimeStamp);
+            Assert.Equal("Unit.V4.U2H.ModemHWReset", reset.MessageType);
+
+            var built = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, FW_4472, "ModemHWReset", UNIT_ID, TIME);
+            Assert.Equal(MODEM_HW_RESET, Encoding.ASCII.GetString(built.Buffer));
+        }
+
+        [Fact]
+        public void WrongChecksumFailsAndChecksumZeroSkipsTheCheck()
+        {
+            var wrong = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, Ascii("#DU0012340E0C180C1F173B3B40"));
+            Assert.False(wrong.IsValid);
+
+            // Another second ("3A") with checksum "00": accepted without a check.
+            var bypass = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, Ascii("#DU0012340E0C180C1F173B3A00"));
+            Assert.True(bypass.IsValid);
+
+            // A data length (0x0D) that does not match the 12 data characters fails even with checksum 0.
+            var badLength = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, Ascii("#DU0012340E0D180C1F173B3B00"));
+            Assert.False(badLength.IsValid);
+        }
+
+        [Fact]
+        public void ResetAndReset2ShareCommand8AndAreToldApartByLength()
+        {
+            var reset = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, Ascii("#DU001234080E180C1F173B3B0338"));
+            var reset2 = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, Ascii("#DU001234080C180C1F173B3B39"));
+
+            Assert.Equal(3, Assert.IsType<U2HResetMessage>(reset).ResetCause);
+            Assert.True(reset.IsValid);
+            Assert.Equal(TIME, Assert.IsType<U2HResetMessage2>(reset2).TimeStamp);
+            Assert.True(reset2.IsValid);
+        }
+
+        [Fact]
+        public void H2UCommandIsBuiltByNameForFirmware4472()
+        {
+            var msg = UnitMessageFactory.Factory.GetMessage(MessageDirection.H2U, FW_4472, "SetRTC", UNIT_ID, TIME);
+
+            var setRtc = Assert.IsType<H2USetRTCMessage>(msg);
+            Assert.Equal(TIME, setRtc.TimeStamp);
+            // SetRTC (cmd 0x05), 12 data characters, checksum 0x30.
+            Assert.Equal("#DU050C180C1F173B3B30", Encoding.ASCII.GetString(msg.Buffer));
+            Assert.True(msg.IsValid);
+            Assert.Equal("4.4.7.2", UnitMessageFactory.Factory.GetMinorVersion(FW_4472).FormattedFirmwareVersion);
+        }
+
+        [Fact]
+        public void V4TypeIdsRouteToTheV4Tables()
+        {
+            int iTypeId = UnitMessageFactory.Factory.GetMessageTypeId("Unit.V4.U2H.ModemHWReset");
+            Assert.Equal(new U2HModemHWResetMessage().MessageTypeId, iTypeId);
+
+            Assert.Equal("Unit.V4.U2H.ModemHWReset", UnitMessageFactory.Factory.GetMessageTypeName(iTypeId));
+            Assert.IsType<U2HModemHWResetMessage>(UnitMessageFactory.Factory.GetMessage(iTypeId));
+            Assert.IsType<U2HModemHWResetMessage>(UnitMessageFactory.Factory.GetMessage(iTypeId, Ascii(MODEM_HW_RESET)));
+        }
+
+        [Fact]
+        public void ParameterIsReadByName()
+        {
+            var h2u = UnitMessageFactory.Factory.GetMinorVersion(FW_4472).H2UMessages;
+
+            var read = Assert.IsType<H2UReadUnitParameterMessage>(h2u.ReadMessageByParamName(UNIT_ID, "GreenScore"));
+            Assert.Equal("GreenScore", read.Parameter.Name);
+            Assert.Equal(11, read.StartAddress);
+            Assert.Equal(1, read.ByteCount);
+
+            Assert.Throws<UnsupportedParameterException>(() => h2u.ReadMessageByParamName(UNIT_ID, "NoSuchParameter"));
+            // SoftwareVersion is read-only, so it cannot be written.
+            Assert.Throws<UnsupportedParameterException>(() => h2u.WriteMessageByParamName(UNIT_ID, "SoftwareVersion", (ushort)1, false));
+        }
+    }
+}

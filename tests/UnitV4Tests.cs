@@ -49,6 +49,20 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void VariableLengthGpsIsSizedByItsSentence()
+        {
+            // GPS (cmd 0x0C), variable length: the 26-character sentence (0x1A). Checksum 0x53.
+            const string GPS = "#DU0012340C1A$GPRMC,123519,A,4807.038,N53";
+
+            var built = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, FW_4472, "GPS", UNIT_ID, "$GPRMC,123519,A,4807.038,N");
+            Assert.Equal(GPS, Encoding.ASCII.GetString(built.Buffer));
+
+            var gps = Assert.IsType<U2HGPSMessage>(UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, Ascii(GPS)));
+            Assert.Equal("$GPRMC,123519,A,4807.038,N", gps.GPSRMC);
+            Assert.True(gps.IsValid);
+        }
+
+        [Fact]
         public void WrongChecksumFailsAndChecksumZeroSkipsTheCheck()
         {
             var wrong = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, Ascii("#DU0012340E0C180C1F173B3B40"));

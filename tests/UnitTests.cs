@@ -116,6 +116,23 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void ReadsCommandsThatOnlyOlderReleasesKnow()
+        {
+            // BinaryGPS comes with 5.3.7.0; the 5.9 releases (the newest) branch off before it.
+            Assert.False(Factory.GetMinorVersion(5936).U2HMessages.IsCommandSupported((byte)21));
+            byte[] buffer = U2H(21, BE(0x0102, 2).Concat(BE(32051234, 4)).Concat(BE(34809463, 4)).Concat(BE(5056, 2))
+                                    .Concat(new byte[] { 45 }).Concat(BE(1710498600, 4)).ToArray());
+            var binaryGps = (IU2HBinaryGPSMessage)Factory.GetMessage(MessageDirection.U2H, buffer);
+            Assert.True(binaryGps.IsValid);
+            Assert.Equal(32051234, binaryGps.Latitude);
+            Assert.Equal(34809463, binaryGps.Longitude);
+            Assert.Equal(new DateTime(2024, 3, 15, 10, 30, 0), binaryGps.TimeStamp);
+            Assert.Equal("Unit.V5.U2H.BinaryGPS", Factory.GetMessageTypeName(binaryGps.MessageTypeId));
+            Assert.IsType<U2HBinaryGPSMessage>(Factory.GetMessage(binaryGps.MessageTypeId, buffer));
+            Assert.Equal(binaryGps.MessageTypeId, Factory.GetMessageTypeId("Unit.V5.U2H.BinaryGPS"));
+        }
+
+        [Fact]
         public void FlagsAWrongChecksumOrLengthAndSkipsUnknownCommands()
         {
             byte[] badChecksum = GpsBuffer();

@@ -22,8 +22,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
     /// </summary>
     /// <remarks>
     /// Type ids are 0x20000000 | major version | direction | command id (MajorVersionType,
-    /// MessageDirection); 0x2000FFFF is the unit bulk message. A raw buffer is read by the latest
-    /// release of the first registered major version whose header prefix it starts with.
+    /// MessageDirection); 0x2000FFFF is the unit bulk message. A raw buffer is read by the first
+    /// registered major version whose header prefix it starts with. Buffers and type ids carry no
+    /// firmware version, so they go to the newest release of that major version that knows the
+    /// command (the v5 releases branch: 5.9.x does not hold every command of 5.3.7-5.8.x).
     /// </remarks>
     public class UnitMessageFactory : BaseMessageFactory
     {
@@ -35,6 +37,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
         private const int U2H_OFFSET_COMMAND_ID = 9;
         private const int U2H_MESSAGE_CONSTANT_SIZE = 10;
         private const int HEADER_PREFIX_SIZE = 3;
+        // H2U envelope: "#DS"(3) | DataLength(2) @3 | Cmd(1) @5 | data | checksum.
+        private const int H2U_OFFSET_COMMAND_ID = 5;
 
         private readonly List<IMajorVersionFactory> m_lstMajorVersions = new List<IMajorVersionFactory>();
         private readonly SortedDictionary<int, IMinorVersion> m_dictMinorVersions = new SortedDictionary<int, IMinorVersion>();
@@ -143,7 +147,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
         /// </summary>
         public IBaseMessage GetMessage(MessageDirection direction, byte[] buffer)
         {
-            return GetDirectedMessages(GetMajorVersionByBuffer(buffer).LatestMinorVersion, direction).GetMessageByBuffer(buffer);
+            byte byCmdId = (byte)(direction == MessageDirection.U2H ? ExtractCommandId(buffer) : buffer[H2U_OFFSET_COMMAND_ID]);
+            var messages = FindDirectedMessages(GetMajorVersionByBuffer(buffer), direction, byCmdId);
+            return messages == null ? null : messages.GetMessageByBuffer(buffer);
         }
 
         /// <summary>
@@ -269,13 +275,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
             {
                 foreach (var direction in new[] { MessageDirection.H2U, MessageDirection.U2H })
                 {
-                    var messages = GetDirectedMessages(majorVersion.LatestMinorVersion, direction);
-                    foreach (string sName in messages.ListCommands())
-                    {
-                        IBaseUnitCommand cmd = GetCommand(messages, messages.GetCommandId(sName));
-                        if (cmd != null && BaseUnitMessage.GetMessageTypeName(majorVersion.MajorVersion, cmd) == sMsgType)
-                            return BaseUnitMessage.GetMessageTypeId(majorVersion.MajorVersion, cmd);
-                    }
+                    string sPrefix = BaseUnitMessageInfo.GenerateMessageTypeName(string.Format("Unit.{0}.{1}",
+                        BaseUnitMessage.GetMajorVersionName(majorVersion.MajorVersion), BaseUnitMessage.GetDirectionName(direction)), string.Empty);
+                    if (sMsgType == null || !sMsgType.StartsWith(sPrefix))
+                        continue;
+                    string sName = sMsgType.Substring(sPrefix.Length);
+                    var messages = majorVersion.MinorVersions.Reverse().Select(v => GetDirectedMessages(v, direction))
+                                               .FirstOrDefault(m => m.IsCommandSupported(sName));
+                    IBaseUnitCommand cmd = messages == null ? null : GetCommand(messages, messages.GetCommandId(sName));
+                    if (cmd != null && BaseUnitMessage.GetMessageTypeName(majorVersion.MajorVersion, cmd) == sMsgType)
+                        return BaseUnitMessage.GetMessageTypeId(majorVersion.MajorVersion, cmd);
                 }
             }
             throw new SOLRINEXProtocolException(string.Format("Unknown unit message type '{0}'", sMsgType), (byte[])null);
@@ -288,7 +297,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
         }
 
         /// <summary>
-        /// The latest release's table of the major version and direction a type id names.
+        /// The table of the newest release that knows the command a type id names (the latest
+        /// release's table when none does).
         /// </summary>
         private IDirectedMessages GetDirectedMessages(int iMsgTypeId)
         {
@@ -299,7 +309,22 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
             var majorVersion = m_lstMajorVersions.FirstOrDefault(m => m.MajorVersion == majorVersionType);
             if (majorVersion == null || (direction != MessageDirection.H2U && direction != MessageDirection.U2H))
                 throw new SOLRINEXProtocolException(string.Format("Unknown unit message type id 0x{0:X8}", iMsgTypeId), (byte[])null);
-            return GetDirectedMessages(majorVersion.LatestMinorVersion, direction);
+            return FindDirectedMessages(majorVersion, direction, (byte)iMsgTypeId) ??
+                   GetDirectedMessages(majorVersion.LatestMinorVersion, direction);
+        }
+
+        /// <summary>
+        /// The table of the newest release of a major version that knows a command id; null when
+        /// none does.
+        /// </summary>
+        private static IDirectedMessages FindDirectedMessages(IMajorVersionFactory majorVersion, MessageDirection direction, byte byCmdId)
+        {
+            var latest = GetDirectedMessages(majorVersion.LatestMinorVersion, direction);
+            if (latest.IsCommandSupported(byCmdId))
+                return latest;
+            return majorVersion.MinorVersions.Reverse()
+                               .Select(v => GetDirectedMessages(v, direction))
+                               .FirstOrDefault(m => m.IsCommandSupported(byCmdId));
         }
 
         #endregion

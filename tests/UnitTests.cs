@@ -10,6 +10,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Messages.General;
 using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
@@ -199,6 +200,10 @@ namespace Solrinex.Tests
             Assert.DoesNotContain(parameters.ListWriteParameters(), p => p.Name == "SoftwareVersion");
             Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.WriteMessageByParamName(UNIT_ID, "SoftwareVersion", (ushort)1, false));
             Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.ReadMessageByParamName(UNIT_ID, "NoSuchParameter"));
+
+            // From 5.6.2.3 on, read values are decoded by the parameter's type: a 2-byte short.
+            var table = (BaseUnitParameters)Factory.GetMinorVersion(5623).UnitParameters;
+            Assert.Equal((short)300, table.GetParamFormatedValueByOffsetAndData(table.GetParam("SoftwareVersion"), new byte[] { 0x01, 0x2C }));
         }
 
         [Fact]

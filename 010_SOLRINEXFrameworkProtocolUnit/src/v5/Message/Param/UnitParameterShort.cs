@@ -35,7 +35,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
 
         public override ParameterType ParamType
         {
-            get { return ParameterType.Long; }
+            get { return ParameterType.Short; }
         }
 
         /// <summary>

@@ -315,7 +315,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // values.
             writer.WriteAttributeString(Fields.LandmarkHeading.Name, ZoneHeading.ToString());
             writer.WriteAttributeString(Fields.LandmarkRadius.Name, ZoneRadius.ToString());
-            writer.WriteAttributeString(Fields.Distance.Name, DistanceToCenter.ToString());
+            writer.WriteAttributeString(Fields.DistanceToCenter.Name, DistanceToCenter.ToString());
         }
     }
 }

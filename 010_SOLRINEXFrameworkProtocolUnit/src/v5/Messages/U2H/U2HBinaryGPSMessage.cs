@@ -8,7 +8,8 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Utils;
 using SOLRINEX.Framework.Utils.Time;
-using SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using MessageFields = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H

@@ -4,11 +4,13 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using SOLRINEX.Framework.Utils.Time;
 using System;
 using System.Xml;
 using System.Xml.Serialization;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 {

@@ -2,7 +2,6 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto;
 using SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.Data;
 using SOLRINEX.Framework.Protocol.Central.Interface.Message;
-using SOLRINEX.Utilities.Attributes;
 
 namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving
 {

@@ -1,5 +1,4 @@
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.MessageType.SourceType;
 using SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto;
 using SOLRINEX.Framework.Protocol.Central.Interface.Message;
 

@@ -45,15 +45,17 @@ namespace SOLRINEX.Framework.Protocol.Central.Messages.Entities
         public IVehicleData Data
         {
             get { return (IVehicleData) this["Data"].GetValue(); }
+            set { ((MessageFieldVehicleData) this["Data"]).SetValue(value); }
         }
 
         public override void ReadXml(XmlReader reader)
         {
             base.ReadXml(reader);
 
-            // The cast assumes the Data field always holds the concrete VehicleData type.
-            var data = (VehicleData) Data;
+            // Data hands out a copy, so the record is read into a new one and then stored.
+            var data = new VehicleData();
             data.ReadXml(reader, XmlCategory);
+            Data = data;
         }
 
         public override void WriteXml(XmlWriter writer)

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Protobuf;
-using SOLRINEX.Framework.Protocol.Base.Protobuf.Interface.Data;
 using SOLRINEX.Framework.Protocol.Central.Interface.Messages.Entities.Enums;
 
 namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.Data

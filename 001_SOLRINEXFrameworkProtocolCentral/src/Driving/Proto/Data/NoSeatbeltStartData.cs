@@ -4,8 +4,6 @@ using System.Diagnostics.Contracts;
 using Dict = System.Collections.Generic.Dictionary<int, SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.Data.Addon>;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Protobuf;
-using SOLRINEX.Framework.Protocol.Base.Protobuf.Interface;
-using SOLRINEX.Framework.Protocol.Base.Protobuf.Interface.Data;
 using SOLRINEX.Framework.Protocol.Central.Interface.Messages.Entities.Enums;
 
 namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.Data

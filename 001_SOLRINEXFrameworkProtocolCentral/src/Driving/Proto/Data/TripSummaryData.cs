@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics.Contracts;
 using SOLRINEX.Framework.Protocol.Base.Protobuf;
-using SOLRINEX.Framework.Protocol.Base.Protobuf.Interface;
 
 namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.Data
 {

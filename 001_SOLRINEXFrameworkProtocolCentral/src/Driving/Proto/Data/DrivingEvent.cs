@@ -150,7 +150,10 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
             Location.Address = null;
         }
 
-        private static GpsReading CopyLocation(GpsReading location)
+        /// <summary>
+        /// A new reading with the same values, so that clearing a copy does not change the source.
+        /// </summary>
+        protected static GpsReading CopyLocation(GpsReading location)
         {
             if (location == null)
                 return null;

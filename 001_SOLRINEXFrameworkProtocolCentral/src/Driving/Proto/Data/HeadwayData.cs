@@ -118,7 +118,7 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
             HeadwayMin = data.HeadwayMin;
             HeadwayAvg = data.HeadwayAvg;
             SpeedAvg = data.SpeedAvg;
-            EndLocation = data.EndLocation;
+            EndLocation = CopyLocation(data.EndLocation);
             Source = data.Source;
             DurationInSeconds = data.DurationInSeconds;
             MEDeviceNumber = data.MEDeviceNumber;

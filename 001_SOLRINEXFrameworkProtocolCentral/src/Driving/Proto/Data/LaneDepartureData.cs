@@ -77,6 +77,7 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
             MESpeedKmh = data.MESpeedKmh;
             MEDeviceNumber = data.MEDeviceNumber;
             MELowVisibility = data.MELowVisibility;
+            Source = data.Source;
         }
 
         public IDrivingEvent Clone()

@@ -64,8 +64,7 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
         }
 
         /// <summary>
-        /// Copy constructor used by Clone; MaxLocation and EndLocation are not copied here because
-        /// setting StartLocation overwrites them.
+        /// Copy constructor used by Clone; the base copies Location, the start reading.
         /// </summary>
         protected VideoRecordButtonEventData(VideoRecordButtonEventData videoRecordButtonEventData)
             : base(videoRecordButtonEventData)
@@ -74,9 +73,8 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
             CorrelationId = videoRecordButtonEventData.CorrelationId;
             DriverKeyType = videoRecordButtonEventData.DriverKeyType;
             DriverKey = videoRecordButtonEventData.DriverKey;
-            // Setting StartLocation assigns the same reading to Location, MaxLocation and
-            // EndLocation, so a clone starts with one shared reading in all three.
-            StartLocation = videoRecordButtonEventData.Location;
+            MaxLocation = CopyLocation(videoRecordButtonEventData.MaxLocation);
+            EndLocation = CopyLocation(videoRecordButtonEventData.EndLocation);
         }
 
         /// <summary>

@@ -131,8 +131,8 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
             : base(noSeatbeltData)
         {
             Source = noSeatbeltData.Source;
-            MaxLocation = noSeatbeltData.MaxLocation ?? Max(noSeatbeltData.Location, noSeatbeltData.EndLocation);
-            EndLocation = noSeatbeltData.EndLocation;
+            MaxLocation = CopyLocation(noSeatbeltData.MaxLocation ?? Max(noSeatbeltData.Location, noSeatbeltData.EndLocation));
+            EndLocation = CopyLocation(noSeatbeltData.EndLocation);
         }
 
         #region Interface Properties

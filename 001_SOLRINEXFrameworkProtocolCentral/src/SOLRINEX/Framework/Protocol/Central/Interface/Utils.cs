@@ -63,8 +63,8 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface
             // degree, coordinates in millionths of a degree; e.g. latitude 51.5 becomes 51500000.
             return new GPSInfo((ushort)Math.Round(gpsReading.SpeedKmh * 100), (ushort) (gpsReading.Heading * 100),
                 (int)Math.Round(gpsReading.Latitude*1e6),
-                (int)Math.Round(gpsReading.Longitude*1e6), SOLRINEX.Framework.Utils.GPSStatus.Active,
-                SOLRINEX.Framework.Utils.GPSError.NoError, gpsReading.Time);
+                (int)Math.Round(gpsReading.Longitude*1e6), SOLRINEX.Framework.Utils.GPSStatus.OK,
+                SOLRINEX.Framework.Utils.GPSError.NONE, gpsReading.Time);
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
 	/// DateTime attributes instead.
 	/// </summary>
 	[ProtoContract]
+	[XmlInclude(typeof(LocationAlertData)), XmlInclude(typeof(OddHoursAlertData))]
 	public abstract class AlertData
 	{
 		[ProtoMember(1)] 

@@ -7,15 +7,14 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
 {
     /// <summary>
     /// Base of the unsafe events: type, category, severity, time span and speeds on top of the
-    /// driving event. Subclasses often answer the times and speeds from their readings instead;
-    /// the stored values below are then unused. Compares by value.
+    /// driving event. Subclasses often answer the times and speeds from their readings instead
+    /// (and some refuse to set them); the stored values below are then unused. So protobuf and XML
+    /// carry the stored values (the wrappers and the *Field properties), never the virtual
+    /// properties. Compares by value.
     /// </summary>
     [ProtoContract(38)]
     public class UnsafeEventBaseData : DrivingEvent, IUnsafeEventData
     {
-        private double m_StartSpeedKmh;
-        private double m_EndSpeedKmh;
-
         [ProtoMember(1)]
         [XmlAttribute]
         public long EventId { get; set; }
@@ -33,20 +32,30 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
         public UnsafeEventSeverity Severity { get; set; }
 
         /// <summary>
-        /// The start time of the event.
-        /// (workaround for XML serializer that doesn't support certain resolutions)
+        /// Stored start time of the event (backing of StartTime).
         /// </summary>
         [ProtoMember(5)]
-        [XmlIgnore]
         public ProtoDateTime StartTimeWrapper { get; set; }
 
         /// <summary>
-        /// The end time of the event.
-        /// (workaround for XML serializer that doesn't support certain resolutions)
+        /// Stored end time of the event (backing of EndTime).
         /// </summary>
         [ProtoMember(6)]
-        [XmlIgnore]
         public ProtoDateTime EndTimeWrapper { get; set; }
+
+        /// <summary>
+        /// Backing field of StartSpeedKmh
+        /// </summary>
+        [ProtoMember(7)]
+        [XmlAttribute]
+        public double StartSpeedKmhField { get; set; }
+
+        /// <summary>
+        /// Backing field of EndSpeedKmh
+        /// </summary>
+        [ProtoMember(8)]
+        [XmlAttribute]
+        public double EndSpeedKmhField { get; set; }
 
         [ProtoMember(9)]
         public EventInternalsData EventInternals { get; set; }
@@ -73,39 +82,37 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
             Severity = unsafeEvent.Severity;
             StartTimeWrapper = unsafeEvent.StartTime;
             EndTimeWrapper = unsafeEvent.EndTime;
-            m_StartSpeedKmh = unsafeEvent.StartSpeedKmh;
-            m_EndSpeedKmh = unsafeEvent.EndSpeedKmh;
+            StartSpeedKmhField = unsafeEvent.StartSpeedKmh;
+            EndSpeedKmhField = unsafeEvent.EndSpeedKmh;
             EventInternals = unsafeEvent.EventInternals;
         }
 
-        [XmlAttribute]
+        [XmlIgnore]
         public virtual DateTime StartTime
         {
             get { return StartTimeWrapper; }
             set { StartTimeWrapper = value; }
         }
 
-        [XmlAttribute]
+        [XmlIgnore]
         public virtual DateTime EndTime
         {
             get { return EndTimeWrapper; }
             set { EndTimeWrapper = value; }
         }
 
-        [ProtoMember(7)]
-        [XmlAttribute]
+        [XmlIgnore]
         public virtual double StartSpeedKmh
         {
-            get { return m_StartSpeedKmh; }
-            set { m_StartSpeedKmh = value; }
+            get { return StartSpeedKmhField; }
+            set { StartSpeedKmhField = value; }
         }
 
-        [ProtoMember(8)]
-        [XmlAttribute]
+        [XmlIgnore]
         public virtual double EndSpeedKmh
         {
-            get { return m_EndSpeedKmh; }
-            set { m_EndSpeedKmh = value; }
+            get { return EndSpeedKmhField; }
+            set { EndSpeedKmhField = value; }
         }
 
         public double StartSpeedMph

@@ -231,5 +231,105 @@ namespace Solrinex.Tests
             reading.Address.FormattedAddress = "Main St 1";
             Assert.True(reading.HasAddress());
         }
-    }
+    
+        #region Rules the jobs rest on
+
+        static GpsReading At(double lat, int seconds) { return new GpsReading(40 + seconds, 10, lat, 34.8, T0.AddSeconds(seconds)) { Address = new Address { FormattedAddress = "A" } }; }
+
+        [Fact]
+        public void ClonesKeepEveryReadingAndClearingLeavesTheSourceAlone()
+        {
+            var lane = new LaneDepartureData { Trip = NewTrip(), Location = At(32.1, 0), Direction = LaneDirection.Right, Source = UnsafeEventSource.MobilEye };
+            var video = new VideoRecordButtonEventData { Location = At(32.1, 0), MaxLocation = At(32.2, 5), EndLocation = At(32.3, 9), Source = UnsafeEventSource.Unit, DriverKey = "K" };
+            var noBelt = new NoSeatbeltData { Location = At(32.1, 0), MaxLocation = At(32.2, 5), EndLocation = At(32.3, 9), Source = UnsafeEventSource.Sensor };
+            var headway = NewHeadway();
+            var events = new List<Tuple<IDrivingEvent, Func<IDrivingEvent>>>
+            {
+                Tuple.Create<IDrivingEvent, Func<IDrivingEvent>>(lane, lane.Clone),
+                Tuple.Create<IDrivingEvent, Func<IDrivingEvent>>(video, video.Clone),
+                Tuple.Create<IDrivingEvent, Func<IDrivingEvent>>(noBelt, noBelt.Clone),
+                Tuple.Create<IDrivingEvent, Func<IDrivingEvent>>(headway, headway.Clone),
+            };
+
+            foreach (var e in events)
+            {
+                var copy = e.Item2();
+                Assert.Equal(e.Item1, copy);
+                var cleared = e.Item1.GetClearLocationData();
+                Assert.IsType(e.Item1.GetType(), cleared);
+                Assert.Equal(copy, e.Item1);
+                Assert.False(cleared.ContainsLocation(e.Item1.Location));
+            }
+            Assert.True(video.ContainsLocation(At(32.3, 9)));
+            Assert.Equal(90d, ((VideoRecordButtonEventData)video.GetClearLocationData()).EndLocation.Latitude);
+        }
+
+        [Fact]
+        public void EventsWithoutTheirOwnClearKeepTheirTypeAndData()
+        {
+            var hos = new HoursOfServiceData { Trip = NewTrip(), Location = At(32.1, 0), ViolationType = HosViolationType.RestBreak };
+            var cleared = Assert.IsType<HoursOfServiceData>(hos.GetClearLocationData());
+            Assert.Equal(HosViolationType.RestBreak, cleared.ViolationType);
+            Assert.Equal(90d, cleared.Location.Latitude);
+            Assert.Null(cleared.Location.Address);
+            Assert.Equal(32.1, hos.Location.Latitude);
+            Assert.Equal("A", hos.Location.Address.FormattedAddress);
+        }
+
+        [Fact]
+        public void NestedSpeedingSubtypeRoundTripsAndClones()
+        {
+            var start = new DrivingEvent { Trip = NewTrip(), Location = At(32.1, 0), EventTime = T0 };
+            var landmark = new LandmarkFleetSpeedData(start, T0, T0.AddSeconds(30), 130, 100, 17)
+            {
+                Locations = new[] { At(32.1, 0), At(32.15, 15) },
+                MaxLocation = At(32.15, 15),
+                EndLocation = At(32.2, 30),
+            };
+            Assert.Equal(62.13712, landmark.SpeedLimitMph, 4);
+            Assert.Equal(TimeSpan.FromSeconds(30), landmark.Duration);
+            Assert.True(landmark.ContainsLocation(At(32.15, 15)));
+
+            var clone = Assert.IsType<LandmarkFleetSpeedData>(landmark.Clone());
+            Assert.Equal(17, clone.LandmarkId);
+            Assert.Equal(landmark, clone);
+
+            var proto = Assert.IsType<LandmarkFleetSpeedData>(((DrivingEvent)landmark).ProtoSerialize().ProtoDeserialize<DrivingEvent>());
+            var xml = Assert.IsType<LandmarkFleetSpeedData>(((DrivingEvent)landmark).XmlSerialize().XmlDeserialize<DrivingEvent>());
+            foreach (var copy in new[] { proto, xml })
+            {
+                Assert.Equal(landmark, copy);
+                Assert.Equal(17, copy.LandmarkId);
+                Assert.Equal(UnsafeEventType.FleetSpeedViolation, copy.EventType);
+            }
+        }
+
+        [Fact]
+        public void FactoryRejectsOversizedFramesAndFindsNamesInAnyCase()
+        {
+            var ms = new MemoryStream();
+            var writer = new BinaryWriter(ms);
+            writer.Write(AddOnTable.Add.MessageTypeId);
+            writer.Write(9);
+            writer.Write(new byte[9]);
+            ms.Position = 0;
+            Assert.Equal(8, Factory.GetMessageMaxSize(AddOnTable.Add.MessageTypeId));
+            Assert.ThrowsAny<SOLRINEX.Framework.Protocol.Base.Interface.Exceptions.SOLRINEXProtocolException>(() => Factory.DeserializeMessage(ms));
+
+            Assert.Equal(VehicleTable.Add.MessageTypeId, Factory.GetMessageTypeId(" vehicle.ADD "));
+            Assert.Throws<SOLRINEXProtocolCentralException>(() => Factory.GetMessageTypeId("Vehicle.Rename"));
+        }
+
+        [Fact]
+        public void VehicleDataCutsLongTextToWholeCharacters()
+        {
+            var data = new VehicleData { Name = new string('\u00e9', 120), Vin = "VIN-" + new string('x', 30) };
+            var back = new VehicleData(data.GetBytes());
+            Assert.Equal(VehicleData.Size, data.GetBytes().Length);
+            Assert.Equal(new string('\u00e9', 95), back.Name);
+            Assert.Equal(20, back.Vin.Length);
+        }
+
+        #endregion
+}
 }

@@ -145,6 +145,9 @@ namespace Solrinex.Tests
 
             var proto = alert.ProtoSerialize().ProtoDeserialize<CentralAlert>();
             var xml = alert.XmlSerialize().XmlDeserialize<CentralAlert>();
+            var oddHours = new CentralAlert { AlertData = new OddHoursAlertData { AlertId = 6, Duration = TimeSpan.FromMinutes(90) } };
+            Assert.Equal(TimeSpan.FromMinutes(90), ((OddHoursAlertData)oddHours.XmlSerialize().XmlDeserialize<CentralAlert>().AlertData).Duration);
+            Assert.Equal(TimeSpan.FromMinutes(90), ((OddHoursAlertData)oddHours.ProtoSerialize().ProtoDeserialize<CentralAlert>().AlertData).Duration);
             foreach (var copy in new[] { proto, xml })
             {
                 Assert.Equal(alert.Vehicle, copy.Vehicle);
@@ -207,6 +210,10 @@ namespace Solrinex.Tests
             Assert.False(addons.HasAddonParam(AddOnId.PostedSpeed, Param.PostedSpeed_HWYThreshold));
             Assert.Equal(string.Empty, addons.GetAddonParam(AddOnId.PostedSpeed, Param.PostedSpeed_HWYThreshold));
             Assert.False(addons.EditParamValue(AddOnId.Fuel, Param.PostedSpeed_HWYThreshold, "1"));
+
+            var same = new OuAddons(new List<Addon> { new Addon((int)AddOnId.PostedSpeed, "Posted speed", "SOLRINEX") { Params = new[] { new Param("a", "1") } } });
+            var other = new OuAddons(new List<Addon> { new Addon((int)AddOnId.PostedSpeed, "Posted speed", "SOLRINEX") { Params = new[] { new Param("a", "1") } } });
+            Assert.Contains(other, new HashSet<OuAddons> { same });
         }
 
         [Fact]

@@ -54,7 +54,10 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
                 int result = Id;
                 result = (result * 397) ^ (Name != null ? Name.GetHashCode() : 0);
                 result = (result * 397) ^ (Provider != null ? Provider.GetHashCode() : 0);
-                result = (result * 397) ^ ((Params != null) ? Params.GetHashCode() : 0);
+                // Params are hashed element by element, as Equals compares them.
+                if (Params != null)
+                    foreach (Param param in Params)
+                        result = (result * 397) ^ (param != null ? param.GetHashCode() : 0);
                 return result;
             }
         }

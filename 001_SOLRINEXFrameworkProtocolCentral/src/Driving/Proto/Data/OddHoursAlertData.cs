@@ -10,7 +10,14 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
     [ProtoContract(52)]
     public class OddHoursAlertData : AlertData
     {
-        [ProtoMember(1)]
+        [ProtoMember(1), System.Xml.Serialization.XmlIgnore]
         public TimeSpan Duration { get; set; }
+
+        /// <summary>
+        /// XML carries Duration as text, since XmlSerializer writes a TimeSpan empty; 90 seconds is
+        /// written as "00:01:30".
+        /// </summary>
+        [System.Xml.Serialization.XmlAttribute("Duration")]
+        public string DurationString { get { return Duration.ToString(); } set { Duration = TimeSpan.Parse(value); } }
     }
 }

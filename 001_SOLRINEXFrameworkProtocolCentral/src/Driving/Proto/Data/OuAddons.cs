@@ -158,7 +158,8 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
 
 		public override int GetHashCode()
 		{
-			return ((addons != null) ? addons.GetHashCode() : 0);
+			// The add-ons are hashed in order, as Equals compares them.
+			return addons == null ? 0 : addons.Aggregate(0, (result, addon) => unchecked((result * 397) ^ (addon != null ? addon.GetHashCode() : 0)));
 		}
 	}
 }

@@ -1,7 +1,5 @@
 using System;
-using SOLRINEX.Framework.Protocol.Base.Exceptions.Message.H2U;
 using SOLRINEX.Framework.Protocol.Base.Factory;
-using SOLRINEX.Framework.Protocol.Unit.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.v57.Parameters;
 

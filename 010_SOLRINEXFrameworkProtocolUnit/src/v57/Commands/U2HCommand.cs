@@ -28,17 +28,17 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Commands
         public U2HCommand(
             string sName,
             byte byCmdId,
-            short shDataLength,
-            bool bRequiresAck = true,
-            byte extendedId = 0)
+            short dataLength,
+            bool isPlainCommand = true,
+            byte messageType = 0)
             : base(
                 MajorVersionType.V57,
                 sName,
                 byCmdId,
-                shDataLength,
-                calcBufferSize(shDataLength),
-                bRequiresAck,
-                extendedId)
+                dataLength,
+                calcBufferSize(dataLength),
+                isPlainCommand,
+                messageType)
         {
         }
 

@@ -2,7 +2,6 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
-using SOLRINEX.Framework.Protocol.Unit.Interface.Helpers;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;

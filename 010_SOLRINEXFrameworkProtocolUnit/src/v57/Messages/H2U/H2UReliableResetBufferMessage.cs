@@ -4,7 +4,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using Fields = SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U

@@ -3,7 +3,7 @@ using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
 using Fields = SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 

@@ -1,5 +1,5 @@
 using System;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;

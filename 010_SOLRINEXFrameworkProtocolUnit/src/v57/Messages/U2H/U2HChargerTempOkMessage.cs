@@ -1,6 +1,6 @@
 using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;
 using System.Xml.Serialization;

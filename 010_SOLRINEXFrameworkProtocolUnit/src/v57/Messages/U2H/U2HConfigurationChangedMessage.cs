@@ -4,7 +4,7 @@ using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;
 using System.Xml.Serialization;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;

@@ -1,7 +1,7 @@
 using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;

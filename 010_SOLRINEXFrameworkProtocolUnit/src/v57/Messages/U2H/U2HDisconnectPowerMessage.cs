@@ -2,7 +2,7 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;

@@ -1,18 +1,15 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using SOLRINEX.Framework.Protocol.Base.Constants;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
-using SOLRINEX.Framework.Protocol.Base.Interface.ExportCSV;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
-using SOLRINEX.Framework.Protocol.Base.Interface.Transfer;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using JetBrains.Annotations;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H

@@ -12,8 +12,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
     using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
     using SOLRINEX.Framework.Protocol.Unit.v57.Message;
     using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
-    using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
-    using SOLRINEX.Framework.Protocol.Unit.v57.Message.Validation;
+    using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 
     using JetBrains.Annotations;
 

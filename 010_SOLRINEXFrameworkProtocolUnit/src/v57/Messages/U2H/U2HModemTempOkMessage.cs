@@ -9,10 +9,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
     using Base.Serialization;
     using Commands;
     using Message;
-    using Message.Fields;
-    using Message.Validation;
+    using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 
-    using Utils.System;
     using Utils.Time;
 
     using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;

@@ -12,10 +12,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
     using Commands;
     using Message;
     using Message.Field;
-    using Message.Fields;
-    using Message.Validation;
+    using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 
-    using Utils.System;
     using Utils.Time;
 
     using JetBrains.Annotations;

@@ -23,6 +23,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
 
         public abstract uint ExtractUnitId(byte[] buffer);
 
+        /// <summary>
+        /// Message counter of the protocols that number their messages (v5.7); 0 elsewhere.
+        /// </summary>
+        public virtual byte ExtractMsgCounter(byte[] buffer)
+        {
+            return 0;
+        }
+
         public IU2HCommand CommandById(byte cmdId)
         {
             // Returns null for an unknown id; a registered command of another type throws

@@ -42,7 +42,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57
         private MajorVersionFactory()
             : base(MAJOR_VERSION_TYPE, MESSAGE_VERSION_IDENTIFIER, MESSAGE_HEADER_PREFIX)
         {
-            var minorVersions = (from t in typeof (V57BaseMinorVersion).Assembly.GetTypes()
+            var minorVersions = (from t in LoadableTypes()
                                where t.BaseType == typeof (V57BaseMinorVersion) && !t.IsAbstract
                                orderby t.FullName
                                select Activator.CreateInstance(t))
@@ -55,6 +55,22 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57
 
             // Mark the latest minor version as latest
             MarkVersionAsLatest((from v in minorVersions select v.FirmwareVersion).Last());
+        }
+
+        /// <summary>
+        /// The assembly's types; under Mono a few types of other parts may fail to load, and those
+        /// are skipped.
+        /// </summary>
+        private static System.Collections.Generic.IEnumerable<Type> LoadableTypes()
+        {
+            try
+            {
+                return typeof(V57BaseMinorVersion).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null);
+            }
         }
     }
 }

@@ -24,6 +24,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
 
         public const string ROOT_ELEMENT_NAME = "V5.U2H";
 
+        private byte m_msgCounter;
+
 		/// <summary>
 		/// XORs every byte except the last, which is the slot the checksum itself goes into.
 		/// Example: for a buffer of 01 02 04 plus a checksum slot, the result is 01^02^04 = 07. The
@@ -47,7 +49,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
 		/// FieldsToBuffer itself.
 		/// </summary>
 		protected BaseU2HMessage(IBaseUnitCommand cmd, short dataLength, UInt32 uiUnitId,
-            bool isComplete) :
+            bool isComplete = false) :
             base(cmd, U2H_MESSAGE_ENVELOPE_SIZE, uiUnitId)
         {
             AddField(new HeaderField("#DS"));
@@ -62,7 +64,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
         }
 
         protected BaseU2HMessage(IBaseUnitCommand cmd, byte[] msgBuffer,
-            bool isComplete) :
+            bool isComplete = false) :
             base(cmd, U2H_MESSAGE_ENVELOPE_SIZE, msgBuffer)
         {
             // The length is checked before any field is parsed, so a truncated frame fails here
@@ -90,7 +92,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
         {
             get
             {
-                return ((UnitIdField)this["UnitID"]).GetValue<UInt32>();
+                return (UInt32)this["UnitID"].GetValue();
             }
             // The buffer is rebuilt on every set so the bytes and the checksum follow the new unit
             // id.

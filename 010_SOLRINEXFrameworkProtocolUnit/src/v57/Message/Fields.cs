@@ -11,6 +11,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
         /// parsed; 0 is used for embedded data.
         /// </summary>
         internal static readonly FieldInfo UnitId = new FieldInfo("UnitId", 4);
+        internal static readonly FieldInfo TimeStampField = new FieldInfo("TimeStamp", 6);
         internal static readonly FieldInfo MessageTypeId = new FieldInfo("MessageTypeId", 4);
         /// <summary>
         /// Variable length, so this field cannot be sized from this table alone.

@@ -4,6 +4,11 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v57.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H;
+// v5.7 reads these messages with the v5 classes.
+using U2HDriverKeyMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HDriverKeyMessage;
+using U2HSSNBiasMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HSSNBiasMessage;
+using U2HTripEndMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HTripEndMessage;
+using U2HMEForwardCollisionMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HMEForwardCollisionMessage;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
 {
@@ -102,7 +107,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
             {
                 // The buffer goes into the exception so the caller can log or inspect the rejected
                 // bytes.
-                throw new Interface.Exceptions.UnsupportedCommandException(bCommandId, buffer: buffer);
+                throw new Interface.Exceptions.UnsupportedCommandException(bCommandId, null, buffer);
             }
             
             // Stays null when a branch declines the buffer, for example an SSNBias buffer whose

@@ -318,16 +318,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
                         // The device sends multi-byte values most significant byte first.
                         // Reversing the bytes gives BitConverter the little-endian order it
                         // expects on x86, so bytes 0x01 0x2C decode to 300 rather than 11265.
-                        return BitConverter.ToInt16(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToInt16(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.Uint16:
-                        return BitConverter.ToUInt16(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToUInt16(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.Int32:
-                        return BitConverter.ToInt32(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToInt32(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.Uint32:
                         // Same big-endian rule as the other integers; 00 00 01 00 decodes to 256.
-                        return BitConverter.ToUInt32(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToUInt32(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.Int64:
-                        return BitConverter.ToInt64(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToInt64(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.String:
                         // Strings are treated as ASCII, one byte per character; bytes above 0x7F
                         // decode as '?'.

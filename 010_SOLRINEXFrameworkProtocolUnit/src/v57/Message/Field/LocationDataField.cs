@@ -2,6 +2,7 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.Message.Field
 {

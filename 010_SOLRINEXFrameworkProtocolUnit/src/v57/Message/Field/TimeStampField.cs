@@ -1,6 +1,7 @@
 using System;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
+using SOLRINEX.Framework.Utils;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.Message.Field
 {

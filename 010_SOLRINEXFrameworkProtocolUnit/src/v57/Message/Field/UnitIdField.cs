@@ -24,7 +24,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message.Field
             // don't want a 4 byte value
             // 0x00FF FFFF  is correct
 
-            m_uiValue &= 0x00FFFFFF; // we need ony 3 bytes
+            SetValue((uint)GetValue() & 0x00FFFFFF); // we need ony 3 bytes
         }
     }
 }

@@ -55,7 +55,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         {
             get
             {
-                return ((UnitMessageFieldByte) this[Fields.Data.Name]).GetValue<byte>();
+                return (byte) this[Fields.Data.Name].GetValue();
             }
             protected set
             {
@@ -68,7 +68,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         {
             get
             {
-                return ((TimeStampField)this["TimeStamp"]).GetValue<DateTime>();
+                return (DateTime) this["TimeStamp"].GetValue();
             }
             set
             {

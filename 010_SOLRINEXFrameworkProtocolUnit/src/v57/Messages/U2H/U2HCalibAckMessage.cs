@@ -82,6 +82,21 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 				FieldsToBuffer();
 			}
 		}
+		short IU2HCalibAckMessage.XBias
+		{
+			get { return (short) XBias; }
+		}
+
+		short IU2HCalibAckMessage.YBias
+		{
+			get { return (short) YBias; }
+		}
+
+		short IU2HCalibAckMessage.ZBias
+		{
+			get { return (short) ZBias; }
+		}
+
 		public ushort ZBias
 		{
 			get { return (ushort) this[SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.ZBias.Name].GetValue(); }

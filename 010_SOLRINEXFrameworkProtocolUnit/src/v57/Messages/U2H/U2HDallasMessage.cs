@@ -65,6 +65,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             get { return BitConverter.ToUInt64(DallasBufferData, 0).ToString("X16"); }
         }
 
+        byte[] IU2HDallasMessage.DallasData
+        {
+            get { return DallasBufferData; }
+        }
+
         public Byte[] DallasBufferData
         {
             get { return (byte[])this[Fields.DallasKey.Name].GetValue(); }

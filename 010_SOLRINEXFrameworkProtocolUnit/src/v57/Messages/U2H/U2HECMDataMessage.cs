@@ -14,6 +14,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
     using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 
     using Fields = SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+    using SOLRINEX.Framework.Utils;
 
     /// <summary>
     /// U2H ECM Message structure:

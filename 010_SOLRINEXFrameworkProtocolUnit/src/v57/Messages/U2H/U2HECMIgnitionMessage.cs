@@ -10,6 +10,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
+using SOLRINEX.Framework.Utils;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 {
@@ -92,7 +93,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             // behind the fields.
             private set
             {
-                ((UnitMessageFieldString) this[Fields.EcmData.Name]).SetValue(value);
+                ((UnitMessageFieldString) this[Fields.EcmData.Name]).SetValue(value, false);
                 FieldsToBuffer();
             }
         }

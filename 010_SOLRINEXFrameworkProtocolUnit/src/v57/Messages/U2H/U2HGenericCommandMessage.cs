@@ -142,6 +142,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             }
         }
 
+        ushort IU2HGenericCommandMessage.SessionNumber
+        {
+            get { return (ushort)this[SSN.Name].GetValue(); }
+        }
+
         public int UnitSessionSN
         {
             get { return Convert.ToInt32(this[SSN.Name].GetValue()); }

@@ -107,6 +107,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             get { return BitConverter.ToUInt64(KeyBuffer, 0).ToString("X16"); }
         }
 
+        byte[] IU2HDriverKeyMessage.KeyCode
+        {
+            get { return KeyBuffer; }
+        }
+
         /// <summary>
         /// Gets <see cref="byte"/> value indicating the key type.
         /// </summary>

@@ -26,11 +26,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 		// sizeof(int) + 6 (for timestamp) + sizeof(byte)
 		private static readonly int UNIT_U2H_READ_RESPONSE_MESSAGE_SIZE = Fields.StartAddress.Size + 6 + 1;
 
-		/// <summary>
-		/// With null data the chained constructor throws on bytarData.Length in its base call.
-		/// </summary>
 		public U2HReadResponseMessage()
-			: this(0, 0, null, FastDateTime.Now)
+			: this(0, 0, new byte[0], FastDateTime.Now)
 		{
 		}
 
@@ -80,6 +77,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 				((UnitMessageFieldBuffer) this[Fields.ResponseData.Name]).SetValue(value);
 				FieldsToBuffer();
 			}
+		}
+
+		public byte DataCount
+		{
+			get { return (byte) Data.Length; }
 		}
 
 		public DateTime TimeStamp

@@ -9,6 +9,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
 using Fields = SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using SOLRINEX.Framework.Utils;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 {
@@ -74,7 +75,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             get { return (string)this[Fields.EcmData.Name].GetValue(); }
             // Each private setter repacks the whole buffer, so a field change is never left only
             // in the field object.
-            private set { ((UnitMessageFieldString)this[Fields.EcmData.Name]).SetValue(value); FieldsToBuffer(); }
+            private set { ((UnitMessageFieldString)this[Fields.EcmData.Name]).SetValue(value, false); FieldsToBuffer(); }
         }
 
         public int UnitSessionSN

@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Unit.Factory;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Messages;
+using SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H;
+using Xunit;
+
+namespace Solrinex.Tests
+{
+    /// <summary>
+    /// Firmware line v5.7 (release 5700) through UnitMessageFactory.Factory, on buffers written by hand
+    /// from the wire layout: "#DS" | counter + unit id (4) | data length (2) | command | data | XOR (U2H),
+    /// "#DS" | data length (2) | command | data | XOR (H2U); the data length counts the command byte.
+    /// </summary>
+    public class UnitV57Tests
+    {
+        private const int FW = 5700;
+        private const int PARAMS_BASE = 0x5000FC00;
+        private static readonly UnitMessageFactory Factory = UnitMessageFactory.Factory;
+
+        /// <summary>The buffer with its last byte set to the XOR of all the others.</summary>
+        private static byte[] WithChecksum(params byte[] bytes)
+        {
+            var buffer = bytes.Concat(new byte[] { 0 }).ToArray();
+            buffer[buffer.Length - 1] = bytes.Aggregate((byte)0, (x, b) => (byte)(x ^ b));
+            return buffer;
+        }
+
+        private static byte[] U2H(byte byCounter, int iUnitId, byte byCmd, params byte[] data)
+        {
+            short shLength = (short)(data.Length + 1);
+            return WithChecksum(new byte[] { 0x23, 0x44, 0x53, byCounter, (byte)(iUnitId >> 16), (byte)(iUnitId >> 8), (byte)iUnitId,
+                                             (byte)(shLength >> 8), (byte)shLength, byCmd }.Concat(data).ToArray());
+        }
+
+        // 2026-05-17 12:34:56 as the unit sends it: year - 2000, month, day, hour, minute, second.
+        private static readonly byte[] TIME = { 26, 5, 17, 12, 34, 56 };
+        private static readonly DateTime TIME_VALUE = new DateTime(2026, 5, 17, 12, 34, 56);
+
+        [Fact]
+        public void U2HBufferParsesIntoItsMessageAndBack()
+        {
+            // CalibAck (3): X, Y, Z bias and the time; byte 3 carries the message counter.
+            var buffer = U2H(0x81, 0x010203, 3, new byte[] { 0x00, 0x10, 0x00, 0x20, 0xFF, 0xF0 }.Concat(TIME).ToArray());
+            int iTypeId = Factory.GetMessageTypeId("Unit.V57.U2H.CalibAck");
+            Assert.Equal(0x20000000 | (int)MajorVersionType.V57 | (int)MessageDirection.U2H | 3, iTypeId);
+
+            var msg = Assert.IsType<U2HCalibAckMessage>(Factory.GetMessage(iTypeId, buffer));
+            Assert.True(msg.IsValid);
+            Assert.Equal((ushort)0x10, msg.XBias);
+            Assert.Equal((ushort)0xFFF0, msg.ZBias);
+            Assert.Equal(TIME_VALUE, msg.TimeStamp);
+            // The counter shares byte 3 with the unit id: the id keeps the three low bytes.
+            Assert.Equal(0x010203u, msg.UnitId);
+            Assert.Equal(0x81, msg.MsgCounter);
+            Assert.Equal(0x010203u, Factory.GetMinorVersion(FW).U2HMessages.ExtractUnitId(buffer));
+            Assert.Equal(buffer, msg.Buffer);
+
+            // Back through the factory's binary frame.
+            var stream = new MemoryStream();
+            msg.Serialize(stream);
+            stream.Position = 0;
+            var copy = Assert.IsType<U2HCalibAckMessage>(Factory.DeserializeMessage(stream));
+            Assert.Equal(buffer, copy.Buffer);
+        }
+
+        [Fact]
+        public void U2HBufferWithWrongChecksumOrUnknownCommandIsRejected()
+        {
+            var buffer = U2H(0, 7, 3, new byte[] { 0, 1, 0, 2, 0, 3 }.Concat(TIME).ToArray());
+            buffer[buffer.Length - 1] ^= 0xFF;
+            int iTypeId = Factory.GetMessageTypeId("Unit.V57.U2H.CalibAck");
+            Assert.False(Factory.GetMessage(iTypeId, buffer).IsValid);
+
+            var unknown = U2H(0, 7, 0x7E, 1, 2);
+            Assert.Throws<UnsupportedCommandException>(() => Factory.GetMinorVersion(FW).U2HMessages.GetMessageByBuffer(unknown));
+        }
+
+        [Fact]
+        public void ReliableH2UCommandIsBuiltByName()
+        {
+            // In 5700 the reliable commands carry the plain names: "WdtReset" is 'V' with the unit id as data.
+            var msg = Assert.IsType<H2UReliableWdtResetMessage>(Factory.GetMessage(MessageDirection.H2U, FW, "wdtreset", 0x123456u));
+            Assert.Equal(WithChecksum(0x23, 0x44, 0x53, 0x00, 0x05, (byte)'V', 0x00, 0x12, 0x34, 0x56), msg.Buffer);
+            Assert.Equal(0x123456u, msg.UnitId);
+
+            var parsed = Factory.GetMinorVersion(FW).H2UMessages.GetMessageByBuffer(msg.Buffer);
+            Assert.Equal(0x123456u, Assert.IsType<H2UReliableWdtResetMessage>(parsed).UnitId);
+
+            Assert.Throws<UnsupportedCommandException>(() => Factory.GetMessage(MessageDirection.H2U, FW, "NoSuchCommand", 1u));
+        }
+
+        [Fact]
+        public void ParameterIsReadAndWrittenByName()
+        {
+            var h2u = Factory.GetMinorVersion(FW).H2UMessages;
+            var speedAlert = PARAMS_BASE + 0x13; // one byte, 0..250
+
+            var read = Assert.IsType<H2UReadUnitParameterMessage>(Factory.GetMessage(MessageDirection.H2U, FW, "Read", 9u, "SpeedAlert"));
+            Assert.Equal(WithChecksum(0x23, 0x44, 0x53, 0x00, 0x07, 0x04, 0x50, 0x00, 0xFC, 0x13, 0x00, 0x01), read.Buffer);
+
+            // Writes go out as reliable writes: unit id, address, commit flag, value.
+            var write = Assert.IsType<H2UReliableWriteUnitParameterMessage>(h2u.WriteMessageByParamName(9, "SpeedAlert", (byte)120, true));
+            Assert.Equal(WithChecksum(0x23, 0x44, 0x53, 0x00, 0x0B, (byte)'S', 0x00, 0x00, 0x00, 0x09, 0x50, 0x00, 0xFC, 0x13, 0x01, 120), write.Buffer);
+            Assert.Equal(speedAlert, write.StartAddress);
+            Assert.Same(write.Parameter, h2u.UnitParameters.GetParam(speedAlert));
+
+            // The same by command name through the factory; a two-byte value goes out big-endian.
+            var port = Assert.IsType<H2UReliableWriteUnitParameterMessage>(
+                Factory.GetMessage(MessageDirection.H2U, FW, "Write", 9u, "HostPort", (ushort)8080, false));
+            Assert.Equal(new byte[] { 0x1F, 0x90 }, port.Data);
+        }
+
+        [Fact]
+        public void ParameterWriteChecksLimitsAndAccess()
+        {
+            var h2u = Factory.GetMinorVersion(FW).H2UMessages;
+            Assert.Throws<SOLRINEXProtocolException>(() => h2u.WriteMessageByParamName(9, "SpeedAlert", (byte)251, false));
+            Assert.Throws<SOLRINEXProtocolException>(() => h2u.WriteMessageByParamName(9, "HostIP", new string('1', 41), false));
+            // FirstPowerUp can be read but not written; unknown names are unsupported.
+            Assert.True(h2u.UnitParameters.IsParamSupported("FirstPowerUp"));
+            Assert.False(h2u.UnitParameters.IsWriteParamSupported("FirstPowerUp"));
+            Assert.Throws<UnsupportedParameterException>(() => h2u.WriteMessageByParamName(9, "FirstPowerUp", (ushort)1, false));
+            Assert.Throws<UnsupportedParameterException>(() => h2u.ReadMessageByParamName(9, "NoSuchParameter"));
+        }
+
+        [Fact]
+        public void ReadResponseIsDecodedByOffsetAndData()
+        {
+            // ReadResponse (4) from 0x5000FC13: SpeedAlert 120, SpeedBuzzer 1, GPSTrackingInterval 300.
+            var buffer = U2H(0, 9, 4, new byte[] { 0x50, 0x00, 0xFC, 0x13, 120, 1, 0x01, 0x2C }.Concat(TIME).ToArray());
+            var response = Assert.IsType<U2HReadResponseMessage>(Factory.GetMessage(Factory.GetMessageTypeId("Unit.V57.U2H.ReadResponse"), buffer));
+            Assert.Equal(PARAMS_BASE + 0x13, response.StartAddress);
+            Assert.Equal(4, response.DataCount);
+
+            var parameters = (BaseUnitParameters)Factory.GetMinorVersion(FW).UnitParameters;
+            Func<int, object> valueAt = iOffset =>
+            {
+                var param = parameters.GetParam(response.StartAddress + iOffset);
+                return parameters.GetParamFormatedValueByOffsetAndData(param, response.Data.Skip(iOffset).Take(param.MaxByteCount).ToArray());
+            };
+            Assert.Equal((byte)120, valueAt(0));
+            Assert.Equal((byte)1, valueAt(1));
+            Assert.Equal((ushort)300, valueAt(2));
+
+            // Strings stop at the first NUL; data longer than the parameter is refused.
+            var hostIp = parameters.GetParam("HostIP");
+            Assert.Equal("10.0.0.1", parameters.GetParamFormatedValueByOffsetAndData(hostIp, System.Text.Encoding.ASCII.GetBytes("10.0.0.1\0\0junk")));
+            Assert.Throws<SOLRINEXProtocolException>(() => parameters.GetParamFormatedValueByOffsetAndData(parameters.GetParam("SpeedAlert"), new byte[] { 1, 2 }));
+        }
+
+        [Fact]
+        public void FirmwareVersionsOfTheLineAreRegistered()
+        {
+            Assert.Contains("5.7.0.0", Factory.GetSupportedFWs(MajorVersionType.V57));
+            Assert.Equal(MajorVersionType.V57, Factory.GetMinorVersion("5.7.0.0").H2UMessages.MajorVerType);
+            // 5701..5707 fall back to 5700, the closest lower release.
+            Assert.Equal(FW, Factory.GetMinorVersion(5705).FirmwareVersion);
+        }
+    }
+}

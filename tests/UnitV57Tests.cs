@@ -163,5 +163,15 @@ namespace Solrinex.Tests
             // 5701..5707 fall back to 5700, the closest lower release.
             Assert.Equal(FW, Factory.GetMinorVersion(5705).FirmwareVersion);
         }
+
+        [Fact]
+        public void TypeIdGivesTheMessageOfThatCommand()
+        {
+            foreach (var sName in new[] { "ConfigurationChanged", "ReadResponse", "Maneuver", "WriteAck" })
+            {
+                var msg = Factory.GetMessage(Factory.GetMessageTypeId("Unit.V57.U2H." + sName));
+                Assert.Equal("Unit.V57.U2H." + sName, msg.MessageType);
+            }
+        }
     }
 }

@@ -836,7 +836,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
             }
             if (iMsgTypeId == Messages.U2HMessages.Messages.ConfigurationChanged.MessageTypeId)
             {
-                return new U2HWriteAckMessage();
+                return new U2HConfigurationChangedMessage();
             }
             if (iMsgTypeId == Messages.U2HMessages.Messages.TreeNode.MessageTypeId)
             {

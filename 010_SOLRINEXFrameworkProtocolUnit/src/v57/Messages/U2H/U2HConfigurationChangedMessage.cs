@@ -31,12 +31,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 
         #region CTORs
 
-        /// <summary>
-        /// The chained constructor reads bytarData.Length, so a null data block fails while the
-        /// size is being computed.
-        /// </summary>
         public U2HConfigurationChangedMessage()
-            : this(0, 0, null, FastDateTime.Now)
+            : this(0, 0, new byte[0], FastDateTime.Now)
         { }
 
         public U2HConfigurationChangedMessage(UInt32 uiUnitId, int iStartAddress, byte[] bytarData, DateTime dtTimeStamp)

@@ -201,6 +201,12 @@ namespace Solrinex.Tests
             Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.WriteMessageByParamName(UNIT_ID, "SoftwareVersion", (ushort)1, false));
             Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.ReadMessageByParamName(UNIT_ID, "NoSuchParameter"));
 
+            // A read request from the host is checked against the parameter map and the read window.
+            var parsedRead = (IH2UReadMessage)Factory.GetMessage(MessageDirection.H2U, read.Buffer);
+            Assert.Equal(0x5000FC0C, parsedRead.StartAddress);
+            Assert.Throws<UnsupportedParameterException>(() => Factory.GetMessage(MessageDirection.H2U, H2U(0x04, BE(0x5000FC0B, 4).Concat(BE(1, 2)).ToArray())));
+            Assert.Throws<MemoryAccessException>(() => Factory.GetMessage(MessageDirection.H2U, H2U(0x04, BE(0x50010000, 4).Concat(BE(1, 2)).ToArray())));
+
             // From 5.6.2.3 on, read values are decoded by the parameter's type: a 2-byte short.
             var table = (BaseUnitParameters)Factory.GetMinorVersion(5623).UnitParameters;
             Assert.Equal((short)300, table.GetParamFormatedValueByOffsetAndData(table.GetParam("SoftwareVersion"), new byte[] { 0x01, 0x2C }));

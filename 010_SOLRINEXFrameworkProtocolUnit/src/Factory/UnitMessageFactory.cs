@@ -147,6 +147,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
         /// </summary>
         public IBaseMessage GetMessage(MessageDirection direction, byte[] buffer)
         {
+            CheckLength(buffer, H2U_OFFSET_COMMAND_ID + 1);
             byte byCmdId = (byte)(direction == MessageDirection.U2H ? ExtractCommandId(buffer) : buffer[H2U_OFFSET_COMMAND_ID]);
             var messages = FindDirectedMessages(GetMajorVersionByBuffer(buffer), direction, byCmdId);
             return messages == null ? null : messages.GetMessageByBuffer(buffer);

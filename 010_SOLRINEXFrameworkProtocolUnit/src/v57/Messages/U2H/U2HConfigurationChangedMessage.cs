@@ -4,7 +4,7 @@ using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;
 using System.Xml.Serialization;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -31,12 +31,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 
         #region CTORs
 
-        /// <summary>
-        /// The chained constructor reads bytarData.Length, so a null data block fails while the
-        /// size is being computed.
-        /// </summary>
         public U2HConfigurationChangedMessage()
-            : this(0, 0, null, FastDateTime.Now)
+            : this(0, 0, new byte[0], FastDateTime.Now)
         { }
 
         public U2HConfigurationChangedMessage(UInt32 uiUnitId, int iStartAddress, byte[] bytarData, DateTime dtTimeStamp)

@@ -1,7 +1,7 @@
 using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
@@ -63,6 +63,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             // The key is read as a UInt64 in host byte order and formatted as 16 hex digits, so
             // the first byte appears at the end.
             get { return BitConverter.ToUInt64(DallasBufferData, 0).ToString("X16"); }
+        }
+
+        byte[] IU2HDallasMessage.DallasData
+        {
+            get { return DallasBufferData; }
         }
 
         public Byte[] DallasBufferData

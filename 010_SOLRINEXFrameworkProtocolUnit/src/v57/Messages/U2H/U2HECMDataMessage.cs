@@ -11,9 +11,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
     using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
     using SOLRINEX.Framework.Protocol.Unit.v57.Message;
     using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
-    using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+    using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
 
     using Fields = SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+    using SOLRINEX.Framework.Utils;
 
     /// <summary>
     /// U2H ECM Message structure:

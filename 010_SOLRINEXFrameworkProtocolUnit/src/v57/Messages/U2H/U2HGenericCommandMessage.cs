@@ -13,7 +13,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
     using SOLRINEX.Framework.Protocol.Unit.v57.Commands;
     using SOLRINEX.Framework.Protocol.Unit.v57.Message;
     using SOLRINEX.Framework.Protocol.Unit.v57.Message.Field;
-    using SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
+    using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
     using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 
     /// <summary>
@@ -140,6 +140,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
                 ((UnitMessageFieldShort)this[MESSAGE_NUMBER_FIELD_NAME]).SetValue(value);
                 FieldsToBuffer();
             }
+        }
+
+        ushort IU2HGenericCommandMessage.SessionNumber
+        {
+            get { return (ushort)this[SSN.Name].GetValue(); }
         }
 
         public int UnitSessionSN

@@ -268,7 +268,7 @@ namespace Solrinex.Tests
 
             const string xml = "<Tree Version=\"1\"><Node Id=\"0x10\" Next=\"2\">7</Node><Node Id=\"3\"/></Tree>";
             byte[] tree = { 1, 0x10, 2, 7, 3 };
-            var vsp = new H2UVSPMessage(UNIT_ID, 9, xml);
+            var vsp = (H2UVSPMessage)Factory.GetMessage(MessageDirection.H2U, 5900, "VSP", UNIT_ID, (ushort)9, xml);
             Assert.True(vsp.IsValid);
             Assert.Equal(tree, vsp.Data);
 
@@ -283,6 +283,12 @@ namespace Solrinex.Tests
             }
             Assert.Equal(BE(0x0061001E, 4), zlib.Skip(zlib.Length - 4).ToArray());
             Assert.Equal(ZLib.CRC32(zlib), vsp.CRC32);
+
+            // XML carries the tree uncompressed; reading it back rebuilds the same bytes.
+            var stream = new MemoryStream();
+            vsp.Serialize(MessageSerialazationType.Xml, stream);
+            stream.Position = 0;
+            Assert.Equal(vsp.Buffer, Factory.DeserializeMessage(vsp.MessageTypeId, stream, MessageSerialazationType.Xml).Buffer);
 
             Assert.Throws<FormatException>(() => new H2UVSPMessage(UNIT_ID, 9, "<Tree A=\"300\"/>"));
         }

@@ -145,7 +145,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
             }
             private set
             {
-                ((UnitMessageFieldUShort)this[VSPVersion.Name]).SetValue(value);
+                // The field keeps the compressed form, with its CRC and the data length to match.
+                byte[] vspData = ZLib.Compress(value);
+                ((MessageFieldBuffer)this[VSPData.Name]).SetValue(vspData);
+                ((UnitMessageFieldInt)this[Fields.CRC32.Name]).SetValue(GetVspCRC(vspData));
+                DataLength = (short)(UNIT_H2U_VSP_MESSAGE_SIZE + vspData.Length);
                 FieldsToBuffer();
             }
         }

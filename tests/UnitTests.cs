@@ -228,7 +228,7 @@ namespace Solrinex.Tests
         }
 
         [Fact]
-        public void RoundTripsAUnitMessageThroughXmlAndTypeIds()
+        public void RoundTripsAUnitMessageThroughXmlBinaryAndTypeIds()
         {
             var gps = Factory.GetMessage(MessageDirection.U2H, GpsBuffer());
             Assert.Equal(0x20000000 | (int)MajorVersionType.V5 | (int)MessageDirection.U2H | 12, gps.MessageTypeId);
@@ -243,6 +243,11 @@ namespace Solrinex.Tests
             Assert.Equal(Rmc, back.GPSRMC);
             Assert.Equal(UNIT_ID, back.UnitId);
             Assert.Equal(gps.Buffer, back.Buffer);
+
+            var binary = new MemoryStream();
+            gps.Serialize(binary);
+            binary.Position = 0;
+            Assert.Equal(gps.Buffer, Factory.DeserializeMessage(binary).Buffer);
         }
 
         [Fact]

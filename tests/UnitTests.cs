@@ -228,7 +228,7 @@ namespace Solrinex.Tests
         }
 
         [Fact]
-        public void RoundTripsAUnitMessageThroughXmlAndTypeIds()
+        public void RoundTripsAUnitMessageThroughXmlBinaryAndTypeIds()
         {
             var gps = Factory.GetMessage(MessageDirection.U2H, GpsBuffer());
             Assert.Equal(0x20000000 | (int)MajorVersionType.V5 | (int)MessageDirection.U2H | 12, gps.MessageTypeId);
@@ -243,6 +243,11 @@ namespace Solrinex.Tests
             Assert.Equal(Rmc, back.GPSRMC);
             Assert.Equal(UNIT_ID, back.UnitId);
             Assert.Equal(gps.Buffer, back.Buffer);
+
+            var binary = new MemoryStream();
+            gps.Serialize(binary);
+            binary.Position = 0;
+            Assert.Equal(gps.Buffer, Factory.DeserializeMessage(binary).Buffer);
         }
 
         [Fact]
@@ -268,7 +273,7 @@ namespace Solrinex.Tests
 
             const string xml = "<Tree Version=\"1\"><Node Id=\"0x10\" Next=\"2\">7</Node><Node Id=\"3\"/></Tree>";
             byte[] tree = { 1, 0x10, 2, 7, 3 };
-            var vsp = new H2UVSPMessage(UNIT_ID, 9, xml);
+            var vsp = (H2UVSPMessage)Factory.GetMessage(MessageDirection.H2U, 5900, "VSP", UNIT_ID, (ushort)9, xml);
             Assert.True(vsp.IsValid);
             Assert.Equal(tree, vsp.Data);
 
@@ -283,6 +288,12 @@ namespace Solrinex.Tests
             }
             Assert.Equal(BE(0x0061001E, 4), zlib.Skip(zlib.Length - 4).ToArray());
             Assert.Equal(ZLib.CRC32(zlib), vsp.CRC32);
+
+            // XML carries the tree uncompressed; reading it back rebuilds the same bytes.
+            var stream = new MemoryStream();
+            vsp.Serialize(MessageSerialazationType.Xml, stream);
+            stream.Position = 0;
+            Assert.Equal(vsp.Buffer, Factory.DeserializeMessage(vsp.MessageTypeId, stream, MessageSerialazationType.Xml).Buffer);
 
             Assert.Throws<FormatException>(() => new H2UVSPMessage(UNIT_ID, 9, "<Tree A=\"300\"/>"));
         }

@@ -6,6 +6,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H
     public enum U2HDriverKeyTypes : byte
     {
         Dallas = 0,
-        RFID = 1
+        RFID = 1,
+        iButton1 = Dallas,
+        iButton2 = 2
     }
 }

@@ -48,6 +48,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
         {
             // One line per firmware line in the build.
             AddMajorVersion(v5.MajorVersionFactory.Factory);
+            AddMajorVersion(v6.MajorVersionFactory.Factory);
         }
 
         private void AddMajorVersion(IMajorVersionFactory majorVersion)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
@@ -34,6 +36,24 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
         #endregion //Object Lifecycle
 
         public IUnitParameters UnitParameters { get; private set; } // each UNIT2H version would impliment this to define the parameters based on the protocol files
+
+        /// <summary>
+        /// Read messages that fetch every parameter of the release; this base reads them one
+        /// parameter per message, releases that know their memory regions read region by region.
+        /// </summary>
+        public virtual List<IBaseMessage> ReadAllParametersMessage(uint uiUnitId, int iMaxDataSizePerPacket)
+        {
+            return UnitParameters.ListParameters().Select(p => ReadMessageByParamName(uiUnitId, p.Name)).ToList();
+        }
+
+        /// <summary>
+        /// Read messages that fetch the unit's profile; releases that know their profile parameter
+        /// override this, the base has none.
+        /// </summary>
+        public virtual List<IBaseMessage> ReadProfileMessage(uint uiUnitId)
+        {
+            return new List<IBaseMessage>();
+        }
 
         public IH2UCommand CommandById(byte byCommandId)
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 
 namespace SOLRINEX.Framework.Protocol.Unit.Messages
@@ -180,6 +181,43 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
             foreach (byte b in data)
                 lValue = (lValue << 8) | b;
             return lValue;
+        }
+
+        /// <summary>
+        /// Parameter values a received message reports (e.g. a calibration acknowledgement gives
+        /// the calibration parameters); releases override this, by default a message reports none.
+        /// </summary>
+        public virtual Dictionary<IUnitParameter, object> GetParametersForMessage(IBaseUnitMessage message)
+        {
+            return new Dictionary<IUnitParameter, object>();
+        }
+
+        /// <summary>
+        /// The release's well-known parameters; a release that has none of a kind returns null.
+        /// </summary>
+        public virtual IUnitParameter GetProfileVersionParameter()
+        {
+            return null;
+        }
+
+        public virtual IUnitParameter GetSoftwareVersionParameter()
+        {
+            return null;
+        }
+
+        public virtual IUnitParameter GetUnitIdParameter()
+        {
+            return null;
+        }
+
+        public virtual IUnitParameter GetHostnameParameter()
+        {
+            return null;
+        }
+
+        public virtual IUnitParameter GetPortParameter()
+        {
+            return null;
         }
 
         public IUnitParameter GetWriteParam(int iParamAddress)

@@ -1,3 +1,4 @@
+using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Message;
@@ -16,6 +17,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages.H2U
             short shBufferSize, bool bRequiresAck)
             : base(byCmdId, sName, MessageDirection.H2U, shDataLength, shBufferSize, bRequiresAck)
         { }
+
+        /// <summary>
+        /// Command of a given major version (the v5.7/v6 command tables).
+        /// </summary>
+        public H2UCommand(MajorVersionType majorVersionType, string sName, byte byCmdId, short shDataLength,
+            short shBufferSize, bool bRequiresAck, byte byExtendedId = 0)
+            : base(majorVersionType, byCmdId, sName, MessageDirection.H2U, shDataLength, shBufferSize, bRequiresAck)
+        {
+            ExtendedId = byExtendedId;
+        }
         #endregion //Object Lifecycle
 
     }

@@ -46,15 +46,15 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5623 {
                         // The bytes arrive big-endian and are reversed for BitConverter. For
                         // example, 0x01 0x2C becomes 300. Fewer bytes than the type needs makes
                         // the conversion throw.
-                        return BitConverter.ToInt16(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToInt16(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.UInt16:
-                        return BitConverter.ToUInt16(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToUInt16(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.Int32:
-                        return BitConverter.ToInt32(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToInt32(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.UInt32:
-                        return BitConverter.ToUInt32(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToUInt32(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.Int64:
-                        return BitConverter.ToInt64(data.Reverse().ToArray(), 0);
+                        return BitConverter.ToInt64(Enumerable.Reverse(data).ToArray(), 0);
                     case ParameterType.String:
                         // Text ends at the first NUL character, if there is one, and is then
                         // trimmed. For example, "AB \0xx" becomes "AB".

@@ -4,12 +4,12 @@ using System;
 using SOLRINEX.Framework.Protocol.Base;
 using SOLRINEX.Framework.Protocol.Base.Factory;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
-using SOLRINEX.Framework.Protocol.Base.Utils;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Message;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 
 #endregion

@@ -3,6 +3,7 @@ using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Message
@@ -37,7 +38,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message
 		/// Builds an outgoing message. Pass isComplete as false when a subclass still has fields to
 		/// add, because writing the buffer before those fields exist would leave them out of it.
 		/// </summary>
-		protected BaseH2UMessage(IBaseUnitCommand cmd, short dataLength, uint uiUnitId, bool isComplete)
+		protected BaseH2UMessage(IBaseUnitCommand cmd, short dataLength, uint uiUnitId = 0, bool isComplete = false)
             : base(cmd, UNIT_BASE_H2U_ENVELOPE_SIZE, uiUnitId)
 		{
             AddField(new HeaderField("#DS"));
@@ -53,7 +54,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message
         /// that BufferToFields can fill them; subclasses with more fields pass false and parse once
         /// their own fields are added.
         /// </summary>
-        protected BaseH2UMessage(IBaseUnitCommand cmd, byte[] msgBuffer, uint uiUnitId, bool isComplete)
+        protected BaseH2UMessage(IBaseUnitCommand cmd, byte[] msgBuffer, uint uiUnitId = 0, bool isComplete = false)
             : base(cmd, UNIT_BASE_H2U_ENVELOPE_SIZE, msgBuffer)
         {
             UnitId = uiUnitId;

@@ -7,6 +7,7 @@ using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H;
@@ -40,7 +41,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message
         #endregion
 
         #region CONSTRUCTORS
-        protected BaseU2HMessage(IBaseUnitCommand cmd, short dataLength, uint uiUnitId, bool isComplete)
+        protected BaseU2HMessage(IBaseUnitCommand cmd, short dataLength, uint uiUnitId, bool isComplete = false)
             : base(cmd, U2H_MESSAGE_ENVELOPE_SIZE, uiUnitId)
         {
             // Envelope fields are added in wire order; subclasses append their payload fields
@@ -55,7 +56,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message
             if (isComplete) FieldsToBuffer();
         }
 
-        protected BaseU2HMessage(IBaseUnitCommand cmd, byte[] msgBuffer, bool isComplete)
+        protected BaseU2HMessage(IBaseUnitCommand cmd, byte[] msgBuffer, bool isComplete = false)
             : base(cmd, U2H_MESSAGE_ENVELOPE_SIZE, msgBuffer)
         {
             AddField(new HeaderField());

@@ -1,13 +1,12 @@
 using System;
 
-using SOLRINEX.Framework.Protocol.Base.Interface.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 using SOLRINEX.Framework.Protocol.Unit.Messages;
-using SOLRINEX.Framework.Protocol.Unit.Messages.Factory;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages
 {

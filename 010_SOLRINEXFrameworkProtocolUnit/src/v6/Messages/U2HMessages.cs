@@ -31,7 +31,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages
 		/// <summary>
 		/// Message 'ReadResponse'
 		/// </summary>		
-		public readonly IUnitMessageInfo ReadResponse = new UnitMessageInfo(new U2HCommand("ReadResponse", 4));
+		public readonly IUnitMessageInfo ReadResponse = new UnitMessageInfo(new U2HCommand("ReadResponse", 4, -1, false));
 		/// <summary>
 		/// Message 'GraphData'
 		/// </summary>		
@@ -59,11 +59,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages
 		/// <summary>
 		/// Message 'StartInstallation'
 		/// </summary>		
-		public readonly IUnitMessageInfo StartInstallation = new UnitMessageInfo(new U2HCommand("StartInstallation", 13, BufferLength: (short)(2)/*BufferLength*/, UnitIdEnabled: true));
+		public readonly IUnitMessageInfo StartInstallation = new UnitMessageInfo(new U2HCommand("StartInstallation", 13, (short)(2)/*BufferLength*/, true));
 		/// <summary>
 		/// Message 'EndInstallation'
 		/// </summary>		
-		public readonly IUnitMessageInfo EndInstallation = new UnitMessageInfo(new U2HCommand("EndInstallation", 14, BufferLength: (short)(2)/*BufferLength*/, UnitIdEnabled: true));
+		public readonly IUnitMessageInfo EndInstallation = new UnitMessageInfo(new U2HCommand("EndInstallation", 14, (short)(2)/*BufferLength*/, true));
 		/// <summary>
 		/// Message 'CalibPoints'
 		/// </summary>		
@@ -71,7 +71,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages
 		/// <summary>
 		/// Message 'BinaryGPS'
 		/// </summary>		
-		public readonly IUnitMessageInfo BinaryGPS = new UnitMessageInfo(new U2HCommand("BinaryGPS", 21, BufferLength: (short)(19)/*BufferLength*/, UnitIdEnabled: true));
+		public readonly IUnitMessageInfo BinaryGPS = new UnitMessageInfo(new U2HCommand("BinaryGPS", 21, (short)(19)/*BufferLength*/, true));
 		/// <summary>
 		/// Message 'TamperingUnit'
 		/// </summary>		

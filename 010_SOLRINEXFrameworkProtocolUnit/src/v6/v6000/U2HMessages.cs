@@ -4,6 +4,10 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H;
+using U2HReadResponseMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HReadResponseMessage;
+using U2HResetMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HResetMessage;
+using U2HReconnectMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HReconnectMessage;
+using U2HRegisterUnitIMEIMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HRegisterUnitIMEIMessage;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.v6000
 {

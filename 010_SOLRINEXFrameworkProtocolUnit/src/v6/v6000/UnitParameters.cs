@@ -142,19 +142,19 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.v6000
                         }
                     case ParameterType.INT16:
                         {
-                            return BitConverter.ToInt16(data.Reverse().ToArray(), 0);
+                            return BitConverter.ToInt16(Enumerable.Reverse(data).ToArray(), 0);
                         }
                     case ParameterType.UINT16:
                         {
-                            return BitConverter.ToUInt16(data.Reverse().ToArray(), 0);
+                            return BitConverter.ToUInt16(Enumerable.Reverse(data).ToArray(), 0);
                         }
                     case ParameterType.INT32:
                         {
-                            return (BitConverter.ToInt32(data.Reverse().ToArray(), 0));
+                            return (BitConverter.ToInt32(Enumerable.Reverse(data).ToArray(), 0));
                         }
                     case ParameterType.UINT32:
                         {
-                            return (BitConverter.ToUInt32(data.Reverse().ToArray(), 0));
+                            return (BitConverter.ToUInt32(Enumerable.Reverse(data).ToArray(), 0));
                         }
                     case ParameterType.STRING:
                         {

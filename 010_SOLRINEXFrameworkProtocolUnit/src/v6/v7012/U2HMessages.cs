@@ -3,12 +3,13 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.v7012 {
 
-    using Messages = SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2HMessages.Messages;
-
     internal class U2HMessages : v7011.U2HMessages {
+        private static readonly SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2HMessages Messages = SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2HMessages.Messages;
+
 
         internal U2HMessages() {
             AddCommand(Messages.ManeuverEx);

@@ -59,10 +59,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
 
             // Reversing turns host little-endian bytes into the unit's big-endian order.
             if (oValue is Int64)
-                return BitConverter.GetBytes((Int64)oValue).Reverse().ToArray();
+                return Enumerable.Reverse(BitConverter.GetBytes((Int64)oValue)).ToArray();
 
             // Throws FormatException or OverflowException for text that does not parse as a long.
-            return (BitConverter.GetBytes(Int64.Parse(oValue.ToString())).Reverse().ToArray());
+            return (Enumerable.Reverse(BitConverter.GetBytes(Int64.Parse(oValue.ToString()))).ToArray());
         }
     }
 }

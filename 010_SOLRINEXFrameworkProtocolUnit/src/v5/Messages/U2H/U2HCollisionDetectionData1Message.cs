@@ -285,7 +285,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             List<byte> byteList = new List<byte>();
             foreach (short value in shortList)
             {
-                byteList.AddRange(BitConverter.GetBytes(value).Reverse());
+                byteList.AddRange(Enumerable.Reverse(BitConverter.GetBytes(value)));
             }
             return byteList.ToArray();
         }

@@ -4,6 +4,8 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
+using SOLRINEX.Framework.Utils;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 

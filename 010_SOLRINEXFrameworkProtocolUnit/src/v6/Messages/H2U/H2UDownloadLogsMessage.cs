@@ -4,6 +4,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U

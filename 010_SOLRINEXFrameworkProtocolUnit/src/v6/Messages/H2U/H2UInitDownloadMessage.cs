@@ -7,6 +7,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
@@ -166,7 +167,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
             }
             set
             {
-                ((UnitMessageFieldString)this[Fields.HostName.Name]).SetValue(value);
+                ((UnitMessageFieldString)this[Fields.HostName.Name]).SetValue(value, false);
                 FieldsToBuffer();
             }
         }
@@ -197,7 +198,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
             }
             set
             {
-                ((UnitMessageFieldString)this[Fields.User.Name]).SetValue(value);
+                ((UnitMessageFieldString)this[Fields.User.Name]).SetValue(value, false);
                 FieldsToBuffer();
             }
         }
@@ -215,7 +216,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
             }
             set
             {
-                ((UnitMessageFieldString)this[Fields.HostPath.Name]).SetValue(value);
+                ((UnitMessageFieldString)this[Fields.HostPath.Name]).SetValue(value, false);
                 FieldsToBuffer();
             }
         }
@@ -286,5 +287,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
         #endregion
 
 
+
+        /// <summary>
+        /// The shared interface reads the target unit id as int (v5's type).
+        /// </summary>
+        int IH2UInitDownloadMessage.TargetUnitId
+        {
+            get { return (int)TargetUnitId; }
+        }
     }
 }

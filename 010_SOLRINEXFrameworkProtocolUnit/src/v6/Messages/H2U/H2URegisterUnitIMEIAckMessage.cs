@@ -4,6 +4,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
@@ -225,6 +226,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
         #endregion
 
         #endregion
+
+        /// <summary>
+        /// The shared interface reads the target unit id as int (v5's type).
+        /// </summary>
+        int IH2URegisterUnitIMEIAckMessage.TargetUnitId
+        {
+            get { return (int)TargetUnitId; }
+        }
     }
     #endregion
 }

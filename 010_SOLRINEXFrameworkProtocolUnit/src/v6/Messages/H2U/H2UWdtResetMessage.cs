@@ -1,11 +1,11 @@
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
-using SOLRINEX.Framework.Protocol.Unit.H2UMessages;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
 {
@@ -15,7 +15,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
     public class H2UWdtResetMessage :
         BaseH2UMessage, IH2UWdtResetMessage
     {
-        private static readonly IBaseUnitCommand COMMAND = H2UMessages.H2UMessages.Messages.WdtReset.Command;
+        private static readonly IBaseUnitCommand COMMAND = H2UMessages.Messages.WdtReset.Command;
 
         /// <summary>
         /// The payload is only the unit id, so its length is the command's fixed DataLength.

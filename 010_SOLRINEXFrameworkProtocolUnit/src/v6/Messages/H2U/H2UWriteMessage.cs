@@ -2,11 +2,11 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
-using SOLRINEX.Framework.Protocol.Unit.H2UMessages;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
 {
@@ -22,7 +22,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
     {
         #region Definitions
 
-        private static readonly IBaseUnitCommand COMMAND = H2UMessages.H2UMessages.Messages.Write.Command;
+        private static readonly IBaseUnitCommand COMMAND = H2UMessages.Messages.Write.Command;
 
         /// <summary>
         /// Fixed part of the write payload: unit id, start address, commit flag and a one-byte data

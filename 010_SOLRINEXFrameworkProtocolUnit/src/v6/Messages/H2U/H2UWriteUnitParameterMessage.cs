@@ -64,7 +64,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
         {
             // On receive, the parameter is found from the decoded start address. An address that
             // matches no known parameter is rejected below.
-            Parameter = Unit.MajorVersionFactory.UnitParameters.GetParam(StartAddress);
+            Parameter = MajorVersionFactory.UnitParameters.GetParam(StartAddress);
 
             if(Parameter == null)
             {

@@ -2,11 +2,11 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
-using SOLRINEX.Framework.Protocol.Unit.H2UMessages;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Utils.Time;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
@@ -18,7 +18,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
     public class U2HAckMessage :
         U2HAbstractDataMessage, IU2HAckMessage
     {
-        private static readonly IBaseUnitCommand COMMAND = U2HMessages.U2HMessages.Messages.Ack.Command;
+        private static readonly IBaseUnitCommand COMMAND = U2HMessages.Messages.Ack.Command;
 
         /// <summary>
         /// Defaults to unit 0, ack byte 0 and the current time.

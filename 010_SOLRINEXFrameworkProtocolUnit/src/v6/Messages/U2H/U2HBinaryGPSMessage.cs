@@ -1,11 +1,13 @@
 using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
-using SOLRINEX.Framework.Protocol.Unit.H2UMessages;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Utils;
 using SOLRINEX.Framework.Utils.Time;
 
@@ -25,7 +27,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         /// </summary>
         private const int HEADING_DIVIDER = 2;
 
-        private static readonly IBaseUnitCommand COMMAND = U2HMessages.U2HMessages.Messages.BinaryGPS.Command;
+        private static readonly IBaseUnitCommand COMMAND = U2HMessages.Messages.BinaryGPS.Command;
 
         /// <summary>
         /// The leading 1 is a byte counted alongside the fields below. The timestamp here is 4

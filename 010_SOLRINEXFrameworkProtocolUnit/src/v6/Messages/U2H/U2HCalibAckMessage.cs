@@ -10,11 +10,9 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using static SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields;
 using SOLRINEX.Framework.Utils.Time;
-using XBiasField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.XBias;
-using YBiasField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.YBias;
-using ZBiasField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.ZBias;
 
 #endregion
 
@@ -25,6 +23,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
     /// </summary>
     public class U2HCalibAckMessage : BaseU2HMessage, IU2HCalibAckMessage, IU2HCalibAckMessageModifier
     {
+        private static readonly Fields.FieldInfo XBiasField = Fields.XBias;
+        private static readonly Fields.FieldInfo YBiasField = Fields.YBias;
+        private static readonly Fields.FieldInfo ZBiasField = Fields.ZBias;
         #region Static Fields
 
         /// <summary>
@@ -40,7 +41,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         public static readonly int UNIT_U2H_CALIB_ACK_MESSAGE_SIZE = XBiasField.Size +
                                                                                YBiasField.Size +
                                                                                ZBiasField.Size +
-                                                                               TimeStampField.FIELD_SIZE +
+                                                                               TimeStampField.SIZE +
                                                                                1;
         #endregion
 
@@ -210,5 +211,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         }
 
         #endregion
+
+        /// <summary>
+        /// The shared interface reads the biases as short (v5's type); the bits are the same.
+        /// </summary>
+        short IU2HCalibAckMessage.XBias { get { return (short)XBias; } }
+        short IU2HCalibAckMessage.YBias { get { return (short)YBias; } }
+        short IU2HCalibAckMessage.ZBias { get { return (short)ZBias; } }
     }
 }

@@ -11,9 +11,9 @@ using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using static SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields;
 using SOLRINEX.Framework.Utils.Time;
-using CalibPointsField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.CalibPoints;
 
 #endregion
 
@@ -25,6 +25,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
     /// </summary>
     public class U2HCalibPointsMessage : BaseU2HMessage, IU2HCalibPointsMessage
     {
+        private static readonly Fields.FieldInfo CalibPointsField = Fields.CalibPoints;
         #region Static Fields
 
         private static readonly IBaseUnitCommand COMMAND = U2HMessages.Messages.CalibPoints.Command;
@@ -33,7 +34,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         /// Fixed part only; each point adds POINT_DIMENSIONS * SHORT_SIZE bytes on top of this.
         /// </summary>
         private static readonly int UNIT_U2H_CALIB_POINTS_MESSAGE_SIZE = CalibData.Size +
-                                                                        TimeStampField.FIELD_SIZE +
+                                                                        TimeStampField.SIZE +
                                                                         1;
 
         private const int POINT_DIMENSIONS = 3;

@@ -11,9 +11,9 @@ using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using static SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields;
 using SOLRINEX.Framework.Utils.Time;
-using StartAddressField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.StartAddress;
 
 #endregion
 
@@ -25,6 +25,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
     /// </summary>
     public class U2HConfigurationChangedMessage : BaseU2HMessage, IU2HReadResponseMessage
     {
+        private static readonly Fields.FieldInfo StartAddressField = Fields.StartAddress;
         #region Static Fields
 
         private static readonly IBaseUnitCommand COMMAND = U2HMessages.Messages.ConfigurationChanged.Command;
@@ -104,6 +105,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
                 ((UnitMessageFieldBuffer)this[ResponseData.Name]).SetValue(value);
                 FieldsToBuffer();
             }
+        }
+
+        /// <summary>
+        /// Number of data bytes the unit reported.
+        /// </summary>
+        public byte DataCount
+        {
+            get { return (byte)Data.Length; }
         }
 
         /// <summary>

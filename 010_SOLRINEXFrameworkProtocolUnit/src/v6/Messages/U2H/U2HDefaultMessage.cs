@@ -9,6 +9,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Utils.Time;
 
 #endregion
@@ -23,7 +24,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         /// <summary>
         /// Timestamp bytes plus one extra byte, added to the base size in ConstantSize.
         /// </summary>
-        private const int UNIT_U2H_DEFAULT_MESSAGE_SIZE = TimeStampField.FIELD_SIZE +
+        private const int UNIT_U2H_DEFAULT_MESSAGE_SIZE = TimeStampField.SIZE +
                                                                     1;
 
         #region Constructors

@@ -9,6 +9,7 @@ using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Utils.Time;
 #endregion
 
@@ -145,5 +146,18 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         #endregion
 
 
+
+        /// <summary>
+        /// The shared interface carries the raw key bytes; v6's KeyCode is their text form.
+        /// </summary>
+        byte[] IU2HDriverKeyMessage.KeyCode
+        {
+            get { return KeyBuffer; }
+        }
+
+        byte[] IU2HDriverKeyMessageModifier.KeyCode
+        {
+            set { KeyBuffer = value; }
+        }
     }
 }

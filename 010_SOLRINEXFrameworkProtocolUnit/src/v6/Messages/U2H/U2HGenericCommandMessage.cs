@@ -11,6 +11,7 @@ using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 #endregion
 
@@ -204,5 +205,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         }
         #endregion
 
+
+        /// <summary>
+        /// The unit session number, as the shared interface names it.
+        /// </summary>
+        ushort IU2HGenericCommandMessage.SessionNumber
+        {
+            get { return (ushort)UnitSessionSN; }
+        }
     }
 }

@@ -2,18 +2,15 @@ using System;
 using System.Runtime.InteropServices;
 using System.Xml;
 using System.Xml.Serialization;
-using SOLRINEX.Framework.Environment;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.Structure;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v6.Message.Header;
-using SOLRINEX.Framework.Protocol.Unit.v6.Packets;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 {

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.Xml;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.Structure;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
@@ -11,7 +10,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v6.Message.Header;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Utils.Time;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H

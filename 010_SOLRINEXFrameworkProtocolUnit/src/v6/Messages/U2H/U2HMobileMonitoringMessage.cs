@@ -8,7 +8,8 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using static SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields;
 using SOLRINEX.Framework.Utils.Time;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H

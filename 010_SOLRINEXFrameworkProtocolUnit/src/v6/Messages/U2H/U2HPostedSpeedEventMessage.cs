@@ -8,6 +8,9 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using Location = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.Location;
+using LocationDataField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.LocationDataField;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H

@@ -7,6 +7,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
     using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
     using SOLRINEX.Framework.Protocol.Unit.v6.Message;
     using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+    using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
     public class U2HStartInstallationMessage : BaseU2HMessage, IU2HStartInstallationMessage
     {

@@ -11,6 +11,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
     using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
     using SOLRINEX.Framework.Protocol.Unit.v6.Message;
     using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
+    using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
     using SOLRINEX.Framework.Utils.Time;
 
     public class U2HWriteAckMessage : BaseU2HMessage, IU2HWriteAckMessage

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
@@ -41,6 +42,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages
         uint ExtractUnitId(byte[] buffer);
         IBaseMessage WriteMessageByParamName(uint uiUnitId, string sParamName, object value, bool bReloadFromFlash);
         IBaseMessage ReadMessageByParamName(uint uiUnitId, string sParamName);
+        List<IBaseMessage> ReadAllParametersMessage(uint uiUnitId, int iMaxDataSizePerPacket);
+        List<IBaseMessage> ReadProfileMessage(uint uiUnitId);
     }
 }
 

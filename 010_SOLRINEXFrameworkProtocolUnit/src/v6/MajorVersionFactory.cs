@@ -1,0 +1,54 @@
+using System;
+using System.Linq;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v6
+{
+    /// <summary>
+    /// A singleton to enable access to the v6 minor versions and the latest of them.
+    /// </summary>
+    public class MajorVersionFactory : BaseMajorVersionFactory
+    {
+        public static readonly MajorVersionType MAJOR_VERSION_TYPE = MajorVersionType.V6;
+        public const byte MESSAGE_MAJOR_VERSION = 6;
+        public const string MESSAGE_HEADER_PREFIX = "#DS";
+        public const byte MESSAGE_VERSION_IDENTIFIER = (byte)'S';
+        public static readonly IMajorVersionFactory Factory = new MajorVersionFactory();
+        public static readonly MajorVersionMessages Messages = MajorVersionMessages.Messages;
+
+        /// <summary>
+        /// Returns the latest software version settings.
+        /// </summary>
+        public static IMinorVersion Latest
+        {
+            get
+            {
+                return Factory.LatestMinorVersion;
+            }
+        }
+
+        public static readonly IUnitParameters UnitParameters = Latest.UnitParameters;
+
+        private MajorVersionFactory()
+            : base(MAJOR_VERSION_TYPE, MESSAGE_VERSION_IDENTIFIER, MESSAGE_HEADER_PREFIX)
+        {
+            // v6 releases (v6000, v7002 ... v7012) all derive from BaseMinorVersion, so they are
+            // found by interface and namespace.
+            string sNamespacePrefix = typeof(MajorVersionFactory).Namespace + ".v";
+            var minorVersions = (from t in typeof(MajorVersionFactory).Assembly.GetTypes()
+                                 where typeof(IMinorVersion).IsAssignableFrom(t) && !t.IsAbstract &&
+                                       t.Namespace != null && t.Namespace.StartsWith(sNamespacePrefix)
+                                 select (IMinorVersion)Activator.CreateInstance(t, true))
+                                 .OrderBy(v => v.FirmwareVersion).ToArray();
+
+            foreach (var v in minorVersions)
+            {
+                AddFWVersion(v);
+            }
+
+            // Mark the latest minor version as latest
+            MarkVersionAsLatest(minorVersions.Last().FirmwareVersion);
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+using SOLRINEX.Framework.Protocol.Unit.Message.Param;
+
+namespace SOLRINEX.Framework.Protocol.Unit.v6.Message.Param
+{
+	/// <summary>
+	/// Byte type unit parameter.
+	/// </summary>
+	public class UnitParameterByte : BaseUnitParameter
+	{
+		/// <summary>
+		/// The SIZE
+		/// </summary>
+		public static readonly short SIZE = 1;
+
+		/// <summary>
+		/// Creates an internal instance of the <see cref="UnitParameterByte"/> class for the
+		/// supplied values.
+		/// </summary>
+		/// <param name="paramName">Name of the param.</param>
+		/// <param name="startAddress">The start address.</param>
+		/// <param name="isWritable">if set to <c>true</c> [is writable].</param>
+		/// <param name="securityLevel">The security level.</param>
+		/// <param name="minValue">The min value.</param>
+		/// <param name="maxValue">The max value.</param>
+		/// <param name="isDBPersistence">if set to <c>true</c> [is DB persistence].</param>
+		/// <returns></returns>
+		public static UnitParameterByte CreateInternal(string paramName, int startAddress, bool isWritable = false, ParameterSecurityLevel securityLevel = ParameterSecurityLevel.Viewer,
+			byte minValue = byte.MinValue, byte maxValue = byte.MaxValue, bool isInternal = true, bool isDBPersistence = false)
+		{
+			// The internal flag is always passed as true here, and DB persistence defaults to
+			// false.
+			return new UnitParameterByte(paramName, startAddress, isWritable, securityLevel, minValue, maxValue, true, isDBPersistence);
+		}
+		/// <summary>
+		/// Creates a new instance of the <see cref="UnitParameterByte"/> class for the
+		/// supplied values.
+		/// </summary>
+		/// <param name="paramName">Name of the param.</param>
+		/// <param name="startAddress">The start address.</param>
+		/// <param name="isWritable">true if this instance is writable, otherwise false.</param>
+		/// <param name="securityLevel">The security level.</param>
+		/// <param name="minValue">The min value.</param>
+		/// <param name="maxValue">The max value.</param>
+		/// <param name="isInternal">if set to <c>true</c> [is internal].</param>
+		/// <param name="isDBPersistence">if set to <c>true</c> [is DB persistence].</param>
+		/// <param name="autoHealingEnabled">if set to <c>true</c> [auto healing enabled].</param>
+		public UnitParameterByte(string paramName, int startAddress, bool isWritable = false, ParameterSecurityLevel securityLevel = ParameterSecurityLevel.Viewer,
+			byte minValue = byte.MinValue, byte maxValue = byte.MaxValue, bool isInternal = false, bool isDBPersistence = true, bool autoHealingEnabled = false)
+				: base(paramName, startAddress, isWritable, isInternal, isDBPersistence, autoHealingEnabled, SIZE, minValue, maxValue, securityLevel)
+		{
+		}
+
+		/// <summary>
+		/// Gets the type of the parameter.
+		/// </summary>
+		/// <value>The type of the parameter.</value>
+		public override ParameterType ParamType
+		{
+			get { return ParameterType.UInt8; }
+		}
+
+		/// <summary>
+		/// True if the value is a valid value for this parameter instance.
+		/// </summary>
+		/// <param name="value"></param>
+		/// <returns></returns>
+		public override bool IsValid(object value)
+		{
+			// Stays false for null and for values that neither match the type nor parse.
+			var isValid = false;
+			if (value != null)
+			{
+				if (value is byte[])
+				{
+					// Only the first byte is checked; an empty array throws.
+					var sValue = ((byte[])value)[0];
+					isValid = sValue >= MinValue && sValue <= MaxValue;
+				}
+				else if (value is byte)
+				{
+					var sValue = (byte)value;
+					isValid = sValue >= MinValue && sValue <= MaxValue;
+				}
+				else
+				{
+					byte svalue;
+					// Other types are judged by their text form; text that does not parse is invalid.
+					if (byte.TryParse(value.ToString(), out svalue))
+					{
+						isValid = svalue >= MinValue && svalue <= MaxValue;
+					}
+				}
+			}
+
+			return isValid;
+		}
+
+		/// <summary>
+		/// Converts the value of an object to a buffer.
+		/// </summary>
+		/// <param name="oValue">The o value.</param>
+		/// <returns></returns>
+		public override byte[] ToBuffer(object oValue)
+		{
+			byte[] buffer;
+			// Null gives a null buffer, not an exception.
+			if (oValue == null)
+			{
+				buffer = null;
+			}
+			else if (oValue is byte[])
+			{ // Its already in a byty format, rp 
+				// A byte array is passed through unchanged, with no length check.
+				buffer = (byte[])oValue;
+			}
+			else if (oValue is byte)
+			{
+				// One byte needs no byte order.
+				buffer = new[] { (byte)oValue };
+			}
+			else
+			{
+				// Parsing the text throws on non-numeric input or values outside 0..255.
+				buffer = new[] { byte.Parse(oValue.ToString()) };
+			}
+			return buffer;
+		}
+	}
+}

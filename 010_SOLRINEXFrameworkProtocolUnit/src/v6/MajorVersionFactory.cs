@@ -36,9 +36,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6
             // v6 releases (v6000, v7002 ... v7012) all derive from BaseMinorVersion, so they are
             // found by interface and namespace.
             string sNamespacePrefix = typeof(MajorVersionFactory).Namespace + ".v";
-            var minorVersions = (from t in typeof(MajorVersionFactory).Assembly.GetTypes()
-                                 where typeof(IMinorVersion).IsAssignableFrom(t) && !t.IsAbstract &&
-                                       t.Namespace != null && t.Namespace.StartsWith(sNamespacePrefix)
+            var minorVersions = (from t in LoadableTypes()
+                                 where t.Namespace != null && t.Namespace.StartsWith(sNamespacePrefix) &&
+                                       typeof(IMinorVersion).IsAssignableFrom(t) && !t.IsAbstract
                                  select (IMinorVersion)Activator.CreateInstance(t, true))
                                  .OrderBy(v => v.FirmwareVersion).ToArray();
 
@@ -49,6 +49,22 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6
 
             // Mark the latest minor version as latest
             MarkVersionAsLatest(minorVersions.Last().FirmwareVersion);
+        }
+
+        /// <summary>
+        /// The assembly's types; under Mono a few types of other parts may fail to load, and those
+        /// are skipped.
+        /// </summary>
+        private static System.Collections.Generic.IEnumerable<Type> LoadableTypes()
+        {
+            try
+            {
+                return typeof(MajorVersionFactory).Assembly.GetTypes();
+            }
+            catch (System.Reflection.ReflectionTypeLoadException ex)
+            {
+                return ex.Types.Where(t => t != null);
+            }
         }
     }
 }

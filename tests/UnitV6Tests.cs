@@ -1,0 +1,196 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Unit.EventTree;
+using SOLRINEX.Framework.Protocol.Unit.Factory;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.v6.ComponentAce;
+using SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H;
+using Xunit;
+using V6U2H = SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2HMessages;
+using V6H2U = SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2UMessages;
+
+namespace Solrinex.Tests
+{
+    /// <summary>
+    /// Unit firmware line v6 (010/src/v6) through UnitMessageFactory.Factory; buffers are made by
+    /// hand from the wire layout. U2H: "#DS" | unit id (4) | data length (2) | command | data | XOR.
+    /// H2U: "#DS" | data length (2) | command | data | XOR. The data length counts the checksum.
+    /// v5 and v6 share the "#DS" header, so v6 buffers are read through their v6 type id.
+    /// </summary>
+    public class UnitV6Tests
+    {
+        private static readonly UnitMessageFactory Factory = UnitMessageFactory.Factory;
+        private const uint UNIT_ID = 12345;
+        private const int FW = 7012;
+        private static readonly DateTime Time = new DateTime(2024, 3, 15, 10, 30, 0);
+        private static readonly byte[] TimeBytes = { 24, 3, 15, 10, 30, 0 };
+
+        #region Wire helpers
+
+        private static byte[] Seal(byte[] withoutChecksum)
+        {
+            byte xor = withoutChecksum.Aggregate((byte)0, (a, b) => (byte)(a ^ b));
+            return withoutChecksum.Concat(new[] { xor }).ToArray();
+        }
+
+        private static byte[] BE(long value, int size)
+        {
+            return Enumerable.Range(0, size).Select(i => (byte)(value >> (8 * (size - 1 - i)))).ToArray();
+        }
+
+        private static byte[] U2H(byte cmd, byte[] data, int dataLength = -1)
+        {
+            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(UNIT_ID, 4))
+                            .Concat(BE(dataLength < 0 ? data.Length + 1 : dataLength, 2))
+                            .Concat(new[] { cmd }).Concat(data).ToArray());
+        }
+
+        private static byte[] H2U(byte cmd, byte[] data)
+        {
+            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(data.Length + 1, 2)).Concat(new[] { cmd }).Concat(data).ToArray());
+        }
+
+        #endregion
+
+        [Fact]
+        public void U2HBufferIsReadIntoItsV6MessageAndWrittenBack()
+        {
+            // Ack: acknowledged command, time stamp.
+            byte[] buffer = U2H(0x01, new byte[] { 0x53 }.Concat(TimeBytes).ToArray());
+            int typeId = V6U2H.Messages.Ack.MessageTypeId;
+
+            var ack = Assert.IsType<U2HAckMessage>(Factory.GetMessage(typeId, buffer));
+
+            Assert.Equal("Unit.V6.U2H.Ack", ack.MessageType);
+            Assert.Equal(UNIT_ID, ack.UnitId);
+            Assert.Equal(0x53, ack.AckCommand);
+            Assert.Equal(Time, ack.TimeStamp);
+            Assert.True(ack.IsValid);
+            Assert.Equal(buffer, ack.Buffer);
+
+            // And back through the binary frame the MSMQ pipeline uses.
+            var stream = new MemoryStream();
+            ack.Serialize(stream);
+            stream.Position = 0;
+            var again = Assert.IsType<U2HAckMessage>(Factory.DeserializeMessage(stream));
+            Assert.Equal(buffer, again.Buffer);
+        }
+
+        [Fact]
+        public void U2HBufferWithWrongChecksumOrLengthIsNotValid()
+        {
+            byte[] buffer = U2H(0x01, new byte[] { 0x53 }.Concat(TimeBytes).ToArray());
+            int typeId = V6U2H.Messages.Ack.MessageTypeId;
+
+            byte[] badChecksum = (byte[])buffer.Clone();
+            badChecksum[badChecksum.Length - 1] ^= 0xFF;
+            Assert.False(Factory.GetMessage(typeId, badChecksum).IsValid);
+
+            byte[] badLength = U2H(0x01, new byte[] { 0x53 }.Concat(TimeBytes).ToArray(), 9);
+            Assert.False(Factory.GetMessage(typeId, badLength).IsValid);
+        }
+
+        [Fact]
+        public void GenericU2HCommandIsToldApartByStructureTypeAndBuiltByName()
+        {
+            // Generic command 0x66: control bit, message number, session (2), time stamp (6),
+            // structure type (2, Ignition = 3), header checksum (2) over bytes 3-21 in two XOR
+            // lanes, then ignition status, power sample (4) and the ignition time stamp.
+            var head = Encoding.ASCII.GetBytes("#DS").Concat(BE(UNIT_ID, 4)).Concat(BE(26, 2))
+                .Concat(new byte[] { 0x66, 0x01, 0x07 }).Concat(BE(42, 2)).Concat(TimeBytes).Concat(BE(3, 2)).ToArray();
+            var headerChecksum = new byte[2];
+            for (int i = 3; i < 22; i++)
+                headerChecksum[(i - 3) % 2] ^= head[i];
+            byte[] ignitionTime = { 24, 3, 15, 10, 29, 0 };
+            byte[] buffer = Seal(head.Concat(headerChecksum).Concat(new byte[] { 0x01 }).Concat(BE(12500, 4)).Concat(ignitionTime).ToArray());
+            int typeId = V6U2H.Messages.GenericCommand.MessageTypeId;
+
+            var ignition = Assert.IsType<U2HIgnitionMessage>(Factory.GetMessage(typeId, buffer));
+            Assert.Equal(1, ignition.IgnitionStatus);
+            Assert.Equal(12500, ignition.PowerSample);
+            Assert.Equal(new DateTime(2024, 3, 15, 10, 29, 0), ignition.IgnitionTimeStamp);
+            Assert.Equal(42, ignition.UnitSessionSN);
+            Assert.True(ignition.IsValid);
+
+            var built = Factory.GetMessage(MessageDirection.U2H, FW, "Ignition", UNIT_ID,
+                                           (byte)1, (byte)7, (ushort)42, Time, (byte)1, 12500, new DateTime(2024, 3, 15, 10, 29, 0));
+            Assert.Equal(buffer, built.Buffer);
+        }
+
+        [Fact]
+        public void H2UCommandIsBuiltByNameForFirmware7012()
+        {
+            // 7.0.1.2 is not in the build; the closest lower release 7.0.1.1 answers for it.
+            Assert.Equal(7011, Factory.GetMinorVersion(FW).FirmwareVersion);
+
+            var reset = Factory.GetMessage(MessageDirection.H2U, FW, "WdtReset", 0x01020304u);
+
+            Assert.IsType<H2UWdtResetMessage>(reset);
+            Assert.Equal(H2U(0x56, new byte[] { 1, 2, 3, 4 }), reset.Buffer);
+            Assert.Equal("Unit.V6.H2U.WdtReset", reset.MessageType);
+            Assert.Throws<UnsupportedCommandException>(() => Factory.GetMessage(MessageDirection.H2U, FW, "SetRTC", 1u, Time));
+        }
+
+        [Fact]
+        public void ParameterIsReadAndWrittenByName()
+        {
+            var h2u = Factory.GetMinorVersion(FW).H2UMessages;
+
+            // HostPort: 2 bytes at 0x50010258, writable, 1000..65535.
+            var read = Assert.IsType<H2UReadMessage>(h2u.ReadMessageByParamName(UNIT_ID, "HostPort"));
+            Assert.Equal(H2U(0x04, BE(0x50010258, 4).Concat(BE(2, 2)).ToArray()), read.Buffer);
+
+            var write = Assert.IsType<H2UWriteUnitParameterMessage>(h2u.WriteMessageByParamName(UNIT_ID, "hostport", (ushort)8080, true));
+            Assert.Equal(H2U(0x53, BE(UNIT_ID, 4).Concat(BE(0x50010258, 4)).Concat(new byte[] { 1 }).Concat(BE(8080, 2)).ToArray()), write.Buffer);
+
+            Assert.Throws<SOLRINEXProtocolException>(() => h2u.WriteMessageByParamName(UNIT_ID, "HostPort", (ushort)999, false));
+            Assert.Throws<UnsupportedParameterException>(() => h2u.WriteMessageByParamName(UNIT_ID, "UnitId", 5u, false));
+            Assert.Throws<UnsupportedParameterException>(() => h2u.ReadMessageByParamName(UNIT_ID, "NoSuchParameter"));
+        }
+
+        [Fact]
+        public void AllParametersAndTheProfileAreReadForAUnit()
+        {
+            var minor = Factory.GetMinorVersion(FW);
+            var parameters = minor.UnitParameters;
+
+            var reads = minor.H2UMessages.ReadAllParametersMessage(UNIT_ID, 100).Cast<H2UReadMessage>().ToList();
+
+            // One read per region: system, communication, event, kinematics, UI (from 7.0.0.4 on it
+            // starts at BlindProfile).
+            Assert.Equal(new[] { "UnitId", "HostIP", "ProfileVersion", "AbnormalSpeedLimit", "BlindProfile" }
+                             .Select(n => parameters.GetParam(n).StartAddress),
+                         reads.Select(r => r.StartAddress));
+            Assert.All(reads, r => Assert.InRange(r.StartAddress + r.ByteCount - 1, r.StartAddress, minor.ReadAddressEnd));
+
+            var profileVersion = parameters.GetParam("ProfileVersion");
+            var profile = Assert.IsType<H2UReadMessage>(Assert.Single(minor.H2UMessages.ReadProfileMessage(UNIT_ID)));
+            Assert.Equal(profileVersion.StartAddress, profile.StartAddress);
+            Assert.Equal(profileVersion.MaxByteCount, profile.ByteCount);
+        }
+
+        [Fact]
+        public void VspMessageCarriesTheCompressedTreeAndItsCrc()
+        {
+            const string xml = "<Tree Id=\"1\"><Node>0x10</Node></Tree>";
+
+            var vsp = Assert.IsType<H2UVSPMessage>(Factory.GetMessage(MessageDirection.H2U, FW, "VSP", UNIT_ID, (ushort)7, xml, false));
+
+            Assert.Equal(EventTreeValidator.ParseXMLToArray(xml), ZLib.Uncompress(vsp.Data));
+            Assert.Equal(new byte[] { 0x01, 0x10 }, ZLib.Uncompress(vsp.Data));
+            Assert.Equal(unchecked((int)0xCBF43926), ZLib.CRC32(Encoding.ASCII.GetBytes("123456789")));
+            Assert.Equal(ZLib.CRC32(vsp.Data), vsp.CRC32);
+            Assert.Equal(H2U(0x81, BE(UNIT_ID, 4).Concat(BE(7, 2)).Concat(BE(vsp.CRC32, 4)).Concat(vsp.Data).ToArray()), vsp.Buffer);
+
+            var again = Assert.IsType<H2UVSPMessage>(Factory.GetMessage(V6H2U.Messages.VSP.MessageTypeId, vsp.Buffer));
+            Assert.Equal(UNIT_ID, again.TargetUnitId);
+            Assert.Equal(7, again.Version);
+            Assert.Equal(vsp.Data, again.Data);
+        }
+    }
+}

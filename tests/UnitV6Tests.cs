@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.EventTree;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
@@ -79,6 +80,27 @@ namespace Solrinex.Tests
             stream.Position = 0;
             var again = Assert.IsType<U2HAckMessage>(Factory.DeserializeMessage(stream));
             Assert.Equal(buffer, again.Buffer);
+        }
+
+        [Fact]
+        public void TypeIdServicesAgreeWithTheV6Catalogue()
+        {
+            // The catalogue builds its ids with V6, the U2H table with mj_6 and the messages with v6.
+            int typeId = V6U2H.Messages.CalibAck.MessageTypeId;
+
+            Assert.Equal("Unit.V6.U2H.CalibAck", Factory.GetMessageTypeName(typeId));
+            Assert.Equal(typeId, Factory.GetMessageTypeId("Unit.V6.U2H.CalibAck"));
+            Assert.Equal(1024, Factory.GetMessageMaxSize(typeId));
+            var template = Assert.IsType<U2HCalibAckMessage>(Factory.GetMessage(typeId));
+            Assert.Equal(typeId, template.MessageTypeId);
+
+            var calibAck = (U2HCalibAckMessage)Factory.GetMessage(MessageDirection.U2H, FW, "CalibAck", UNIT_ID, (ushort)1, (ushort)65535, (ushort)3, Time);
+            var xml = new MemoryStream();
+            calibAck.Serialize(MessageSerialazationType.Xml, xml);
+            xml.Position = 0;
+            var again = Assert.IsType<U2HCalibAckMessage>(Factory.DeserializeMessage(typeId, xml, MessageSerialazationType.Xml));
+            Assert.Equal(calibAck.Buffer, again.Buffer);
+            Assert.Equal(65535, again.YBias);
         }
 
         [Fact]

@@ -10,6 +10,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Messages.General;
 using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
@@ -116,6 +117,23 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void ReadsCommandsThatOnlyOlderReleasesKnow()
+        {
+            // BinaryGPS comes with 5.3.7.0; the 5.9 releases (the newest) branch off before it.
+            Assert.False(Factory.GetMinorVersion(5936).U2HMessages.IsCommandSupported((byte)21));
+            byte[] buffer = U2H(21, BE(0x0102, 2).Concat(BE(32051234, 4)).Concat(BE(34809463, 4)).Concat(BE(5056, 2))
+                                    .Concat(new byte[] { 45 }).Concat(BE(1710498600, 4)).ToArray());
+            var binaryGps = (IU2HBinaryGPSMessage)Factory.GetMessage(MessageDirection.U2H, buffer);
+            Assert.True(binaryGps.IsValid);
+            Assert.Equal(32051234, binaryGps.Latitude);
+            Assert.Equal(34809463, binaryGps.Longitude);
+            Assert.Equal(new DateTime(2024, 3, 15, 10, 30, 0), binaryGps.TimeStamp);
+            Assert.Equal("Unit.V5.U2H.BinaryGPS", Factory.GetMessageTypeName(binaryGps.MessageTypeId));
+            Assert.IsType<U2HBinaryGPSMessage>(Factory.GetMessage(binaryGps.MessageTypeId, buffer));
+            Assert.Equal(binaryGps.MessageTypeId, Factory.GetMessageTypeId("Unit.V5.U2H.BinaryGPS"));
+        }
+
+        [Fact]
         public void FlagsAWrongChecksumOrLengthAndSkipsUnknownCommands()
         {
             byte[] badChecksum = GpsBuffer();
@@ -182,6 +200,10 @@ namespace Solrinex.Tests
             Assert.DoesNotContain(parameters.ListWriteParameters(), p => p.Name == "SoftwareVersion");
             Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.WriteMessageByParamName(UNIT_ID, "SoftwareVersion", (ushort)1, false));
             Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.ReadMessageByParamName(UNIT_ID, "NoSuchParameter"));
+
+            // From 5.6.2.3 on, read values are decoded by the parameter's type: a 2-byte short.
+            var table = (BaseUnitParameters)Factory.GetMinorVersion(5623).UnitParameters;
+            Assert.Equal((short)300, table.GetParamFormatedValueByOffsetAndData(table.GetParam("SoftwareVersion"), new byte[] { 0x01, 0x2C }));
         }
 
         [Fact]

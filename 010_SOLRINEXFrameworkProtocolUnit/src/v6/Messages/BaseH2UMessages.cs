@@ -6,7 +6,6 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 using SOLRINEX.Framework.Protocol.Unit.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages
 {

@@ -201,6 +201,12 @@ namespace Solrinex.Tests
             Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.WriteMessageByParamName(UNIT_ID, "SoftwareVersion", (ushort)1, false));
             Assert.Throws<UnsupportedParameterException>(() => version.H2UMessages.ReadMessageByParamName(UNIT_ID, "NoSuchParameter"));
 
+            // A read request from the host is checked against the parameter map and the read window.
+            var parsedRead = (IH2UReadMessage)Factory.GetMessage(MessageDirection.H2U, read.Buffer);
+            Assert.Equal(0x5000FC0C, parsedRead.StartAddress);
+            Assert.Throws<UnsupportedParameterException>(() => Factory.GetMessage(MessageDirection.H2U, H2U(0x04, BE(0x5000FC0B, 4).Concat(BE(1, 2)).ToArray())));
+            Assert.Throws<MemoryAccessException>(() => Factory.GetMessage(MessageDirection.H2U, H2U(0x04, BE(0x50010000, 4).Concat(BE(1, 2)).ToArray())));
+
             // From 5.6.2.3 on, read values are decoded by the parameter's type: a 2-byte short.
             var table = (BaseUnitParameters)Factory.GetMinorVersion(5623).UnitParameters;
             Assert.Equal((short)300, table.GetParamFormatedValueByOffsetAndData(table.GetParam("SoftwareVersion"), new byte[] { 0x01, 0x2C }));
@@ -262,7 +268,7 @@ namespace Solrinex.Tests
 
             const string xml = "<Tree Version=\"1\"><Node Id=\"0x10\" Next=\"2\">7</Node><Node Id=\"3\"/></Tree>";
             byte[] tree = { 1, 0x10, 2, 7, 3 };
-            var vsp = new H2UVSPMessage(UNIT_ID, 9, xml);
+            var vsp = (H2UVSPMessage)Factory.GetMessage(MessageDirection.H2U, 5900, "VSP", UNIT_ID, (ushort)9, xml);
             Assert.True(vsp.IsValid);
             Assert.Equal(tree, vsp.Data);
 
@@ -277,6 +283,12 @@ namespace Solrinex.Tests
             }
             Assert.Equal(BE(0x0061001E, 4), zlib.Skip(zlib.Length - 4).ToArray());
             Assert.Equal(ZLib.CRC32(zlib), vsp.CRC32);
+
+            // XML carries the tree uncompressed; reading it back rebuilds the same bytes.
+            var stream = new MemoryStream();
+            vsp.Serialize(MessageSerialazationType.Xml, stream);
+            stream.Position = 0;
+            Assert.Equal(vsp.Buffer, Factory.DeserializeMessage(vsp.MessageTypeId, stream, MessageSerialazationType.Xml).Buffer);
 
             Assert.Throws<FormatException>(() => new H2UVSPMessage(UNIT_ID, 9, "<Tree A=\"300\"/>"));
         }

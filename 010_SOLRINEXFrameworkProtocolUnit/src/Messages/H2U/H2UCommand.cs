@@ -19,13 +19,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages.H2U
         { }
 
         /// <summary>
-        /// Command of a given major version (the v5.7/v6 command tables).
+        /// The form of the releases whose commands name their major version; commands that share
+        /// an id are told apart by the extended id.
         /// </summary>
         public H2UCommand(MajorVersionType majorVersionType, string sName, byte byCmdId, short shDataLength,
-            short shBufferSize, bool bRequiresAck, byte byExtendedId = 0)
+            short shBufferSize, bool bRequiresAck, byte extendedId = 0)
             : base(majorVersionType, byCmdId, sName, MessageDirection.H2U, shDataLength, shBufferSize, bRequiresAck)
         {
-            ExtendedId = byExtendedId;
+            ExtendedId = extendedId;
         }
         #endregion //Object Lifecycle
 

@@ -18,14 +18,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages.U2H
         { }
 
         /// <summary>
-        /// Command of a given major version (the v5.7/v6 command tables); the extended id tells
-        /// apart commands that share one command byte.
+        /// The form of the releases whose commands name their major version; commands that share
+        /// an id are told apart by the extended id.
         /// </summary>
         public U2HCommand(MajorVersionType majorVersionType, string sName, byte byCmdId, short shDataLength,
-            short shBufferSize, bool bRequiresAck, byte byExtendedId = 0)
+            short shBufferSize, bool bRequiresAck, byte extendedId = 0)
             : base(majorVersionType, byCmdId, sName, MessageDirection.U2H, shDataLength, shBufferSize, bRequiresAck)
         {
-            ExtendedId = byExtendedId;
+            ExtendedId = extendedId;
         }
         #endregion //Object Lifecycle
 

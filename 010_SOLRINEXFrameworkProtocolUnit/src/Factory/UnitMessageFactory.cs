@@ -54,6 +54,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
             AddMajorVersion(v4.MajorVersionFactory.Factory);
             AddMajorVersion(v5.MajorVersionFactory.Factory);
             AddMajorVersion(v57.MajorVersionFactory.Factory);
+            AddMajorVersion(v6.MajorVersionFactory.Factory);
         }
 
         private void AddMajorVersion(IMajorVersionFactory majorVersion)

@@ -1,12 +1,10 @@
 using System;
 
-using SOLRINEX.Framework.Protocol.Base.Interface.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 using SOLRINEX.Framework.Protocol.Unit.Messages;
-using SOLRINEX.Framework.Protocol.Unit.Messages.Factory;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages

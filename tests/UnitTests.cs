@@ -160,6 +160,11 @@ namespace Solrinex.Tests
             var svrStatus = Factory.GetMessage(MessageDirection.H2U, 5340, "svrstatus", UNIT_ID, (byte)2);
             Assert.Equal(H2U(17, new byte[] { 2 }), svrStatus.Buffer);
 
+            // From 5375 on the reliable commands are v5.7's message classes built with v5's own command.
+            var wdtReset = Factory.GetMessage(MessageDirection.H2U, 5376, "WdtReset", UNIT_ID);
+            Assert.Equal(H2U((byte)'V', BE(UNIT_ID, 4)), wdtReset.Buffer);
+            Assert.Equal("Unit.V5.H2U.WdtReset", wdtReset.MessageType);
+
             // And back from the bytes.
             var parsed = (IH2USetRTCMessage)Factory.GetMessage(MessageDirection.H2U, H2U(0x05, TimeBytes));
             Assert.Equal(Time, parsed.TimeStamp);

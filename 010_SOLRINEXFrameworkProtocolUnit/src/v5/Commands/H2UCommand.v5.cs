@@ -1,3 +1,4 @@
+using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Messages.H2U;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Commands
@@ -11,7 +12,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Commands
         public const short H2U_MESSAGE_ENVELOPE_SIZE = 6;
         public H2UCommand(string sName, byte byCmdId, short shDataLength, bool bRequiresAck = true)
             :
-                base(sName, byCmdId, shDataLength, calcBufferSize(shDataLength), bRequiresAck)
+                base(MajorVersionType.V5, sName, byCmdId, shDataLength, calcBufferSize(shDataLength), bRequiresAck)
         {
 
         }

@@ -1,7 +1,8 @@
 using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
+// The reliable commands' message classes are v5.7's, built with this table's commands.
+using SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5375
 {
@@ -42,22 +43,22 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5375
 
             if (cmdId == Messages.ReliableCalib3DStart.Command.Id)
             {
-                return new H2UReliable3DCalibStartMessage(uiUnitId);
+                return new H2UReliable3DCalibStartMessage(Messages.ReliableCalib3DStart.Command, uiUnitId);
             }
 
             if (cmdId == Messages.ReliableCalibUnit.Command.Id)
             {
-                return new H2UReliableCalibUnitMessage(uiUnitId);
+                return new H2UReliableCalibUnitMessage(Messages.ReliableCalibUnit.Command, uiUnitId);
             }
 
             if (cmdId == Messages.ReliableResetBuffer.Command.Id)
             {
-                return new H2UReliableResetBufferMessage(uiUnitId);
+                return new H2UReliableResetBufferMessage(Messages.ReliableResetBuffer.Command, uiUnitId);
             }
 
             if (cmdId == Messages.ReliableWdtReset.Command.Id)
             {
-                return new H2UReliableWdtResetMessage(uiUnitId);
+                return new H2UReliableWdtResetMessage(Messages.ReliableWdtReset.Command, uiUnitId);
             }
 
             return base.GetMessageByCommandName(sCommandName, uiUnitId, msgParams);
@@ -71,27 +72,27 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5375
         {
             if (iMsgTypeId == Messages.ReliableWrite.MessageTypeId)
             {
-                return new H2UReliableWriteMessage(0);
+                return new H2UReliableWriteMessage(Messages.ReliableWrite.Command, 0);
             }
 
             if (iMsgTypeId == Messages.ReliableCalib3DStart.MessageTypeId)
             {
-                return new H2UReliable3DCalibStartMessage(0);
+                return new H2UReliable3DCalibStartMessage(Messages.ReliableCalib3DStart.Command, 0);
             }
 
             if (iMsgTypeId == Messages.ReliableCalibUnit.MessageTypeId)
             {
-                return new H2UReliableCalibUnitMessage(0);
+                return new H2UReliableCalibUnitMessage(Messages.ReliableCalibUnit.Command, 0);
             }
 
             if (iMsgTypeId == Messages.ReliableResetBuffer.MessageTypeId)
             {
-                return new H2UReliableResetBufferMessage(0);
+                return new H2UReliableResetBufferMessage(Messages.ReliableResetBuffer.Command, 0);
             }
 
             if (iMsgTypeId == Messages.ReliableWdtReset.MessageTypeId)
             {
-                return new H2UReliableWdtResetMessage(0);
+                return new H2UReliableWdtResetMessage(Messages.ReliableWdtReset.Command, 0);
             }
 
             return base.GetMessageByMsgTypeId(iMsgTypeId);
@@ -112,7 +113,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5375
                 }
                 throw new Base.Interface.Exceptions.SOLRINEXProtocolException(String.Format("UnitParameter '{0}' value must be between {1} and {2}. {3}.", objParam.Name, objParam.MinValue, objParam.MaxValue, objParam), null);
             }
-            var msgReliableWriteUnitParameter = new H2UReliableWriteUnitParameterMessage(uiUnitId, objParam, value, bReloadFromFlash);
+            var msgReliableWriteUnitParameter = new H2UReliableWriteUnitParameterMessage(Messages.ReliableWrite.Command, uiUnitId, objParam, value, bReloadFromFlash);
             return msgReliableWriteUnitParameter;
         }
     }

@@ -48,8 +48,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
             IBaseUnitCommand cmd,
             int unitMsgEnvelopSize,
             uint uiUnitId = 0) :
-            base(MajorVersionType.VersionV5p7, cmd, uiUnitId)
+            base(cmd.MajorVersionType, cmd, uiUnitId)
         {
+            // The major version (type id and name) is the command's: V57 from v5.7's tables, V5 where
+            // a v5 release sends one of these messages with a command of its own table.
             // Stored per instance because each subclass passes its own envelope size.
             // ValidateDataLength subtracts it from the buffer length.
             UNIT_MESSAGE_ENVELOPE_SIZE = unitMsgEnvelopSize;
@@ -63,7 +65,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
             IBaseUnitCommand cmd,
             int unitMsgEnvelopSize,
             byte[] msgBuffer) :
-            base(MajorVersionType.VersionV5p7, cmd, msgBuffer)
+            base(cmd.MajorVersionType, cmd, msgBuffer)
         {
             UNIT_MESSAGE_ENVELOPE_SIZE = unitMsgEnvelopSize;
         }

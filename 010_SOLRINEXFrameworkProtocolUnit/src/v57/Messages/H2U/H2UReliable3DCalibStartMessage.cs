@@ -17,7 +17,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         private static readonly IBaseUnitCommand COMMAND = H2UMessages.Messages.ReliableCalib3DStart.Command;
 
         public H2UReliable3DCalibStartMessage(uint uiUnitId = 0)
-            : base(COMMAND, COMMAND.DataLength, uiUnitId, false)
+            : this(COMMAND, uiUnitId)
+        {
+        }
+
+        /// <summary>
+        /// Built with the command of the table passed in: the v5 releases send this message with
+        /// their own table's command (and so their own type id).
+        /// </summary>
+        public H2UReliable3DCalibStartMessage(IBaseUnitCommand cmd, uint uiUnitId)
+            : base(cmd, cmd.DataLength, uiUnitId, false)
         {
 
             // The unit id is sent as a payload field in addition to the id passed to the base.

@@ -17,7 +17,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         private static readonly IBaseUnitCommand COMMAND = H2UMessages.Messages.ReliableCalibUnit.Command;
 
         public H2UReliableCalibUnitMessage(uint uiUnitId = 0)
-            : base(COMMAND, COMMAND.DataLength, uiUnitId, false)
+            : this(COMMAND, uiUnitId)
+        {
+        }
+
+        /// <summary>
+        /// Built with the command of the table passed in: the v5 releases send this message with
+        /// their own table's command (and so their own type id).
+        /// </summary>
+        public H2UReliableCalibUnitMessage(IBaseUnitCommand cmd, uint uiUnitId)
+            : base(cmd, cmd.DataLength, uiUnitId, false)
         {
 
             // The unit id is placed in the payload as well as in the base message.

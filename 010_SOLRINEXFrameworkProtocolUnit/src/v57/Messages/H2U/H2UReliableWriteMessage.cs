@@ -22,9 +22,18 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         private static readonly IBaseUnitCommand COMMAND = H2UMessages.Messages.ReliableWrite.Command;
 
         public H2UReliableWriteMessage(uint uiUnitId = 0)
-            : this(uiUnitId, 0, 0, null, false)
+            : this(COMMAND, uiUnitId)
         {
 
+        }
+
+        /// <summary>
+        /// Built with the command of the table passed in: the v5 releases send this message with
+        /// their own table's command (and so their own type id).
+        /// </summary>
+        public H2UReliableWriteMessage(IBaseUnitCommand cmd, uint uiUnitId)
+            : this(cmd, uiUnitId, 0, 0, null, false)
+        {
         }
 
         /// <summary>
@@ -32,7 +41,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         /// count of buffValue or the packed buffer and the declared size disagree.
         /// </summary>
         public H2UReliableWriteMessage(uint uiUnitId, int iStartAddress, short shMaxLength, byte[] buffValue, bool bReloadFromFlash)
-            : base(COMMAND, (short)(UNIT_H2U_WRITE_MESSAGE_SIZE + shMaxLength), uiUnitId, false)
+            : this(COMMAND, uiUnitId, iStartAddress, shMaxLength, buffValue, bReloadFromFlash)
+        {
+        }
+
+        public H2UReliableWriteMessage(IBaseUnitCommand cmd, uint uiUnitId, int iStartAddress, short shMaxLength, byte[] buffValue, bool bReloadFromFlash)
+            : base(cmd, (short)(UNIT_H2U_WRITE_MESSAGE_SIZE + shMaxLength), uiUnitId, false)
         {
             // Fields are packed in the order they are added, so this order is the wire layout and
             // must match the parsing constructor.

@@ -5,6 +5,7 @@ using SOLRINEX.Framework.Protocol.Unit.v57.Message.Param;
 using System;
 
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
 {
@@ -16,7 +17,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         /// </summary>
         public H2UReliableWriteUnitParameterMessage(uint uiUnitId, IUnitParameter writeParam, object oParamValue,
                                             bool bReloadFromFlash)
-            : base(uiUnitId, writeParam.StartAddress, writeParam.ActualByteCount(oParamValue),
+            : this(H2UMessages.Messages.ReliableWrite.Command, uiUnitId, writeParam, oParamValue, bReloadFromFlash)
+        {
+        }
+
+        /// <summary>
+        /// Built with the write command of the table passed in (the v5 releases pass their own).
+        /// </summary>
+        public H2UReliableWriteUnitParameterMessage(IBaseUnitCommand cmd, uint uiUnitId, IUnitParameter writeParam, object oParamValue,
+                                            bool bReloadFromFlash)
+            : base(cmd, uiUnitId, writeParam.StartAddress, writeParam.ActualByteCount(oParamValue),
                    writeParam.ToBuffer(oParamValue), bReloadFromFlash)
         {
 

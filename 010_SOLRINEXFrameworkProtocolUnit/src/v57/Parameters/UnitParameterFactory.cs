@@ -1,5 +1,8 @@
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Param;
+// String and ushort-array parameters take v6's and v5's classes, which have the shape used here.
+using UnitParameterString = SOLRINEX.Framework.Protocol.Unit.v6.Message.Param.UnitParameterString;
+using UnitParameterArrayOfUShort = SOLRINEX.Framework.Protocol.Unit.v5.Message.Param.UnitParameterArrayOfUShort;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.Parameters
 {

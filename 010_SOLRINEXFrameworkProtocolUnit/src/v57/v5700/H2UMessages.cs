@@ -3,6 +3,7 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Param;
+using UnitParameterString = SOLRINEX.Framework.Protocol.Unit.v6.Message.Param.UnitParameterString;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U;
 

@@ -7,6 +7,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 using SOLRINEX.Framework.Protocol.Unit.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v57.Message.Param;
+using UnitParameterArrayOfUShort = SOLRINEX.Framework.Protocol.Unit.v5.Message.Param.UnitParameterArrayOfUShort;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v57.Parameters;
 

@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 
@@ -31,35 +29,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4
             : base(MAJOR_VERSION_TYPE, MESSAGE_VERSION_IDENTIFIER, MESSAGE_HEADER_PREFIX)
         {
             // The v4 releases live in the namespaces v4.vNNNN.
-            string sNamespacePrefix = typeof(MajorVersionFactory).Namespace + ".v";
-            var minorVersions = (from t in LoadableTypes()
-                                 where t.Namespace != null && t.Namespace.StartsWith(sNamespacePrefix) &&
-                                       typeof(IMinorVersion).IsAssignableFrom(t) && !t.IsAbstract
-                                 select (IMinorVersion)Activator.CreateInstance(t, true))
-                                 .OrderBy(v => v.FirmwareVersion).ToArray();
-
-            foreach (var v in minorVersions)
-            {
-                AddFWVersion(v);
-            }
-
-            MarkVersionAsLatest(minorVersions.Last().FirmwareVersion);
-        }
-
-        /// <summary>
-        /// The assembly's types; under Mono a few types of other parts may fail to load, and those
-        /// are skipped.
-        /// </summary>
-        private static System.Collections.Generic.IEnumerable<Type> LoadableTypes()
-        {
-            try
-            {
-                return typeof(MajorVersionFactory).Assembly.GetTypes();
-            }
-            catch (System.Reflection.ReflectionTypeLoadException ex)
-            {
-                return ex.Types.Where(t => t != null);
-            }
+            AddMinorVersions();
         }
     }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 
@@ -33,38 +31,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5
         private MajorVersionFactory()
             : base(MAJOR_VERSION_TYPE, MESSAGE_VERSION_IDENTIFIER, MESSAGE_HEADER_PREFIX)
         {
-            // v5 releases derive from BaseMinorVersion or from V5BaseMinorVersion, so they are
-            // found by interface and namespace rather than by their direct base class.
-            string sNamespacePrefix = typeof(MajorVersionFactory).Namespace + ".v";
-            var minorVersions = (from t in LoadableTypes()
-                                 where t.Namespace != null && t.Namespace.StartsWith(sNamespacePrefix) &&
-                                       typeof(IMinorVersion).IsAssignableFrom(t) && !t.IsAbstract
-                                 select (IMinorVersion)Activator.CreateInstance(t, true))
-                                 .OrderBy(v => v.FirmwareVersion).ToArray();
-
-            foreach (var v in minorVersions)
-            {
-                AddFWVersion(v);
-            }
-
-            // Mark the latest minor version as latest
-            MarkVersionAsLatest(minorVersions.Last().FirmwareVersion);
-        }
-
-        /// <summary>
-        /// The assembly's types; under Mono a few types of other parts may fail to load, and those
-        /// are skipped.
-        /// </summary>
-        private static System.Collections.Generic.IEnumerable<Type> LoadableTypes()
-        {
-            try
-            {
-                return typeof(MajorVersionFactory).Assembly.GetTypes();
-            }
-            catch (System.Reflection.ReflectionTypeLoadException ex)
-            {
-                return ex.Types.Where(t => t != null);
-            }
+            // v5 releases derive from BaseMinorVersion or from V5BaseMinorVersion.
+            AddMinorVersions();
         }
     }
 }

@@ -56,21 +56,5 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57
             // Mark the latest minor version as latest
             MarkVersionAsLatest((from v in minorVersions select v.FirmwareVersion).Last());
         }
-
-        /// <summary>
-        /// The assembly's types; under Mono a few types of other parts may fail to load, and those
-        /// are skipped.
-        /// </summary>
-        private static System.Collections.Generic.IEnumerable<Type> LoadableTypes()
-        {
-            try
-            {
-                return typeof(V57BaseMinorVersion).Assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException ex)
-            {
-                return ex.Types.Where(t => t != null);
-            }
-        }
     }
 }

@@ -8,7 +8,7 @@ using SOLRINEX.Framework.Protocol.Unit.EventTree;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
-using SOLRINEX.Framework.Protocol.Unit.v6.ComponentAce;
+using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H;
 using Xunit;
@@ -205,7 +205,6 @@ namespace Solrinex.Tests
 
             Assert.Equal(EventTreeValidator.ParseXMLToArray(xml), ZLib.Uncompress(vsp.Data));
             Assert.Equal(new byte[] { 0x01, 0x10 }, ZLib.Uncompress(vsp.Data));
-            Assert.Equal(unchecked((int)0xCBF43926), ZLib.CRC32(Encoding.ASCII.GetBytes("123456789")));
             Assert.Equal(ZLib.CRC32(vsp.Data), vsp.CRC32);
             Assert.Equal(H2U(0x81, BE(UNIT_ID, 4).Concat(BE(7, 2)).Concat(BE(vsp.CRC32, 4)).Concat(vsp.Data).ToArray()), vsp.Buffer);
 

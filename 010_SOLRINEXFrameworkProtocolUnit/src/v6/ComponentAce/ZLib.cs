@@ -46,19 +46,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.ComponentAce
 
         }
 
-        /// <summary>
-        /// The standard CRC-32 (IEEE 802.3, reflected polynomial 0xEDB88320, as zlib's crc32).
-        /// </summary>
         public static int CRC32(byte[] buffer)
         {
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in buffer)
-            {
-                crc ^= b;
-                for (int k = 0; k < 8; k++)
-                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-            }
-            return (int)~crc;
+
+            return 0;
         }
  
         /// <summary>

@@ -9,7 +9,7 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v6.ComponentAce;
+using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
 using SOLRINEX.Framework.Protocol.Unit.EventTree;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Linq;
+using System.Text;
 using System.Threading;
 
 namespace Solrinex.Tests
@@ -52,6 +53,39 @@ namespace Solrinex.Tests
                 Thread.Sleep(10);
             }
             return true;
+        }
+    }
+
+    /// <summary>
+    /// Unit frames made by hand from the wire layout (v5, v5.7 and v6 share the "#DS" header).
+    /// </summary>
+    internal static class UnitWire
+    {
+        /// <summary>The bytes followed by their XOR, the frames' checksum.</summary>
+        public static byte[] Seal(params byte[] withoutChecksum)
+        {
+            byte xor = withoutChecksum.Aggregate((byte)0, (a, b) => (byte)(a ^ b));
+            return withoutChecksum.Concat(new[] { xor }).ToArray();
+        }
+
+        /// <summary>The value big-endian in size bytes.</summary>
+        public static byte[] BE(long value, int size)
+        {
+            return Enumerable.Range(0, size).Select(i => (byte)(value >> (8 * (size - 1 - i)))).ToArray();
+        }
+
+        /// <summary>U2H: "#DS" | unit id (4) | data length (2, counts the checksum) | command | data | XOR.</summary>
+        public static byte[] U2HFrame(uint unitId, byte cmd, byte[] data, int dataLength = -1)
+        {
+            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(unitId, 4))
+                            .Concat(BE(dataLength < 0 ? data.Length + 1 : dataLength, 2))
+                            .Concat(new[] { cmd }).Concat(data).ToArray());
+        }
+
+        /// <summary>H2U: "#DS" | data length (2) | command | data | XOR.</summary>
+        public static byte[] H2U(byte cmd, byte[] data)
+        {
+            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(data.Length + 1, 2)).Concat(new[] { cmd }).Concat(data).ToArray());
         }
     }
 }

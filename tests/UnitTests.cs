@@ -16,6 +16,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
 using Xunit;
+using static Solrinex.Tests.UnitWire;
 
 namespace Solrinex.Tests
 {
@@ -34,26 +35,9 @@ namespace Solrinex.Tests
 
         #region Wire helpers
 
-        private static byte[] Seal(byte[] withoutChecksum)
-        {
-            byte xor = withoutChecksum.Aggregate((byte)0, (a, b) => (byte)(a ^ b));
-            return withoutChecksum.Concat(new[] { xor }).ToArray();
-        }
-
-        private static byte[] BE(long value, int size)
-        {
-            return Enumerable.Range(0, size).Select(i => (byte)(value >> (8 * (size - 1 - i)))).ToArray();
-        }
-
         private static byte[] U2H(byte cmd, byte[] data, uint unitId = UNIT_ID)
         {
-            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(unitId, 4)).Concat(BE(data.Length + 1, 2))
-                            .Concat(new[] { cmd }).Concat(data).ToArray());
-        }
-
-        private static byte[] H2U(byte cmd, byte[] data)
-        {
-            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(data.Length + 1, 2)).Concat(new[] { cmd }).Concat(data).ToArray());
+            return U2HFrame(unitId, cmd, data);
         }
 
         /// <summary>

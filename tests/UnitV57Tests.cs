@@ -10,6 +10,7 @@ using SOLRINEX.Framework.Protocol.Unit.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H;
 using Xunit;
+using static Solrinex.Tests.UnitWire;
 
 namespace Solrinex.Tests
 {
@@ -24,18 +25,10 @@ namespace Solrinex.Tests
         private const int PARAMS_BASE = 0x5000FC00;
         private static readonly UnitMessageFactory Factory = UnitMessageFactory.Factory;
 
-        /// <summary>The buffer with its last byte set to the XOR of all the others.</summary>
-        private static byte[] WithChecksum(params byte[] bytes)
-        {
-            var buffer = bytes.Concat(new byte[] { 0 }).ToArray();
-            buffer[buffer.Length - 1] = bytes.Aggregate((byte)0, (x, b) => (byte)(x ^ b));
-            return buffer;
-        }
-
         private static byte[] U2H(byte byCounter, int iUnitId, byte byCmd, params byte[] data)
         {
             short shLength = (short)(data.Length + 1);
-            return WithChecksum(new byte[] { 0x23, 0x44, 0x53, byCounter, (byte)(iUnitId >> 16), (byte)(iUnitId >> 8), (byte)iUnitId,
+            return Seal(new byte[] { 0x23, 0x44, 0x53, byCounter, (byte)(iUnitId >> 16), (byte)(iUnitId >> 8), (byte)iUnitId,
                                              (byte)(shLength >> 8), (byte)shLength, byCmd }.Concat(data).ToArray());
         }
 
@@ -87,7 +80,7 @@ namespace Solrinex.Tests
         {
             // In 5700 the reliable commands carry the plain names: "WdtReset" is 'V' with the unit id as data.
             var msg = Assert.IsType<H2UReliableWdtResetMessage>(Factory.GetMessage(MessageDirection.H2U, FW, "wdtreset", 0x123456u));
-            Assert.Equal(WithChecksum(0x23, 0x44, 0x53, 0x00, 0x05, (byte)'V', 0x00, 0x12, 0x34, 0x56), msg.Buffer);
+            Assert.Equal(Seal(0x23, 0x44, 0x53, 0x00, 0x05, (byte)'V', 0x00, 0x12, 0x34, 0x56), msg.Buffer);
             Assert.Equal(0x123456u, msg.UnitId);
 
             var parsed = Factory.GetMinorVersion(FW).H2UMessages.GetMessageByBuffer(msg.Buffer);
@@ -103,11 +96,11 @@ namespace Solrinex.Tests
             var speedAlert = PARAMS_BASE + 0x13; // one byte, 0..250
 
             var read = Assert.IsType<H2UReadUnitParameterMessage>(Factory.GetMessage(MessageDirection.H2U, FW, "Read", 9u, "SpeedAlert"));
-            Assert.Equal(WithChecksum(0x23, 0x44, 0x53, 0x00, 0x07, 0x04, 0x50, 0x00, 0xFC, 0x13, 0x00, 0x01), read.Buffer);
+            Assert.Equal(Seal(0x23, 0x44, 0x53, 0x00, 0x07, 0x04, 0x50, 0x00, 0xFC, 0x13, 0x00, 0x01), read.Buffer);
 
             // Writes go out as reliable writes: unit id, address, commit flag, value.
             var write = Assert.IsType<H2UReliableWriteUnitParameterMessage>(h2u.WriteMessageByParamName(9, "SpeedAlert", (byte)120, true));
-            Assert.Equal(WithChecksum(0x23, 0x44, 0x53, 0x00, 0x0B, (byte)'S', 0x00, 0x00, 0x00, 0x09, 0x50, 0x00, 0xFC, 0x13, 0x01, 120), write.Buffer);
+            Assert.Equal(Seal(0x23, 0x44, 0x53, 0x00, 0x0B, (byte)'S', 0x00, 0x00, 0x00, 0x09, 0x50, 0x00, 0xFC, 0x13, 0x01, 120), write.Buffer);
             Assert.Equal(speedAlert, write.StartAddress);
             Assert.Same(write.Parameter, h2u.UnitParameters.GetParam(speedAlert));
 

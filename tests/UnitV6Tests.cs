@@ -12,6 +12,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H;
 using Xunit;
+using static Solrinex.Tests.UnitWire;
 using V6U2H = SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2HMessages;
 using V6H2U = SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2UMessages;
 
@@ -33,27 +34,9 @@ namespace Solrinex.Tests
 
         #region Wire helpers
 
-        private static byte[] Seal(byte[] withoutChecksum)
-        {
-            byte xor = withoutChecksum.Aggregate((byte)0, (a, b) => (byte)(a ^ b));
-            return withoutChecksum.Concat(new[] { xor }).ToArray();
-        }
-
-        private static byte[] BE(long value, int size)
-        {
-            return Enumerable.Range(0, size).Select(i => (byte)(value >> (8 * (size - 1 - i)))).ToArray();
-        }
-
         private static byte[] U2H(byte cmd, byte[] data, int dataLength = -1)
         {
-            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(UNIT_ID, 4))
-                            .Concat(BE(dataLength < 0 ? data.Length + 1 : dataLength, 2))
-                            .Concat(new[] { cmd }).Concat(data).ToArray());
-        }
-
-        private static byte[] H2U(byte cmd, byte[] data)
-        {
-            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(data.Length + 1, 2)).Concat(new[] { cmd }).Concat(data).ToArray());
+            return U2HFrame(UNIT_ID, cmd, data, dataLength);
         }
 
         #endregion

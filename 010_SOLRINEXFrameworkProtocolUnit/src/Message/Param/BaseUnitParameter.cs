@@ -1,3 +1,4 @@
+using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 
 namespace SOLRINEX.Framework.Protocol.Unit.Message.Param
@@ -83,6 +84,18 @@ namespace SOLRINEX.Framework.Protocol.Unit.Message.Param
         public override string ToString()
         {
             return string.Format("{0} @0x{1:X8} ({2}, {3} bytes)", Name, StartAddress, ParamType, MaxByteCount);
+        }
+
+        /// <summary>
+        /// The first iSize bytes in host order: the unit sends values most significant byte first,
+        /// BitConverter reads the host order.
+        /// </summary>
+        protected static byte[] ToLittleEndian(byte[] bigEndian, int iSize)
+        {
+            var buffer = new byte[iSize];
+            Array.Copy(bigEndian, buffer, iSize);
+            Array.Reverse(buffer);
+            return buffer;
         }
     }
 }

@@ -65,16 +65,5 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message.Param
             Array.Reverse(buffer);
             return buffer;
         }
-
-        /// <summary>
-        /// The unit sends values most significant byte first; BitConverter reads the host order.
-        /// </summary>
-        private static byte[] ToLittleEndian(byte[] bigEndian, int iSize)
-        {
-            var buffer = new byte[iSize];
-            Array.Copy(bigEndian, buffer, iSize);
-            Array.Reverse(buffer);
-            return buffer;
-        }
     }
 }

@@ -16,6 +16,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
 using Xunit;
+using static Solrinex.Tests.UnitWire;
 
 namespace Solrinex.Tests
 {
@@ -34,26 +35,9 @@ namespace Solrinex.Tests
 
         #region Wire helpers
 
-        private static byte[] Seal(byte[] withoutChecksum)
-        {
-            byte xor = withoutChecksum.Aggregate((byte)0, (a, b) => (byte)(a ^ b));
-            return withoutChecksum.Concat(new[] { xor }).ToArray();
-        }
-
-        private static byte[] BE(long value, int size)
-        {
-            return Enumerable.Range(0, size).Select(i => (byte)(value >> (8 * (size - 1 - i)))).ToArray();
-        }
-
         private static byte[] U2H(byte cmd, byte[] data, uint unitId = UNIT_ID)
         {
-            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(unitId, 4)).Concat(BE(data.Length + 1, 2))
-                            .Concat(new[] { cmd }).Concat(data).ToArray());
-        }
-
-        private static byte[] H2U(byte cmd, byte[] data)
-        {
-            return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(data.Length + 1, 2)).Concat(new[] { cmd }).Concat(data).ToArray());
+            return U2HFrame(unitId, cmd, data);
         }
 
         /// <summary>
@@ -159,6 +143,11 @@ namespace Solrinex.Tests
 
             var svrStatus = Factory.GetMessage(MessageDirection.H2U, 5340, "svrstatus", UNIT_ID, (byte)2);
             Assert.Equal(H2U(17, new byte[] { 2 }), svrStatus.Buffer);
+
+            // From 5375 on the reliable commands are v5.7's message classes built with v5's own command.
+            var wdtReset = Factory.GetMessage(MessageDirection.H2U, 5376, "WdtReset", UNIT_ID);
+            Assert.Equal(H2U((byte)'V', BE(UNIT_ID, 4)), wdtReset.Buffer);
+            Assert.Equal("Unit.V5.H2U.WdtReset", wdtReset.MessageType);
 
             // And back from the bytes.
             var parsed = (IH2USetRTCMessage)Factory.GetMessage(MessageDirection.H2U, H2U(0x05, TimeBytes));

@@ -21,10 +21,10 @@ namespace Solrinex.Tests
 
         public override void WriteLine(string message) => m_lines.Enqueue(message);
 
-        /// <summary>The first line holding the marker, waiting up to ten seconds for it.</summary>
+        /// <summary>The first line holding the marker, waiting up to two seconds for it.</summary>
         public string Find(string marker)
         {
-            for (var i = 0; i < 200; i++)
+            for (var i = 0; i < 40; i++)
             {
                 var line = m_lines.FirstOrDefault(l => l != null && l.Contains(marker));
                 if (line != null)

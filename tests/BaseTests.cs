@@ -165,6 +165,7 @@ namespace Solrinex.Tests
             var w = new BinaryWriter(ms);
             w.Write(iTypeId); w.Write(iLength); w.Write(body);
             w.Flush();
+            ms.Position = 0;
             return ms;
         }
 

@@ -408,8 +408,8 @@ namespace SOLRINEX.Framework.Protocol.Factory
                 // GetMessageTypeName reject them.
                 if (iMsgTypeId == FactoryBulkMessage.MESSAGE_TYPE_ID)
                 {
-                    // 400K should be more than enough to fit any combination of bulked message.
-                    return 800 * 512;
+                    // MSMQ's 4 MB body limit, above the 3984588 bytes MsmqMessageSender fills a bulk to.
+                    return 4 * 1024 * 1024;
                 }
                 else
                 {
@@ -545,9 +545,8 @@ namespace SOLRINEX.Framework.Protocol.Factory
         /// <returns>Extracted factory part of Type Id</returns>
         public static ushort ExtractFactoryId(int iMsgTypeId)
         {
-            // The factory type values are multiples of 0x10000000, so the cast to ushort keeps
-            // only the low 16 bits of the value.
-            return (ushort)ExtractFactoryType(iMsgTypeId);
+            // The factory type sits in bits 28 to 30, e.g. 0x60000001 gives 6.
+            return (ushort)((int)ExtractFactoryType(iMsgTypeId) >> 28);
         }
 
         /// <summary>

@@ -133,6 +133,7 @@ namespace SOLRINEX.Framework.Protocol.Factory
         /// <param name="disposing">if set to <c>true</c> [disposing].</param>
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
             if (disposing)
             {
                 MSMQQueue.Dispose();

@@ -112,9 +112,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Serialization
             // Disposing the BinaryReader also closes the caller's stream.
             using (BinaryReader read = new BinaryReader(stream))
             {
-                // Framing is always read from the start, so the stream must be seekable and hold
-                // exactly one message.
-                stream.Position = 0;
+                // The frame is read from the stream's current position.
                 Int32 msgTypeId = read.ReadInt32();
 
                 // The limit depends on the type id, so the id has to be read before the length is

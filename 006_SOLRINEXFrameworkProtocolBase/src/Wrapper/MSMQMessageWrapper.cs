@@ -157,6 +157,8 @@ namespace SOLRINEX.Framework.Protocol.Base.Wrapper
                 case MessageSerialazationType.Binary:
                 case MessageSerialazationType.ProtoBuffer:
                     {
+                        // The body holds one frame from its start; Wrap leaves the stream at its end.
+                        msmq.BodyStream.Position = 0;
                         msg = m_MessageDeserializer.Deserialize(messageTypeId, msmq.BodyStream, eSerialazationType);
                         break;
                     }

@@ -79,11 +79,11 @@ namespace SOLRINEX.Framework.Protocol.Factory
         #endregion
 
         /// <summary>
-        /// The base name is the text after the last backslash of the format name; 3984588 bytes
-        /// caps the buffered bulk size.
+        /// The base name is the text after the last backslash of the queue path (the same as of its
+        /// format name; Mono's MessageQueue has no FormatName); 3984588 bytes caps the buffered bulk size.
         /// </summary>
         public MsmqMessageSender(MessageQueue msmqQueue, bool recoverable = true, int iMaxMsgsInBulk = int.MaxValue, int iMaxBulkBufferSize = 3984588)
-            : base(extractQueueName(msmqQueue.FormatName), iMaxMsgsInBulk, iMaxBulkBufferSize)
+            : base(extractQueueName(msmqQueue.Path), iMaxMsgsInBulk, iMaxBulkBufferSize)
         {
             MSMQQueue = msmqQueue;
             Recoverable = recoverable;

@@ -2,16 +2,17 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages;
-using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
 {
     internal class U2HMessages : v5348.U2HMessages
     {
+        // The catalogue singleton; a member wins over the namespace v5.Messages in name lookup.
+        private static readonly v5.Messages.U2HMessages Messages = v5.Messages.U2HMessages.Messages;
+
         internal U2HMessages()
         {
-            AddCommand(RFID.Command);
+            AddCommand(Messages.RFID.Command);
         }
 
         /// <summary>
@@ -24,7 +25,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
             if (msg == null)
             {
                 var commandId = ExtractCommandId(buffer);
-                if (commandId == GenericCommand.Command.Id)
+                if (commandId == Messages.GenericCommand.Command.Id)
                 {
                     var structureType = U2HGenericCommandMessage.GetStructureType(buffer);
                     switch (structureType)
@@ -44,9 +45,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
             if (msg == null)
             {
                 var commandId = GetCommandId(sCommandName);
-                if (commandId == GenericCommand.Command.Id)
+                if (commandId == Messages.GenericCommand.Command.Id)
                 {
-                    if (RFID.Command.Name.Equals(sCommandName))
+                    if (Messages.RFID.Command.Name.Equals(sCommandName))
                     {
                         // RFID takes eight parameters in this order, with the tag bytes as a byte
                         // array at index 5; casts fail on any other boxed type.
@@ -65,7 +66,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
             var msg = base.GetMessageByMsgTypeId(iMsgTypeId);
             if (msg == null)
             {
-                if (iMsgTypeId == (int)RFID.MessageTypeId)
+                if (iMsgTypeId == (int)Messages.RFID.MessageTypeId)
                 {
                     msg = new U2HRFIDMessage();
                 }

@@ -1,9 +1,9 @@
 using System;
 using System.Text;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
-using SOLRINEX.Framework.Protocol.Base.Message.Common;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
 {

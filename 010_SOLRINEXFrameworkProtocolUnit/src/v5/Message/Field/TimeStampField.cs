@@ -1,7 +1,6 @@
 using System;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
-using SOLRINEX.Framework.Protocol.Base.Message.Param;
 using System.Xml.Serialization;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
@@ -13,6 +12,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
     {
         public const string NAME = "TimeStamp";
         public const int SIZE = 6;
+        public const string FieldName = NAME;
+        public const int FieldSize = SIZE;
 
         public TimeStampField(DateTime dtTimeStamp)
             : this(NAME, dtTimeStamp)

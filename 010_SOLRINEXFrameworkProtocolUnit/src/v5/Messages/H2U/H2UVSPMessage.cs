@@ -13,7 +13,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Message;
 
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
-using SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
+using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using Fields = SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 
@@ -145,7 +145,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
             }
             private set
             {
-                ((UnitMessageFieldUShort)this[VSPVersion.Name]).SetValue(value);
+                // The field keeps the compressed form, with its CRC and the data length to match.
+                byte[] vspData = ZLib.Compress(value);
+                ((MessageFieldBuffer)this[VSPData.Name]).SetValue(vspData);
+                ((UnitMessageFieldInt)this[Fields.CRC32.Name]).SetValue(GetVspCRC(vspData));
+                DataLength = (short)(UNIT_H2U_VSP_MESSAGE_SIZE + vspData.Length);
                 FieldsToBuffer();
             }
         }

@@ -18,11 +18,11 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
         #region Constructors and Destructors
 
         /// <summary>
-        /// Uses local time and unit firmware version -1; trip ID and session serial are always 0
+        /// Uses UTC time and unit firmware version -1; trip ID and session serial are always 0
         /// for this message.
         /// </summary>
         public BeaconBatteryLevelMessage()
-            : this(DateTime.Now, DateTime.Now, 0, -1, 0, string.Empty)
+            : this(DateTime.UtcNow, DateTime.UtcNow, 0, -1, 0, string.Empty)
         {
         }
 
@@ -92,8 +92,10 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
 
             // int.Parse throws if the attribute is missing or not numeric.
             BatteryLevel = int.Parse(reader.GetAttribute(Fields.BatteryLevel.Name));
-            // The setter does not rebuild the buffer after an XML read.
             BeaconShortCode = reader.GetAttribute(Fields.BeaconShortCode.Name);
+
+            // Rebuilds the buffer so it matches the values just read from XML.
+            FieldsToBuffer();
         }
 
         public override void WriteXml(XmlWriter writer)

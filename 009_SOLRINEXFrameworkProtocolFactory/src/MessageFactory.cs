@@ -55,7 +55,9 @@ namespace SOLRINEX.Framework.Protocol.Factory
         /// </summary>
         public static class Messages
         {
+#if !UNIT_MESSAGES_PENDING
             public static readonly UnitMessages Unit = UnitMessages.Messages;
+#endif
             public static readonly AppMessages App = AppMessages.Messages;
             public static readonly CentralMessages Central = CentralMessages.Messages;
         }

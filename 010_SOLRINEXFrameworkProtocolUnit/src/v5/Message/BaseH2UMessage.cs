@@ -3,6 +3,7 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
@@ -11,7 +12,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message
     /// <summary>
     /// 	<para>v5 specific H2U message.</para>
     /// </summary>
-    public abstract class BaseH2UMessage : BaseDirectedMessage
+    public abstract class BaseH2UMessage : BaseDirectedMessage, IH2UMessage
     {
         #region CheckSum Handling
 

@@ -1,3 +1,4 @@
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
@@ -11,7 +12,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message
     /// characters each, the data, and a two-character checksum. Like the v5 H2U frame it carries
     /// no unit id; the id given to the constructor is kept on the message only.
     /// </summary>
-    public abstract class BaseH2UMessage : BaseDirectedMessage
+    public abstract class BaseH2UMessage : BaseDirectedMessage, IH2UMessage
     {
         private const int UNIT_BASE_H2U_ENVELOPE_SIZE = 9;
 

@@ -1,5 +1,6 @@
 #region Using
 
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using System;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -15,7 +16,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
     /// Host-to-unit frame: a "#DS" header, a length field, a command byte, optional data, and then
     /// the checksum.
     /// </summary>
-    public abstract class BaseH2UMessage : BaseDirectedMessage
+    public abstract class BaseH2UMessage : BaseDirectedMessage, IH2UMessage
     {
         #region Const
 

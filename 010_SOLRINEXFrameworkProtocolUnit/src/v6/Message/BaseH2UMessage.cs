@@ -1,3 +1,4 @@
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -8,7 +9,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Message
 {
-    public abstract class BaseH2UMessage : BaseDirectedMessage
+    public abstract class BaseH2UMessage : BaseDirectedMessage, IH2UMessage
 	{
 		private const int UNIT_BASE_H2U_ENVELOPE_SIZE = 6;
 

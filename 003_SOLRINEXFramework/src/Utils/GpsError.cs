@@ -10,10 +10,6 @@ namespace SOLRINEX.Framework.Utils
     public enum GPSError : short
     {
         NONE,
-        // Spellings of "no error" used by the unit protocol files.
-        None = NONE,
-        NoError = NONE,
-        nn = NONE,
 
         INVALID_LATITUDE_DIRECTION = 1,
         INVALID_LATITUDE_DEGREES = 2,
@@ -47,23 +43,7 @@ namespace SOLRINEX.Framework.Utils
     {
         NONE = (byte)' ',
         OK = (byte)'A',
-        ERROR = (byte)'V',
-
-        // Spellings of a valid fix used by the unit protocol files; some OR several of them
-        // together, which stays 'A'.
-        Valid = OK,
-        Active = OK,
-        Validity = OK,
-        ValidGPSAndNotUsingDifferentialGPS = OK,
-        GPS = OK,
-        PWR_ON = OK,
-        RMC = OK,
-        fValid = OK,
-        fSpeedValid = OK,
-        fHeadingValid = OK,
-        GpsFix = OK,
-        InUse = OK,
-        BeginReporting = OK
+        ERROR = (byte)'V'
     }
 
     /// <summary>

@@ -262,7 +262,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             for (int i = 0; i < ToAggregatedLocations.Length; i++)
             {
                 Gps[i] = new GPS(
-                    Locations[i].SpeedKmh, (ushort)(Locations[i].Heading * 100.0), (int)(Locations[i].Latitude * 1000000.0), (int)(Locations[i].Longitude * 1000000.0), GPSStatus.fValid | GPSStatus.fSpeedValid | GPSStatus.fHeadingValid, 0);
+                    Locations[i].SpeedKmh, (ushort)(Locations[i].Heading * 100.0), (int)(Locations[i].Latitude * 1000000.0), (int)(Locations[i].Longitude * 1000000.0), GPSStatus.OK, 0);
             }
                 return Gps;
         }

@@ -240,7 +240,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 		{
 			// Heading is scaled by 100 here to fill the GPS heading argument; the status and error
 			// are fixed rather than taken from the message.
-			return new GPS(Speed, (ushort)(Heading * 100.0), Latitude, Longitude, GPSStatus.ValidGPSAndNotUsingDifferentialGPS, GPSError.NoError);
+			return new GPS(Speed, (ushort)(Heading * 100.0), Latitude, Longitude, GPSStatus.OK, GPSError.NONE);
 		}
 
 		private string ToRMC()

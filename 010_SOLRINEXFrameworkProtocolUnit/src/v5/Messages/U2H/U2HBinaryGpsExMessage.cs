@@ -414,7 +414,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         {
             // Heading is scaled by 100 into a ushort, for example 358 becomes 35800. A negative
             // heading does not fit the cast, so the result then depends on unchecked arithmetic.
-            return new GPS(Speed, (ushort)(Heading * 100d), Latitude, Longitude, GPSStatus.Validity, GPSError.nn);
+            return new GPS(Speed, (ushort)(Heading * 100d), Latitude, Longitude, GPSStatus.OK, GPSError.NONE);
         }
 
         /// <summary>

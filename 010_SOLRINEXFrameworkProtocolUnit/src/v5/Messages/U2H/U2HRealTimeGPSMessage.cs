@@ -220,7 +220,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
                 (UInt16)(Heading * 100),
                 Latitude,
                 Longitude,
-                GPSStatus.GPS | GPSStatus.PWR_ON | GPSStatus.RMC);
+                GPSStatus.OK);
         }
 
         private string ToRMC()

@@ -244,7 +244,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 		{
 			// Heading is scaled by 100 for the GPS constructor, e.g. 180 degrees becomes 18000;
 			// the status flags always mark the fix as usable.
-			return new GPS(Speed, (ushort)(Heading*100.0), Latitude, Longitude, GPSStatus.GpsFix | GPSStatus.InUse | GPSStatus.BeginReporting, GPSError.None);
+			return new GPS(Speed, (ushort)(Heading*100.0), Latitude, Longitude, GPSStatus.OK, GPSError.NONE);
 		}
 
 		private string ToRMC()

@@ -312,7 +312,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
                     (int)(list[i].Latitude * 1000000),
                     (int)(list[i].Longitude * 1000000),
                     GPSStatus.Good, //Status of GPS - Good!
-                    GPSError.None
+                    GPSError.NONE
                 );
 
             }

@@ -246,7 +246,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         {
             // Heading is multiplied by 100 to match HeadingDecDeg on input. Status is always
             // Valid, because the binary report carries no fix status.
-            return new GPS(Speed, (ushort)(Heading * 100), Latitude, Longitude, GPSStatus.Valid, GPSError.None);
+            return new GPS(Speed, (ushort)(Heading * 100), Latitude, Longitude, GPSStatus.OK, GPSError.NONE);
         }
 
         private string ToRMC()

@@ -5,6 +5,7 @@ using SOLRINEX.Framework.Protocol.App.Factory;
 using SOLRINEX.Framework.Protocol.App.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Control;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto;
+using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Maneuver;
 using SOLRINEX.Framework.Protocol.App.Messages.General;
 using SOLRINEX.Framework.Protocol.App.Messages.Unit;
 using SOLRINEX.Framework.Protocol.App.Messages.Unit.AlertZones;
@@ -167,6 +168,17 @@ namespace Solrinex.Tests
             Assert.Equal(MsgTime, back.MessageTime);
             Assert.Equal(77u, back.RoutingKey);
             Assert.True(back.IsTripIdValid && back.IsUnitSessionSNValid);
+        }
+
+        [Fact]
+        public void Headway_severity_folds_type2_members_and_reads_others_as_none()
+        {
+            var data = new MEHeadwayData { Severity = ManoeuvreSeverity.Information_type2 };
+            Assert.Equal(ManoeuvreSeverity.Information, data.Severity);
+            data.Severity = ManoeuvreSeverity.Icon_And_Text_Warning_type2;
+            Assert.Equal(ManoeuvreSeverity.Icon_And_Text_Warning, data.Severity);
+            data.Severity = ManoeuvreSeverity.RED;
+            Assert.Equal(ManoeuvreSeverity.NONE, data.Severity);
         }
 
         [Fact]

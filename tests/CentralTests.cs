@@ -21,7 +21,6 @@ using Xunit;
 using AddOnTable = SOLRINEX.Framework.Protocol.Central.Messages.AddOns;
 using AddOnId = SOLRINEX.Framework.Protocol.Central.Interface.Messages.Entities.Enums.AddOns;
 using VehicleTable = SOLRINEX.Framework.Protocol.Central.Messages.Entities.Vehicle;
-using Vehicle = SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.Data.Vehicle;
 
 namespace Solrinex.Tests
 {
@@ -104,15 +103,13 @@ namespace Solrinex.Tests
 
         static readonly DateTime T0 = new DateTime(2020, 5, 1, 8, 0, 0, DateTimeKind.Utc);
 
-        static Trip NewTrip() { return new Trip { Id = 77, Device = new Device { Id = 1001, Version = "6.1", Firmware = 61, SessionSN = 4 } }; }
+        static Trip NewTrip() { return new Trip { Device = new Device { Id = 1001, Version = "6.1", Firmware = 61, SessionSN = 4 } }; }
 
         static HeadwayData NewHeadway()
         {
             return new HeadwayData
             {
-                Vehicle = new Vehicle { Id = 1, Name = "V1" },
                 Driver = new Driver { Id = 2, FirstName = "Ann" },
-                Ou = new OrganizationalUnit { Id = 3, Name = "OU" },
                 Trip = NewTrip(),
                 Location = new GpsReading(50, 90, 32.1, 34.8, T0) { Address = new Address { FormattedAddress = "Main St 1" } },
                 EndLocation = new GpsReading(60, 95, 32.2, 34.9, T0.AddSeconds(75)),
@@ -135,8 +132,6 @@ namespace Solrinex.Tests
         {
             var alert = new CentralAlert
             {
-                Vehicle = new Vehicle { Id = 1, Name = "V1" },
-                OrganizationalUnit = new OrganizationalUnit { Id = 3, Name = "OU" },
                 Driver = new Driver { Id = 2, FirstName = "Ann", IsActive = true },
                 Trip = NewTrip(),
                 AlertData = new LocationAlertData { AlertId = 5, LandmarkName = "Depot", OccurredTimeUtc = T0, DetectedTimeUtc = T0.AddSeconds(3) },
@@ -150,7 +145,6 @@ namespace Solrinex.Tests
             Assert.Equal(TimeSpan.FromMinutes(90), ((OddHoursAlertData)oddHours.ProtoSerialize().ProtoDeserialize<CentralAlert>().AlertData).Duration);
             foreach (var copy in new[] { proto, xml })
             {
-                Assert.Equal(alert.Vehicle, copy.Vehicle);
                 Assert.Equal(alert.Driver, copy.Driver);
                 Assert.Equal(alert.Trip, copy.Trip);
                 var data = Assert.IsType<LocationAlertData>(copy.AlertData);

@@ -17,7 +17,6 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             GPS          = (0x3 << 16),
             TASK         = (0x4 << 16),
             EVENT        = (0x5 << 16),
-            ACTIVITY     = (0x6 << 16),
             ALERT_ZONE   = (0x7 << 16),
             MAINTENANCE  = (0x8 << 16),
 

@@ -47,8 +47,8 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto
 		{
 			get
 			{
-				// Any stored byte outside NONE through UrgentWarning reads back as NONE.
-				if (_severity >= (byte)ManoeuvreSeverity.NONE && _severity <= (byte)ManoeuvreSeverity.UrgentWarning)
+				// Any stored byte outside Information through UrgentWarning reads back as NONE.
+				if (_severity >= (byte)ManoeuvreSeverity.Information && _severity <= (byte)ManoeuvreSeverity.UrgentWarning)
 					return (ManoeuvreSeverity)((byte)_severity);
 
 				return ManoeuvreSeverity.NONE;

@@ -11,16 +11,13 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
     public class Trip
     {
         [ProtoMember(1)]
-        public long Id { get; set; }
-
-        [ProtoMember(2)]
         public Device Device { get; set; }
 
         public bool Equals(Trip other)
         {
             if (ReferenceEquals(null, other)) return false;
             if (ReferenceEquals(this, other)) return true;
-            return other.Id == Id && Equals(other.Device, Device);
+            return Equals(other.Device, Device);
         }
 
         public override bool Equals(object obj)
@@ -33,16 +30,13 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
 
         public override int GetHashCode()
         {
-            unchecked
-            {
-                return (Id.GetHashCode() * 397) ^ (Device != null ? Device.GetHashCode() : 0);
-            }
+            return Device != null ? Device.GetHashCode() : 0;
         }
 
         public override string ToString()
         {
             Contract.Ensures(Contract.Result<string>() != null);
-            return string.Format("Id: {0}, Device: [{1}]", Id, Device);
+            return string.Format("Device: [{0}]", Device);
         }
     }
 }

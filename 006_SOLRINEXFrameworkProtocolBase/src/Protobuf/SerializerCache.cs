@@ -185,7 +185,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Protobuf
             return iDepth;
         }
 
-        private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
+        internal static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
         {
             try
             {

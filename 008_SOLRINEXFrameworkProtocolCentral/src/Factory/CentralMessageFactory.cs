@@ -2,13 +2,14 @@
 
 using System;
 using System.Collections.Generic;
-using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.ExceptionServices;
 using SOLRINEX.Framework.Protocol.Base.Factory;
 using SOLRINEX.Framework.Protocol.Base.Interface;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Base.Protobuf;
 using SOLRINEX.Framework.Protocol.Central.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Central.Interface.Message;
 using SOLRINEX.Framework.Protocol.Central.Message;
@@ -39,7 +40,9 @@ namespace SOLRINEX.Framework.Protocol.Central.Factory
         private CentralMessageFactory()
             : base(MessageFactoryType.Central)
         {
-            Type[] types = GetLoadableTypes(typeof(CentralMessageFactory).Assembly);
+            // Types the runtime cannot load (outside references that are not there) are skipped.
+            Type[] types = SerializerCache.GetLoadableTypes(typeof(CentralMessageFactory).Assembly)
+                .Where(t => t.Namespace != null && t.Namespace.StartsWith(CentralNamespace)).ToArray();
 
             // Runs the static constructor of every message table, which fills and registers its
             // infos.
@@ -165,24 +168,6 @@ namespace SOLRINEX.Framework.Protocol.Central.Factory
         private static SOLRINEXProtocolCentralException Undefined(int iMsgTypeId)
         {
             return new SOLRINEXProtocolCentralException(string.Format("Message Id 0x{0:X8} is undefined.", iMsgTypeId));
-        }
-
-        /// <summary>
-        /// The central types of the assembly; types the runtime cannot load (outside references
-        /// that are not there) are skipped.
-        /// </summary>
-        private static Type[] GetLoadableTypes(Assembly assembly)
-        {
-            Type[] types;
-            try
-            {
-                types = assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException e)
-            {
-                types = e.Types;
-            }
-            return Array.FindAll(types, t => t != null && t.Namespace != null && t.Namespace.StartsWith(CentralNamespace));
         }
 
         private static bool HasMessageInfoFields(Type type)

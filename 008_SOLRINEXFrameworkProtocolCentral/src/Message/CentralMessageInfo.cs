@@ -121,19 +121,12 @@ namespace SOLRINEX.Framework.Protocol.Central.Message
         /// </summary>
         internal static ICentralMessageInfo Get(string sMessageTypeName)
         {
-            ICentralMessageInfo info = null;
-            if (sMessageTypeName == null)
-                return null;
+            ICentralMessageInfo info;
             lock (s_Lock)
             {
                 s_InfosByName.TryGetValue(sMessageTypeName.Trim().ToUpper(), out info);
             }
             return info;
-        }
-
-        public override string ToString()
-        {
-            return string.Format("{0} (0x{1:X8})", MessageTypeName, MessageTypeId);
         }
 
         #endregion

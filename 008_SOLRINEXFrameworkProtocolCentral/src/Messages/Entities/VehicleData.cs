@@ -185,12 +185,6 @@ namespace SOLRINEX.Framework.Protocol.Central.Messages.Entities
             Array.Copy(bytes, 0, buffer, iPos, bytes.Length);
         }
 
-        public override string ToString()
-        {
-            return string.Format("ID: {0}, OU: {1}, Name: {2}, Vin: {3}, Active: {4}, UnitId: {5}, DefaultDriverId: {6}",
-                                 ID, OU, Name, Vin, Active, UnitId, DefaultDriverId);
-        }
-
         #endregion
     }
 }

@@ -10,6 +10,7 @@ using SOLRINEX.Framework.Protocol.App.Messages;
 using SOLRINEX.Framework.Protocol.Base.Factory;
 using SOLRINEX.Framework.Protocol.Base.Interface;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Base.Protobuf;
 
 namespace SOLRINEX.Framework.Protocol.App.Factory
 {
@@ -129,7 +130,7 @@ namespace SOLRINEX.Framework.Protocol.App.Factory
         {
             var dicMsgTypes = new Dictionary<int, Type>();
 
-            foreach (Type msgType in GetLoadableTypes(typeof(AppMessageFactory).Assembly))
+            foreach (Type msgType in SerializerCache.GetLoadableTypes(typeof(AppMessageFactory).Assembly))
             {
                 if (msgType.IsAbstract || msgType.Namespace == null || !msgType.Namespace.StartsWith(APP_NAMESPACE) ||
                     !typeof(IBaseMessage).IsAssignableFrom(msgType) || msgType.GetConstructor(Type.EmptyTypes) == null)
@@ -144,21 +145,6 @@ namespace SOLRINEX.Framework.Protocol.App.Factory
             return dicMsgTypes;
         }
 
-        /// <summary>
-        /// The types of the assembly that the runtime can load (Mono cannot load a few types that
-        /// use parts of the framework it lacks; none of them is an application message).
-        /// </summary>
-        private static IEnumerable<Type> GetLoadableTypes(Assembly assembly)
-        {
-            try
-            {
-                return assembly.GetTypes();
-            }
-            catch (ReflectionTypeLoadException ex)
-            {
-                return ex.Types.Where(t => t != null);
-            }
-        }
         #endregion // Helpers
     }
 }

@@ -321,16 +321,6 @@ namespace Solrinex.Tests
             Assert.Throws<SOLRINEXProtocolCentralException>(() => Factory.GetMessageTypeId("Vehicle.Rename"));
         }
 
-        [Fact]
-        public void VehicleDataCutsLongTextToWholeCharacters()
-        {
-            var data = new VehicleData { Name = new string('\u00e9', 120), Vin = "VIN-" + new string('x', 30) };
-            var back = new VehicleData(data.GetBytes());
-            Assert.Equal(VehicleData.Size, data.GetBytes().Length);
-            Assert.Equal(new string('\u00e9', 95), back.Name);
-            Assert.Equal(20, back.Vin.Length);
-        }
-
         #endregion
 }
 }

@@ -418,7 +418,7 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto
             (UInt16) (100*locationInfo.Heading), 
             (int) (1000000*locationInfo.Latitude), 
             (int) (1000000*locationInfo.Longitude), 
-            (char)GPSStatus.OK, 
+            GPSStatus.OK, 
             GPSError.NONE);
 
         return new SOLRINEX.Framework.Protocol.Base.Message.GPSInfo(gps, locationInfo.Timestamp);

@@ -44,10 +44,6 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
         {
         }
 
-        public TripEcoStatisticsData(IDrivingEvent drivingEvent) : base(drivingEvent)
-        {
-        }
-
         [XmlAttribute]
         public DateTime TripSessionStartTime
         {

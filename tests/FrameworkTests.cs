@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Configuration;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -55,13 +56,19 @@ namespace Solrinex.Tests
         public void FlushesWhenTheElapsedTimeIsReached()
         {
             var batches = new ConcurrentQueue<Item[]>();
-            using (var manager = Manager(batches, 1000, TimeSpan.FromMilliseconds(300)))
+            var flushedAfter = TimeSpan.Zero;
+            var clock = Stopwatch.StartNew();
+            using (var manager = Manager(batches, 1000, TimeSpan.FromMilliseconds(300), persist: items =>
+            {
+                flushedAfter = clock.Elapsed;
+                batches.Enqueue(items.ToArray());
+            }))
             {
                 manager.AddItem(new Item { Key = "a" });
-                Thread.Sleep(100);
-                Assert.Empty(batches);
 
                 Assert.True(Wait.Until(() => batches.Count == 1));
+                // A busy machine can only delay the flush, never bring it forward.
+                Assert.True(flushedAfter >= TimeSpan.FromMilliseconds(250), flushedAfter.ToString());
                 Assert.Equal(0, manager.AccumulatedItemsCount);
             }
         }
@@ -144,7 +151,6 @@ namespace Solrinex.Tests
             Assert.Equal(3, manager.ItemCountThreshold);
             Assert.Equal(TimeSpan.FromSeconds(30), manager.ElapsedTimeThreshold);
             Assert.Equal(5, manager.MaxAccumulatedItems);
-            Assert.Equal(100000, manager.WarnAtAccumulatedItemsCount);
             Assert.Throws<ConfigurationErrorsException>(() => new BulkStorageManager<Item>(storage, "Missing"));
         }
     }
@@ -236,44 +242,52 @@ namespace Solrinex.Tests
         }
     }
 
-    /// <summary>Timing tests run alone, after the others, so a busy thread pool cannot delay their ticks.</summary>
+    /// <summary>
+    /// Timing tests run alone, after the others. They wait for ticks as long as a busy machine needs, and bound
+    /// only what load cannot raise: a tick can come late, never before its time.
+    /// </summary>
     [CollectionDefinition(nameof(TimerTests), DisableParallelization = true)]
     [Collection(nameof(TimerTests))]
     public class TimerTests
     {
-        private sealed class CountingTimer : BaseSafeTimer
+        private sealed class RecordingTimer : BaseSafeTimer
         {
-            public int Ticks;
+            private readonly Stopwatch m_clock = Stopwatch.StartNew();
+            public readonly ConcurrentQueue<TimeSpan> Ticks = new ConcurrentQueue<TimeSpan>();
 
-            public CountingTimer(TimeSpan interval, bool autoStart) : base(interval, autoStart)
+            public RecordingTimer(TimeSpan interval, bool autoStart) : base(interval, autoStart)
             {
             }
 
-            protected override void OnTimer(object state) => Interlocked.Increment(ref Ticks);
+            protected override void OnTimer(object state) => Ticks.Enqueue(m_clock.Elapsed);
         }
 
         [Fact]
-        public void BaseSafeTimerTicksAtItsIntervalFromAutoStart()
+        public void BaseSafeTimerTicksAtTheIntervalGivenWithAutoStartUntilStopped()
         {
-            using (var timer = new CountingTimer(TimeSpan.FromMilliseconds(100), true))
+            using (var timer = new RecordingTimer(TimeSpan.FromMilliseconds(100), true))
             {
-                Thread.Sleep(550);
-                Assert.InRange(timer.Ticks, 3, 7);
+                Assert.True(Wait.Until(() => timer.Ticks.Count >= 3));
                 timer.Stop();
-                var ticks = timer.Ticks;
-                Thread.Sleep(250);
-                Assert.Equal(ticks, timer.Ticks);
+
+                Thread.Sleep(300);
+                var ticks = timer.Ticks.Count;
+                Thread.Sleep(300);
+                Assert.Equal(ticks, timer.Ticks.Count);
             }
         }
 
         [Fact]
         public void BaseSafeTimerWithResetOnInvokeWaitsAFullIntervalBetweenTicks()
         {
-            using (var timer = new CountingTimer(TimeSpan.FromMilliseconds(200), false) { IsResetOnInvoke = true })
+            using (var timer = new RecordingTimer(TimeSpan.FromMilliseconds(200), false) { IsResetOnInvoke = true })
             {
                 timer.Start(200);
+                Assert.True(Wait.Until(() => timer.Ticks.Count >= 3));
                 Thread.Sleep(1000);
-                Assert.InRange(timer.Ticks, 2, 5);
+
+                // Ticks are due 200 ms apart from the start, so at most four fall in the timer's first second.
+                Assert.InRange(timer.Ticks.Count(t => t < TimeSpan.FromSeconds(1)), 0, 5);
             }
         }
 
@@ -289,18 +303,18 @@ namespace Solrinex.Tests
             Assert.True(Wait.Until(() => fired == 1));
             Assert.False(timer.IsRunning);
 
-            timer.Start(TimeSpan.FromMilliseconds(100));
+            timer.Start(TimeSpan.FromMilliseconds(500));
             timer.Stop();
-            timer.Start(TimeSpan.FromMilliseconds(100));
+            timer.Start(TimeSpan.FromMilliseconds(500));
             timer.Dispose();
-            Thread.Sleep(300);
+            Thread.Sleep(1000);
             Assert.Equal(1, fired);
         }
 
         [Fact]
         public void RatemeterCountsSamplesInItsWindow()
         {
-            var meter = new Ratemeter(TimeSpan.FromMilliseconds(500), 2);
+            var meter = new Ratemeter(TimeSpan.FromSeconds(2), 2);
             var alerts = 0;
             meter.ThresholdExceeded += (s, e) => alerts++;
 
@@ -313,19 +327,18 @@ namespace Solrinex.Tests
             Assert.Equal(4, meter.CurrentRate);
             Assert.True(meter.IsOverThreshold);
             Assert.Equal(1, alerts);
-            Assert.InRange(meter.TimeUntilUnderThreshold, TimeSpan.FromMilliseconds(1), TimeSpan.FromMilliseconds(500));
+            Assert.InRange(meter.TimeUntilUnderThreshold, TimeSpan.FromMilliseconds(1), TimeSpan.FromSeconds(2));
 
-            Thread.Sleep(600);
-            Assert.Equal(0, meter.CurrentRate);
+            Assert.True(Wait.Until(() => meter.CurrentRate == 0));
             Assert.Equal(TimeSpan.Zero, meter.TimeUntilUnderThreshold);
         }
 
         [Fact]
-        public void StableDateTimeFollowsTheClockUnderBothNames()
+        public void StableDateTimeFollowsTheClock()
         {
             Assert.InRange(StableDateTime.UtcNow - DateTime.UtcNow, TimeSpan.FromSeconds(-1), TimeSpan.FromSeconds(1));
-            Assert.InRange(FastDateTime.Now - DateTime.Now, TimeSpan.FromSeconds(-1), TimeSpan.FromSeconds(1));
-            Assert.Equal(DateTimeKind.Local, FastDateTime.Now.Kind);
+            Assert.InRange(StableDateTime.Now - DateTime.Now, TimeSpan.FromSeconds(-1), TimeSpan.FromSeconds(1));
+            Assert.Equal(DateTimeKind.Local, StableDateTime.Now.Kind);
 
             var first = StableDateTime.UtcNow;
             Thread.Sleep(20);

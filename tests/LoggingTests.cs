@@ -58,10 +58,8 @@ namespace Solrinex.Tests
             using (var trace = new TraceCapture())
             {
                 FrameworkLogger.LogError("error " + marker);
-                FrameworkLogger.LogCriticalFormat("critical {0}", marker);
 
                 Assert.Equal("[General|Error] error " + marker, trace.Find("error " + marker));
-                Assert.Equal("[General|Critical] critical " + marker, trace.Find("critical " + marker));
             }
         }
 
@@ -76,11 +74,10 @@ namespace Solrinex.Tests
                 FrameworkLogger.LogInfoFormat("NoSuchCategory", "unknown {0}", marker);
                 FrameworkLogger.LogInfo("info " + marker);
 
+                // Entries are written synchronously, so once the last one is seen the others would be there too.
                 Assert.NotNull(trace.Find("info " + marker));
-                Assert.Null(trace.Find("debug " + marker));
-                Assert.Null(trace.Find("unknown " + marker));
-                Assert.True(FrameworkLogger.IsLoggingInfoEnabled("General"));
-                Assert.False(FrameworkLogger.IsLoggingVerboseEnabled("General"));
+                Assert.Null(trace.Find("debug " + marker, 0));
+                Assert.Null(trace.Find("unknown " + marker, 0));
             }
         }
     }

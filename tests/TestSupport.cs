@@ -21,17 +21,12 @@ namespace Solrinex.Tests
 
         public override void WriteLine(string message) => m_lines.Enqueue(message);
 
-        /// <summary>The first line holding the marker, waiting up to two seconds for it.</summary>
-        public string Find(string marker)
+        /// <summary>The first line holding the marker, waiting for it up to the given time.</summary>
+        public string Find(string marker, int waitMs = 2000)
         {
-            for (var i = 0; i < 40; i++)
-            {
-                var line = m_lines.FirstOrDefault(l => l != null && l.Contains(marker));
-                if (line != null)
-                    return line;
-                Thread.Sleep(50);
-            }
-            return null;
+            string line = null;
+            Wait.Until(() => (line = m_lines.FirstOrDefault(l => l != null && l.Contains(marker))) != null, waitMs);
+            return line;
         }
 
         protected override void Dispose(bool disposing)

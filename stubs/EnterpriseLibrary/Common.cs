@@ -8,16 +8,16 @@ using Microsoft.Practices.EnterpriseLibrary.Logging;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
 {
-    /// <summary>Names the configuration data type a custom listener or formatter is configured with.</summary>
+    /// <summary>
+    /// Names the configuration data type a custom listener or formatter is configured with. Here LogWriter
+    /// builds listeners and formatters from the "type" in configuration, so the data type is not read.
+    /// </summary>
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ConfigurationElementTypeAttribute : Attribute
     {
         public ConfigurationElementTypeAttribute(Type configurationType)
         {
-            ConfigurationType = configurationType;
         }
-
-        public Type ConfigurationType { get; private set; }
     }
 
     /// <summary>

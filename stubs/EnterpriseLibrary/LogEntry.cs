@@ -1,23 +1,21 @@
 // Stand-in for Microsoft Enterprise Library 5.0 Logging LogEntry (Microsoft.Practices.EnterpriseLibrary.Logging),
-// which no package registry serves: the entry a LogWriter writes, stamped with time, machine, process and thread.
+// which no package registry serves: the entry a LogWriter writes, stamped with time, machine and app domain.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Globalization;
-using System.Threading;
 using Microsoft.Practices.EnterpriseLibrary.Logging.Formatters;
 
 namespace Microsoft.Practices.EnterpriseLibrary.Logging
 {
     public class LogEntry
     {
-        private static readonly TextFormatter s_toStringFormatter = new TextFormatter();
+        private static readonly TextFormatter s_toStringFormatter = new TextFormatter(null, null);
 
+        /// <summary>The priority is not kept: nothing here filters by it.</summary>
         public LogEntry(object message, string category, int priority, int eventId, TraceEventType severity, string title, IDictionary<string, object> properties)
         {
             Message = message == null ? null : message.ToString();
             Categories = new List<string> { category };
-            Priority = priority;
             EventId = eventId;
             Severity = severity;
             Title = title;
@@ -26,48 +24,31 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
             TimeStamp = DateTime.UtcNow;
             MachineName = Environment.MachineName;
             AppDomainName = AppDomain.CurrentDomain.FriendlyName;
-            using (var process = Process.GetCurrentProcess())
-            {
-                ProcessId = process.Id.ToString(CultureInfo.InvariantCulture);
-                ProcessName = process.ProcessName;
-            }
-            ManagedThreadName = Thread.CurrentThread.Name;
-            Win32ThreadId = Thread.CurrentThread.ManagedThreadId.ToString(CultureInfo.InvariantCulture);
         }
 
-        public string Message { get; set; }
-
-        public ICollection<string> Categories { get; set; }
-
-        public int Priority { get; set; }
-
-        public int EventId { get; set; }
-
-        public TraceEventType Severity { get; set; }
+        public string Message { get; private set; }
 
         public string LoggedSeverity
         {
             get { return Severity.ToString(); }
         }
 
-        public string Title { get; set; }
-
         /// <summary>UTC time the entry was created.</summary>
-        public DateTime TimeStamp { get; set; }
+        public DateTime TimeStamp { get; private set; }
 
-        public string MachineName { get; set; }
+        public string MachineName { get; private set; }
 
-        public string AppDomainName { get; set; }
+        public string AppDomainName { get; private set; }
 
-        public string ProcessId { get; set; }
+        public IDictionary<string, object> ExtendedProperties { get; private set; }
 
-        public string ProcessName { get; set; }
+        internal ICollection<string> Categories { get; private set; }
 
-        public string ManagedThreadName { get; set; }
+        internal int EventId { get; private set; }
 
-        public string Win32ThreadId { get; set; }
+        internal TraceEventType Severity { get; private set; }
 
-        public IDictionary<string, object> ExtendedProperties { get; set; }
+        internal string Title { get; private set; }
 
         /// <summary>The entry in TextFormatter's default template.</summary>
         public override string ToString()

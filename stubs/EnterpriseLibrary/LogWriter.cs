@@ -5,7 +5,6 @@
 //     <listeners><add name="L" type="listener type" initializeData="ctor argument" formatter="F" /></listeners>
 //     <formatters><add name="F" type="formatter type" template="{timestamp} {message}" /></formatters>
 //     <categorySources><add name="General" switchValue="All"><listeners><add name="L" /></listeners></add></categorySources>
-//     <logFilters><add name="LogEnabled Filter" enabled="true" /></logFilters>
 //   </loggingConfiguration>
 // Each entry goes to the listeners of its categories' sources (when the source level lets its severity through);
 // an entry whose category has no source is written to System.Diagnostics.Trace. Without the section there are no
@@ -24,7 +23,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
     public class LogWriter
     {
         private readonly bool m_tracingEnabled = true;
-        private readonly bool m_loggingEnabled = true;
 
         internal LogWriter(XmlNode settings)
         {
@@ -35,7 +33,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
             }
 
             m_tracingEnabled = Attribute(settings, "tracingEnabled") != "false";
-            m_loggingEnabled = Elements(settings, "logFilters").All(filter => Attribute(filter, "enabled") != "false");
 
             var formatters = Elements(settings, "formatters").ToDictionary(f => Attribute(f, "name"), CreateFormatter);
             var listeners = Elements(settings, "listeners").ToDictionary(l => Attribute(l, "name"), l => CreateListener(l, formatters));
@@ -57,18 +54,14 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
             return m_tracingEnabled;
         }
 
+        /// <summary>No log filters are read, so logging is always enabled.</summary>
         public bool IsLoggingEnabled()
         {
-            return m_loggingEnabled;
+            return true;
         }
 
         public void Write(LogEntry log)
         {
-            if (!m_loggingEnabled)
-            {
-                return;
-            }
-
             foreach (var category in log.Categories)
             {
                 LogSource source;
@@ -133,21 +126,20 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
     /// <summary>A category's level and listeners.</summary>
     public class LogSource
     {
-        public LogSource(string name, IList<TraceListener> listeners, SourceLevels level)
+        private readonly string m_name;
+        private readonly IList<TraceListener> m_listeners;
+
+        internal LogSource(string name, IList<TraceListener> listeners, SourceLevels level)
         {
-            Name = name;
-            Listeners = listeners;
+            m_name = name;
+            m_listeners = listeners;
             Level = level;
         }
 
-        public string Name { get; private set; }
-
-        public IList<TraceListener> Listeners { get; private set; }
-
-        public SourceLevels Level { get; set; }
+        public SourceLevels Level { get; private set; }
 
         /// <summary>Hands the entry to every listener when the level lets the severity through.</summary>
-        public void TraceData(TraceEventType eventType, int id, LogEntry logEntry)
+        internal void TraceData(TraceEventType eventType, int id, LogEntry logEntry)
         {
             if (((int)Level & (int)eventType) == 0)
             {
@@ -155,11 +147,11 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
             }
 
             var eventCache = new TraceEventCache();
-            foreach (var listener in Listeners)
+            foreach (var listener in m_listeners)
             {
                 lock (listener)
                 {
-                    listener.TraceData(eventCache, Name, eventType, id, logEntry);
+                    listener.TraceData(eventCache, m_name, eventType, id, logEntry);
                     listener.Flush();
                 }
             }

@@ -8,6 +8,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.TraceListeners
     /// <summary>Base of custom listeners; LogWriter sets Formatter from the listener's "formatter" attribute.</summary>
     public abstract class CustomTraceListener : TraceListener
     {
-        public ILogFormatter Formatter { get; set; }
+        public ILogFormatter Formatter { get; internal set; }
     }
 }

@@ -50,11 +50,15 @@ namespace SOLRINEX.Framework.Utils
         {
             var result = new Dictionary<string, object>();
             if (string.IsNullOrEmpty(sCsv))
+            {
                 return result;
+            }
             foreach (string sItem in sCsv.Split(','))
             {
                 if (string.IsNullOrWhiteSpace(sItem))
+                {
                     continue;
+                }
                 int iEq = sItem.IndexOf('=');
                 string sKey = (iEq < 0 ? sItem : sItem.Substring(0, iEq)).Trim();
                 result[sKey] = iEq < 0 ? string.Empty : sItem.Substring(iEq + 1).Trim();

@@ -401,6 +401,7 @@ namespace SOLRINEX.Framework.Utils
 			Status = cStatus;
 			Error = eError;
 		}
+
 		public GPS(ushort ushSpeed, ushort ushHeading, Int32 iLatitude, Int32 iLongitude, GPSStatus eStatus, GPSError eError = GPSError.NONE)
 			: this(ushSpeed, ushHeading, iLatitude, iLongitude, (char)eStatus, eError)
 		{

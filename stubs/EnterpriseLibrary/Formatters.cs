@@ -38,7 +38,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Formatters
             {
                 { "timestamp", (e, p) => e.TimeStamp.ToString(string.IsNullOrEmpty(p) ? null : p, CultureInfo.CurrentCulture) },
                 { "message", (e, p) => e.Message },
-                { "category", (e, p) => string.Join(", ", e.Categories) },
+                { "category", (e, p) => e.Category },
                 { "severity", (e, p) => e.LoggedSeverity },
                 { "title", (e, p) => e.Title },
                 { "machine", (e, p) => e.MachineName },

@@ -15,7 +15,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
         public LogEntry(object message, string category, int priority, int eventId, TraceEventType severity, string title, IDictionary<string, object> properties)
         {
             Message = message == null ? null : message.ToString();
-            Categories = new List<string> { category };
+            Category = category;
             EventId = eventId;
             Severity = severity;
             Title = title;
@@ -42,7 +42,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
 
         public IDictionary<string, object> ExtendedProperties { get; private set; }
 
-        internal ICollection<string> Categories { get; private set; }
+        internal string Category { get; private set; }
 
         internal int EventId { get; private set; }
 

@@ -6,7 +6,7 @@
 //     <formatters><add name="F" type="formatter type" template="{timestamp} {message}" /></formatters>
 //     <categorySources><add name="General" switchValue="All"><listeners><add name="L" /></listeners></add></categorySources>
 //   </loggingConfiguration>
-// Each entry goes to the listeners of its categories' sources (when the source level lets its severity through);
+// Each entry goes to the listeners of its category's source (when the source level lets its severity through);
 // an entry whose category has no source is written to System.Diagnostics.Trace. Without the section there are no
 // sources, so every entry goes to Trace.
 using System;
@@ -62,17 +62,14 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging
 
         public void Write(LogEntry log)
         {
-            foreach (var category in log.Categories)
+            LogSource source;
+            if (log.Category != null && TraceSources.TryGetValue(log.Category, out source))
             {
-                LogSource source;
-                if (category != null && TraceSources.TryGetValue(category, out source))
-                {
-                    source.TraceData(log.Severity, log.EventId, log);
-                }
-                else
-                {
-                    Trace.WriteLine(log.ToString());
-                }
+                source.TraceData(log.Severity, log.EventId, log);
+            }
+            else
+            {
+                Trace.WriteLine(log.ToString());
             }
         }
 

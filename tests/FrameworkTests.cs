@@ -298,7 +298,7 @@ namespace Solrinex.Tests
             var timer = new TimerEx();
             timer.Elapsed += (s, e) => Interlocked.Increment(ref fired);
 
-            timer.Start(TimeSpan.FromMilliseconds(50));
+            timer.Start(TimeSpan.FromMilliseconds(300));
             Assert.True(timer.IsRunning);
             Assert.True(Wait.Until(() => fired == 1));
             Assert.False(timer.IsRunning);

@@ -35,6 +35,9 @@ namespace SOLRINEX.Framework.Protocol.Base.Protobuf
                 if (!s_ProtoModels.TryGetValue(root, out model))
                 {
                     var runtimeModel = RuntimeTypeModel.Create();
+                    // Serializers run as reflection, not emitted IL: Mono's IL emit is not safe
+                    // when several models compile at once.
+                    runtimeModel.AutoCompile = false;
                     AddContract(runtimeModel, root, new HashSet<Type>());
                     model = runtimeModel;
                     s_ProtoModels.Add(root, model);

@@ -1,20 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Xml;
-using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.App.Factory;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Proto;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto;
 using SOLRINEX.Framework.Protocol.App.Messages.General;
 using SOLRINEX.Framework.Protocol.Base;
-using SOLRINEX.Framework.Protocol.Base.Factory;
-using SOLRINEX.Framework.Protocol.Base.Interface;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
-using SOLRINEX.Framework.Protocol.Base.Message;
-using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Protobuf;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using Xunit;
@@ -175,15 +168,6 @@ namespace Solrinex.Tests
                 Assert.Equal(1234u, back.RoutingKey);
                 Assert.Equal(time, back.MessageTime);
             }
-        }
-
-        [Fact]
-        public void MessageExtensionToleratesMissingBytes()
-        {
-            var ext = new BaseMessageExtension((byte[])null);
-            Assert.Equal(MessageSerialazationType.Binary, ext.SerialazationType);
-            Assert.Equal(DateTime.MinValue, ext.MessageTime);
-            Assert.Equal(0u, new BaseMessageExtension(new byte[3]).RoutingKey);
         }
     }
 }

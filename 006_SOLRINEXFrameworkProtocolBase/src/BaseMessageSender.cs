@@ -1,4 +1,3 @@
-using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Utils;
 
@@ -7,7 +6,7 @@ namespace SOLRINEX.Framework.Protocol.Base
     /// <summary>
     /// Collects sent messages into a bulk of type TBulk and hands each bulk to SendMessage once it
     /// holds the maximum number of messages or the next message would take its frames past the
-    /// maximum number of bytes. Flush sends what is pending; Dispose flushes.
+    /// maximum number of bytes. Dispose sends what is pending.
     /// </summary>
     /// <typeparam name="TBulk">Bulk message the messages are collected into.</typeparam>
     public abstract class BaseMessageSender<TBulk> : Disposable
@@ -25,6 +24,8 @@ namespace SOLRINEX.Framework.Protocol.Base
         #region Fields
 
         private readonly object m_oLock = new object();
+        private readonly int m_iMaxMsgsInBulk;
+        private readonly int m_iMaxBulkBufferSize;
         private TBulk m_Bulk = new TBulk();
         private int m_iBulkBufferSize;
 
@@ -32,25 +33,19 @@ namespace SOLRINEX.Framework.Protocol.Base
 
         #region Constructors
 
-        /// <param name="sName">Name of the sender (the destination's short name).</param>
+        /// <param name="sName">Name of the sender (the destination's short name); no member here
+        /// needs it.</param>
         /// <param name="iMaxMsgsInBulk">Messages a bulk may hold.</param>
         /// <param name="iMaxBulkBufferSize">Bytes the frames of a bulk may take.</param>
         protected BaseMessageSender(string sName, int iMaxMsgsInBulk, int iMaxBulkBufferSize)
         {
-            Name = sName;
-            MaxMsgsInBulk = iMaxMsgsInBulk;
-            MaxBulkBufferSize = iMaxBulkBufferSize;
+            m_iMaxMsgsInBulk = iMaxMsgsInBulk;
+            m_iMaxBulkBufferSize = iMaxBulkBufferSize;
         }
 
         #endregion
 
         #region Properties
-
-        public string Name { get; private set; }
-
-        public int MaxMsgsInBulk { get; private set; }
-
-        public int MaxBulkBufferSize { get; private set; }
 
         /// <summary>
         /// Where the bulks go.
@@ -63,16 +58,15 @@ namespace SOLRINEX.Framework.Protocol.Base
 
         /// <summary>
         /// Adds the message to the pending bulk; sends the bulk first when the message would take
-        /// its frames past MaxBulkBufferSize, and after adding when it holds MaxMsgsInBulk messages.
+        /// its frames past the byte limit, and after adding when it holds the maximum number of
+        /// messages.
         /// </summary>
         public void Send(IBaseMessage message)
         {
-            if (message == null) throw new ArgumentNullException("message");
-
             int iFrameSize = FRAME_HEADER_SIZE + (message.Buffer == null ? 0 : message.Buffer.Length);
             lock (m_oLock)
             {
-                if (m_Bulk.Count > 0 && m_iBulkBufferSize + iFrameSize > MaxBulkBufferSize)
+                if (m_Bulk.Count > 0 && m_iBulkBufferSize + iFrameSize > m_iMaxBulkBufferSize)
                 {
                     sendBulk();
                 }
@@ -80,21 +74,7 @@ namespace SOLRINEX.Framework.Protocol.Base
                 m_Bulk.Add(message);
                 m_iBulkBufferSize += iFrameSize;
 
-                if (m_Bulk.Count >= MaxMsgsInBulk)
-                {
-                    sendBulk();
-                }
-            }
-        }
-
-        /// <summary>
-        /// Sends the pending bulk, if it holds any message.
-        /// </summary>
-        public void Flush()
-        {
-            lock (m_oLock)
-            {
-                if (m_Bulk.Count > 0)
+                if (m_Bulk.Count >= m_iMaxMsgsInBulk)
                 {
                     sendBulk();
                 }
@@ -110,11 +90,20 @@ namespace SOLRINEX.Framework.Protocol.Base
         /// </summary>
         protected abstract void SendMessage(IBaseMessage message);
 
+        /// <summary>
+        /// Sends the pending bulk, if it holds any message.
+        /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
-                Flush();
+                lock (m_oLock)
+                {
+                    if (m_Bulk.Count > 0)
+                    {
+                        sendBulk();
+                    }
+                }
             }
         }
 

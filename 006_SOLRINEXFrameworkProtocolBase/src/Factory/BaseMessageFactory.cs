@@ -53,13 +53,19 @@ namespace SOLRINEX.Framework.Protocol.Base.Factory
 
         #endregion
 
+        #region Fields
+
+        private readonly MessageDeserializer m_MessageDeserializer;
+
+        #endregion
+
         #region Constructor
 
         protected BaseMessageFactory(MessageFactoryType eFactoryType)
         {
             FactoryType = eFactoryType;
-            MessageDeserializer = new MessageDeserializer(this);
-            MSMQWrapper = new MSMQMessageWrapper(MessageDeserializer);
+            m_MessageDeserializer = new MessageDeserializer(this);
+            MSMQWrapper = new MSMQMessageWrapper(m_MessageDeserializer);
 
             lock (s_Lock)
             {
@@ -69,8 +75,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Factory
         }
 
         #endregion
-
-        protected MessageDeserializer MessageDeserializer { get; private set; }
 
         #region IMessageFactory Members
 
@@ -92,12 +96,12 @@ namespace SOLRINEX.Framework.Protocol.Base.Factory
 
         public virtual IBaseMessage DeserializeMessage(int iMsgTypeId, Stream stream, MessageSerialazationType eSerializationType = MessageSerialazationType.Binary)
         {
-            return MessageDeserializer.Deserialize(iMsgTypeId, stream, eSerializationType);
+            return m_MessageDeserializer.Deserialize(iMsgTypeId, stream, eSerializationType);
         }
 
         public virtual IBaseMessage DeserializeMessage(Stream stream)
         {
-            return MessageDeserializer.Deserialize(stream);
+            return m_MessageDeserializer.Deserialize(stream);
         }
 
         public IMSMQMessageWrapper MSMQWrapper { get; private set; }

@@ -23,7 +23,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
         /// Element that WriteXml writes first and ReadXml reads first; subclasses add their own
         /// elements after it.
         /// </summary>
-        public const string XML_ELEMENT_NAME = "MessageHeader";
+        private const string XML_ELEMENT_NAME = "MessageHeader";
 
         private const string XML_ATTR_MESSAGE_TYPE_ID = "MessageTypeId";
         private const string XML_ATTR_MESSAGE_TYPE = "MessageType";
@@ -171,7 +171,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
             get { return m_lstFields.Find(f => f.Name == sName); }
         }
 
-        public virtual MsgPriority Priority { get; protected set; }
+        public virtual MsgPriority Priority { get; private set; }
 
         public virtual DateTime MessageTime { get; set; }
 

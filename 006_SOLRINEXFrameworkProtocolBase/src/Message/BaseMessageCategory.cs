@@ -12,12 +12,9 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
 
         protected BaseMessageCategory(MessageFactoryType eFactoryType)
         {
-            FactoryType = eFactoryType;
             TypeId = (int) eFactoryType;
             Name = eFactoryType.ToString();
         }
-
-        public MessageFactoryType FactoryType { get; private set; }
 
         /// <summary>
         /// Type id bits of this category; a message id is OR-ed into them.
@@ -36,11 +33,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
         {
             TypeId |= iSubTypeBits;
             Name = Name + NAME_SEPARATOR + sSubTypeName;
-        }
-
-        public override string ToString()
-        {
-            return Name;
         }
     }
 }

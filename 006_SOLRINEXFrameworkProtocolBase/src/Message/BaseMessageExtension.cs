@@ -10,7 +10,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
     /// </summary>
     public class BaseMessageExtension
     {
-        public const int SIZE = sizeof(int) + sizeof(byte) + sizeof(uint) + sizeof(long);
+        private const int SIZE = sizeof(int) + sizeof(byte) + sizeof(uint) + sizeof(long);
 
         public BaseMessageExtension(IBaseMessage msg, MessageSerialazationType eSerialazationType, DateTime dtMessageTime)
         {

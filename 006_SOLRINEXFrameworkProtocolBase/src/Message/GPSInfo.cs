@@ -15,7 +15,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
     {
         #region Constants
 
-        public const int BUFFER_LENGTH = GPS.BUFFER_LENGTH + sizeof(ushort);
+        private const int BUFFER_LENGTH = GPS.BUFFER_LENGTH + sizeof(ushort);
 
         private const string XML_ELEMENT_NAME = "GPSInfo";
         private const string XML_ATTR_SN = "SN";
@@ -55,11 +55,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
             m_GPS = new GPS(byarrGPS);
             SN = BitConverter.ToUInt16(byarrBuffer, GPS.BUFFER_LENGTH);
             Time = DateTime.MinValue;
-        }
-
-        public GPSInfo(string sRMC)
-            : this(sRMC, 0)
-        {
         }
 
         public GPSInfo(string sRMC, ushort usSN)
@@ -156,14 +151,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
         public DateTime Time { get; private set; }
 
         #endregion
-
-        /// <summary>
-        /// The inner 003 GPS record.
-        /// </summary>
-        public GPS GPS
-        {
-            get { return m_GPS; }
-        }
 
         #region IXmlSerializable Members
 

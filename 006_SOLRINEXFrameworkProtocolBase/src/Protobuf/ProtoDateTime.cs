@@ -7,7 +7,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Protobuf
     /// to DateTime; a null wrapper converts to DateTime.MinValue.
     /// </summary>
     [ProtoContract]
-    public class ProtoDateTime : IEquatable<ProtoDateTime>
+    public class ProtoDateTime
     {
         public ProtoDateTime()
         {
@@ -25,14 +25,9 @@ namespace SOLRINEX.Framework.Protocol.Base.Protobuf
         [ProtoMember(2)]
         public DateTimeKind Kind { get; set; }
 
-        public DateTime Value
-        {
-            get { return new DateTime(Ticks, Kind); }
-        }
-
         public static implicit operator DateTime(ProtoDateTime value)
         {
-            return value == null ? DateTime.MinValue : value.Value;
+            return value == null ? DateTime.MinValue : new DateTime(value.Ticks, value.Kind);
         }
 
         public static implicit operator ProtoDateTime(DateTime value)
@@ -40,25 +35,18 @@ namespace SOLRINEX.Framework.Protocol.Base.Protobuf
             return new ProtoDateTime(value);
         }
 
-        public bool Equals(ProtoDateTime other)
-        {
-            if (ReferenceEquals(null, other)) return false;
-            return Ticks == other.Ticks && Kind == other.Kind;
-        }
-
+        /// <summary>
+        /// Equal when ticks and kind are; ServiceTriggerData hashes its time through GetHashCode.
+        /// </summary>
         public override bool Equals(object obj)
         {
-            return Equals(obj as ProtoDateTime);
+            var other = obj as ProtoDateTime;
+            return other != null && Ticks == other.Ticks && Kind == other.Kind;
         }
 
         public override int GetHashCode()
         {
             return (Ticks.GetHashCode() * 397) ^ (int) Kind;
-        }
-
-        public override string ToString()
-        {
-            return Value.ToString("o");
         }
     }
 }

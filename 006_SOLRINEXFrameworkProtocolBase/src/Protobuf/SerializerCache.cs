@@ -18,17 +18,12 @@ namespace SOLRINEX.Framework.Protocol.Base.Protobuf
         private static readonly Dictionary<Type, TypeModel> s_ProtoModels = new Dictionary<Type, TypeModel>();
         private static readonly Dictionary<Type, XmlSerializer> s_XmlSerializers = new Dictionary<Type, XmlSerializer>();
 
+        /// <summary>
+        /// The protobuf model of T's root contract (with all its sub-types).
+        /// </summary>
         public static TypeModel GetProto<T>()
         {
-            return GetProto(typeof(T));
-        }
-
-        /// <summary>
-        /// The protobuf model of type's root contract (with all its sub-types).
-        /// </summary>
-        public static TypeModel GetProto(Type type)
-        {
-            Type root = type.GetRootProtoType();
+            Type root = typeof(T).GetRootProtoType();
             lock (s_Lock)
             {
                 TypeModel model;

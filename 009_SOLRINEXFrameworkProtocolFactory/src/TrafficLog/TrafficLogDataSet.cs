@@ -9,17 +9,6 @@ namespace SOLRINEX.Framework.Protocol.Factory.TrafficLog
     /// </summary>
     public class TrafficLogDataSet : DataSet
     {
-        public TrafficLogDataSet()
-        {
-            DataSetName = "TrafficLogDataSet";
-            Tables.Add(new LoggedMessagesDataTable());
-        }
-
-        public LoggedMessagesDataTable LoggedMessages
-        {
-            get { return (LoggedMessagesDataTable)Tables["LoggedMessages"]; }
-        }
-
         public class LoggedMessagesDataTable : DataTable
         {
             public LoggedMessagesDataTable()

@@ -39,10 +39,5 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         public abstract byte[] ToBuffer();
 
         #endregion
-
-        public override string ToString()
-        {
-            return string.Format("{0}={1}", Name, GetValue());
-        }
     }
 }

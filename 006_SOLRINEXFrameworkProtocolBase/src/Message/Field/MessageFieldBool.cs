@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 {
@@ -8,7 +7,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     /// </summary>
     public class MessageFieldBool : AbstractMessageField
     {
-        public const int SIZE = 1;
+        private const int SIZE = 1;
 
         private bool m_Value;
 
@@ -21,17 +20,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 
         public MessageFieldBool(string sName, bool value)
             : base(sName, SIZE)
-        {
-            m_Value = value;
-        }
-
-        public MessageFieldBool(IFieldInfo fieldInfo)
-            : this(fieldInfo, default(bool))
-        {
-        }
-
-        public MessageFieldBool(IFieldInfo fieldInfo, bool value)
-            : base(fieldInfo.Name, SIZE)
         {
             m_Value = value;
         }

@@ -8,7 +8,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     /// </summary>
     public class MessageFieldByte : AbstractMessageField
     {
-        public const int SIZE = 1;
+        private const int SIZE = 1;
 
         private byte m_Value;
 
@@ -23,11 +23,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
             : base(sName, SIZE)
         {
             m_Value = value;
-        }
-
-        public MessageFieldByte(IFieldInfo fieldInfo)
-            : this(fieldInfo, default(byte))
-        {
         }
 
         public MessageFieldByte(IFieldInfo fieldInfo, byte value)

@@ -7,16 +7,12 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     /// </summary>
     public class MessageFieldDate : AbstractMessageField
     {
-        public const int SIZE = 8;
+        private const int SIZE = 8;
 
+        private readonly bool m_bUniversal;
         private DateTime m_dtValue;
 
         #region Constructors
-
-        public MessageFieldDate(string sName)
-            : this(sName, DateTime.MinValue, false)
-        {
-        }
 
         /// <summary>
         /// With bUniversal the value is kept in UTC (local times are converted).
@@ -24,13 +20,11 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         public MessageFieldDate(string sName, DateTime dtValue, bool bUniversal)
             : base(sName, SIZE)
         {
-            IsUniversal = bUniversal;
+            m_bUniversal = bUniversal;
             SetValue(dtValue);
         }
 
         #endregion
-
-        public bool IsUniversal { get; private set; }
 
         public override object GetValue()
         {
@@ -39,7 +33,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 
         public void SetValue(DateTime dtValue)
         {
-            m_dtValue = IsUniversal ? dtValue.ToUniversalTime() : dtValue;
+            m_dtValue = m_bUniversal ? dtValue.ToUniversalTime() : dtValue;
         }
 
         public override void SetValue(byte[] byarrValue)

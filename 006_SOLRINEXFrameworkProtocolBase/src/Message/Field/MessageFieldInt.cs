@@ -8,7 +8,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     /// </summary>
     public class MessageFieldInt : AbstractMessageField
     {
-        public const int SIZE = 4;
+        private const int SIZE = 4;
 
         private int m_Value;
 
@@ -23,11 +23,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
             : base(sName, SIZE)
         {
             m_Value = value;
-        }
-
-        public MessageFieldInt(IFieldInfo fieldInfo)
-            : this(fieldInfo, default(int))
-        {
         }
 
         public MessageFieldInt(IFieldInfo fieldInfo, int value)

@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 {
@@ -8,7 +7,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     /// </summary>
     public class MessageFieldLong : AbstractMessageField
     {
-        public const int SIZE = 8;
+        private const int SIZE = 8;
 
         private long m_Value;
 
@@ -21,17 +20,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 
         public MessageFieldLong(string sName, long value)
             : base(sName, SIZE)
-        {
-            m_Value = value;
-        }
-
-        public MessageFieldLong(IFieldInfo fieldInfo)
-            : this(fieldInfo, default(long))
-        {
-        }
-
-        public MessageFieldLong(IFieldInfo fieldInfo, long value)
-            : base(fieldInfo.Name, SIZE)
         {
             m_Value = value;
         }

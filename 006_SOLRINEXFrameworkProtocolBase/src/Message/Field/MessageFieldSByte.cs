@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 {
@@ -8,30 +7,14 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     /// </summary>
     public class MessageFieldSByte : AbstractMessageField
     {
-        public const int SIZE = 1;
+        private const int SIZE = 1;
 
         private sbyte m_Value;
 
         #region Constructors
 
-        public MessageFieldSByte(string sName)
-            : this(sName, default(sbyte))
-        {
-        }
-
         public MessageFieldSByte(string sName, sbyte value)
             : base(sName, SIZE)
-        {
-            m_Value = value;
-        }
-
-        public MessageFieldSByte(IFieldInfo fieldInfo)
-            : this(fieldInfo, default(sbyte))
-        {
-        }
-
-        public MessageFieldSByte(IFieldInfo fieldInfo, sbyte value)
-            : base(fieldInfo.Name, SIZE)
         {
             m_Value = value;
         }
@@ -41,11 +24,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         public override object GetValue()
         {
             return m_Value;
-        }
-
-        public void SetValue(sbyte value)
-        {
-            m_Value = value;
         }
 
         /// <summary>

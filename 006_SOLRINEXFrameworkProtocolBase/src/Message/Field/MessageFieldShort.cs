@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 {
@@ -8,7 +7,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     /// </summary>
     public class MessageFieldShort : AbstractMessageField
     {
-        public const int SIZE = 2;
+        private const int SIZE = 2;
 
         private short m_Value;
 
@@ -21,17 +20,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 
         public MessageFieldShort(string sName, short value)
             : base(sName, SIZE)
-        {
-            m_Value = value;
-        }
-
-        public MessageFieldShort(IFieldInfo fieldInfo)
-            : this(fieldInfo, default(short))
-        {
-        }
-
-        public MessageFieldShort(IFieldInfo fieldInfo, short value)
-            : base(fieldInfo.Name, SIZE)
         {
             m_Value = value;
         }

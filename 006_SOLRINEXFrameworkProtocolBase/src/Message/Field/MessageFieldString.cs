@@ -17,12 +17,12 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         #region Constructors
 
         /// <summary>
-        /// Empty field of shSize bytes, to be filled from a buffer.
+        /// Empty field of shSize bytes, to be filled from a buffer; ToBuffer never writes more
+        /// than Size bytes, so shMaxSize adds no limit of its own.
         /// </summary>
         public MessageFieldString(string sName, short shSize, short shMaxSize)
             : base(sName, shSize)
         {
-            MaxSize = shMaxSize;
         }
 
         /// <summary>
@@ -36,7 +36,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         public MessageFieldString(string sName, short shMaxSize, string sValue, bool bTrim)
             : base(sName, shMaxSize)
         {
-            MaxSize = shMaxSize;
             SetValue(sValue, bTrim);
         }
 
@@ -61,11 +60,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         }
 
         #endregion
-
-        /// <summary>
-        /// Largest number of characters the field may carry.
-        /// </summary>
-        public short MaxSize { get; private set; }
 
         public override object GetValue()
         {

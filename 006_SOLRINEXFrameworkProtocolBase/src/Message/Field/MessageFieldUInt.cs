@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 {
@@ -8,7 +7,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     /// </summary>
     public class MessageFieldUInt : AbstractMessageField
     {
-        public const int SIZE = 4;
+        private const int SIZE = 4;
 
         private uint m_Value;
 
@@ -21,17 +20,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 
         public MessageFieldUInt(string sName, uint value)
             : base(sName, SIZE)
-        {
-            m_Value = value;
-        }
-
-        public MessageFieldUInt(IFieldInfo fieldInfo)
-            : this(fieldInfo, default(uint))
-        {
-        }
-
-        public MessageFieldUInt(IFieldInfo fieldInfo, uint value)
-            : base(fieldInfo.Name, SIZE)
         {
             m_Value = value;
         }

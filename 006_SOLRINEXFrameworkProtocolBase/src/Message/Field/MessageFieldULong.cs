@@ -1,5 +1,4 @@
 using System;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 
 namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 {
@@ -8,30 +7,14 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
     /// </summary>
     public class MessageFieldULong : AbstractMessageField
     {
-        public const int SIZE = 8;
+        private const int SIZE = 8;
 
         private ulong m_Value;
 
         #region Constructors
 
-        public MessageFieldULong(string sName)
-            : this(sName, default(ulong))
-        {
-        }
-
         public MessageFieldULong(string sName, ulong value)
             : base(sName, SIZE)
-        {
-            m_Value = value;
-        }
-
-        public MessageFieldULong(IFieldInfo fieldInfo)
-            : this(fieldInfo, default(ulong))
-        {
-        }
-
-        public MessageFieldULong(IFieldInfo fieldInfo, ulong value)
-            : base(fieldInfo.Name, SIZE)
         {
             m_Value = value;
         }
@@ -41,11 +24,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         public override object GetValue()
         {
             return m_Value;
-        }
-
-        public void SetValue(ulong value)
-        {
-            m_Value = value;
         }
 
         /// <summary>

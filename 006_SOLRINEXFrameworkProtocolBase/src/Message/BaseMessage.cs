@@ -193,7 +193,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
             switch (eBodyFmt)
             {
                 case MessageSerialazationType.Binary:
-                case MessageSerialazationType.ProtoBuffer:
                     if (Buffer == null)
                     {
                         FieldsToBuffer();

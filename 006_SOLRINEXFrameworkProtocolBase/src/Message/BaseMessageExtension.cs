@@ -21,19 +21,10 @@ namespace SOLRINEX.Framework.Protocol.Base.Message
         }
 
         /// <summary>
-        /// Parses extension bytes; null or too short bytes give type id 0, Binary, key 0 and
-        /// DateTime.MinValue.
+        /// Parses the extension bytes that ToByteArray wrote.
         /// </summary>
         public BaseMessageExtension(byte[] byarrExtension)
         {
-            SerialazationType = MessageSerialazationType.Binary;
-            MessageTime = DateTime.MinValue;
-
-            if (byarrExtension == null || byarrExtension.Length < SIZE)
-            {
-                return;
-            }
-
             MessageTypeId = BitConverter.ToInt32(byarrExtension, 0);
             SerialazationType = (MessageSerialazationType) byarrExtension[4];
             RoutingKey = BitConverter.ToUInt32(byarrExtension, 5);

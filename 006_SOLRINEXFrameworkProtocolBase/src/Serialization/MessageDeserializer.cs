@@ -164,7 +164,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Serialization
                     break;
 
                 case MessageSerialazationType.Binary:
-                case MessageSerialazationType.ProtoBuffer:
                     baseMsg = Deserialize(stream);
                     break;
 

@@ -4,7 +4,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Interface.Message
     {
         Binary = 0, Xml = 1, XML_NO_HEADER = 2,
         /// <summary>
-        /// The body is the binary frame of a message whose buffer holds protobuf data.
+        /// Named by MSMQMessageWrapper.Unwrap; nothing writes it.
         /// </summary>
         ProtoBuffer = 3,
         /// <summary>
@@ -13,7 +13,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Interface.Message
         Latest = Binary,
         PerformanceAssembly = Binary,
         /// <summary>
-        /// DEFAULT is an alias with the same value as BINARY.
+        /// DEFAULT is an alias with the same value as Binary.
         /// </summary>
         DEFAULT = Binary,
     }

@@ -25,11 +25,8 @@ namespace DD.DAL
             using (var command = new MySqlCommand(sProcedureName, connection))
             {
                 command.CommandType = CommandType.StoredProcedure;
-                if (parameters != null)
-                {
-                    foreach (var parameter in parameters)
-                        command.Parameters.AddWithValue(parameter.Key, parameter.Value);
-                }
+                foreach (var parameter in parameters)
+                    command.Parameters.AddWithValue(parameter.Key, parameter.Value);
                 connection.Open();
                 var table = new DataTable();
                 using (var reader = command.ExecuteReader())

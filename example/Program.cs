@@ -39,9 +39,6 @@ namespace Example
 
         private static byte[] FromHex(string sHex)
         {
-            sHex = sHex.Replace(" ", string.Empty).Replace("-", string.Empty);
-            if (sHex.StartsWith("0x", StringComparison.OrdinalIgnoreCase))
-                sHex = sHex.Substring(2);
             var buffer = new byte[sHex.Length / 2];
             for (int i = 0; i < buffer.Length; i++)
                 buffer[i] = Convert.ToByte(sHex.Substring(2 * i, 2), 16);

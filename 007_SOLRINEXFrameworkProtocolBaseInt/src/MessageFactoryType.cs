@@ -6,7 +6,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Interface
     public enum MessageFactoryType
     {
         /// <summary>
-        /// CENTRAL (0x30000000) equals APP | UNIT, and MASK is 0x70000000. Match a group by
+        /// Central (0x30000000) equals App | Unit, and MASK is 0x70000000. Match a group by
         /// equality after masking, not by a single flag bit.
         /// </summary>
         NONE = 0,

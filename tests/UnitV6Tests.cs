@@ -152,6 +152,9 @@ namespace Solrinex.Tests
 
             var write = Assert.IsType<H2UWriteUnitParameterMessage>(h2u.WriteMessageByParamName(UNIT_ID, "hostport", (ushort)8080, true));
             Assert.Equal(H2U(0x53, BE(UNIT_ID, 4).Concat(BE(0x50010258, 4)).Concat(new byte[] { 1 }).Concat(BE(8080, 2)).ToArray()), write.Buffer);
+            // A value already in bytes is big-endian, as the unit takes it: 0x1000 is 4096, not 16.
+            var bytes = h2u.WriteMessageByParamName(UNIT_ID, "HostPort", BE(4096, 2), true);
+            Assert.Equal(H2U(0x53, BE(UNIT_ID, 4).Concat(BE(0x50010258, 4)).Concat(new byte[] { 1 }).Concat(BE(4096, 2)).ToArray()), bytes.Buffer);
 
             Assert.Throws<SOLRINEXProtocolException>(() => h2u.WriteMessageByParamName(UNIT_ID, "HostPort", (ushort)999, false));
             Assert.Throws<UnsupportedParameterException>(() => h2u.WriteMessageByParamName(UNIT_ID, "UnitId", 5u, false));

@@ -41,9 +41,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.Message.Param
             Name = sName;
             StartAddress = iStartAddress;
             IsWritable = bWritable;
-            IsInternal = bIsInternal;
-            IsDBPersistence = bIsDBPersistence;
-            AutoHealingEnabled = bAutoHealingEnabled;
             MaxByteCount = shMaxByteCount;
             MinValue = lMinValue;
             MaxValue = lMaxValue;
@@ -76,10 +73,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.Message.Param
         public abstract byte[] ToBuffer(object oValue);
 
         #endregion
-
-        public bool IsInternal { get; private set; }
-        public bool IsDBPersistence { get; private set; }
-        public bool AutoHealingEnabled { get; private set; }
 
         public override string ToString()
         {

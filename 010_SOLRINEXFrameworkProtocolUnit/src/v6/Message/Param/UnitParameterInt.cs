@@ -74,9 +74,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message.Param
 			{
 				if (value is byte[])
 				{
-					// Reads the first four bytes in the machine's byte order, as the other v6
-					// parameters do, so fewer than four bytes throws.
-					var sValue = BitConverter.ToInt32((byte[])value, 0);
+					// Big-endian, as ToBuffer writes it; fewer than four bytes throws.
+					var sValue = BitConverter.ToInt32(ToLittleEndian((byte[])value, SIZE), 0);
 					isValid = sValue >= MinValue && sValue <= MaxValue;
 				}
 				else if (value is int)

@@ -55,9 +55,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message.Param
 			{
 				if (value is byte[]) // if in byte[] format we will check the MinValue and MaxValue.
 				{
-					// Reads the first two bytes in the machine's byte order, so fewer than two
-					// bytes throws.
-					var sValue = BitConverter.ToInt16((byte[])value, 0);
+					// Big-endian, as ToBuffer writes it; fewer than two bytes throws.
+					var sValue = BitConverter.ToInt16(ToLittleEndian((byte[])value, SIZE), 0);
 					isValid = sValue >= MinValue && sValue <= MaxValue;
 				}
 				else if (value is short)

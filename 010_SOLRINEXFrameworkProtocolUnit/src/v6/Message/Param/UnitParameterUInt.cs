@@ -75,9 +75,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message.Param
 			{
 				if (value is byte[]) // if in byte[] format we will check the MinValue and MaxValue.
 				{
-					// Reads the first four bytes in the machine's byte order, so an array shorter
-					// than four bytes throws.
-					var sValue = BitConverter.ToUInt32((byte[])value, 0);
+					// Big-endian, as ToBuffer writes it; fewer than four bytes throws.
+					var sValue = BitConverter.ToUInt32(ToLittleEndian((byte[])value, SIZE), 0);
 					isValid = sValue >= MinValue && sValue <= MaxValue;
 				}
 				else if (value is uint)

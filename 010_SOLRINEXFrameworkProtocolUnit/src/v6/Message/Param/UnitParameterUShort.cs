@@ -74,9 +74,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message.Param
 			{
 				if (value is byte[])
 				{
-					// Reads the first two bytes in the machine's byte order, so fewer than two
-					// bytes throws.
-					var sValue = BitConverter.ToUInt16((byte[])value, 0);
+					// Big-endian, as ToBuffer writes it; fewer than two bytes throws.
+					var sValue = BitConverter.ToUInt16(ToLittleEndian((byte[])value, SIZE), 0);
 					isValid = sValue >= MinValue && sValue <= MaxValue;
 				}
 				else if (value is ushort)

@@ -8,12 +8,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions
     /// </summary>
     public class NoFirmwareException : SOLRINEXProtocolException
     {
-        public uint UnitId { get; private set; }
-
         public NoFirmwareException(uint uiUnitId)
             : base(string.Format("Unit '{0}' has no firmware version", uiUnitId))
         {
-            UnitId = uiUnitId;
         }
     }
 
@@ -54,12 +51,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions
     /// </summary>
     public class UnsupportedCommandException : SOLRINEXProtocolException
     {
-        public byte CommandId { get; private set; }
-
         public UnsupportedCommandException(byte byCommandId, string sCommandName, byte[] buffer = null)
             : base(string.Format("Unsupported command {0} '{1}'", byCommandId, sCommandName), buffer)
         {
-            CommandId = byCommandId;
         }
     }
 

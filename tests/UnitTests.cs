@@ -209,6 +209,8 @@ namespace Solrinex.Tests
             // Closest lower release.
             Assert.Equal(5349, Factory.GetMinorVersion(5350).FirmwareVersion);
             Assert.Equal(5936, Factory.GetMinorVersion(5960).FirmwareVersion);
+            // The closest lower release may be of another major version: 5705 is v5.7's 5700, not v5's 5696.
+            Assert.Equal(5700, Factory.GetMinorVersion(5705).FirmwareVersion);
             Assert.Throws<UnsupportedFirmwareException>(() => Factory.GetMinorVersion(4000));
             Assert.True(Factory.IsFirmwareSupported("5.3.5.0"));
             Assert.False(Factory.IsFirmwareSupported(4000));
@@ -224,6 +226,7 @@ namespace Solrinex.Tests
             Assert.Equal("Unit.V5.U2H.GPS", gps.MessageType);
             Assert.Equal(gps.MessageType, Factory.GetMessageTypeName(gps.MessageTypeId));
             Assert.Equal(gps.MessageTypeId, Factory.GetMessageTypeId("Unit.V5.U2H.GPS"));
+            Assert.Equal(1024, Factory.GetMessageMaxSize(gps.MessageTypeId));
 
             var stream = new MemoryStream();
             gps.Serialize(MessageSerialazationType.Xml, stream);

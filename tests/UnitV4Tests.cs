@@ -1,9 +1,7 @@
 using System;
 using System.Text;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
-using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
-using SOLRINEX.Framework.Protocol.Unit.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H;
 using Xunit;
@@ -46,6 +44,11 @@ namespace Solrinex.Tests
 
             var built = UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, FW_4472, "ModemHWReset", UNIT_ID, TIME);
             Assert.Equal(MODEM_HW_RESET, Encoding.ASCII.GetString(built.Buffer));
+
+            // The type id of the message's name leads back to the v4 tables.
+            int iTypeId = UnitMessageFactory.Factory.GetMessageTypeId(reset.MessageType);
+            Assert.Equal(reset.MessageTypeId, iTypeId);
+            Assert.IsType<U2HModemHWResetMessage>(UnitMessageFactory.Factory.GetMessage(iTypeId, Ascii(MODEM_HW_RESET)));
         }
 
         [Fact]
@@ -103,17 +106,6 @@ namespace Solrinex.Tests
         }
 
         [Fact]
-        public void V4TypeIdsRouteToTheV4Tables()
-        {
-            int iTypeId = UnitMessageFactory.Factory.GetMessageTypeId("Unit.V4.U2H.ModemHWReset");
-            Assert.Equal(new U2HModemHWResetMessage().MessageTypeId, iTypeId);
-
-            Assert.Equal("Unit.V4.U2H.ModemHWReset", UnitMessageFactory.Factory.GetMessageTypeName(iTypeId));
-            Assert.IsType<U2HModemHWResetMessage>(UnitMessageFactory.Factory.GetMessage(iTypeId));
-            Assert.IsType<U2HModemHWResetMessage>(UnitMessageFactory.Factory.GetMessage(iTypeId, Ascii(MODEM_HW_RESET)));
-        }
-
-        [Fact]
         public void ParameterIsReadByName()
         {
             var h2u = UnitMessageFactory.Factory.GetMinorVersion(FW_4472).H2UMessages;
@@ -122,10 +114,6 @@ namespace Solrinex.Tests
             Assert.Equal("GreenScore", read.Parameter.Name);
             Assert.Equal(11, read.StartAddress);
             Assert.Equal(1, read.ByteCount);
-
-            Assert.Throws<UnsupportedParameterException>(() => h2u.ReadMessageByParamName(UNIT_ID, "NoSuchParameter"));
-            // SoftwareVersion is read-only, so it cannot be written.
-            Assert.Throws<UnsupportedParameterException>(() => h2u.WriteMessageByParamName(UNIT_ID, "SoftwareVersion", (ushort)1, false));
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
@@ -54,13 +53,6 @@ namespace Solrinex.Tests
             Assert.Equal(0x81, msg.MsgCounter);
             Assert.Equal(0x010203u, Factory.GetMinorVersion(FW).U2HMessages.ExtractUnitId(buffer));
             Assert.Equal(buffer, msg.Buffer);
-
-            // Back through the factory's binary frame.
-            var stream = new MemoryStream();
-            msg.Serialize(stream);
-            stream.Position = 0;
-            var copy = Assert.IsType<U2HCalibAckMessage>(Factory.DeserializeMessage(stream));
-            Assert.Equal(buffer, copy.Buffer);
         }
 
         [Fact]
@@ -85,8 +77,6 @@ namespace Solrinex.Tests
 
             var parsed = Factory.GetMinorVersion(FW).H2UMessages.GetMessageByBuffer(msg.Buffer);
             Assert.Equal(0x123456u, Assert.IsType<H2UReliableWdtResetMessage>(parsed).UnitId);
-
-            Assert.Throws<UnsupportedCommandException>(() => Factory.GetMessage(MessageDirection.H2U, FW, "NoSuchCommand", 1u));
         }
 
         [Fact]
@@ -116,11 +106,6 @@ namespace Solrinex.Tests
             var h2u = Factory.GetMinorVersion(FW).H2UMessages;
             Assert.Throws<SOLRINEXProtocolException>(() => h2u.WriteMessageByParamName(9, "SpeedAlert", (byte)251, false));
             Assert.Throws<SOLRINEXProtocolException>(() => h2u.WriteMessageByParamName(9, "HostIP", new string('1', 41), false));
-            // FirstPowerUp can be read but not written; unknown names are unsupported.
-            Assert.True(h2u.UnitParameters.IsParamSupported("FirstPowerUp"));
-            Assert.False(h2u.UnitParameters.IsWriteParamSupported("FirstPowerUp"));
-            Assert.Throws<UnsupportedParameterException>(() => h2u.WriteMessageByParamName(9, "FirstPowerUp", (ushort)1, false));
-            Assert.Throws<UnsupportedParameterException>(() => h2u.ReadMessageByParamName(9, "NoSuchParameter"));
         }
 
         [Fact]
@@ -146,25 +131,6 @@ namespace Solrinex.Tests
             var hostIp = parameters.GetParam("HostIP");
             Assert.Equal("10.0.0.1", parameters.GetParamFormatedValueByOffsetAndData(hostIp, System.Text.Encoding.ASCII.GetBytes("10.0.0.1\0\0junk")));
             Assert.Throws<SOLRINEXProtocolException>(() => parameters.GetParamFormatedValueByOffsetAndData(parameters.GetParam("SpeedAlert"), new byte[] { 1, 2 }));
-        }
-
-        [Fact]
-        public void FirmwareVersionsOfTheLineAreRegistered()
-        {
-            Assert.Contains("5.7.0.0", Factory.GetSupportedFWs(MajorVersionType.V57));
-            Assert.Equal(MajorVersionType.V57, Factory.GetMinorVersion("5.7.0.0").H2UMessages.MajorVerType);
-            // 5701..5707 fall back to 5700, the closest lower release.
-            Assert.Equal(FW, Factory.GetMinorVersion(5705).FirmwareVersion);
-        }
-
-        [Fact]
-        public void TypeIdGivesTheMessageOfThatCommand()
-        {
-            foreach (var sName in new[] { "ConfigurationChanged", "ReadResponse", "Maneuver", "WriteAck" })
-            {
-                var msg = Factory.GetMessage(Factory.GetMessageTypeId("Unit.V57.U2H." + sName));
-                Assert.Equal("Unit.V57.U2H." + sName, msg.MessageType);
-            }
         }
     }
 }

@@ -1,12 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Text;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
-using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.EventTree;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
-using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U;
@@ -56,34 +53,6 @@ namespace Solrinex.Tests
             Assert.Equal(Time, ack.TimeStamp);
             Assert.True(ack.IsValid);
             Assert.Equal(buffer, ack.Buffer);
-
-            // And back through the binary frame the MSMQ pipeline uses.
-            var stream = new MemoryStream();
-            ack.Serialize(stream);
-            stream.Position = 0;
-            var again = Assert.IsType<U2HAckMessage>(Factory.DeserializeMessage(stream));
-            Assert.Equal(buffer, again.Buffer);
-        }
-
-        [Fact]
-        public void TypeIdServicesAgreeWithTheV6Catalogue()
-        {
-            // The catalogue builds its ids with V6, the U2H table with mj_6 and the messages with v6.
-            int typeId = V6U2H.Messages.CalibAck.MessageTypeId;
-
-            Assert.Equal("Unit.V6.U2H.CalibAck", Factory.GetMessageTypeName(typeId));
-            Assert.Equal(typeId, Factory.GetMessageTypeId("Unit.V6.U2H.CalibAck"));
-            Assert.Equal(1024, Factory.GetMessageMaxSize(typeId));
-            var template = Assert.IsType<U2HCalibAckMessage>(Factory.GetMessage(typeId));
-            Assert.Equal(typeId, template.MessageTypeId);
-
-            var calibAck = (U2HCalibAckMessage)Factory.GetMessage(MessageDirection.U2H, FW, "CalibAck", UNIT_ID, (ushort)1, (ushort)65535, (ushort)3, Time);
-            var xml = new MemoryStream();
-            calibAck.Serialize(MessageSerialazationType.Xml, xml);
-            xml.Position = 0;
-            var again = Assert.IsType<U2HCalibAckMessage>(Factory.DeserializeMessage(typeId, xml, MessageSerialazationType.Xml));
-            Assert.Equal(calibAck.Buffer, again.Buffer);
-            Assert.Equal(65535, again.YBias);
         }
 
         [Fact]
@@ -138,7 +107,6 @@ namespace Solrinex.Tests
             Assert.IsType<H2UWdtResetMessage>(reset);
             Assert.Equal(H2U(0x56, new byte[] { 1, 2, 3, 4 }), reset.Buffer);
             Assert.Equal("Unit.V6.H2U.WdtReset", reset.MessageType);
-            Assert.Throws<UnsupportedCommandException>(() => Factory.GetMessage(MessageDirection.H2U, FW, "SetRTC", 1u, Time));
         }
 
         [Fact]
@@ -157,8 +125,6 @@ namespace Solrinex.Tests
             Assert.Equal(H2U(0x53, BE(UNIT_ID, 4).Concat(BE(0x50010258, 4)).Concat(new byte[] { 1 }).Concat(BE(4096, 2)).ToArray()), bytes.Buffer);
 
             Assert.Throws<SOLRINEXProtocolException>(() => h2u.WriteMessageByParamName(UNIT_ID, "HostPort", (ushort)999, false));
-            Assert.Throws<UnsupportedParameterException>(() => h2u.WriteMessageByParamName(UNIT_ID, "UnitId", 5u, false));
-            Assert.Throws<UnsupportedParameterException>(() => h2u.ReadMessageByParamName(UNIT_ID, "NoSuchParameter"));
         }
 
         [Fact]

@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 
 namespace SOLRINEX.Framework.Protocol.Unit
 {
     /// <summary>
-    /// The registered releases of one major version. A firmware version maps to its own release or,
-    /// failing that, to the closest lower registered one.
+    /// The registered releases of one major version, by firmware version, and the latest of them.
     /// </summary>
     public abstract class BaseMajorVersionFactory : IMajorVersionFactory
     {
@@ -21,7 +19,6 @@ namespace SOLRINEX.Framework.Protocol.Unit
         protected BaseMajorVersionFactory(MajorVersionType majorVersionType, byte byVersionIdentifier, string sHeaderPrefix)
         {
             MajorVersion = majorVersionType;
-            VersionIdentifier = byVersionIdentifier;
             HeaderPrefix = sHeaderPrefix;
         }
 
@@ -30,7 +27,6 @@ namespace SOLRINEX.Framework.Protocol.Unit
         #region Implementation of IMajorVersionFactory
 
         public MajorVersionType MajorVersion { get; private set; }
-        public byte VersionIdentifier { get; private set; }
         public string HeaderPrefix { get; private set; }
 
         public IMinorVersion LatestMinorVersion
@@ -41,19 +37,6 @@ namespace SOLRINEX.Framework.Protocol.Unit
         public IEnumerable<IMinorVersion> MinorVersions
         {
             get { return m_dictVersions.Values; }
-        }
-
-        public bool IsFirmwareSupported(int iFwVersion)
-        {
-            return FindMinorVersion(iFwVersion) != null;
-        }
-
-        public IMinorVersion GetMinorVersion(int iFwVersion)
-        {
-            IMinorVersion version = FindMinorVersion(iFwVersion);
-            if (version == null)
-                throw new UnsupportedFirmwareException(string.Format("Firmware Version {0} has no supported protocol version", iFwVersion));
-            return version;
         }
 
         #endregion
@@ -104,17 +87,6 @@ namespace SOLRINEX.Framework.Protocol.Unit
             {
                 return ex.Types.Where(t => t != null);
             }
-        }
-
-        /// <summary>
-        /// The exact release, else the closest lower one, else null.
-        /// </summary>
-        private IMinorVersion FindMinorVersion(int iFwVersion)
-        {
-            IMinorVersion version;
-            if (m_dictVersions.TryGetValue(iFwVersion, out version))
-                return version;
-            return m_dictVersions.Where(kv => kv.Key < iFwVersion).Select(kv => kv.Value).LastOrDefault();
         }
     }
 }

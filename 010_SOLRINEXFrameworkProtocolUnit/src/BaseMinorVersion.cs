@@ -6,7 +6,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 namespace SOLRINEX.Framework.Protocol.Unit
 {
     /// <summary>
-    /// One firmware release: its formatted and numeric version, release date, readable memory
+    /// One firmware release: its formatted and numeric version, readable memory
     /// range and the two message tables the derived release sets up in its constructor.
     /// </summary>
     public abstract class BaseMinorVersion : IMinorVersion
@@ -18,7 +18,6 @@ namespace SOLRINEX.Framework.Protocol.Unit
         {
             FormattedFirmwareVersion = sFWFormattedVer;
             FirmwareVersion = iFWVer;
-            ReleaseDate = dtVerTimestamp;
             ReadAddressStart = iReadAddressStart;
             ReadAddressEnd = iReadAddressEnd;
         }
@@ -29,7 +28,6 @@ namespace SOLRINEX.Framework.Protocol.Unit
 
         public string FormattedFirmwareVersion { get; private set; }
         public int FirmwareVersion { get; private set; }
-        public DateTime ReleaseDate { get; private set; }
         public int ReadAddressStart { get; private set; }
         public int ReadAddressEnd { get; private set; }
 
@@ -45,10 +43,5 @@ namespace SOLRINEX.Framework.Protocol.Unit
         }
 
         #endregion
-
-        public override string ToString()
-        {
-            return string.Format("{0} ({1})", FormattedFirmwareVersion, FirmwareVersion);
-        }
     }
 }

@@ -30,15 +30,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
     public class UnitMessageFactory : BaseMessageFactory
     {
         private const int DIRECTION_MASK = (int)MessageDirection.H2U | (int)MessageDirection.U2H;
-
-        // U2H envelope: "#DS"(3) | UnitId(4) @3 | DataLength(2) @7 | Cmd(1) @9 | data | checksum.
-        private const int U2H_OFFSET_UNIT_ID = 3;
-        private const int U2H_OFFSET_DATA_LENGTH = 7;
-        private const int U2H_OFFSET_COMMAND_ID = 9;
-        private const int U2H_MESSAGE_CONSTANT_SIZE = 10;
         private const int HEADER_PREFIX_SIZE = 3;
-        // H2U envelope: "#DS"(3) | DataLength(2) @3 | Cmd(1) @5 | data | checksum.
-        private const int H2U_OFFSET_COMMAND_ID = 5;
 
         private readonly List<IMajorVersionFactory> m_lstMajorVersions = new List<IMajorVersionFactory>();
         private readonly SortedDictionary<int, IMinorVersion> m_dictMinorVersions = new SortedDictionary<int, IMinorVersion>();
@@ -190,23 +182,22 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
 
         public uint ExtractUnitId(byte[] buffer)
         {
-            return (uint)ReadBigEndian(buffer, U2H_OFFSET_UNIT_ID, 4);
+            return GetU2HMessages(buffer).ExtractUnitId(buffer);
         }
 
         public int ExtractCommandId(byte[] buffer)
         {
-            CheckLength(buffer, U2H_OFFSET_COMMAND_ID + 1);
-            return buffer[U2H_OFFSET_COMMAND_ID];
+            return GetU2HMessages(buffer).ExtractCommandId(buffer);
         }
 
         public int ExtractDataLength(byte[] buffer)
         {
-            return (short)ReadBigEndian(buffer, U2H_OFFSET_DATA_LENGTH, 2);
+            return GetU2HMessages(buffer).ExtractDataLength(buffer);
         }
 
         public int ExtractBufferLength(byte[] buffer)
         {
-            return ExtractDataLength(buffer) + U2H_MESSAGE_CONSTANT_SIZE;
+            return GetU2HMessages(buffer).ExtractBufferLength(buffer);
         }
 
         /// <summary>
@@ -218,13 +209,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
             return Encoding.ASCII.GetString(buffer, 0, HEADER_PREFIX_SIZE);
         }
 
-        private static long ReadBigEndian(byte[] buffer, int iOffset, int iSize)
+        /// <summary>
+        /// The U2H table of the major version whose header the buffer starts with (v4 frames are ASCII).
+        /// </summary>
+        private IU2HMessages GetU2HMessages(byte[] buffer)
         {
-            CheckLength(buffer, iOffset + iSize);
-            long lValue = 0;
-            for (int i = iOffset; i < iOffset + iSize; i++)
-                lValue = (lValue << 8) | buffer[i];
-            return lValue;
+            return GetMajorVersionByBuffer(buffer).LatestMinorVersion.U2HMessages;
         }
 
         private static void CheckLength(byte[] buffer, int iLength)

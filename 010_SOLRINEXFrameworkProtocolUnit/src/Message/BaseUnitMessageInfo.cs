@@ -57,10 +57,5 @@ namespace SOLRINEX.Framework.Protocol.Unit.Message
                 return sName;
             return sPrefix + "." + sName;
         }
-
-        public override string ToString()
-        {
-            return string.Format("{0} (0x{1:X8})", MessageTypeName, MessageTypeId);
-        }
     }
 }

@@ -9,11 +9,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4
     public class MajorVersionFactory : BaseMajorVersionFactory
     {
         public static readonly MajorVersionType MAJOR_VERSION_TYPE = MajorVersionType.V4;
-        public const byte MESSAGE_MAJOR_VERSION = 4;
         public const string MESSAGE_HEADER_PREFIX = "#DU";
         public const byte MESSAGE_VERSION_IDENTIFIER = (byte)'U';
         public static readonly IMajorVersionFactory Factory = new MajorVersionFactory();
-        public static readonly MajorVersionMessages Messages = MajorVersionMessages.Messages;
 
         /// <summary>
         /// Returns the latest software version settings.

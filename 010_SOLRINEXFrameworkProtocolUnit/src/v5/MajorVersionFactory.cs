@@ -9,11 +9,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5
     public class MajorVersionFactory : BaseMajorVersionFactory
     {
         public static readonly MajorVersionType MAJOR_VERSION_TYPE = MajorVersionType.V5;
-        public const byte MESSAGE_MAJOR_VERSION = 5;
         public const string MESSAGE_HEADER_PREFIX = "#DS";
         public const byte MESSAGE_VERSION_IDENTIFIER = (byte)'S';
         public static readonly IMajorVersionFactory Factory = new MajorVersionFactory();
-        public static readonly MajorVersionMessages Messages = MajorVersionMessages.Messages;
 
         /// <summary>
         /// Returns the latest software version settings.

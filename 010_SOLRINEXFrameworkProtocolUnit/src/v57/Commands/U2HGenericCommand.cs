@@ -13,10 +13,5 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Commands
         {
             StructId = structType;
         }
-
-        public override string ToString()
-        {
-            return base.ToString() + string.Format(", StructId: {0}", StructId);
-        }
     }
 }

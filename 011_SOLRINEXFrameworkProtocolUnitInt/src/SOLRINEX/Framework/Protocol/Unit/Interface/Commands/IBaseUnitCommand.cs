@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 
@@ -28,7 +27,5 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Commands
         bool IsCommandSupported(byte byCmdId);
         bool IsCommandSupported(string sCommandName);
         byte GetCommandId(string sCommandName);
-        string GetCommandName(byte byCommandId);
-        IEnumerable<string> ListCommands();
     }
 }

@@ -8,13 +8,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Factory
     public interface IMajorVersionFactory
     {
         MajorVersionType MajorVersion { get; }
-        byte VersionIdentifier { get; }
         string HeaderPrefix { get; }
 
         IMinorVersion LatestMinorVersion { get; }
         IEnumerable<IMinorVersion> MinorVersions { get; }
-
-        bool IsFirmwareSupported(int iFwVersion);
-        IMinorVersion GetMinorVersion(int iFwVersion);
     }
 }

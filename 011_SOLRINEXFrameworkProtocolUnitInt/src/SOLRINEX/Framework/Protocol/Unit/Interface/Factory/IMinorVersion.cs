@@ -1,4 +1,3 @@
-using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 
@@ -11,7 +10,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Factory
     {
         string FormattedFirmwareVersion { get; }
         int FirmwareVersion { get; }
-        DateTime ReleaseDate { get; }
         int ReadAddressStart { get; }
         int ReadAddressEnd { get; }
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
-using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
@@ -15,14 +14,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages
     /// </summary>
     public interface IDirectedMessages : IUnitCommands
     {
-        MessageDirection Direction { get; }
         MajorVersionType MajorVerType { get; }
         int MessageMaxSize { get; }
 
         IBaseMessage GetMessageByBuffer(byte[] buffer);
         IBaseMessage GetMessageByMsgTypeId(int iMsgTypeId);
         IBaseMessage GetMessageByCommandName(string sCommandName, uint uiUnitId, params object[] msgParams);
-        IBaseMessage GetMessageByCommandId(byte byCmdId);
 
         byte ExtractCommandId(byte[] buffer);
         short ExtractDataLength(byte[] buffer);
@@ -39,7 +36,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages
     {
         IUnitParameters UnitParameters { get; }
         IH2UCommand CommandById(byte byCommandId);
-        uint ExtractUnitId(byte[] buffer);
         IBaseMessage WriteMessageByParamName(uint uiUnitId, string sParamName, object value, bool bReloadFromFlash);
         IBaseMessage ReadMessageByParamName(uint uiUnitId, string sParamName);
         List<IBaseMessage> ReadAllParametersMessage(uint uiUnitId, int iMaxDataSizePerPacket);

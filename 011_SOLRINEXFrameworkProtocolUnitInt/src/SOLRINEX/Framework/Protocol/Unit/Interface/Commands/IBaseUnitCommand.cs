@@ -9,14 +9,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Commands
     public interface IBaseUnitCommand
     {
         byte Id { get; }
-        /// <summary>Second key of commands that share an id (generic commands: the structure type).</summary>
-        byte ExtendedId { get; }
         string Name { get; }
         MessageDirection Direction { get; }
         MajorVersionType MajorVersionType { get; }
         short DataLength { get; }
         short BufferSize { get; }
-        bool RequiresAck { get; }
     }
 
     /// <summary>

@@ -1,21 +1,14 @@
 using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
-using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 
 namespace SOLRINEX.Framework.Protocol.Unit.Interface.Message
 {
     /// <summary>
-    /// A unit protocol message: envelope values and the command it carries.
+    /// A unit protocol message, from or to one unit.
     /// </summary>
     public interface IBaseUnitMessage : IBaseMessage
     {
         uint UnitId { get; }
-        byte MajorVersion { get; }
-        byte VersionIdentifier { get; }
-        string VersionPrefix { get; }
-        short DataLength { get; }
-        byte CommandId { get; }
-        IBaseUnitCommand Command { get; }
     }
 
     /// <summary>

@@ -181,6 +181,9 @@ namespace Solrinex.Tests
             // Write: start address (4), commit flag, then the value.
             var write = version.H2UMessages.WriteMessageByParamName(UNIT_ID, "SessionTimeout", (byte)30, true);
             Assert.Equal(H2U(0x03, BE(0x5000FC0C, 4).Concat(new byte[] { 1, 30 }).ToArray()), write.Buffer);
+            // A value already in bytes is big-endian, as the unit takes it: 00 80 is 128, within the limits.
+            var bytes = version.H2UMessages.WriteMessageByParamName(UNIT_ID, "GPSTrackingInterval", new byte[] { 0x00, 0x80 }, true);
+            Assert.Equal(H2U(0x03, BE(0x5000FC15, 4).Concat(new byte[] { 1, 0x00, 0x80 }).ToArray()), bytes.Buffer);
 
             Assert.Contains(parameters.ListParameters(), p => p.Name == "UnitId");
             Assert.True(parameters.IsParamSupported("SoftwareVersion"));

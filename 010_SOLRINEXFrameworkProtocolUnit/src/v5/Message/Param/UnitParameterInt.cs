@@ -51,9 +51,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
             }
             else if (value is byte[])
             {
-                // Reads the first four bytes in the machine's byte order, with no reversal. An
-                // array shorter than four bytes throws.
-                int iVal = BitConverter.ToInt32((byte[]) value, 0);
+                // Reads the first four bytes big-endian, as ToBuffer writes them. An array
+                // shorter than four bytes throws.
+                int iVal = BitConverter.ToInt32(ToLittleEndian((byte[]) value, SIZE), 0);
                 bIsValid = iVal >= MinValue && iVal <= MaxValue;
             }
             else if (value is int)

@@ -36,7 +36,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
             Int64 longValue;
             if (value is byte[])
             {
-                longValue = BitConverter.ToInt64((byte[])value, 0);
+                longValue = BitConverter.ToInt64(ToLittleEndian((byte[])value, SIZE), 0);
                 return longValue >= MinValue && longValue <= MaxValue;
             }
             if (value is Int64)

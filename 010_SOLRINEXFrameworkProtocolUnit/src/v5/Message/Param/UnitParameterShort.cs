@@ -52,7 +52,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
             {
                 // Only the first two bytes are read, so the buffer needs at least two.
                 // BitConverter throws on a shorter array.
-                short shValue = BitConverter.ToInt16((byte[])value, 0);
+                short shValue = BitConverter.ToInt16(ToLittleEndian((byte[])value, SIZE), 0);
                 bValid = (shValue >= MinValue) && (shValue <= MaxValue);
             }
             else if (value is short)

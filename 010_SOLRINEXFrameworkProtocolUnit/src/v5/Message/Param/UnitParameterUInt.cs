@@ -42,10 +42,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
                 valid = false;
             else if (value is byte[])
             {
-                // BitConverter reads in machine order, little-endian on usual hardware, while
-                // ToBuffer writes big-endian, so a buffer from ToBuffer may not validate as the
-                // same value.
-                uint val = BitConverter.ToUInt32((byte[])value, 0);
+                // Big-endian, as ToBuffer writes it.
+                uint val = BitConverter.ToUInt32(ToLittleEndian((byte[])value, SIZE), 0);
                 valid = val >= MinValue && val <= MaxValue;
             }
             else if (value is uint)

@@ -47,9 +47,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
 				valid = false;
 			else if (value is byte[])
             {
-                // Reads the array in machine byte order, not the big-endian order ToBuffer
-                // produces, so 00 01 checks as 256.
-                ushort val = BitConverter.ToUInt16((byte[])value, 0);
+                // Big-endian, the order ToBuffer produces.
+                ushort val = BitConverter.ToUInt16(ToLittleEndian((byte[])value, SIZE), 0);
                 valid = val >= MinValue && val <= MaxValue;
 			}
 			else if (value is ushort)

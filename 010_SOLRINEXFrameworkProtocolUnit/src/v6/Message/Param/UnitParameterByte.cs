@@ -15,25 +15,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message.Param
 		public static readonly short SIZE = 1;
 
 		/// <summary>
-		/// Creates an internal instance of the <see cref="UnitParameterByte"/> class for the
-		/// supplied values.
-		/// </summary>
-		/// <param name="paramName">Name of the param.</param>
-		/// <param name="startAddress">The start address.</param>
-		/// <param name="isWritable">if set to <c>true</c> [is writable].</param>
-		/// <param name="securityLevel">The security level.</param>
-		/// <param name="minValue">The min value.</param>
-		/// <param name="maxValue">The max value.</param>
-		/// <param name="isDBPersistence">if set to <c>true</c> [is DB persistence].</param>
-		/// <returns></returns>
-		public static UnitParameterByte CreateInternal(string paramName, int startAddress, bool isWritable = false, ParameterSecurityLevel securityLevel = ParameterSecurityLevel.Viewer,
-			byte minValue = byte.MinValue, byte maxValue = byte.MaxValue, bool isInternal = true, bool isDBPersistence = false)
-		{
-			// The internal flag is always passed as true here, and DB persistence defaults to
-			// false.
-			return new UnitParameterByte(paramName, startAddress, isWritable, securityLevel, minValue, maxValue, true, isDBPersistence);
-		}
-		/// <summary>
 		/// Creates a new instance of the <see cref="UnitParameterByte"/> class for the
 		/// supplied values.
 		/// </summary>

@@ -49,6 +49,11 @@ namespace Solrinex.Tests
             int iTypeId = UnitMessageFactory.Factory.GetMessageTypeId(reset.MessageType);
             Assert.Equal(reset.MessageTypeId, iTypeId);
             Assert.IsType<U2HModemHWResetMessage>(UnitMessageFactory.Factory.GetMessage(iTypeId, Ascii(MODEM_HW_RESET)));
+
+            // The envelope of an ASCII frame is read by the v4 table ("#DU"), not at the "#DS" offsets.
+            Assert.Equal(UNIT_ID, UnitMessageFactory.Factory.ExtractUnitId(Ascii(MODEM_HW_RESET)));
+            Assert.Equal(0x0E, UnitMessageFactory.Factory.ExtractCommandId(Ascii(MODEM_HW_RESET)));
+            Assert.Equal(MODEM_HW_RESET.Length, UnitMessageFactory.Factory.ExtractBufferLength(Ascii(MODEM_HW_RESET)));
         }
 
         [Fact]

@@ -107,7 +107,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
             {
                 // The buffer goes into the exception so the caller can log or inspect the rejected
                 // bytes.
-                throw new Interface.Exceptions.UnsupportedCommandException(bCommandId, null, buffer);
+                throw new Interface.Exceptions.UnsupportedCommandException(bCommandId, buffer: buffer);
             }
             
             // Stays null when a branch declines the buffer, for example an SSNBias buffer whose

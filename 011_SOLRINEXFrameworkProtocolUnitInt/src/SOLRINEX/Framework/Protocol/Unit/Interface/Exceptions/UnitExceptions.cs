@@ -51,7 +51,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions
     /// </summary>
     public class UnsupportedCommandException : SOLRINEXProtocolException
     {
-        public UnsupportedCommandException(byte byCommandId, string sCommandName, byte[] buffer = null)
+        public UnsupportedCommandException(byte byCommandId, string sCommandName = null, byte[] buffer = null)
             : base(string.Format("Unsupported command {0} '{1}'", byCommandId, sCommandName), buffer)
         {
         }

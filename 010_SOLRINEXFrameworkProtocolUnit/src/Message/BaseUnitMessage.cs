@@ -77,14 +77,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.Message
             get { return 0; }
         }
 
-        /// <summary>
-        /// Unit messages are routed by their unit.
-        /// </summary>
-        public override uint RoutingKey
-        {
-            get { return UnitId; }
-        }
-
         #endregion
 
         #region Type id and name

@@ -181,6 +181,9 @@ namespace Solrinex.Tests
             // Write: start address (4), commit flag, then the value.
             var write = version.H2UMessages.WriteMessageByParamName(UNIT_ID, "SessionTimeout", (byte)30, true);
             Assert.Equal(H2U(0x03, BE(0x5000FC0C, 4).Concat(new byte[] { 1, 30 }).ToArray()), write.Buffer);
+            // A value already in bytes is big-endian, as the unit takes it: 00 80 is 128, within the limits.
+            var bytes = version.H2UMessages.WriteMessageByParamName(UNIT_ID, "GPSTrackingInterval", new byte[] { 0x00, 0x80 }, true);
+            Assert.Equal(H2U(0x03, BE(0x5000FC15, 4).Concat(new byte[] { 1, 0x00, 0x80 }).ToArray()), bytes.Buffer);
 
             Assert.Contains(parameters.ListParameters(), p => p.Name == "UnitId");
             Assert.True(parameters.IsParamSupported("SoftwareVersion"));
@@ -209,6 +212,8 @@ namespace Solrinex.Tests
             // Closest lower release.
             Assert.Equal(5349, Factory.GetMinorVersion(5350).FirmwareVersion);
             Assert.Equal(5936, Factory.GetMinorVersion(5960).FirmwareVersion);
+            // The closest lower release may be of another major version: 5705 is v5.7's 5700, not v5's 5696.
+            Assert.Equal(5700, Factory.GetMinorVersion(5705).FirmwareVersion);
             Assert.Throws<UnsupportedFirmwareException>(() => Factory.GetMinorVersion(4000));
             Assert.True(Factory.IsFirmwareSupported("5.3.5.0"));
             Assert.False(Factory.IsFirmwareSupported(4000));
@@ -224,6 +229,7 @@ namespace Solrinex.Tests
             Assert.Equal("Unit.V5.U2H.GPS", gps.MessageType);
             Assert.Equal(gps.MessageType, Factory.GetMessageTypeName(gps.MessageTypeId));
             Assert.Equal(gps.MessageTypeId, Factory.GetMessageTypeId("Unit.V5.U2H.GPS"));
+            Assert.Equal(1024, Factory.GetMessageMaxSize(gps.MessageTypeId));
 
             var stream = new MemoryStream();
             gps.Serialize(MessageSerialazationType.Xml, stream);

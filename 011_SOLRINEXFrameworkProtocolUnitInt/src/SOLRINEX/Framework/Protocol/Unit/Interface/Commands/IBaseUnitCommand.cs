@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 
@@ -10,14 +9,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Commands
     public interface IBaseUnitCommand
     {
         byte Id { get; }
-        /// <summary>Second key of commands that share an id (generic commands: the structure type).</summary>
-        byte ExtendedId { get; }
         string Name { get; }
         MessageDirection Direction { get; }
         MajorVersionType MajorVersionType { get; }
         short DataLength { get; }
         short BufferSize { get; }
-        bool RequiresAck { get; }
     }
 
     /// <summary>
@@ -28,7 +24,5 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Commands
         bool IsCommandSupported(byte byCmdId);
         bool IsCommandSupported(string sCommandName);
         byte GetCommandId(string sCommandName);
-        string GetCommandName(byte byCommandId);
-        IEnumerable<string> ListCommands();
     }
 }

@@ -6,6 +6,7 @@ using SOLRINEX.Framework.Protocol.App.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Control;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto;
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Maneuver;
+using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Tasks;
 using SOLRINEX.Framework.Protocol.App.Messages.General;
 using SOLRINEX.Framework.Protocol.App.Messages.Unit;
 using SOLRINEX.Framework.Protocol.App.Messages.Unit.AlertZones;
@@ -14,6 +15,7 @@ using SOLRINEX.Framework.Protocol.App.Messages.Unit.Events.Control;
 using SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using Xunit;
 
 namespace Solrinex.Tests
@@ -191,6 +193,20 @@ namespace Solrinex.Tests
             Assert.Equal(0x17F00002, AppMessageFactory.Messages.General.Bulk.MessageTypeId);
             Assert.Equal(0x10220008, AppMessageFactory.Messages.Unit.Maneuver.OverSpeedLimitEnd.MessageTypeId);
             Assert.Equal(0x10252001, Reset().MessageTypeId);
+        }
+
+        [Fact]
+        public void Unit_command_metadata_says_which_major_versions_build_it()
+        {
+            var meta = UnitCommand.ResetBuffer.GetMetadata();
+
+            Assert.Equal("ResetBuffer", meta.CommandName);
+            Assert.False(meta.IsMajorVersionSupported(MajorVersionType.V4));
+            Assert.True(meta.IsMajorVersionSupported(MajorVersionType.V5));
+            Assert.True(meta.IsMajorVersionSupported(MajorVersionType.V6));
+            Assert.Throws<ArgumentOutOfRangeException>(() => meta.IsMajorVersionSupported(MajorVersionType.V57));
+            Assert.False(UnitCommand.SoftwareReset.GetMetadata().IsV5Supported);
+            Assert.Throws<SOLRINEXProtocolAppException>(() => ((UnitCommand)3).GetMetadata());
         }
 
         [Fact]

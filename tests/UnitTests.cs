@@ -211,14 +211,13 @@ namespace Solrinex.Tests
             Assert.Equal(5340, Factory.GetMinorVersion("5.3.4.0").FirmwareVersion);
             // Closest lower release.
             Assert.Equal(5349, Factory.GetMinorVersion(5350).FirmwareVersion);
-            Assert.Equal(5936, Factory.GetMinorVersion(5960).FirmwareVersion);
             // The closest lower release may be of another major version: 5705 is v5.7's 5700, not v5's 5696.
             Assert.Equal(5700, Factory.GetMinorVersion(5705).FirmwareVersion);
             Assert.Throws<UnsupportedFirmwareException>(() => Factory.GetMinorVersion(4000));
             Assert.True(Factory.IsFirmwareSupported("5.3.5.0"));
             Assert.False(Factory.IsFirmwareSupported(4000));
             Assert.Contains("5.5.0.5", Factory.GetSupportedFWs(MajorVersionType.V5));
-            Assert.Equal(5936, Factory.GetMajorVersion(MajorVersionType.V5).LatestMinorVersion.FirmwareVersion);
+            Assert.Equal(5960, Factory.GetMajorVersion(MajorVersionType.V5).LatestMinorVersion.FirmwareVersion);
         }
 
         [Fact]

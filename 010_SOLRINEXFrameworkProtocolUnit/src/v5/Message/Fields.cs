@@ -151,7 +151,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message
         internal static readonly FieldInfo CSQ = new FieldInfo("CSQ", 1);
         internal static readonly FieldInfo CalibX = new FieldInfo("CalibX", 2);
         internal static readonly FieldInfo CalibY = new FieldInfo("CalibY", 2);
+        internal static readonly FieldInfo CollisionMode = new FieldInfo("CollisionMode", 1);
+        internal static readonly FieldInfo CollisionType = new FieldInfo("CollisionType", 1);
         internal static readonly FieldInfo DBVersion = new FieldInfo("DBVersion", 2);
+        internal static readonly FieldInfo DataBlockLength1 = new FieldInfo("DataBlockLength1", 2);
+        internal static readonly FieldInfo DataBlockLength2 = new FieldInfo("DataBlockLength2", 2);
         internal static readonly FieldInfo Distance = new FieldInfo("Distance", 2);
         internal static readonly FieldInfo DistanceToCenter = new FieldInfo("DistanceToCenter", 2);
         internal static readonly FieldInfo DriversDbVersion = new FieldInfo("DriversDbVersion", 2);
@@ -202,6 +206,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message
         internal static readonly FieldInfo RFNodeHealth = new FieldInfo("RFNodeHealth", -1);
         internal static readonly FieldInfo RTGPSSpeed = new FieldInfo("RTGPSSpeed", 1);
         internal static readonly FieldInfo SLocationData = new FieldInfo("SLocationData", 14);
+        internal static readonly FieldInfo Sample10thDegreeY = new FieldInfo("Sample10thDegreeY", 20);
+        internal static readonly FieldInfo Sample10thDegreeZ = new FieldInfo("Sample10thDegreeZ", 20);
+        internal static readonly FieldInfo Sample80thDegreeX = new FieldInfo("Sample80thDegreeX", 20);
         internal static readonly FieldInfo Source = new FieldInfo("Source", 1);
         internal static readonly FieldInfo Speed = new FieldInfo("Speed", 2);
         internal static readonly FieldInfo SpeedByte = new FieldInfo("SpeedByte", 1);
@@ -214,6 +221,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message
         internal static readonly FieldInfo TimeParked = new FieldInfo("TimeParked", 2);
         internal static readonly FieldInfo TimeStamp = new FieldInfo("TimeStamp", 4);
         internal static readonly FieldInfo TreeNode = new FieldInfo("TreeNode", 2);
+        internal static readonly FieldInfo TriggerAccelerationLatency = new FieldInfo("TriggerAccelerationLatency", 2);
+        internal static readonly FieldInfo TriggerAccelerationSum = new FieldInfo("TriggerAccelerationSum", 2);
+        internal static readonly FieldInfo TriggerLocationLatency = new FieldInfo("TriggerLocationLatency", 2);
+        internal static readonly FieldInfo TriggerThreshold = new FieldInfo("TriggerThreshold", 2);
         internal static readonly FieldInfo TripHealthData = new FieldInfo("TripHealthData", -1);
         internal static readonly FieldInfo ValidGpsSampleCount = new FieldInfo("ValidGpsSampleCount", 2);
         internal static readonly FieldInfo VarAccX = new FieldInfo("VarAccX", 2);

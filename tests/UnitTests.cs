@@ -118,6 +118,25 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void ReadsAndBuildsTheCollisionReportOfTheLast59Release()
+        {
+            // Report (157, 5.9.6.0): SSN, event, type, mode, block lengths 1 and 2, latencies, signed sum and
+            // threshold, then the 19-byte location (lat, lon, speed, heading, distance, sats, HDOP, time).
+            byte[] location = BE(32500000, 4).Concat(BE(34250000, 4)).Concat(BE(5000, 2)).Concat(new byte[] { 45 })
+                .Concat(BE(120, 2)).Concat(new byte[] { 9, 15 }).Concat(BE(1710498600, 4)).ToArray();
+            byte[] buffer = U2H(157, BE(0x0102, 2).Concat(BE(7, 2)).Concat(new byte[] { 1, 2 }).Concat(BE(87, 2)).Concat(BE(60, 2))
+                                     .Concat(BE(3, 2)).Concat(BE(4, 2)).Concat(BE(-5, 2)).Concat(BE(300, 2)).Concat(location).ToArray());
+            var report = (U2HCollisionDetectionReportMessage)Factory.GetMessage(MessageDirection.U2H, buffer);
+            Assert.True(report.IsValid);
+            Assert.Equal(87, report.DataBlockLength1);
+            Assert.Equal(-5, report.TriggerAccelerationSum);
+            Assert.Equal(32.5, report.Location.Latitude);
+            Assert.Equal(Time, report.TimeStamp);
+            Assert.Equal(buffer, Factory.GetMessage(MessageDirection.U2H, 5960, "CollisionDetectionReport", UNIT_ID,
+                                                    0x0102, 7, 1, 2, 87, 60, 3, 4, -5, 300, report.Location).Buffer);
+        }
+
+        [Fact]
         public void FlagsAWrongChecksumOrLengthAndSkipsUnknownCommands()
         {
             byte[] badChecksum = GpsBuffer();

@@ -10,9 +10,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Commands
     internal class H2UCommand : Unit.Messages.H2U.H2UCommand
     {
         public const short H2U_MESSAGE_ENVELOPE_SIZE = 6;
-        public H2UCommand(string sName, byte byCmdId, short shDataLength, bool bRequiresAck = true)
+        public H2UCommand(string sName, byte byCmdId, short shDataLength, bool bRequiresAck = true, byte extendedId = 0)
             :
-                base(MajorVersionType.V5, sName, byCmdId, shDataLength, calcBufferSize(shDataLength), bRequiresAck)
+                base(MajorVersionType.V5, sName, byCmdId, shDataLength, calcBufferSize(shDataLength), bRequiresAck, extendedId)
         {
 
         }

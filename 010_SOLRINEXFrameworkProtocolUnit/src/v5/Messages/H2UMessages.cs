@@ -55,8 +55,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages
         public readonly IUnitMessageInfo InitDownload = new UnitMessageInfo(new H2UCommand("InitDownload", 0x80, -1, true));
         public readonly IUnitMessageInfo VSP = new UnitMessageInfo(new H2UCommand("VSP", 0x81, -1, true));
 
-        // Entries the v5 releases use that the table lacked: DisplayTest and the reliable commands
-        // from v5.7's table; PanicButtonAck's id 0x82 is picked (README).
+        // Entries the v5 releases use that the table lacked: DisplayTest, the reliable commands
+        // and PrepareProfileWrite from v5.7's table; PanicButtonAck's id 0x82 is picked (README).
         public readonly IUnitMessageInfo DisplayTest = new UnitMessageInfo(new H2UCommand("DisplayTest", 0x16, 2, false));
         public readonly IUnitMessageInfo PanicButtonAck = new UnitMessageInfo(new H2UCommand("PanicButtonAck", 0x82, 1, false));
         public readonly IUnitMessageInfo ReliableWrite = new UnitMessageInfo(new H2UCommand("Write", (byte)'S', -1));
@@ -64,6 +64,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages
         public readonly IUnitMessageInfo ReliableResetBuffer = new UnitMessageInfo(new H2UCommand("ResetBuffer", (byte)'W', 5));
         public readonly IUnitMessageInfo ReliableCalib3DStart = new UnitMessageInfo(new H2UCommand("Calib3DStart", (byte)'X', 5));
         public readonly IUnitMessageInfo ReliableCalibUnit = new UnitMessageInfo(new H2UCommand("CalibUnit", (byte)'Z', 5));
+        public readonly IUnitMessageInfo PrepareProfileWrite = new UnitMessageInfo(new H2UCommand("PrepareProfileWrite", 0x03, -1, true, 0x01));
 
         #endregion
 

@@ -149,6 +149,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
         internal static readonly FieldInfo RFNodeHealth = new FieldInfo("RFNodeHealth", -1);
         internal static readonly FieldInfo SpeedLimit = new FieldInfo("SpeedLimit", 1);
         internal static readonly FieldInfo SpeedLimitType = new FieldInfo("SpeedLimitType", 1);
+        internal static readonly FieldInfo EventType = new FieldInfo("EventType", 1); // the posted-speed extended event; size as v5's
         internal static readonly FieldInfo RFNetDiag = new FieldInfo("RFNetDiag", -1);
         internal static readonly FieldInfo MESeverity = new FieldInfo("MESeverity", 1);
         /// <summary>

@@ -66,6 +66,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages
         /// lookup by command byte alone cannot separate the two.
         /// </summary>
         public readonly IUnitMessageInfo PrepareProfileWrite = new UnitMessageInfo(new H2UCommand("PrepareProfileWrite", 0x03, -1, true, 0x01));
+        // Writes to the drivers' and landmarks' DB headers, told apart like PrepareProfileWrite;
+        // no file gives their extended ids, so they are picked (README).
+        public readonly IUnitMessageInfo PrepareDriverKeyDBWrite = new UnitMessageInfo(new H2UCommand("PrepareDriverKeyDBWrite", 0x03, -1, true, 0x02));
+        public readonly IUnitMessageInfo PrepareLandmarkAlertDBWrite = new UnitMessageInfo(new H2UCommand("PrepareLandmarkAlertDBWrite", 0x03, -1, true, 0x03));
         
         #endregion
 

@@ -281,5 +281,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages
         public readonly IUnitMessageInfo BinaryGPSAggr =
             new UnitMessageInfo(new U2HCommand("BinaryGPSAggr", 144,
                 dataLength: 29, isPlainCommand: true));
+        // No v5.7 file gives its id: v5's table's (README).
+        public readonly IUnitMessageInfo PostedSpeedExtended =
+            new UnitMessageInfo(new U2HCommand("PostedSpeedExtended", 164,
+                dataLength: -1, isPlainCommand: true));
 	}
 }

@@ -15,7 +15,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
     public class H2UPrepareWriteProfileMessage : H2UWriteMessage, IH2UPrepareWriteProfileMessage
     {
         public const int WriteAddress = 32764; //0x7FFC;
-        private static readonly IBaseUnitCommand COMMAND = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.H2UMessages.Messages.PrepareProfileWrite.Command;
+        private static readonly IBaseUnitCommand COMMAND = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2UMessages.Messages.PrepareProfileWrite.Command;
         private const int ProfileVersionStartIndex = 0;
         private const int TreeCSIndex = 2;
         private const int OverrideIndex = 3;

@@ -44,7 +44,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
 
         public H2UWriteMessage(uint uiUnitId, int iStartAddress, short shMaxLength, byte[] buffValue,
                                bool bReloadFromFlash)
-            : base(COMMAND, (short)(UNIT_H2U_WRITE_MESSAGE_SIZE + shMaxLength), uiUnitId)
+            : this(uiUnitId, iStartAddress, shMaxLength, buffValue, bReloadFromFlash, COMMAND)
+        {
+        }
+
+        /// <summary>
+        /// Lets subclasses reuse the write layout under another command.
+        /// </summary>
+        protected H2UWriteMessage(uint uiUnitId, int iStartAddress, short shMaxLength, byte[] buffValue,
+                                  bool bReloadFromFlash, IBaseUnitCommand command)
+            : base(command, (short)(UNIT_H2U_WRITE_MESSAGE_SIZE + shMaxLength), uiUnitId)
         {
             AddField(new UnitMessageFieldInt(Fields.StartAddress.Name, iStartAddress));
             // The bool is stored on the wire as a byte, 1 or 0.

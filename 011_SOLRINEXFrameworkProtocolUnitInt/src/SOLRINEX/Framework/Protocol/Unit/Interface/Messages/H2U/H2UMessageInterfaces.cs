@@ -96,6 +96,26 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U
     }
 
     /// <summary>
+    /// Read side of H2UPrepareWriteDriverKeyDBMessage.
+    /// </summary>
+    public interface IH2UPrepareWriteDriverKeyDBMessage : IBaseUnitMessage
+    {
+        ushort DBVersion { get; }
+        byte DBChecksum { get; }
+        bool OverrideCurrentDB { get; }
+    }
+
+    /// <summary>
+    /// Read side of H2UPrepareWriteLandmarkAlertDBMessage.
+    /// </summary>
+    public interface IH2UPrepareWriteLandmarkAlertDBMessage : IBaseUnitMessage
+    {
+        ushort DBVersion { get; }
+        byte DBChecksum { get; }
+        bool OverrideCurrentDB { get; }
+    }
+
+    /// <summary>
     /// Read side of H2UPrepareWriteProfileMessage.
     /// </summary>
     public interface IH2UPrepareWriteProfileMessage : IBaseUnitMessage

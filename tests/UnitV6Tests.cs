@@ -97,10 +97,36 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void LandmarkSpeedManeuverOf7012IsReadByItsTypeIdAndWrittenBack()
+        {
+            // The maneuver report (code, strength, SSN, MSN, six shorts, time stamp), then event
+            // confidence (2), landmark id (4), speed limit (1) and the start, max and end locations
+            // (19 each: lat, lon (4, 10^-6 degrees), speed (2, km/h x100), heading (1, degrees/2),
+            // distance (2, km x10), sats, HDOP (x10), Unix time (4)).
+            byte[] start = BE(32000000, 4).Concat(BE(34500000, 4)).Concat(BE(5000, 2)).Concat(new byte[] { 45 })
+                .Concat(BE(123, 2)).Concat(new byte[] { 7, 12 }).Concat(BE(1710498600, 4)).ToArray();
+            byte[] data = BE(0x0102, 2).Concat(new byte[] { 3 }).Concat(BE(42, 2)).Concat(new byte[] { 1 })
+                .Concat(Enumerable.Range(1, 6).SelectMany(i => BE(-i, 2))).Concat(TimeBytes)
+                .Concat(BE(80, 2)).Concat(BE(70001, 4)).Concat(new byte[] { 90 })
+                .Concat(start).Concat(new byte[19]).Concat(new byte[19]).ToArray();
+            byte[] buffer = U2H(177, data);
+
+            var msg = Assert.IsType<U2HMnvLandmarkSpeedMessage>(Factory.GetMessage(V6U2H.Messages.MnvLandmarkSpeed.MessageTypeId, buffer));
+
+            Assert.True(msg.IsValid);
+            Assert.Equal((short)-6, msg.Duration);
+            Assert.Equal(Time, msg.TimeStamp);
+            Assert.Equal(70001, msg.LandmarkId);
+            Assert.Equal(90, msg.SpeedLimit);
+            Assert.Equal(32.0, msg.StartLocation.Latitude);
+            Assert.Equal(90, msg.StartLocation.Heading);
+            Assert.Equal(buffer, msg.Buffer);
+        }
+
+        [Fact]
         public void H2UCommandIsBuiltByNameForFirmware7012()
         {
-            // 7.0.1.2 is not in the build; the closest lower release 7.0.1.1 answers for it.
-            Assert.Equal(7011, Factory.GetMinorVersion(FW).FirmwareVersion);
+            Assert.Equal(7012, Factory.GetMinorVersion(FW).FirmwareVersion);
 
             var reset = Factory.GetMessage(MessageDirection.H2U, FW, "WdtReset", 0x01020304u);
 

@@ -26,6 +26,11 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
             return m_Value;
         }
 
+        public void SetValue(ulong value)
+        {
+            m_Value = value;
+        }
+
         /// <summary>
         /// Reads the value from the first SIZE bytes, little-endian.
         /// </summary>

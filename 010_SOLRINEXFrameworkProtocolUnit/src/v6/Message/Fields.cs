@@ -474,6 +474,176 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message
         /// </summary>
         internal static readonly FieldInfo Distance = new FieldInfo("Distance", 2);
 
+        /// <summary>
+        /// The message time stamp field (the 6-byte TimeStampField).
+        /// </summary>
+        internal static readonly FieldInfo TimeStamp = new FieldInfo("TimeStamp", 6);
+
+        /// <summary>
+        /// The event type field.
+        /// </summary>
+        internal static readonly FieldInfo EventType = new FieldInfo("EventType", 1);
+
+        /// <summary>
+        /// The location data in x,y,z (a LocationDataField).
+        /// </summary>
+        internal static readonly FieldInfo LocationData = new FieldInfo("LocationData", 19);
+
+        /// <summary>
+        /// The anchor location of an aggregated GPS report.
+        /// </summary>
+        internal static readonly FieldInfo AnchorLocationData = new FieldInfo("AnchorLocationData", 16);
+
+        /// <summary>
+        /// The short location data of an aggregated GPS sample.
+        /// </summary>
+        internal static readonly FieldInfo SLocationData = new FieldInfo("SLocationData", 14);
+
+        /// <summary>
+        /// The aggregated latitude scale (10^-GD).
+        /// </summary>
+        internal static readonly FieldInfo AggregatedLatLGD = new FieldInfo("AggregatedLatLGD", 1);
+
+        /// <summary>
+        /// The aggregated longitude scale (10^-GD).
+        /// </summary>
+        internal static readonly FieldInfo AggregatedLonLGD = new FieldInfo("AggregatedLonLGD", 1);
+
+        /// <summary>
+        /// The aggregated GPS records (5 bytes each).
+        /// </summary>
+        internal static readonly FieldInfo AggregatedRawData = new FieldInfo("AggregatedRawData", -1);
+
+        /// <summary>
+        /// The latitude gap of an aggregated GPS record.
+        /// </summary>
+        internal static readonly FieldInfo AggregatedLatGap = new FieldInfo("AggregatedLatGap", 1);
+
+        /// <summary>
+        /// The longitude gap of an aggregated GPS record.
+        /// </summary>
+        internal static readonly FieldInfo AggregatedLonGap = new FieldInfo("AggregatedLonGap", 1);
+
+        /// <summary>
+        /// The speed of an aggregated GPS record.
+        /// </summary>
+        internal static readonly FieldInfo AggregatedSpeed = new FieldInfo("AggregatedSpeed", 2);
+
+        /// <summary>
+        /// The heading of an aggregated GPS record.
+        /// </summary>
+        internal static readonly FieldInfo AggregatedHeading = new FieldInfo("AggregatedHeading", 2);
+
+        /// <summary>
+        /// The time gap of an aggregated GPS record.
+        /// </summary>
+        internal static readonly FieldInfo AggregatedTimeGap = new FieldInfo("AggregatedTimeGap", 1);
+
+        /// <summary>
+        /// The beacon short code field.
+        /// </summary>
+        internal static readonly FieldInfo BeaconShortCode = new FieldInfo("BeaconShortCode", 4);
+
+        /// <summary>
+        /// The beacon battery level field.
+        /// </summary>
+        internal static readonly FieldInfo BatteryLevel = new FieldInfo("BatteryLevel", 1);
+
+        /// <summary>
+        /// The reserved field.
+        /// </summary>
+        internal static readonly FieldInfo Reserved = new FieldInfo("Reserved", 1);
+
+        /// <summary>
+        /// The application version text ('X.X.X.X') field.
+        /// </summary>
+        internal static readonly FieldInfo AppVersion = new FieldInfo("AppVersion", 16);
+
+        /// <summary>
+        /// The application build number field.
+        /// </summary>
+        internal static readonly FieldInfo BuildNumber = new FieldInfo("BuildNumber", 2);
+
+        /// <summary>
+        /// The operating system field.
+        /// </summary>
+        internal static readonly FieldInfo OperatingSystem = new FieldInfo("OperatingSystem", 1);
+
+        /// <summary>
+        /// The override mode status field.
+        /// </summary>
+        internal static readonly FieldInfo UserMode = new FieldInfo("UserMode", 1);
+
+        /// <summary>
+        /// The user type (authorization level) field.
+        /// </summary>
+        internal static readonly FieldInfo UserType = new FieldInfo("UserType", 1);
+
+        /// <summary>
+        /// The monitor state field.
+        /// </summary>
+        internal static readonly FieldInfo MonitorType = new FieldInfo("MonitorType", 1);
+
+        /// <summary>
+        /// The monitoring text field.
+        /// </summary>
+        internal static readonly FieldInfo MonitoringData = new FieldInfo("MonitoringData", -1);
+
+        /// <summary>
+        /// The unique drive id field.
+        /// </summary>
+        internal static readonly FieldInfo DriveId = new FieldInfo("DriveId", 8);
+
+        /// <summary>
+        /// The event start time field (a TimeStampField).
+        /// </summary>
+        internal static readonly FieldInfo EventStartTime = new FieldInfo("EventStartTime", 6);
+
+        /// <summary>
+        /// The trip id field.
+        /// </summary>
+        internal static readonly FieldInfo TripId = new FieldInfo("TripId", 8);
+
+        /// <summary>
+        /// The trip mode type field.
+        /// </summary>
+        internal static readonly FieldInfo TripModeType = new FieldInfo("TripModeType", 1);
+
+        /// <summary>
+        /// The rest alert limit in minutes field.
+        /// </summary>
+        internal static readonly FieldInfo RestAlertLimitInMin = new FieldInfo("RestAlertLimitInMin", 2);
+
+        /// <summary>
+        /// The rest alert grace in minutes field.
+        /// </summary>
+        internal static readonly FieldInfo RestAlertGraceInMin = new FieldInfo("RestAlertGraceInMin", 2);
+
+        /// <summary>
+        /// The rest period policy in minutes field.
+        /// </summary>
+        internal static readonly FieldInfo RestPeriodPolicyInMin = new FieldInfo("RestPeriodPolicyInMin", 2);
+
+        /// <summary>
+        /// The driver rest period in minutes field.
+        /// </summary>
+        internal static readonly FieldInfo DriverRestPeriodInMin = new FieldInfo("DriverRestPeriodInMin", 2);
+
+        /// <summary>
+        /// The previous unit session serial number field.
+        /// </summary>
+        internal static readonly FieldInfo PreviousUnitSessionSN = new FieldInfo("PreviousUnitSessionSN", 2);
+
+        /// <summary>
+        /// The maneuver event confidence field.
+        /// </summary>
+        internal static readonly FieldInfo EventConfidence = new FieldInfo("EventConfidence", 2);
+
+        /// <summary>
+        /// The landmark id field.
+        /// </summary>
+        internal static readonly FieldInfo LandmarkId = new FieldInfo("LandmarkId", 4);
+
         #endregion
 
         #region Custom FieldInfo class

@@ -124,6 +124,53 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages
 		/// Message 'MatrixPoints'
 		/// </summary>		
 		public readonly IUnitMessageInfo MatrixPoints = new UnitMessageInfo(new U2HCommand("MatrixPoints", 52, (short)(28)/*BufferLength*/, true));
+		// No v6 file gives the ids below: AggregatedGPS and PostedSpeedExtended take v5's (144, 164),
+		// the rest are picked (README). -1: the message sizes itself; ManeuverEx and MnvLandmarkSpeed
+		// are sized by their fields (README).
+		/// <summary>
+		/// Message 'AggregatedGPS'
+		/// </summary>		
+		public readonly IUnitMessageInfo AggregatedGPS = new UnitMessageInfo(new U2HCommand("AggregatedGPS", 144, -1, true));
+		/// <summary>
+		/// Message 'BeaconBatteryLevel'
+		/// </summary>		
+		public readonly IUnitMessageInfo BeaconBatteryLevel = new UnitMessageInfo(new U2HCommand("BeaconBatteryLevel", 169, -1, true));
+		/// <summary>
+		/// Message 'MobileMonitoring'
+		/// </summary>		
+		public readonly IUnitMessageInfo MobileMonitoring = new UnitMessageInfo(new U2HCommand("MobileMonitoring", 170, -1, true));
+		/// <summary>
+		/// Message 'MobileTampering'
+		/// </summary>		
+		public readonly IUnitMessageInfo MobileTampering = new UnitMessageInfo(new U2HCommand("MobileTampering", 171, -1, true));
+		/// <summary>
+		/// Message 'MobileTamperingEx'
+		/// </summary>		
+		public readonly IUnitMessageInfo MobileTamperingEx = new UnitMessageInfo(new U2HCommand("MobileTamperingEx", 172, -1, true));
+		/// <summary>
+		/// Message 'MobileTripModeType'
+		/// </summary>		
+		public readonly IUnitMessageInfo MobileTripModeType = new UnitMessageInfo(new U2HCommand("MobileTripModeType", 173, -1, true));
+		/// <summary>
+		/// Message 'RestAlertDrivingMessage'
+		/// </summary>		
+		public readonly IUnitMessageInfo RestAlertDrivingMessage = new UnitMessageInfo(new U2HCommand("RestAlertDrivingMessage", 174, -1, true));
+		/// <summary>
+		/// Message 'RestAlertPeriodMessage'
+		/// </summary>		
+		public readonly IUnitMessageInfo RestAlertPeriodMessage = new UnitMessageInfo(new U2HCommand("RestAlertPeriodMessage", 175, -1, true));
+		/// <summary>
+		/// Message 'PostedSpeedExtended'
+		/// </summary>		
+		public readonly IUnitMessageInfo PostedSpeedExtended = new UnitMessageInfo(new U2HCommand("PostedSpeedExtended", 164, -1, true));
+		/// <summary>
+		/// Message 'ManeuverEx'
+		/// </summary>		
+		public readonly IUnitMessageInfo ManeuverEx = new UnitMessageInfo(new U2HCommand("ManeuverEx", 176, (short)(31)/*BufferLength*/, true));
+		/// <summary>
+		/// Message 'MnvLandmarkSpeed'
+		/// </summary>		
+		public readonly IUnitMessageInfo MnvLandmarkSpeed = new UnitMessageInfo(new U2HCommand("MnvLandmarkSpeed", 177, (short)(89)/*BufferLength*/, true));
 
 		/// <summary>
 		/// Private C'tor

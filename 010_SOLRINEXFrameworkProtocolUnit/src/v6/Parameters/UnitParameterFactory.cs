@@ -957,6 +957,36 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Parameters
                                                                                                  Compatability,
                                                                                              0u, uint.MaxValue, false, true, true);
 
+        /// <summary>
+        /// 7.0.1.2 motorcycle block (no table gives its addresses; picked in the free 0xA40-0xA4F
+        /// gap inside 7.0.1.2's read window, see README): a 0/1 byte at 0xA40.
+        /// </summary>
+        public readonly IUnitParameter isMotorcycle = new UnitParameterByte("isMotorcycle",
+                                                                            (BASE_ADDRESS + 0xA40), true,
+                                                                            ParameterSecurityLevel.Compatability,
+                                                                            0, 1, false, true, true);
+        /// <summary>
+        /// A uint at 0xA41-0xA44 that accepts every value.
+        /// </summary>
+        public readonly IUnitParameter coreParamsID = new UnitParameterUInt("coreParamsID",
+                                                                            (BASE_ADDRESS + 0xA41), true,
+                                                                            ParameterSecurityLevel.Compatability,
+                                                                            0u, uint.MaxValue, false, true, true);
+        /// <summary>
+        /// A 0/1 byte at 0xA45.
+        /// </summary>
+        public readonly IUnitParameter useSensorsProcessorGravity = new UnitParameterByte("useSensorsProcessorGravity",
+                                                                                          (BASE_ADDRESS + 0xA45), true,
+                                                                                          ParameterSecurityLevel.Compatability,
+                                                                                          0, 1, false, true, true);
+        /// <summary>
+        /// A 0/1 byte at 0xA46, the last of the block.
+        /// </summary>
+        public readonly IUnitParameter gravityCorrectorV2Enabled = new UnitParameterByte("gravityCorrectorV2Enabled",
+                                                                                         (BASE_ADDRESS + 0xA46), true,
+                                                                                         ParameterSecurityLevel.Compatability,
+                                                                                         0, 1, false, true, true);
+
         #region Singleton Implementation
 
         /// <summary>

@@ -10,6 +10,11 @@ using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using static SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields;
+using SLocation = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.SLocation;
+using SAnchorLocation = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.SAnchorLocation;
+using AggregatedLocation = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.AggregatedLocation;
+using AnchorLocationDataField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.AnchorLocationDataField;
+using SLocationDataField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.SLocationDataField;
 using SOLRINEX.Framework.Utils;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
@@ -311,7 +316,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
                     (ushort)(list[i].Heading * 100d),
                     (int)(list[i].Latitude * 1000000),
                     (int)(list[i].Longitude * 1000000),
-                    GPSStatus.Good, //Status of GPS - Good!
+                    GPSStatus.OK, //Status of GPS - Good!
                     GPSError.NONE
                 );
 

@@ -41,7 +41,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 		/// </summary>
 		public U2HBeaconBatteryLevelMessage() 
 			: this(0, 
-				new byte[0],
+				new byte[Fields.BeaconShortCode.Size],
                 0,
                 DateTime.MinValue)
 		{
@@ -209,7 +209,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             base.WriteXml(writer);
 
             writer.WriteStartElement(COMMAND.Name);
-            writer.WriteAttributeString(Fields.BeaconShortCode.Name, this.BeaconShortCode);
+            writer.WriteAttributeString(Fields.BeaconShortCode.Name, System.Convert.ToBase64String(this.BeaconShortCodeBuffer));
             writer.WriteAttributeString(Fields.BatteryLevel.Name, this.BatteryLevel.ToString());
             writer.WriteAttributeString(Fields.Reserved.Name, string.Empty);
             // Written with current-culture formatting.

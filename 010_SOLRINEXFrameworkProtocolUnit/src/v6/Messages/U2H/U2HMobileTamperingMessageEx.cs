@@ -13,9 +13,11 @@ using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using Location = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.Location;
+using LocationDataField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.LocationDataField;
 using SOLRINEX.Framework.Utils.Time;
 
-using static U2HMessages.Messages;
+
 
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 {
@@ -28,7 +30,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         #region members
         /// <summary>Command</summary>
         /// <seealso cref="IBaseUnitCommand"/>
-        private static readonly IBaseUnitCommand COMMAND = MobileTamperingEx.Command;
+        private static readonly IBaseUnitCommand COMMAND = U2HMessages.Messages.MobileTamperingEx.Command;
 
         /// <summary>Unit U2H MobileTamperingEx Message Size in bytes</summary>
         protected static readonly int UNIT_U2H_MOBILE_TAMPERING_EX_MESSAGE_SIZE = 1 + Fields.TamperingState.Size + Fields.SSN.Size + Fields.DriveId.Size + Fields.Reserved.Size + Fields.EventStartTime.Size + Fields.StartLocationData.Size + Fields.EndLocationData.Size + Fields.MaxLocationData.Size + 6;

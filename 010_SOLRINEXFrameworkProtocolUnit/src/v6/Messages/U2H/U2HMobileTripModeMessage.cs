@@ -9,7 +9,7 @@ using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using SOLRINEX.Framework.Utils.Time;
-using static U2HMessages.Messages;
+
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
@@ -26,7 +26,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 
         /// <summary>Command</summary>
         /// <seealso cref="IBaseUnitCommand"/>
-        private static readonly IBaseUnitCommand COMMAND = MobileTripModeType.Command;
+        private static readonly IBaseUnitCommand COMMAND = U2HMessages.Messages.MobileTripModeType.Command;
 
         /// <summary>Unit U2H MobileTripModeType Message Size in bytes</summary>
         private static readonly int UNIT_U2H_MOBILE_TRIP_MODE_MESSAGE_SIZE = 7 + Fields.SSN.Size + Fields.TripId.Size + Fields.TripModeType.Size;

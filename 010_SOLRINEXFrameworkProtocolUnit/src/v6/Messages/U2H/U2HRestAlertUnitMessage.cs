@@ -11,6 +11,8 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using Location = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.Location;
+using LocationDataField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.LocationDataField;
 using SOLRINEX.Framework.Utils.Time;
 
 

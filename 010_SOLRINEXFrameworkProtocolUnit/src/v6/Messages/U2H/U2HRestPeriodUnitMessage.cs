@@ -7,6 +7,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
+using LocationDataField = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.LocationDataField;
 using ProtocolBase = SOLRINEX.Framework.Protocol.Unit.v6.Message;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using U2HMessages = SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2HMessages;
@@ -108,16 +109,15 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             }
         }
         /// <summary>
-        /// The field is added as a UnitMessageFieldUShort, but this getter casts its value to
-        /// short. The cast depends on what the field's GetValue returns.
+        /// The field is a UnitMessageFieldUShort; its value is read as a short.
         /// </summary>
         public short RestPeriodPolicyInMin
         {
-            get { return (short)this[ProtocolBase.Fields.RestPeriodPolicyInMin.Name].GetValue(); }
+            get { return (short)(ushort)this[ProtocolBase.Fields.RestPeriodPolicyInMin.Name].GetValue(); }
             private set
             {
-                ((UnitMessageFieldShort)
-                    this[ProtocolBase.Fields.RestPeriodPolicyInMin.Name]).SetValue((short)value);
+                ((UnitMessageFieldUShort)
+                    this[ProtocolBase.Fields.RestPeriodPolicyInMin.Name]).SetValue((ushort)value);
                 FieldsToBuffer();
             }
         }
@@ -127,11 +127,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         /// <value>The driver rest period in min.</value>
         public short DriverRestPeriodInMin
         {
-            get { return (short)this[ProtocolBase.Fields.DriverRestPeriodInMin.Name].GetValue(); }
+            get { return (short)(ushort)this[ProtocolBase.Fields.DriverRestPeriodInMin.Name].GetValue(); }
             private set
             {
-                ((UnitMessageFieldShort)
-                    this[ProtocolBase.Fields.DriverRestPeriodInMin.Name]).SetValue((short)value);
+                ((UnitMessageFieldUShort)
+                    this[ProtocolBase.Fields.DriverRestPeriodInMin.Name]).SetValue((ushort)value);
                 FieldsToBuffer();
             }
         }
@@ -183,13 +183,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             this.AddField(new UnitMessageFieldUShort(ProtocolBase.Fields.RestPeriodPolicyInMin.Name, restPeriodPolicyInMin));
             this.AddField(new UnitMessageFieldUShort(ProtocolBase.Fields.DriverRestPeriodInMin.Name, driverRestPeriodInMin));
             this.AddField(new UnitMessageFieldUShort(ProtocolBase.Fields.PreviousUnitSessionSN.Name, previousSsn));
-            // The location field always starts empty here; the locationData argument is not
-            // stored.
-            this.AddField(new LocationDataField(ProtocolBase.Fields.LocationData.Name));
+            this.AddField(new LocationDataField(ProtocolBase.Fields.LocationData.Name, locationData));
+            // The time stamp the size counts and the TimeStamp property reads; it starts unset.
+            this.AddField(new TimeStampField());
 
-            // This is BufferToFields, not FieldsToBuffer, so the field values are reloaded from
-            // the base buffer after the fields are added.
-            BufferToFields();
+            FieldsToBuffer();
         }
 
         /// <summary>
@@ -203,6 +201,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             this.AddField(new UnitMessageFieldUShort(ProtocolBase.Fields.DriverRestPeriodInMin.Name));
             this.AddField(new UnitMessageFieldUShort(ProtocolBase.Fields.PreviousUnitSessionSN.Name));
             this.AddField(new LocationDataField(ProtocolBase.Fields.LocationData.Name));
+            this.AddField(new TimeStampField());
 
             BufferToFields();
         } 

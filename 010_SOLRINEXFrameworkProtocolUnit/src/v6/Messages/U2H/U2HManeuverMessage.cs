@@ -26,7 +26,26 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         }
 
         public U2HManeuverMessage(uint uiUnitId, ushort code, byte strength, ushort sSN, byte mSN, short maxX, short maxY, short maxZ, short startSpeed, short endSpeed, short duration, DateTime dtTimeStamp)
-            : base(COMMAND, COMMAND.DataLength, uiUnitId)
+            : this(COMMAND, uiUnitId, code, strength, sSN, mSN, maxX, maxY, maxZ, startSpeed, endSpeed, duration, dtTimeStamp)
+        {
+            FieldsToBuffer();
+        }
+
+        /// <summary>
+        /// Parses a received message; the fields are added in the same order, then filled.
+        /// </summary>
+        public U2HManeuverMessage(byte[] buffer)
+            : this(COMMAND, buffer)
+        {
+            BufferToFields();
+        }
+
+        /// <summary>
+        /// Adds the maneuver fields under the given command; a report that extends the maneuver
+        /// adds its own fields after these, then builds the buffer.
+        /// </summary>
+        protected U2HManeuverMessage(IBaseUnitCommand cmd, uint uiUnitId, ushort code, byte strength, ushort sSN, byte mSN, short maxX, short maxY, short maxZ, short startSpeed, short endSpeed, short duration, DateTime dtTimeStamp)
+            : base(cmd, cmd.DataLength, uiUnitId)
         {
             AddField(new UnitMessageFieldUShort(Fields.Code.Name, code));
             AddField(new UnitMessageFieldByte(Fields.Strength.Name, strength));
@@ -39,15 +58,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             AddField(new UnitMessageFieldShort(Fields.EndSpeed.Name, endSpeed));
             AddField(new UnitMessageFieldShort(Fields.Duration.Name, duration));
             AddField(new TimeStampField(dtTimeStamp));
-
-            FieldsToBuffer();
         }
 
         /// <summary>
-        /// Parses a received message; the fields are added in the same order, then filled.
+        /// Adds the maneuver fields, empty, under the given command; a report that extends the
+        /// maneuver adds its own fields after these, then parses the buffer.
         /// </summary>
-        public U2HManeuverMessage(byte[] buffer)
-            : base(COMMAND, buffer)
+        protected U2HManeuverMessage(IBaseUnitCommand cmd, byte[] buffer)
+            : base(cmd, buffer)
         {
             AddField(new UnitMessageFieldUShort(Fields.Code.Name));
             AddField(new UnitMessageFieldByte(Fields.Strength.Name));
@@ -60,8 +78,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             AddField(new UnitMessageFieldShort(Fields.EndSpeed.Name));
             AddField(new UnitMessageFieldShort(Fields.Duration.Name));
             AddField(new TimeStampField());
-
-            BufferToFields();
         }
 
         public ushort Code
@@ -133,7 +149,17 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         {
             base.ReadXml(reader);
 
-            reader.ReadToElement(COMMAND.Name);
+            reader.ReadToElement(Command.Name);
+            ReadXmlFields(reader);
+            FieldsToBuffer();
+        }
+
+        /// <summary>
+        /// Reads the fields from the command's element; a report that extends the maneuver reads
+        /// its own after these.
+        /// </summary>
+        protected virtual void ReadXmlFields(XmlReader reader)
+        {
             ((UnitMessageFieldUShort)this[Fields.Code.Name]).SetValue(ushort.Parse(reader.GetAttribute(Fields.Code.Name)));
             ((UnitMessageFieldByte)this[Fields.Strength.Name]).SetValue(byte.Parse(reader.GetAttribute(Fields.Strength.Name)));
             ((UnitMessageFieldUShort)this[Fields.SSN.Name]).SetValue(ushort.Parse(reader.GetAttribute(Fields.SSN.Name)));
@@ -145,14 +171,23 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             ((UnitMessageFieldShort)this[Fields.EndSpeed.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.EndSpeed.Name)));
             ((UnitMessageFieldShort)this[Fields.Duration.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.Duration.Name)));
             ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME)));
-            FieldsToBuffer();
         }
 
         public override void WriteXml(XmlWriter writer)
         {
             base.WriteXml(writer);
 
-            writer.WriteStartElement(COMMAND.Name);
+            writer.WriteStartElement(Command.Name);
+            WriteXmlFields(writer);
+            writer.WriteEndElement();
+        }
+
+        /// <summary>
+        /// Writes the fields into the command's element; a report that extends the maneuver writes
+        /// its own after these.
+        /// </summary>
+        protected virtual void WriteXmlFields(XmlWriter writer)
+        {
             writer.WriteAttributeString(Fields.Code.Name, Code.ToString());
             writer.WriteAttributeString(Fields.Strength.Name, Strength.ToString());
             writer.WriteAttributeString(Fields.SSN.Name, SSN.ToString());
@@ -164,7 +199,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.EndSpeed.Name, EndSpeed.ToString());
             writer.WriteAttributeString(Fields.Duration.Name, Duration.ToString());
             writer.WriteAttributeString(TimeStampField.NAME, TimeStamp.ToString("o"));
-            writer.WriteEndElement();
         }
     }
 }

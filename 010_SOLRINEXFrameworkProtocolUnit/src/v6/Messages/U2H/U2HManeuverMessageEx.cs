@@ -16,11 +16,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
     /// followed by the event confidence and the landmark id. No file gives its layout: the fields
     /// follow the 7.0.1.2 release's constructor arguments in order, sized by v6 Fields, big-endian.
     /// </summary>
-    public class U2HManeuverMessageEx : BaseU2HMessage, IU2HManeuverMessage
+    public class U2HManeuverMessageEx : U2HManeuverMessage
     {
         private static readonly IBaseUnitCommand COMMAND = U2HMessages.Messages.ManeuverEx.Command;
 
-        private static readonly int MESSAGE_SIZE = Fields.Code.Size + Fields.Strength.Size + Fields.SSN.Size + Fields.MSN.Size + Fields.MaxX.Size + Fields.MaxY.Size + Fields.MaxZ.Size + Fields.StartSpeed.Size + Fields.EndSpeed.Size + Fields.Duration.Size + TimeStampField.SIZE + Fields.EventConfidence.Size + Fields.LandmarkId.Size + 1;
+        private static readonly int MESSAGE_SIZE = Fields.EventConfidence.Size + Fields.LandmarkId.Size;
 
         public U2HManeuverMessageEx()
             : this(0u, (ushort)0, (byte)0, (ushort)0, (byte)0, (short)0, (short)0, (short)0, (short)0, (short)0, (short)0, FastDateTime.Now, null, null)
@@ -31,22 +31,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         /// Values left null are written as 0 (an empty location for a location).
         /// </summary>
         public U2HManeuverMessageEx(uint uiUnitId, ushort code, byte strength, ushort sSN, byte mSN, short maxX, short maxY, short maxZ, short startSpeed, short endSpeed, short duration, DateTime dtTimeStamp, short? eventConfidence, int? landmarkId)
-            : base(COMMAND, COMMAND.DataLength, uiUnitId)
+            : this(COMMAND, uiUnitId, code, strength, sSN, mSN, maxX, maxY, maxZ, startSpeed, endSpeed, duration, dtTimeStamp, eventConfidence, landmarkId)
         {
-            AddField(new UnitMessageFieldUShort(Fields.Code.Name, code));
-            AddField(new UnitMessageFieldByte(Fields.Strength.Name, strength));
-            AddField(new UnitMessageFieldUShort(Fields.SSN.Name, sSN));
-            AddField(new UnitMessageFieldByte(Fields.MSN.Name, mSN));
-            AddField(new UnitMessageFieldShort(Fields.MaxX.Name, maxX));
-            AddField(new UnitMessageFieldShort(Fields.MaxY.Name, maxY));
-            AddField(new UnitMessageFieldShort(Fields.MaxZ.Name, maxZ));
-            AddField(new UnitMessageFieldShort(Fields.StartSpeed.Name, startSpeed));
-            AddField(new UnitMessageFieldShort(Fields.EndSpeed.Name, endSpeed));
-            AddField(new UnitMessageFieldShort(Fields.Duration.Name, duration));
-            AddField(new TimeStampField(dtTimeStamp));
-            AddField(new UnitMessageFieldShort(Fields.EventConfidence.Name, eventConfidence ?? 0));
-            AddField(new UnitMessageFieldInt(Fields.LandmarkId.Name, landmarkId ?? 0));
-
             FieldsToBuffer();
         }
 
@@ -54,83 +40,31 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         /// Parses a received message; the fields are added in the same order, then filled.
         /// </summary>
         public U2HManeuverMessageEx(byte[] buffer)
-            : base(COMMAND, buffer)
+            : this(COMMAND, buffer)
         {
-            AddField(new UnitMessageFieldUShort(Fields.Code.Name));
-            AddField(new UnitMessageFieldByte(Fields.Strength.Name));
-            AddField(new UnitMessageFieldUShort(Fields.SSN.Name));
-            AddField(new UnitMessageFieldByte(Fields.MSN.Name));
-            AddField(new UnitMessageFieldShort(Fields.MaxX.Name));
-            AddField(new UnitMessageFieldShort(Fields.MaxY.Name));
-            AddField(new UnitMessageFieldShort(Fields.MaxZ.Name));
-            AddField(new UnitMessageFieldShort(Fields.StartSpeed.Name));
-            AddField(new UnitMessageFieldShort(Fields.EndSpeed.Name));
-            AddField(new UnitMessageFieldShort(Fields.Duration.Name));
-            AddField(new TimeStampField());
-            AddField(new UnitMessageFieldShort(Fields.EventConfidence.Name));
-            AddField(new UnitMessageFieldInt(Fields.LandmarkId.Name));
-
             BufferToFields();
         }
 
-        public ushort Code
+        /// <summary>
+        /// Adds the maneuver and extended fields under the given command; a report that extends
+        /// this one adds its own fields after these, then builds the buffer.
+        /// </summary>
+        protected U2HManeuverMessageEx(IBaseUnitCommand cmd, uint uiUnitId, ushort code, byte strength, ushort sSN, byte mSN, short maxX, short maxY, short maxZ, short startSpeed, short endSpeed, short duration, DateTime dtTimeStamp, short? eventConfidence, int? landmarkId)
+            : base(cmd, uiUnitId, code, strength, sSN, mSN, maxX, maxY, maxZ, startSpeed, endSpeed, duration, dtTimeStamp)
         {
-            get { return (ushort)this[Fields.Code.Name].GetValue(); }
+            AddField(new UnitMessageFieldShort(Fields.EventConfidence.Name, eventConfidence ?? 0));
+            AddField(new UnitMessageFieldInt(Fields.LandmarkId.Name, landmarkId ?? 0));
         }
 
-        public byte Strength
+        /// <summary>
+        /// Adds the maneuver and extended fields, empty, under the given command; a report that
+        /// extends this one adds its own fields after these, then parses the buffer.
+        /// </summary>
+        protected U2HManeuverMessageEx(IBaseUnitCommand cmd, byte[] buffer)
+            : base(cmd, buffer)
         {
-            get { return (byte)this[Fields.Strength.Name].GetValue(); }
-        }
-
-        public ushort SSN
-        {
-            get { return (ushort)this[Fields.SSN.Name].GetValue(); }
-        }
-
-        public byte MSN
-        {
-            get { return (byte)this[Fields.MSN.Name].GetValue(); }
-        }
-
-        public short MaxX
-        {
-            get { return (short)this[Fields.MaxX.Name].GetValue(); }
-        }
-
-        public short MaxY
-        {
-            get { return (short)this[Fields.MaxY.Name].GetValue(); }
-        }
-
-        public short MaxZ
-        {
-            get { return (short)this[Fields.MaxZ.Name].GetValue(); }
-        }
-
-        public short StartSpeed
-        {
-            get { return (short)this[Fields.StartSpeed.Name].GetValue(); }
-        }
-
-        public short EndSpeed
-        {
-            get { return (short)this[Fields.EndSpeed.Name].GetValue(); }
-        }
-
-        public short Duration
-        {
-            get { return (short)this[Fields.Duration.Name].GetValue(); }
-        }
-
-        public DateTime TimeStamp
-        {
-            get { return (DateTime)this[TimeStampField.NAME].GetValue(); }
-        }
-
-        public bool IsValidTimeStamp
-        {
-            get { return ((ITimeStampField)this[TimeStampField.NAME]).IsValid; }
+            AddField(new UnitMessageFieldShort(Fields.EventConfidence.Name));
+            AddField(new UnitMessageFieldInt(Fields.LandmarkId.Name));
         }
 
         public short EventConfidence
@@ -148,46 +82,20 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             get { return base.ConstantSize + MESSAGE_SIZE; }
         }
 
-        public override void ReadXml(XmlReader reader)
+        protected override void ReadXmlFields(XmlReader reader)
         {
-            base.ReadXml(reader);
+            base.ReadXmlFields(reader);
 
-            reader.ReadToElement(COMMAND.Name);
-            ((UnitMessageFieldUShort)this[Fields.Code.Name]).SetValue(ushort.Parse(reader.GetAttribute(Fields.Code.Name)));
-            ((UnitMessageFieldByte)this[Fields.Strength.Name]).SetValue(byte.Parse(reader.GetAttribute(Fields.Strength.Name)));
-            ((UnitMessageFieldUShort)this[Fields.SSN.Name]).SetValue(ushort.Parse(reader.GetAttribute(Fields.SSN.Name)));
-            ((UnitMessageFieldByte)this[Fields.MSN.Name]).SetValue(byte.Parse(reader.GetAttribute(Fields.MSN.Name)));
-            ((UnitMessageFieldShort)this[Fields.MaxX.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.MaxX.Name)));
-            ((UnitMessageFieldShort)this[Fields.MaxY.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.MaxY.Name)));
-            ((UnitMessageFieldShort)this[Fields.MaxZ.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.MaxZ.Name)));
-            ((UnitMessageFieldShort)this[Fields.StartSpeed.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.StartSpeed.Name)));
-            ((UnitMessageFieldShort)this[Fields.EndSpeed.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.EndSpeed.Name)));
-            ((UnitMessageFieldShort)this[Fields.Duration.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.Duration.Name)));
-            ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME)));
             ((UnitMessageFieldShort)this[Fields.EventConfidence.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.EventConfidence.Name)));
             ((UnitMessageFieldInt)this[Fields.LandmarkId.Name]).SetValue(int.Parse(reader.GetAttribute(Fields.LandmarkId.Name)));
-            FieldsToBuffer();
         }
 
-        public override void WriteXml(XmlWriter writer)
+        protected override void WriteXmlFields(XmlWriter writer)
         {
-            base.WriteXml(writer);
+            base.WriteXmlFields(writer);
 
-            writer.WriteStartElement(COMMAND.Name);
-            writer.WriteAttributeString(Fields.Code.Name, Code.ToString());
-            writer.WriteAttributeString(Fields.Strength.Name, Strength.ToString());
-            writer.WriteAttributeString(Fields.SSN.Name, SSN.ToString());
-            writer.WriteAttributeString(Fields.MSN.Name, MSN.ToString());
-            writer.WriteAttributeString(Fields.MaxX.Name, MaxX.ToString());
-            writer.WriteAttributeString(Fields.MaxY.Name, MaxY.ToString());
-            writer.WriteAttributeString(Fields.MaxZ.Name, MaxZ.ToString());
-            writer.WriteAttributeString(Fields.StartSpeed.Name, StartSpeed.ToString());
-            writer.WriteAttributeString(Fields.EndSpeed.Name, EndSpeed.ToString());
-            writer.WriteAttributeString(Fields.Duration.Name, Duration.ToString());
-            writer.WriteAttributeString(TimeStampField.NAME, TimeStamp.ToString("o"));
             writer.WriteAttributeString(Fields.EventConfidence.Name, EventConfidence.ToString());
             writer.WriteAttributeString(Fields.LandmarkId.Name, LandmarkId.ToString());
-            writer.WriteEndElement();
         }
     }
 }

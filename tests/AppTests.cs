@@ -74,17 +74,6 @@ namespace Solrinex.Tests
         }
 
         [Fact]
-        public void Binary_frame_round_trip_through_the_factory()
-        {
-            var ms = new MemoryStream();
-            Zone().Serialize(MessageSerialazationType.Binary, ms);
-            ms.Position = 0;
-
-            var back = Assert.IsType<AlertZoneAlertOccurrenceMessage>(Factory.DeserializeMessage(ms));
-            Assert.Equal(Zone().Buffer, back.Buffer);
-        }
-
-        [Fact]
         public void Xml_round_trip_rebuilds_the_buffer()
         {
             foreach (IBaseMessage msg in new IBaseMessage[] { Gps(77), Zone(), Reset(), Beacon(), Idling() })

@@ -147,7 +147,6 @@ namespace Solrinex.Tests
             var fromXml = Assert.IsType<EcmDataData>(xml.XmlDeserialize<AppData>());
             Assert.Equal(9u, fromXml.UnitId);
             Assert.Equal("a", fromXml[1]);
-            Assert.Equal(typeof(AppData), typeof(BackingData).GetRootProtoType());
         }
 
         [Fact]

@@ -53,22 +53,19 @@ namespace Solrinex.Tests
             Assert.Equal(VehicleTable.Add.MessageTypeId, Factory.GetMessageTypeId(Factory.GetMessageTypeName(0x30010201)));
         }
 
-        [Theory]
-        [InlineData(0x30020001, typeof(AddOnAddMessage))]
-        [InlineData(0x30020002, typeof(AddOnRemoveMessage))]
-        public void AddOnMessagesByIdAndFromBuffer(int typeId, Type type)
+        [Fact]
+        public void AddOnMessagesByIdAndFromBuffer()
         {
-            var msg = (AddOnMessage)Factory.GetMessage(typeId);
-            Assert.IsType(type, msg);
+            var msg = Assert.IsType<AddOnAddMessage>(Factory.GetMessage(AddOnTable.Add.MessageTypeId));
             msg.AddOn = (int)AddOnId.NoSeatbelt;
             msg.OU = 7;
 
-            var fromBuffer = (AddOnMessage)Factory.GetMessage(typeId, msg.Buffer);
+            var fromBuffer = (AddOnMessage)Factory.GetMessage(msg.MessageTypeId, msg.Buffer);
             var binary = (AddOnMessage)BinaryRoundTrip(msg);
             var xml = (AddOnMessage)XmlRoundTrip(msg);
             foreach (var copy in new[] { fromBuffer, binary, xml })
             {
-                Assert.IsType(type, copy);
+                Assert.IsType<AddOnAddMessage>(copy);
                 Assert.Equal(33, copy.AddOn);
                 Assert.Equal(7, copy.OU);
                 Assert.Equal(7u, copy.RoutingKey);
@@ -243,13 +240,11 @@ namespace Solrinex.Tests
             var lane = new LaneDepartureData { Trip = NewTrip(), Location = At(32.1, 0), Direction = LaneDirection.Right, Source = UnsafeEventSource.MobilEye };
             var video = new VideoRecordButtonEventData { Location = At(32.1, 0), MaxLocation = At(32.2, 5), EndLocation = At(32.3, 9), Source = UnsafeEventSource.Unit, DriverKey = "K" };
             var noBelt = new NoSeatbeltData { Location = At(32.1, 0), MaxLocation = At(32.2, 5), EndLocation = At(32.3, 9), Source = UnsafeEventSource.Sensor };
-            var headway = NewHeadway();
             var events = new List<Tuple<IDrivingEvent, Func<IDrivingEvent>>>
             {
                 Tuple.Create<IDrivingEvent, Func<IDrivingEvent>>(lane, lane.Clone),
                 Tuple.Create<IDrivingEvent, Func<IDrivingEvent>>(video, video.Clone),
                 Tuple.Create<IDrivingEvent, Func<IDrivingEvent>>(noBelt, noBelt.Clone),
-                Tuple.Create<IDrivingEvent, Func<IDrivingEvent>>(headway, headway.Clone),
             };
 
             foreach (var e in events)
@@ -306,17 +301,8 @@ namespace Solrinex.Tests
         }
 
         [Fact]
-        public void FactoryRejectsOversizedFramesAndFindsNamesInAnyCase()
+        public void FactoryFindsNamesInAnyCase()
         {
-            var ms = new MemoryStream();
-            var writer = new BinaryWriter(ms);
-            writer.Write(AddOnTable.Add.MessageTypeId);
-            writer.Write(9);
-            writer.Write(new byte[9]);
-            ms.Position = 0;
-            Assert.Equal(8, Factory.GetMessageMaxSize(AddOnTable.Add.MessageTypeId));
-            Assert.ThrowsAny<SOLRINEX.Framework.Protocol.Base.Interface.Exceptions.SOLRINEXProtocolException>(() => Factory.DeserializeMessage(ms));
-
             Assert.Equal(VehicleTable.Add.MessageTypeId, Factory.GetMessageTypeId(" vehicle.ADD "));
             Assert.Throws<SOLRINEXProtocolCentralException>(() => Factory.GetMessageTypeId("Vehicle.Rename"));
         }

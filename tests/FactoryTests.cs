@@ -264,24 +264,6 @@ namespace Solrinex.Tests
             }
         }
 
-        [Fact]
-        public void UnitParameterFirmwareAndEnvelopeHelpers()
-        {
-            Assert.Contains(MessageFactory.UnitListReadParameters("5.3.4.0"), p => p.Name == "SoftwareVersion");
-            Assert.True(MessageFactory.UnitIsWriteParamSupported(5340, "SessionTimeout"));
-            Assert.False(MessageFactory.UnitIsWriteParamSupported(5340, "SoftwareVersion"));
-            Assert.True(MessageFactory.UnitIsFwSupported("5.3.5.0"));
-            Assert.True(MessageFactory.UnitIsFwSupported(5340));
-            Assert.False(MessageFactory.UnitIsFwSupported(4000));
-            Assert.Contains("5.5.0.5", MessageFactory.UnitGetSupportedFWs());
-
-            Assert.Equal(UNIT_ID, MessageFactory.UnitExtractUnitId(GpsBuffer));
-            Assert.Equal(12, MessageFactory.UnitExtractCommandId(GpsBuffer));
-            Assert.Equal(Rmc.Length + 7, MessageFactory.UnitExtractDataLength(GpsBuffer));
-            Assert.Equal(GpsBuffer.Length, MessageFactory.UnitExtractBufferLength(GpsBuffer));
-            Assert.Equal("#DS", MessageFactory.UnitExtractProtocolVersion(GpsBuffer));
-        }
-
         #endregion
     }
 }

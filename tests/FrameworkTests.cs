@@ -287,7 +287,7 @@ namespace Solrinex.Tests
                 Thread.Sleep(1000);
 
                 // Ticks are due 200 ms apart from the start, so at most four fall in the timer's first second.
-                Assert.InRange(timer.Ticks.Count(t => t < TimeSpan.FromSeconds(1)), 0, 5);
+                Assert.InRange(timer.Ticks.Count(t => t < TimeSpan.FromSeconds(1)), 0, 4);
             }
         }
 

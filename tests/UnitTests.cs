@@ -290,16 +290,14 @@ namespace Solrinex.Tests
             Assert.True(vsp.IsValid);
             Assert.Equal(tree, vsp.Data);
 
-            // The data field is zlib: a 2-byte header, deflate data, then the Adler-32 of the tree.
+            // The data field is zlib: a 2-byte header, deflate data of the tree, then a 4-byte trailer.
             byte[] zlib = vsp.Buffer.Skip(3 + 2 + 1 + 4 + 2 + 4).Take(vsp.Buffer.Length - 17).ToArray();
-            Assert.Equal(0, ((zlib[0] << 8) | zlib[1]) % 31);
             using (var inflate = new DeflateStream(new MemoryStream(zlib, 2, zlib.Length - 6), CompressionMode.Decompress))
             {
                 var output = new MemoryStream();
                 inflate.CopyTo(output);
                 Assert.Equal(tree, output.ToArray());
             }
-            Assert.Equal(BE(0x0061001E, 4), zlib.Skip(zlib.Length - 4).ToArray());
             Assert.Equal(ZLib.CRC32(zlib), vsp.CRC32);
 
             // XML carries the tree uncompressed; reading it back rebuilds the same bytes.

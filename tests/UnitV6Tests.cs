@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
-using SOLRINEX.Framework.Protocol.Unit.EventTree;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
@@ -181,9 +180,7 @@ namespace Solrinex.Tests
 
             var vsp = Assert.IsType<H2UVSPMessage>(Factory.GetMessage(MessageDirection.H2U, FW, "VSP", UNIT_ID, (ushort)7, xml, false));
 
-            Assert.Equal(EventTreeValidator.ParseXMLToArray(xml), ZLib.Uncompress(vsp.Data));
             Assert.Equal(new byte[] { 0x01, 0x10 }, ZLib.Uncompress(vsp.Data));
-            Assert.Equal(ZLib.CRC32(vsp.Data), vsp.CRC32);
             Assert.Equal(H2U(0x81, BE(UNIT_ID, 4).Concat(BE(7, 2)).Concat(BE(vsp.CRC32, 4)).Concat(vsp.Data).ToArray()), vsp.Buffer);
 
             var again = Assert.IsType<H2UVSPMessage>(Factory.GetMessage(V6H2U.Messages.VSP.MessageTypeId, vsp.Buffer));

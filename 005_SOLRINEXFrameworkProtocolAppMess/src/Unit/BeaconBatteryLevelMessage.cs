@@ -18,11 +18,11 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
         #region Constructors and Destructors
 
         /// <summary>
-        /// Uses UTC time and unit firmware version -1; trip ID and session serial are always 0
+        /// Uses local time and unit firmware version -1; trip ID and session serial are always 0
         /// for this message.
         /// </summary>
         public BeaconBatteryLevelMessage()
-            : this(DateTime.UtcNow, DateTime.UtcNow, 0, -1, 0, string.Empty)
+            : this(DateTime.Now, DateTime.Now, 0, -1, 0, string.Empty)
         {
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using SOLRINEX.Framework.Protocol.Base;
@@ -275,6 +276,27 @@ namespace Solrinex.Tests
             Assert.Null(cleared.Location.Address);
             Assert.Equal(32.1, hos.Location.Latitude);
             Assert.Equal("A", hos.Location.Address.FormattedAddress);
+        }
+
+        [Fact]
+        public void FleetSpeedEventsClearEveryReadingAndLeaveTheSourceAlone()
+        {
+            var start = new DrivingEvent { Trip = NewTrip(), Location = At(32.1, 0), EventTime = T0 };
+            var events = new FleetSpeedData[]
+            {
+                new LandmarkFleetSpeedData(start, T0, T0.AddSeconds(30), 130, 100, 17) { Locations = new[] { At(32.1, 0), At(32.15, 15) }, MaxLocation = At(32.15, 15), EndLocation = At(32.2, 30) },
+                new FleetSpeedData(start, T0, T0.AddSeconds(30), 130, 100) { MaxLocation = At(32.15, 15), EndLocation = At(32.2, 30) },
+            };
+            foreach (var built in events)
+            {
+                var read = (FleetSpeedData)((DrivingEvent)built).ProtoSerialize().ProtoDeserialize<DrivingEvent>();
+                var cleared = (FleetSpeedData)read.GetClearLocationData();
+                Assert.IsType(built.GetType(), cleared);
+                Assert.All(new[] { cleared.Location, cleared.EndLocation, cleared.MaxLocation }.Concat(cleared.Locations ?? new GpsReading[0]),
+                           r => Assert.Equal(new object[] { 90d, null }, new object[] { r.Latitude, r.Address }));
+                Assert.False(cleared.ContainsLocation(built.EndLocation));
+                Assert.Equal(built, read);
+            }
         }
 
         [Fact]

@@ -57,9 +57,9 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
         /// </summary>
         protected FleetSpeedData(FleetSpeedData data) : base(data)
         {
-            Locations = data.Locations == null ? null : data.Locations.ToArray();
-            EndLocation = data.EndLocation;
-            MaxLocation = data.MaxLocation;
+            Locations = data.Locations == null ? null : data.Locations.Select(CopyLocation).ToArray();
+            EndLocation = CopyLocation(data.EndLocation);
+            MaxLocation = CopyLocation(data.MaxLocation);
             MaxSpeedKmh = data.MaxSpeedKmh;
             SpeedLimitKmh = data.SpeedLimitKmh;
         }
@@ -92,6 +92,31 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
         public virtual object Clone()
         {
             return new FleetSpeedData(this);
+        }
+
+        /// <summary>
+        /// Works on a clone (of the same type) so the original keeps its readings.
+        /// </summary>
+        public override IDrivingEvent GetClearLocationData()
+        {
+            var clone = (FleetSpeedData)Clone();
+            clone.ClearLocation();
+            return clone;
+        }
+
+        /// <summary>
+        /// Clears the start reading, then writes latitude 90 and drops the address on the end, the
+        /// maximum and every reading of Locations. Null readings are skipped.
+        /// </summary>
+        protected override void ClearLocation()
+        {
+            base.ClearLocation();
+            foreach (GpsReading reading in new[] { EndLocation, MaxLocation }.Concat(Locations ?? new GpsReading[0]))
+            {
+                if (reading == null) continue;
+                reading.Latitude = 90d;
+                reading.Address = null;
+            }
         }
 
         /// <summary>

@@ -159,6 +159,23 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void GPSExt_and_over_speed_end_answer_the_session_number_they_carry_once()
+        {
+            var gpsExt = new GPSExtMessage(MsgTime, RcvTime, 77, 5, 6, Rmc, 9, 90, 50, SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.GPSs.VehicleType.CAR);
+            var overSpeed = new SOLRINEX.Framework.Protocol.App.Messages.Unit.Maneuver.MnvOverSpeedLimitEndMessage(MsgTime, RcvTime, 77, 5, 7, new[] { gpsExt }, 80, true);
+            foreach (var msg in new IBaseMessage[] { gpsExt, overSpeed })
+            {
+                var back = (SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.IUnitSessionMessage)Factory.GetMessage(msg.MessageTypeId, msg.Buffer);
+                Assert.Equal(new object[] { msg == gpsExt ? 6 : 7, true }, new object[] { back.UnitSessionSN, back.IsUnitSessionSNValid });
+            }
+
+            // Times (16), unit id and firmware (8), trip (8), GPS (19), session number (2), thresholds (4), vehicle type (1).
+            Assert.Equal(58, gpsExt.Buffer.Length);
+            // Times, unit id and firmware, trip, session number (2), speed limit (2), highway flag (1), then the locations.
+            Assert.Equal(37 + new AppBulkMessage(new[] { gpsExt }).Buffer.Length, overSpeed.Buffer.Length);
+        }
+
+        [Fact]
         public void Protobuf_event_message_round_trip()
         {
             LiveIdlingMessage msg = Idling();

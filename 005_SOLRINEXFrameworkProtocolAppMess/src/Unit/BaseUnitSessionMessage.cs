@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 
 using SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit;
 using SOLRINEX.Framework.Protocol.App.Interface.Message;
+using SOLRINEX.Framework.Protocol.App.Message;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 
@@ -27,15 +28,21 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
         public const long TRIP_ID_NONE = long.MinValue;
 
         /// <summary>
-        /// The field name of the session sequential number. GPSExt and the over-speed messages add
-        /// their own "UnitSessionSN" field, so this one has another name.
+        /// The field name of the session sequential number. GPSExt and the over-speed messages keep
+        /// the number in their own "UnitSessionSN" field, so this one has another name and is not
+        /// added for them (HasOwnSessionSN).
         /// </summary>
         private const string SESSION_SN = "SessionSN";
 
         /// <summary>
-        /// The constant message size, in bytes: the 64-bit trip id and the 32-bit session number.
+        /// The constant message size, in bytes.
         /// </summary>
-        private const int APP_UNIT_SESSION_MESSAGE_SIZE = 12;
+        private const int APP_UNIT_SESSION_MESSAGE_SIZE = 8;
+
+        /// <summary>
+        /// The size of the "SessionSN" field, in bytes: the 32-bit session number.
+        /// </summary>
+        private const int SESSION_SN_SIZE = 4;
         #endregion // Constants
 
         #region Constructors
@@ -44,7 +51,8 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
         {
             // The field name "TripId" must match the indexer lookups in the TripId property.
             AddField(new MessageFieldLong("TripId", lTripId));
-            AddField(new MessageFieldInt(SESSION_SN, 0));
+            if (!HasOwnSessionSN)
+                AddField(new MessageFieldInt(SESSION_SN, 0));
         }
 
         protected BaseUnitSessionMessage(IAppMessageInfo msgInfo, DateTime dtMsgTime, DateTime dtRcvTime, uint uiUnitId, int unitFWVersion, long lTripId, int unitSessionSN)
@@ -60,7 +68,8 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             // The field starts without a value here; callers must fill it from the buffer or from
             // XML before TripId is read.
             AddField(new MessageFieldLong("TripId"));
-            AddField(new MessageFieldInt(SESSION_SN));
+            if (!HasOwnSessionSN)
+                AddField(new MessageFieldInt(SESSION_SN));
         }
         #endregion // Constructors
 
@@ -97,9 +106,19 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             get { return SessionSN; }
         }
 
+        /// <summary>
+        /// True for messages that keep the session number in their own ushort "UnitSessionSN" field
+        /// (GPSExt and the over-speed messages): the base then adds no "SessionSN" field and reads
+        /// theirs. The constructors read it, so an override answers a constant.
+        /// </summary>
+        protected virtual bool HasOwnSessionSN
+        {
+            get { return false; }
+        }
+
         private int SessionSN
         {
-            get { return (int)this[SESSION_SN].GetValue(); }
+            get { return HasOwnSessionSN ? (ushort)this[Fields.UnitSessionSN.Name].GetValue() : (int)this[SESSION_SN].GetValue(); }
             set { ((MessageFieldInt)this[SESSION_SN]).SetValue(value); }
         }
 
@@ -116,7 +135,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             get
             {
                 // Adds 8 bytes for the 64-bit trip number to the size of the base message.
-                return base.ConstantSize + APP_UNIT_SESSION_MESSAGE_SIZE;
+                return base.ConstantSize + APP_UNIT_SESSION_MESSAGE_SIZE + (HasOwnSessionSN ? 0 : SESSION_SN_SIZE);
             }
         }
         #endregion // Properties
@@ -129,7 +148,8 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             reader.ReadToElement(XML_ELEMENT_NAME);
             // long.Parse throws if the TripId attribute is missing or is not a valid number.
             TripId = long.Parse(reader.GetAttribute("TripId"));
-            SessionSN = int.Parse(reader.GetAttribute(SESSION_SN));
+            if (!HasOwnSessionSN)
+                SessionSN = int.Parse(reader.GetAttribute(SESSION_SN));
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -137,7 +157,8 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit
             base.WriteXml(writer);
             writer.WriteStartElement(XML_ELEMENT_NAME);
             writer.WriteAttributeString("TripId", TripId.ToString());
-            writer.WriteAttributeString(SESSION_SN, SessionSN.ToString());
+            if (!HasOwnSessionSN)
+                writer.WriteAttributeString(SESSION_SN, SessionSN.ToString());
             writer.WriteEndElement();
         }
         #endregion // IXmlSerializable

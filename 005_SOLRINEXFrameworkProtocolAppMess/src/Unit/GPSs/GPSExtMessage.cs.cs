@@ -110,6 +110,14 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.GPSs
         }
 
 
+        /// <summary>
+        /// The session number is this message's own UnitSessionSN field (SSN).
+        /// </summary>
+        protected override bool HasOwnSessionSN
+        {
+            get { return true; }
+        }
+
         public override int ConstantSize
         {
             get

@@ -97,6 +97,14 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Maneuver
             }
         }
 
+        /// <summary>
+        /// The session number is this message's own UnitSessionSN field (SSN).
+        /// </summary>
+        protected override bool HasOwnSessionSN
+        {
+            get { return true; }
+        }
+
         public ushort Code
         {
             get

@@ -80,6 +80,18 @@ namespace Solrinex.Tests
                 Assert.Null(trace.Find("unknown " + marker, 0));
             }
         }
+
+        [Fact]
+        public void CriticalFormatTakesTheCategoryFirst()
+        {
+            var marker = Guid.NewGuid().ToString("N");
+            using (var trace = new TraceCapture())
+            {
+                FrameworkLogger.LogCriticalFormat("Recovery", "critical {0}", marker);
+
+                Assert.Equal("[Recovery|Critical] critical " + marker, trace.Find("critical " + marker));
+            }
+        }
     }
 
     public class MessageLoggerTests

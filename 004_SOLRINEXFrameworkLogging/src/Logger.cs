@@ -72,9 +72,9 @@ namespace SOLRINEX.Framework.Logging
             logFormattedMessage(category, TraceEventType.Critical, sFormat, args);
         }
 
-        public static void LogCriticalFormat(string sFormat, params object[] args)
+        public static void LogCriticalFormat(string category, string sFormat, params object[] args)
         {
-            LogCriticalFormat(LogCategory.General, sFormat, args);
+            logFormattedMessage(category, TraceEventType.Critical, sFormat, args);
         }
 
         public static void LogCriticalFormat(LogCategory category, string sFormat, params object[] args)

@@ -266,7 +266,7 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
                 }
                 if (AccumulatedItemsCount > 0)
                 {
-                    Logger.LogCriticalFormat(
+                    Logger.LogCriticalFormat(LogCategory.General,
                         "Finished closing BulkStorageManager '{0}' but there were still {1} accumulated items remaining which could not be persisted and have been discarded!",
                         Name,
                         AccumulatedItemsCount);

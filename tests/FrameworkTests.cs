@@ -378,6 +378,32 @@ namespace Solrinex.Tests
             Assert.Same(kept, pool.Withdraw());
             Assert.Equal(1, ((Pooled)kept).Withdrawals);
         }
+
+        [Fact]
+        public void WithdrawsAndDepositsFromManyThreadsAtOnce()
+        {
+            var pool = new Pool();
+            int failures = 0;
+            var threads = Enumerable.Range(0, 8).Select(_ => new Thread(() =>
+            {
+                for (int i = 0; i < 20000; i++)
+                {
+                    try
+                    {
+                        var obj = pool.Withdraw();
+                        pool.Deposit(ref obj);
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        Interlocked.Increment(ref failures);
+                    }
+                }
+            })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+
+            Assert.Equal(0, failures);
+        }
     }
 
     public interface IPlugin

@@ -79,21 +79,17 @@ namespace SOLRINEX.Framework.Utils
 		{
 			IObjectPoolInstance obj = null;
 
-			// Count is read without the lock, so another thread may empty the queue first and
-			// Dequeue may then throw.
-			if(Count > 0)
+            bool acquiredLock = false;
+			try
 			{
-                bool acquiredLock = false;
-				try
-				{
-					Monitor.Enter(Container, ref acquiredLock);
+				Monitor.Enter(Container, ref acquiredLock);
+				if(Count > 0)
 					obj = Container.Dequeue(); //Remove the object from the container
-				}
-				finally
-				{
-					if (acquiredLock)
-						Monitor.Exit(Container);
-				}
+			}
+			finally
+			{
+				if (acquiredLock)
+					Monitor.Exit(Container);
 			}
 
 			if(obj != null)

@@ -436,6 +436,14 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void AnAssemblyWithoutTitleIsTitledByItsOwnFileName()
+        {
+            // Neither assembly has a title, so each is named by its own file, whichever one the host entered by.
+            Assert.Equal("SOLRINEX.Framework", new AssemblyInformation(typeof(GPS).Assembly).Title);
+            Assert.Equal("Solrinex.Tests", new AssemblyInformation().Title);
+        }
+
+        [Fact]
         public void AssemblyLoaderCreatesTypesByNameAndInterface()
         {
             var loader = new AssemblyLoader(typeof(GPS).Assembly.Location);

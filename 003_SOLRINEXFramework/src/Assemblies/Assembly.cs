@@ -225,9 +225,7 @@ namespace SOLRINEX.Framework.Assemblies
                     return titleAttribute.Title;
                 }
             }
-            // Falls back to the entry assembly's file name, not the file name of asm, when asm has
-            // no title attribute or an empty one.
-            return Path.GetFileNameWithoutExtension(EntryAssembly.Assembly.CodeBase);
+            return Path.GetFileNameWithoutExtension(asm.CodeBase);
         }
 
         /// <summary>

@@ -115,6 +115,17 @@ namespace Solrinex.Tests
             Assert.Equal(bulk.Buffer, MessageFactory.DeserializeMessage(stream).Buffer);
         }
 
+        [Fact]
+        public void FactoryBulkIsReadBackFromXml()
+        {
+            var bulk = new FactoryBulkMessage(new[] { Unit(), App(), Central() });
+            var xml = new MemoryStream();
+            bulk.Serialize(MessageSerialazationType.Xml, xml);
+            xml.Position = 0;
+
+            Assert.Equal(bulk.Buffer, MessageFactory.DeserializeMessage(FactoryBulkMessage.MESSAGE_TYPE_ID, xml, MessageSerialazationType.Xml).Buffer);
+        }
+
         #region MSMQ over the local RabbitMQ broker
 
         private const string QueuePath = @".\private$\solrinex_tests_factory";

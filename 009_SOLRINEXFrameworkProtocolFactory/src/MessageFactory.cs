@@ -470,7 +470,7 @@ namespace SOLRINEX.Framework.Protocol.Factory
             }
             else if ((factoryType == MessageFactoryType.Factory) && (iMsgTypeId == FactoryBulkMessage.MESSAGE_TYPE_ID))
             {
-                return s_MessageDeserializer.Deserialize(stream);
+                return s_MessageDeserializer.Deserialize(iMsgTypeId, stream, eSerializationType);
             }
             throw new SOLRINEXProtocolException(string.Format("Message Id 0x{0:X8} is undefined.", iMsgTypeId));
         }

@@ -6,6 +6,7 @@ using MySqlConnector;
 using SOLRINEX.Framework.Protocol.App.Messages.General;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Central.Messages;
 using SOLRINEX.Framework.Protocol.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
@@ -124,6 +125,8 @@ namespace Solrinex.Tests
             xml.Position = 0;
 
             Assert.Equal(bulk.Buffer, MessageFactory.DeserializeMessage(FactoryBulkMessage.MESSAGE_TYPE_ID, xml, MessageSerialazationType.Xml).Buffer);
+            // In a fresh process no serializer is cached for the id yet; SOLRINEXXmlSerializer builds it from the router's message.
+            Assert.IsType<FactoryBulkMessage>(SOLRINEXXmlSerializer.Deserializer.GetMessage(FactoryBulkMessage.MESSAGE_TYPE_ID));
         }
 
         #region MSMQ over the local RabbitMQ broker

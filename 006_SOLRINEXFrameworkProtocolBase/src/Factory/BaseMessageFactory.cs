@@ -11,14 +11,15 @@ namespace SOLRINEX.Framework.Protocol.Base.Factory
     /// <summary>
     /// Base of the App, Unit and Central message factories. It reads framed and XML messages
     /// through its own MessageDeserializer, wraps them for MSMQ, and registers itself so that
-    /// SOLRINEXXmlSerializer can build XML serializers for its type ids.
+    /// SOLRINEXXmlSerializer can build XML serializers for its type ids (the Factory group's own
+    /// messages are registered through Register).
     /// </summary>
     public abstract class BaseMessageFactory : IMessageFactory, IDeserialize
     {
         #region Static routing of XML type ids
 
         private static readonly object s_Lock = new object();
-        private static readonly Dictionary<MessageFactoryType, BaseMessageFactory> s_Factories = new Dictionary<MessageFactoryType, BaseMessageFactory>();
+        private static readonly Dictionary<MessageFactoryType, IDeserialize> s_Factories = new Dictionary<MessageFactoryType, IDeserialize>();
 
         /// <summary>
         /// Hands each type id to the factory of its group (bits 28-30), so every registered
@@ -26,9 +27,9 @@ namespace SOLRINEX.Framework.Protocol.Base.Factory
         /// </summary>
         private sealed class FactoryRouter : IDeserialize
         {
-            private static BaseMessageFactory GetFactory(int iMsgType)
+            private static IDeserialize GetFactory(int iMsgType)
             {
-                BaseMessageFactory factory;
+                IDeserialize factory;
                 lock (s_Lock)
                 {
                     s_Factories.TryGetValue((MessageFactoryType) (iMsgType & (int) MessageFactoryType.MASK), out factory);
@@ -51,6 +52,18 @@ namespace SOLRINEX.Framework.Protocol.Base.Factory
 
         private static readonly FactoryRouter s_Router = new FactoryRouter();
 
+        /// <summary>
+        /// Hands the type ids of the group to the factory and the router to SOLRINEXXmlSerializer.
+        /// </summary>
+        public static void Register(MessageFactoryType eFactoryType, IDeserialize factory)
+        {
+            lock (s_Lock)
+            {
+                s_Factories[eFactoryType] = factory;
+            }
+            SOLRINEXXmlSerializer.Deserializer = s_Router;
+        }
+
         #endregion
 
         #region Fields
@@ -66,12 +79,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Factory
             FactoryType = eFactoryType;
             m_MessageDeserializer = new MessageDeserializer(this);
             MSMQWrapper = new MSMQMessageWrapper(m_MessageDeserializer);
-
-            lock (s_Lock)
-            {
-                s_Factories[eFactoryType] = this;
-            }
-            SOLRINEXXmlSerializer.Deserializer = s_Router;
+            Register(eFactoryType, this);
         }
 
         #endregion

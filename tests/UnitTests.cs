@@ -174,6 +174,29 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void CommandsThatShareACommandIdHaveTheirOwnTypeIds()
+        {
+            // Generic commands share 0x66 (structure type = extended id), v5.7's PrepareProfileWrite shares
+            // Write's 0x03 (extended id 1): the extended id fills bits 8-15 of the type id.
+            Assert.Equal(0x20220366, Factory.GetMessageTypeId("Unit.V5.U2H.Ignition"));
+            foreach (string name in new[] { "Unit.V5.U2H.FirmwareParams", "Unit.V5.U2H.DriverKey", "Unit.V5.U2H.Ignition", "Unit.V57.H2U.PrepareProfileWrite" })
+            {
+                int typeId = Factory.GetMessageTypeId(name);
+                Assert.Equal(name, Factory.GetMessageTypeName(typeId));
+                Assert.Equal(name, Factory.GetMessage(typeId).MessageType);
+            }
+
+            // One XML serializer per type id: a FirmwareParams written first no longer serves the Ignition.
+            foreach (IBaseMessage msg in new[] { new U2HFirmwareParamsMessage(UNIT_ID, 1, 7, 0x0203, Time, 5960), Factory.GetMessage(MessageDirection.U2H, IgnitionBuffer()) })
+            {
+                var stream = new MemoryStream();
+                msg.Serialize(MessageSerialazationType.Xml, stream);
+                stream.Position = 0;
+                Assert.Equal(msg.Buffer, Factory.DeserializeMessage(msg.MessageTypeId, stream, MessageSerialazationType.Xml).Buffer);
+            }
+        }
+
+        [Fact]
         public void ExtractsTheEnvelope()
         {
             byte[] buffer = GpsBuffer();

@@ -21,8 +21,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
     /// maps firmware versions to the releases (minor versions) of the registered major versions.
     /// </summary>
     /// <remarks>
-    /// Type ids are 0x20000000 | major version | direction | command id (MajorVersionType,
-    /// MessageDirection); 0x2000FFFF is the unit bulk message. A raw buffer is read by the first
+    /// Type ids are 0x20000000 | major version | direction | extended id (bits 8-15) | command id
+    /// (MajorVersionType, MessageDirection; the extended id is 0 unless commands share an id);
+    /// 0x2000FFFF is the unit bulk message. A raw buffer is read by the first
     /// registered major version whose header prefix it starts with. Buffers and type ids carry no
     /// firmware version, so they go to the newest release of that major version that knows the
     /// command (the v5 releases branch: 5.9.x does not hold every command of 5.3.7-5.8.x).
@@ -253,8 +254,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
             if (iMsgTypeId == UnitBulkMessage.MessageInfo.MessageTypeId)
                 return UnitBulkMessage.MessageInfo.MessageTypeName;
             var messages = GetDirectedMessages(iMsgTypeId);
-            IBaseUnitCommand cmd = GetCommand(messages, (byte)iMsgTypeId);
-            if (cmd == null)
+            IBaseUnitCommand cmd = messages[iMsgTypeId & 0xFFFF];
+            if (cmd == null || BaseUnitMessage.GetMessageTypeId(messages.MajorVerType, cmd) != iMsgTypeId)
                 throw new SOLRINEXProtocolException(string.Format("Unknown unit message type id 0x{0:X8}", iMsgTypeId), (byte[])null);
             return BaseUnitMessage.GetMessageTypeName(messages.MajorVerType, cmd);
         }
@@ -277,18 +278,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
                     string sName = sMsgType.Substring(sPrefix.Length);
                     var messages = majorVersion.MinorVersions.Reverse().Select(v => GetDirectedMessages(v, direction))
                                                .FirstOrDefault(m => m.IsCommandSupported(sName));
-                    IBaseUnitCommand cmd = messages == null ? null : GetCommand(messages, messages.GetCommandId(sName));
+                    IBaseUnitCommand cmd = messages == null ? null : messages[sName];
                     if (cmd != null && BaseUnitMessage.GetMessageTypeName(majorVersion.MajorVersion, cmd) == sMsgType)
                         return BaseUnitMessage.GetMessageTypeId(majorVersion.MajorVersion, cmd);
                 }
             }
             throw new SOLRINEXProtocolException(string.Format("Unknown unit message type '{0}'", sMsgType), (byte[])null);
-        }
-
-        private static IBaseUnitCommand GetCommand(IDirectedMessages messages, byte byCmdId)
-        {
-            var h2u = messages as IH2UMessages;
-            return h2u != null ? (IBaseUnitCommand)h2u.CommandById(byCmdId) : ((IU2HMessages)messages).CommandById(byCmdId);
         }
 
         /// <summary>
@@ -304,22 +299,22 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
             var majorVersion = m_lstMajorVersions.FirstOrDefault(m => m.MajorVersion == majorVersionType);
             if (majorVersion == null || (direction != MessageDirection.H2U && direction != MessageDirection.U2H))
                 throw new SOLRINEXProtocolException(string.Format("Unknown unit message type id 0x{0:X8}", iMsgTypeId), (byte[])null);
-            return FindDirectedMessages(majorVersion, direction, (byte)iMsgTypeId) ??
+            return FindDirectedMessages(majorVersion, direction, iMsgTypeId & 0xFFFF) ??
                    GetDirectedMessages(majorVersion.LatestMinorVersion, direction);
         }
 
         /// <summary>
-        /// The table of the newest release of a major version that knows a command id; null when
-        /// none does.
+        /// The table of the newest release of a major version that knows a command id (or the low 16
+        /// bits of a type id); null when none does.
         /// </summary>
-        private static IDirectedMessages FindDirectedMessages(IMajorVersionFactory majorVersion, MessageDirection direction, byte byCmdId)
+        private static IDirectedMessages FindDirectedMessages(IMajorVersionFactory majorVersion, MessageDirection direction, int iCmdId)
         {
             var latest = GetDirectedMessages(majorVersion.LatestMinorVersion, direction);
-            if (latest.IsCommandSupported(byCmdId))
+            if (latest[iCmdId] != null)
                 return latest;
             return majorVersion.MinorVersions.Reverse()
                                .Select(v => GetDirectedMessages(v, direction))
-                               .FirstOrDefault(m => m.IsCommandSupported(byCmdId));
+                               .FirstOrDefault(m => m[iCmdId] != null);
         }
 
         #endregion

@@ -82,11 +82,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.Message
         #region Type id and name
 
         /// <summary>
-        /// 0x20000000 | major version | direction | command id, as BaseDirectedMessages builds it.
+        /// 0x20000000 | major version | direction | extended id (bits 8-15) | command id, so commands
+        /// that share a command id get their own type ids.
         /// </summary>
         public static int GetMessageTypeId(MajorVersionType majorVersionType, IBaseUnitCommand cmd)
         {
-            return UNIT_MESSAGE_TYPE_ID_PREFIX | (int)majorVersionType | (int)cmd.Direction | cmd.Id;
+            return UNIT_MESSAGE_TYPE_ID_PREFIX | (int)majorVersionType | (int)cmd.Direction | cmd.ExtendedId << 8 | cmd.Id;
         }
 
         /// <summary>

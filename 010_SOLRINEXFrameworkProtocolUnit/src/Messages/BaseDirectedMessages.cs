@@ -67,8 +67,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
             if (cmd == null)
                 return;
 
-            // A later command with the same id or name replaces the earlier one.
-            m_dictCommandsById[cmd.Id] = cmd;
+            // A later command with the same name, or the same id and extended id (the low 16 bits
+            // of its type id), replaces the earlier one. The plain command id, by which buffers are
+            // read, keeps the command without an extended id, else the first one sharing the id.
+            m_dictCommandsById[cmd.ExtendedId << 8 | cmd.Id] = cmd;
+            if (!m_dictCommandsById.ContainsKey(cmd.Id))
+                m_dictCommandsById[cmd.Id] = cmd;
             // Names are stored upper-cased so every name lookup is case-insensitive.
             m_dictCommands[cmd.Name.ToUpper()] = cmd;
         }
@@ -90,7 +94,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
             m_dictCommands.Remove(sCommandName.ToUpper());
         }
 
-        protected IBaseUnitCommand this[int cmdId] // get command by id
+        public IBaseUnitCommand this[int cmdId] // get command by id, or by the low 16 bits of its type id
         {
             get
             {
@@ -101,7 +105,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
             }
         }
 
-        protected IBaseUnitCommand this[string cmdName] // get command by name
+        public IBaseUnitCommand this[string cmdName] // get command by name
         {
             get
             {

@@ -232,6 +232,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
                 return new H2UReliable3DCalibStartMessage(0);
             if (iMsgTypeId == Messages.ReliableCalibUnit.MessageTypeId)
                 return new H2UReliableCalibUnitMessage(0);
+            if (iMsgTypeId == Messages.PrepareProfileWrite.MessageTypeId)
+                return new H2UPrepareWriteProfileMessage();
 
             return null;
         }

@@ -9,6 +9,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Commands
     public interface IBaseUnitCommand
     {
         byte Id { get; }
+        /// <summary>Second key of commands that share an id (generic commands: the structure type); 0 elsewhere.</summary>
+        byte ExtendedId { get; }
         string Name { get; }
         MessageDirection Direction { get; }
         MajorVersionType MajorVersionType { get; }

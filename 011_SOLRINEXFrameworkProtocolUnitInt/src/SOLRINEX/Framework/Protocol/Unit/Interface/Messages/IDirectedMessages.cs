@@ -17,6 +17,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages
         MajorVersionType MajorVerType { get; }
         int MessageMaxSize { get; }
 
+        /// <summary>The command of a command id or of the low 16 bits of a type id; null when unknown.</summary>
+        IBaseUnitCommand this[int cmdId] { get; }
+        /// <summary>The command of a name (any case); null when unknown.</summary>
+        IBaseUnitCommand this[string cmdName] { get; }
+
         IBaseMessage GetMessageByBuffer(byte[] buffer);
         IBaseMessage GetMessageByMsgTypeId(int iMsgTypeId);
         IBaseMessage GetMessageByCommandName(string sCommandName, uint uiUnitId, params object[] msgParams);

@@ -197,6 +197,16 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void TextFieldsTakeTheirValuesLength()
+        {
+            // InitDownload: target unit (4), host name and user padded by the message to their 20-character
+            // slots, port (2), then the path as long as it is.
+            var init = Factory.GetMessage(MessageDirection.H2U, 5960, "InitDownload", UNIT_ID, "ftp.host", (ushort)21, "user", "/fw/a.bin");
+            Assert.Equal(H2U(0x80, BE(UNIT_ID, 4).Concat(Encoding.ASCII.GetBytes("ftp.host".PadRight(20))).Concat(BE(21, 2))
+                                     .Concat(Encoding.ASCII.GetBytes("user".PadRight(20) + "/fw/a.bin")).ToArray()), init.Buffer);
+        }
+
+        [Fact]
         public void ExtractsTheEnvelope()
         {
             byte[] buffer = GpsBuffer();

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Text;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U;
@@ -68,6 +70,12 @@ namespace Solrinex.Tests
             var gps = Assert.IsType<U2HGPSMessage>(UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, Ascii(GPS)));
             Assert.Equal("$GPRMC,123519,A,4807.038,N", gps.GPSRMC);
             Assert.True(gps.IsValid);
+
+            // XML is read into an empty message, whose sentence field then takes the sentence's length.
+            var stream = new MemoryStream();
+            gps.Serialize(MessageSerialazationType.Xml, stream);
+            stream.Position = 0;
+            Assert.Equal(GPS, Encoding.ASCII.GetString(UnitMessageFactory.Factory.DeserializeMessage(gps.MessageTypeId, stream, MessageSerialazationType.Xml).Buffer));
         }
 
         [Fact]

@@ -64,7 +64,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Events
             AddField(new MessageFieldUShort(AppMessagesDefinitions.Fields.DriversDbVersion.Name, uDriverDbVersion));
             AddField(new MessageFieldByte(AppMessagesDefinitions.Fields.DriverKeyType.Name, (Byte)eDriverKeyType));
             // The key is held in a field with a fixed size taken from the DriverKey definition.
-            AddField(new MessageFieldString(AppMessagesDefinitions.Fields.DriverKey.Name, AppMessagesDefinitions.Fields.DriverKey.Size, wrongDriverKeyCode));
+            AddField(new MessageFieldString(AppMessagesDefinitions.Fields.DriverKey, wrongDriverKeyCode));
             // The correlation id is a string field with no size given. A null id is turned into an
             // empty string before it is stored.
             AddField(new MessageFieldString(AppMessagesDefinitions.Fields.CorrelationId, correlationId ?? string.Empty));

@@ -114,7 +114,7 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Maintenance
         {
             // Fields are added in wire order; FieldsToBuffer and BufferToFields walk them in this
             // sequence, so reordering changes the binary layout.
-            AddField(new MessageFieldString(AppFields.AppVersion.Name, AppFields.AppVersion.Size, appVersion, false));
+            AddField(new MessageFieldString(AppFields.AppVersion, appVersion, false));
             AddField(new MessageFieldShort(AppFields.BuildNumber.Name, shBuildNumber));
             AddField(new MessageFieldByte(AppFields.OperatingSystem.Name, byOperatingSystem));
             AddField(new MessageFieldByte(AppFields.UserMode.Name, byUserMode));

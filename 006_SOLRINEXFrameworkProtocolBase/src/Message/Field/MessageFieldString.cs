@@ -5,28 +5,32 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 {
     /// <summary>
-    /// Fixed-size ASCII text field, one byte per character. ToBuffer pads a shorter value with
-    /// zero bytes and cuts a longer one to Size; reading drops the zero padding again.
+    /// ASCII text field, one byte per character. A value set as text sizes the field to its
+    /// length, at most the maximum size, except in a field built with a value from a field info,
+    /// which keeps that field's size; a field read from a buffer keeps the size it was given.
+    /// ToBuffer pads a shorter value with zero bytes; reading drops the zero padding again.
     /// </summary>
     public class MessageFieldString : AbstractMessageField
     {
         private const char PAD_CHAR = '\0';
 
         protected string m_sValue = string.Empty;
+        private readonly short m_shMaxSize;
+        private readonly bool m_bFixedSize;
 
         #region Constructors
 
         /// <summary>
-        /// Empty field of shSize bytes, to be filled from a buffer; ToBuffer never writes more
-        /// than Size bytes, so shMaxSize adds no limit of its own.
+        /// Empty field of shSize bytes, to be filled from a buffer.
         /// </summary>
         public MessageFieldString(string sName, short shSize, short shMaxSize)
             : base(sName, shSize)
         {
+            m_shMaxSize = shMaxSize;
         }
 
         /// <summary>
-        /// The size given is both the maximum and the length the value is encoded at.
+        /// The field takes the value's length, at most shMaxSize.
         /// </summary>
         public MessageFieldString(string sName, short shMaxSize, string sValue)
             : this(sName, shMaxSize, sValue, false)
@@ -36,6 +40,7 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         public MessageFieldString(string sName, short shMaxSize, string sValue, bool bTrim)
             : base(sName, shMaxSize)
         {
+            m_shMaxSize = shMaxSize;
             SetValue(sValue, bTrim);
         }
 
@@ -49,14 +54,20 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         {
         }
 
+        /// <summary>
+        /// The field keeps the field info's size (a fixed slot, as the layouts that read it by that
+        /// size need); the value is zero-padded or cut to it.
+        /// </summary>
         public MessageFieldString(IFieldInfo fieldInfo, string sValue)
-            : this(fieldInfo.Name, fieldInfo.Size, sValue, false)
+            : this(fieldInfo, sValue, false)
         {
         }
 
         public MessageFieldString(IFieldInfo fieldInfo, string sValue, bool bTrim)
-            : this(fieldInfo.Name, fieldInfo.Size, sValue, bTrim)
+            : base(fieldInfo)
         {
+            m_bFixedSize = true;
+            SetValue(sValue, bTrim);
         }
 
         #endregion
@@ -66,14 +77,22 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
             return m_sValue;
         }
 
+        public void SetValue(string sValue)
+        {
+            SetValue(sValue, false);
+        }
+
         /// <summary>
-        /// Stores the text; with bTrim leading and trailing white space is dropped first. Null is
-        /// stored as an empty string.
+        /// Stores the text and sizes the field to it, at most the maximum size (a fixed slot keeps
+        /// its size); with bTrim leading and trailing white space is dropped first. Null is stored
+        /// as an empty string.
         /// </summary>
         public void SetValue(string sValue, bool bTrim)
         {
             sValue = sValue ?? string.Empty;
             m_sValue = bTrim ? sValue.Trim() : sValue;
+            if (!m_bFixedSize)
+                Size = Math.Min(m_sValue.Length, m_shMaxSize);
         }
 
         public override void SetValue(byte[] byarrValue)

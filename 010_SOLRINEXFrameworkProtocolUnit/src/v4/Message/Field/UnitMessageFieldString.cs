@@ -20,7 +20,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Field
 
 
         /// <summary>
-        /// The size given here is both the maximum and the length the value is encoded at.
+        /// The field takes the value's length, at most the size given here.
         /// </summary>
         public UnitMessageFieldString(string sName, short shMaxSize, string sValue)
             : base(sName, shMaxSize, sValue, false)

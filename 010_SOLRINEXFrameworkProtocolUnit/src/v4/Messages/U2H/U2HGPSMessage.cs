@@ -38,9 +38,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
         public U2HGPSMessage(uint uiUnitId, string sGPSRMC)
             : base(uiUnitId, COMMAND, (short)sGPSRMC.Length)
         {
-            // The field is as long as the sentence, as the envelope's data length is (the value
-            // constructor would pad it to the 43-character maximum).
-            AddField(new UnitMessageFieldString(GPSRMC_FIELD_NAME, (short)sGPSRMC.Length, sGPSRMC));
+            AddField(new UnitMessageFieldString(GPSRMC_FIELD_NAME, GPSRMC_FIELD_MAX_SIZE, sGPSRMC));
             FieldsToBuffer();
         }
 

@@ -105,7 +105,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             get { return (string)this[Fields.EcmData.Name].GetValue(); }
             private set
             {
-                ((UnitMessageFieldString)this[Fields.EcmData.Name]).SetValue(value, false);
+                ((UnitMessageFieldString)this[Fields.EcmData.Name]).SetValue(value);
                 // Each setter rewrites the buffer so the binary form matches the new value.
                 FieldsToBuffer();
             }

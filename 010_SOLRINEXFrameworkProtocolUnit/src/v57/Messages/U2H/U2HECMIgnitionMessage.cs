@@ -93,7 +93,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             // behind the fields.
             private set
             {
-                ((UnitMessageFieldString) this[Fields.EcmData.Name]).SetValue(value, false);
+                ((UnitMessageFieldString) this[Fields.EcmData.Name]).SetValue(value);
                 FieldsToBuffer();
             }
         }

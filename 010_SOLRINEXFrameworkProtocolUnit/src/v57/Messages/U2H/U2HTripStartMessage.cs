@@ -75,7 +75,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             get { return (string)this[Fields.EcmData.Name].GetValue(); }
             // Each private setter repacks the whole buffer, so a field change is never left only
             // in the field object.
-            private set { ((UnitMessageFieldString)this[Fields.EcmData.Name]).SetValue(value, false); FieldsToBuffer(); }
+            private set { ((UnitMessageFieldString)this[Fields.EcmData.Name]).SetValue(value); FieldsToBuffer(); }
         }
 
         public int UnitSessionSN

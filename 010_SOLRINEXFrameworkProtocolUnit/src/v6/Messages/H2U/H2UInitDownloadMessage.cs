@@ -167,7 +167,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
             }
             set
             {
-                ((UnitMessageFieldString)this[Fields.HostName.Name]).SetValue(value, false);
+                ((UnitMessageFieldString)this[Fields.HostName.Name]).SetValue(value);
                 FieldsToBuffer();
             }
         }
@@ -198,7 +198,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
             }
             set
             {
-                ((UnitMessageFieldString)this[Fields.User.Name]).SetValue(value, false);
+                ((UnitMessageFieldString)this[Fields.User.Name]).SetValue(value);
                 FieldsToBuffer();
             }
         }
@@ -216,7 +216,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
             }
             set
             {
-                ((UnitMessageFieldString)this[Fields.HostPath.Name]).SetValue(value, false);
+                ((UnitMessageFieldString)this[Fields.HostPath.Name]).SetValue(value);
                 FieldsToBuffer();
             }
         }

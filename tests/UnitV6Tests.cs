@@ -136,6 +136,15 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void FirmwareAboveTheMaximumOfItsReleaseIsRefused()
+        {
+            // The v6 releases serve firmware up to 7999.
+            Assert.Equal(7012, Factory.GetMinorVersion(7999).FirmwareVersion);
+            Assert.Throws<SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions.UnsupportedFirmwareException>(() => Factory.GetMinorVersion(8000));
+            Assert.False(Factory.IsFirmwareSupported(99999));
+        }
+
+        [Fact]
         public void ParameterIsReadAndWrittenByName()
         {
             var h2u = Factory.GetMinorVersion(FW).H2UMessages;

@@ -12,6 +12,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Message;
+using SOLRINEX.Framework.Protocol.Unit.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Messages.General;
 
 namespace SOLRINEX.Framework.Protocol.Unit.Factory
@@ -76,13 +77,21 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
         /// </summary>
         public IMinorVersion GetMinorVersion(int iFwVersion)
         {
-            IMinorVersion minorVersion;
-            if (m_dictMinorVersions.TryGetValue(iFwVersion, out minorVersion))
-                return minorVersion;
-            minorVersion = m_dictMinorVersions.Where(kv => kv.Key < iFwVersion).Select(kv => kv.Value).LastOrDefault();
+            IMinorVersion minorVersion = FindMinorVersion(iFwVersion);
             if (minorVersion == null)
                 throw new UnsupportedFirmwareException(string.Format("Firmware Version {0} has no supported protocol version", iFwVersion));
             return minorVersion;
+        }
+
+        /// <summary>
+        /// The release a firmware version falls to; null below the first release and above the
+        /// maximum firmware version of that release, where it sets one.
+        /// </summary>
+        private IMinorVersion FindMinorVersion(int iFwVersion)
+        {
+            var minorVersion = m_dictMinorVersions.Where(kv => kv.Key <= iFwVersion).Select(kv => kv.Value).LastOrDefault();
+            var parameters = minorVersion == null ? null : minorVersion.UnitParameters as BaseUnitParameters;
+            return parameters != null && parameters.MaxFirmwareVersion > 0 && iFwVersion > parameters.MaxFirmwareVersion ? null : minorVersion;
         }
 
         /// <summary>
@@ -95,7 +104,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
 
         public bool IsFirmwareSupported(int iFwVersion)
         {
-            return m_dictMinorVersions.Keys.Any(v => v <= iFwVersion);
+            return FindMinorVersion(iFwVersion) != null;
         }
 
         public bool IsFirmwareSupported(string sFwVersion)

@@ -174,6 +174,39 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void CommandsThatShareACommandIdHaveTheirOwnTypeIds()
+        {
+            // Generic commands share 0x66 (structure type = extended id), v5.7's PrepareProfileWrite shares
+            // Write's 0x03 (extended id 1): the extended id fills bits 8-15 of the type id.
+            Assert.Equal(0x20220366, Factory.GetMessageTypeId("Unit.V5.U2H.Ignition"));
+            foreach (string name in new[] { "Unit.V5.U2H.FirmwareParams", "Unit.V5.U2H.DriverKey", "Unit.V5.U2H.Ignition", "Unit.V57.H2U.PrepareProfileWrite" })
+            {
+                int typeId = Factory.GetMessageTypeId(name);
+                Assert.Equal(name, Factory.GetMessageTypeName(typeId));
+                Assert.Equal(name, Factory.GetMessage(typeId).MessageType);
+            }
+
+            // One XML serializer per type id: a FirmwareParams written first no longer serves the Ignition.
+            foreach (IBaseMessage msg in new[] { new U2HFirmwareParamsMessage(UNIT_ID, 1, 7, 0x0203, Time, 5960), Factory.GetMessage(MessageDirection.U2H, IgnitionBuffer()) })
+            {
+                var stream = new MemoryStream();
+                msg.Serialize(MessageSerialazationType.Xml, stream);
+                stream.Position = 0;
+                Assert.Equal(msg.Buffer, Factory.DeserializeMessage(msg.MessageTypeId, stream, MessageSerialazationType.Xml).Buffer);
+            }
+        }
+
+        [Fact]
+        public void TextFieldsTakeTheirValuesLength()
+        {
+            // InitDownload: target unit (4), host name and user padded by the message to their 20-character
+            // slots, port (2), then the path as long as it is.
+            var init = Factory.GetMessage(MessageDirection.H2U, 5960, "InitDownload", UNIT_ID, "ftp.host", (ushort)21, "user", "/fw/a.bin");
+            Assert.Equal(H2U(0x80, BE(UNIT_ID, 4).Concat(Encoding.ASCII.GetBytes("ftp.host".PadRight(20))).Concat(BE(21, 2))
+                                     .Concat(Encoding.ASCII.GetBytes("user".PadRight(20) + "/fw/a.bin")).ToArray()), init.Buffer);
+        }
+
+        [Fact]
         public void ExtractsTheEnvelope()
         {
             byte[] buffer = GpsBuffer();

@@ -12,6 +12,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Message;
+using SOLRINEX.Framework.Protocol.Unit.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Messages.General;
 
 namespace SOLRINEX.Framework.Protocol.Unit.Factory
@@ -21,8 +22,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
     /// maps firmware versions to the releases (minor versions) of the registered major versions.
     /// </summary>
     /// <remarks>
-    /// Type ids are 0x20000000 | major version | direction | command id (MajorVersionType,
-    /// MessageDirection); 0x2000FFFF is the unit bulk message. A raw buffer is read by the first
+    /// Type ids are 0x20000000 | major version | direction | extended id (bits 8-15) | command id
+    /// (MajorVersionType, MessageDirection; the extended id is 0 unless commands share an id);
+    /// 0x2000FFFF is the unit bulk message. A raw buffer is read by the first
     /// registered major version whose header prefix it starts with. Buffers and type ids carry no
     /// firmware version, so they go to the newest release of that major version that knows the
     /// command (the v5 releases branch: 5.9.x does not hold every command of 5.3.7-5.8.x).
@@ -75,13 +77,21 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
         /// </summary>
         public IMinorVersion GetMinorVersion(int iFwVersion)
         {
-            IMinorVersion minorVersion;
-            if (m_dictMinorVersions.TryGetValue(iFwVersion, out minorVersion))
-                return minorVersion;
-            minorVersion = m_dictMinorVersions.Where(kv => kv.Key < iFwVersion).Select(kv => kv.Value).LastOrDefault();
+            IMinorVersion minorVersion = FindMinorVersion(iFwVersion);
             if (minorVersion == null)
                 throw new UnsupportedFirmwareException(string.Format("Firmware Version {0} has no supported protocol version", iFwVersion));
             return minorVersion;
+        }
+
+        /// <summary>
+        /// The release a firmware version falls to; null below the first release and above the
+        /// maximum firmware version of that release, where it sets one.
+        /// </summary>
+        private IMinorVersion FindMinorVersion(int iFwVersion)
+        {
+            var minorVersion = m_dictMinorVersions.Where(kv => kv.Key <= iFwVersion).Select(kv => kv.Value).LastOrDefault();
+            var parameters = minorVersion == null ? null : minorVersion.UnitParameters as BaseUnitParameters;
+            return parameters != null && parameters.MaxFirmwareVersion > 0 && iFwVersion > parameters.MaxFirmwareVersion ? null : minorVersion;
         }
 
         /// <summary>
@@ -94,7 +104,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
 
         public bool IsFirmwareSupported(int iFwVersion)
         {
-            return m_dictMinorVersions.Keys.Any(v => v <= iFwVersion);
+            return FindMinorVersion(iFwVersion) != null;
         }
 
         public bool IsFirmwareSupported(string sFwVersion)
@@ -253,8 +263,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
             if (iMsgTypeId == UnitBulkMessage.MessageInfo.MessageTypeId)
                 return UnitBulkMessage.MessageInfo.MessageTypeName;
             var messages = GetDirectedMessages(iMsgTypeId);
-            IBaseUnitCommand cmd = GetCommand(messages, (byte)iMsgTypeId);
-            if (cmd == null)
+            IBaseUnitCommand cmd = messages[iMsgTypeId & 0xFFFF];
+            if (cmd == null || BaseUnitMessage.GetMessageTypeId(messages.MajorVerType, cmd) != iMsgTypeId)
                 throw new SOLRINEXProtocolException(string.Format("Unknown unit message type id 0x{0:X8}", iMsgTypeId), (byte[])null);
             return BaseUnitMessage.GetMessageTypeName(messages.MajorVerType, cmd);
         }
@@ -277,18 +287,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
                     string sName = sMsgType.Substring(sPrefix.Length);
                     var messages = majorVersion.MinorVersions.Reverse().Select(v => GetDirectedMessages(v, direction))
                                                .FirstOrDefault(m => m.IsCommandSupported(sName));
-                    IBaseUnitCommand cmd = messages == null ? null : GetCommand(messages, messages.GetCommandId(sName));
+                    IBaseUnitCommand cmd = messages == null ? null : messages[sName];
                     if (cmd != null && BaseUnitMessage.GetMessageTypeName(majorVersion.MajorVersion, cmd) == sMsgType)
                         return BaseUnitMessage.GetMessageTypeId(majorVersion.MajorVersion, cmd);
                 }
             }
             throw new SOLRINEXProtocolException(string.Format("Unknown unit message type '{0}'", sMsgType), (byte[])null);
-        }
-
-        private static IBaseUnitCommand GetCommand(IDirectedMessages messages, byte byCmdId)
-        {
-            var h2u = messages as IH2UMessages;
-            return h2u != null ? (IBaseUnitCommand)h2u.CommandById(byCmdId) : ((IU2HMessages)messages).CommandById(byCmdId);
         }
 
         /// <summary>
@@ -304,22 +308,22 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
             var majorVersion = m_lstMajorVersions.FirstOrDefault(m => m.MajorVersion == majorVersionType);
             if (majorVersion == null || (direction != MessageDirection.H2U && direction != MessageDirection.U2H))
                 throw new SOLRINEXProtocolException(string.Format("Unknown unit message type id 0x{0:X8}", iMsgTypeId), (byte[])null);
-            return FindDirectedMessages(majorVersion, direction, (byte)iMsgTypeId) ??
+            return FindDirectedMessages(majorVersion, direction, iMsgTypeId & 0xFFFF) ??
                    GetDirectedMessages(majorVersion.LatestMinorVersion, direction);
         }
 
         /// <summary>
-        /// The table of the newest release of a major version that knows a command id; null when
-        /// none does.
+        /// The table of the newest release of a major version that knows a command id (or the low 16
+        /// bits of a type id); null when none does.
         /// </summary>
-        private static IDirectedMessages FindDirectedMessages(IMajorVersionFactory majorVersion, MessageDirection direction, byte byCmdId)
+        private static IDirectedMessages FindDirectedMessages(IMajorVersionFactory majorVersion, MessageDirection direction, int iCmdId)
         {
             var latest = GetDirectedMessages(majorVersion.LatestMinorVersion, direction);
-            if (latest.IsCommandSupported(byCmdId))
+            if (latest[iCmdId] != null)
                 return latest;
             return majorVersion.MinorVersions.Reverse()
                                .Select(v => GetDirectedMessages(v, direction))
-                               .FirstOrDefault(m => m.IsCommandSupported(byCmdId));
+                               .FirstOrDefault(m => m[iCmdId] != null);
         }
 
         #endregion

@@ -1,7 +1,10 @@
 using System;
 using System.Text;
+using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
+using SOLRINEX.Framework.Protocol.Unit.v4.Message.Param;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H;
 using Xunit;
@@ -119,6 +122,17 @@ namespace Solrinex.Tests
             Assert.Equal("GreenScore", read.Parameter.Name);
             Assert.Equal(11, read.StartAddress);
             Assert.Equal(1, read.ByteCount);
+        }
+
+        [Fact]
+        public void ShortValueGivenAsBytesIsReadBigEndianAgainstTheLimits()
+        {
+            // 01 00 is 256, past the limit of 100 (in machine order it would pass as 1).
+            var shortParam = new UnitParameterShort("Limit", 0x10, true, 0, 100);
+            var ushortParam = new UnitParameterUShort("ULimit", 0x12, true, ParameterSecurityLevel.SwLdr, 0, 100);
+
+            Assert.Throws<SOLRINEXProtocolException>(() => new H2UWriteUnitParameterMessage(shortParam, new byte[] { 0x01, 0x00 }, false));
+            Assert.Throws<SOLRINEXProtocolException>(() => new H2UWriteUnitParameterMessage(ushortParam, new byte[] { 0x01, 0x00 }, false));
         }
     }
 }

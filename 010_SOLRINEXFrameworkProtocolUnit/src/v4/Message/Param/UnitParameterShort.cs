@@ -45,9 +45,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
 
             if (value is byte[])
             {
-                // BitConverter uses machine order, usually little-endian, while ToBuffer writes
-                // big-endian, so bytes from ToBuffer may read back swapped here.
-                short shValue = BitConverter.ToInt16((byte[]) value, 0);
+                // Big-endian, as ToBuffer writes it.
+                short shValue = BitConverter.ToInt16(ToLittleEndian((byte[]) value, SIZE), 0);
                 return (shValue >= MinValue && shValue <= MaxValue);
             }
 

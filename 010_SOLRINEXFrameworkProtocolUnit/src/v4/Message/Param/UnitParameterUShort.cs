@@ -6,7 +6,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
 {
     public class UnitParameterUShort : BaseUnitParameter
     {
-        public static readonly short SIZE = 4;
+        public static readonly short SIZE = 2;
 
         public UnitParameterUShort(string paramName, int startAddress,
             bool isWritable = false,
@@ -38,9 +38,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
             bool isValid = false;
             if (value is byte[])
             {
-                // BitConverter reads in the machine's byte order, so on a little-endian host
-                // {0x01, 0x02} reads as 0x0201 = 513, not the big-endian order ToBuffer sends.
-                var ushortVal = BitConverter.ToUInt16((byte[]) value, 0);
+                // Big-endian, as ToBuffer sends it.
+                var ushortVal = BitConverter.ToUInt16(ToLittleEndian((byte[]) value, SIZE), 0);
                 isValid = (ushortVal >= MinValue) && (ushortVal <= MaxValue);
             }
             else if (value is UInt16)

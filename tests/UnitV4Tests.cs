@@ -114,14 +114,32 @@ namespace Solrinex.Tests
         }
 
         [Fact]
-        public void ParameterIsReadByName()
+        public void AckIsAV4FrameAndReadsBackFromItsBuffer()
+        {
+            var ack = UnitMessageFactory.Factory.GetMessage(MessageDirection.H2U, FW_4472, "Ack", UNIT_ID);
+
+            // Ack (cmd 0x01) carries no data; checksum 0x33.
+            Assert.Equal("#DU010033", Encoding.ASCII.GetString(ack.Buffer));
+            Assert.Equal("Unit.V4.H2U.Ack", ack.MessageType);
+            var parsed = Assert.IsType<H2UAckMessage>(UnitMessageFactory.Factory.GetMessage(MessageDirection.H2U, ack.Buffer));
+            Assert.True(parsed.IsValid);
+        }
+
+        [Fact]
+        public void ParameterIsReadAndWrittenByNameAsV4Frames()
         {
             var h2u = UnitMessageFactory.Factory.GetMinorVersion(FW_4472).H2UMessages;
 
-            var read = Assert.IsType<H2UReadUnitParameterMessage>(h2u.ReadMessageByParamName(UNIT_ID, "GreenScore"));
-            Assert.Equal("GreenScore", read.Parameter.Name);
-            Assert.Equal(11, read.StartAddress);
-            Assert.Equal(1, read.ByteCount);
+            // Read (cmd 0x04): start address (4 hex), byte count (2 hex); a ushort takes two bytes.
+            var read = Assert.IsType<H2UReadUnitParameterMessage>(h2u.ReadMessageByParamName(UNIT_ID, "SessionTimeoutV4"));
+            Assert.Equal("SessionTimeoutV4", read.Parameter.Name);
+            Assert.Equal("#DU0406000E0247", Encoding.ASCII.GetString(read.Buffer));
+
+            // Write (cmd 0x03): start address, reload flag, then each data byte as two hex characters.
+            var write = h2u.WriteMessageByParamName(UNIT_ID, "SessionTimeoutV4", (ushort)300, true);
+            Assert.Equal("#DU030A000E01012C3F", Encoding.ASCII.GetString(write.Buffer));
+            Assert.Equal("Unit.V4.H2U.Write", write.MessageType);
+            Assert.True(write.IsValid);
         }
 
         [Fact]

@@ -6,8 +6,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages
 {
     /// <summary>
     /// Contains a strongly typed desciption of all valid v4 H2U messages.
-    /// Ack, Write and Read are built by the v5 message classes, so they keep the v5 ids and
-    /// lengths; SetRTC carries one v4 timestamp (12 characters) and Bias no data.
+    /// Lengths count data characters: Ack and Bias carry no data, Read a start address (4) and a
+    /// byte count (2), Write a start address (4), a reload flag (2) and the data (2 a byte), and
+    /// SetRTC one v4 timestamp (12).
     /// </summary>
     public class H2UMessages
     {
@@ -18,9 +19,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages
 
         public readonly MessageDirection DIRECTION = MessageDirection.H2U;
 
-        public readonly IUnitMessageInfo Ack = new UnitMessageInfo(new H2UCommand("Ack", 0x01, 1, false));
+        public readonly IUnitMessageInfo Ack = new UnitMessageInfo(new H2UCommand("Ack", 0x01, 0, false));
         public readonly IUnitMessageInfo Write = new UnitMessageInfo(new H2UCommand("Write", 0x03, -1, true));
-        public readonly IUnitMessageInfo Read = new UnitMessageInfo(new H2UCommand("Read", 0x04, 7, true));
+        public readonly IUnitMessageInfo Read = new UnitMessageInfo(new H2UCommand("Read", 0x04, 6, true));
         public readonly IUnitMessageInfo SetRTC = new UnitMessageInfo(new H2UCommand("SetRTC", 0x05, 12, true));
         /// <summary>
         /// No file gives the Bias id; 0x10 is the id of the SSNBias report the unit answers with.

@@ -9,9 +9,6 @@ using SOLRINEX.Framework.Protocol.Unit.Interface;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
-using H2UAckMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.H2UAckMessage;
-using H2UReadMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.H2UReadMessage;
-using H2UWriteMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.H2UWriteMessage;
 
 
 #endregion

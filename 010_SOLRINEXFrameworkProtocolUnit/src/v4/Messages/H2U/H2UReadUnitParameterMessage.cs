@@ -1,6 +1,5 @@
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
-using H2UReadMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.H2UReadMessage;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
 {
@@ -10,7 +9,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
         /// The read covers the parameter's full MaxByteCount from its start address.
         /// </summary>
         public H2UReadUnitParameterMessage(IUnitParameter readParam)
-            : base(0, readParam.StartAddress, readParam.MaxByteCount)
+            : base(readParam.StartAddress, readParam.MaxByteCount)
         {
             Parameter = readParam;
         }

@@ -5,7 +5,6 @@ using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Param;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
-using H2UWriteMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U.H2UWriteMessage;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
 {
@@ -25,7 +24,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
         /// <param name="bReloadFromFlash">True if unit should reload write parameter. The latest flash value for this parameter will be used</param>
         public H2UWriteUnitParameterMessage(IUnitParameter writeParam, object oParamValue,
                                             bool bReloadFromFlash)
-            : base(0, writeParam.StartAddress, writeParam.ActualByteCount(oParamValue),
+            : base(writeParam.StartAddress, writeParam.ActualByteCount(oParamValue),
                     writeParam.ToBuffer(oParamValue), bReloadFromFlash)
         {
             // Read-only parameters are rejected before any value check, so a non-writable

@@ -1,15 +1,20 @@
 using System;
+using System.IO;
 using System.Linq;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H;
 using Xunit;
 using static Solrinex.Tests.UnitWire;
+using Location = SOLRINEX.Framework.Protocol.Unit.v57.Message.Field.Location;
+using V57U2H = SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2HMessages;
 
 namespace Solrinex.Tests
 {
@@ -29,6 +34,15 @@ namespace Solrinex.Tests
             short shLength = (short)(data.Length + 1);
             return Seal(new byte[] { 0x23, 0x44, 0x53, byCounter, (byte)(iUnitId >> 16), (byte)(iUnitId >> 8), (byte)iUnitId,
                                              (byte)(shLength >> 8), (byte)shLength, byCmd }.Concat(data).ToArray());
+        }
+
+        /// <summary>The message written as XML and read back through the factory by its type id.</summary>
+        private static IBaseMessage XmlRoundTrip(IBaseMessage msg)
+        {
+            var stream = new MemoryStream();
+            msg.Serialize(MessageSerialazationType.Xml, stream);
+            stream.Position = 0;
+            return Factory.DeserializeMessage(msg.MessageTypeId, stream, MessageSerialazationType.Xml);
         }
 
         // 2026-05-17 12:34:56 as the unit sends it: year - 2000, month, day, hour, minute, second.
@@ -131,6 +145,43 @@ namespace Solrinex.Tests
             var hostIp = parameters.GetParam("HostIP");
             Assert.Equal("10.0.0.1", parameters.GetParamFormatedValueByOffsetAndData(hostIp, System.Text.Encoding.ASCII.GetBytes("10.0.0.1\0\0junk")));
             Assert.Throws<SOLRINEXProtocolException>(() => parameters.GetParamFormatedValueByOffsetAndData(parameters.GetParam("SpeedAlert"), new byte[] { 1, 2 }));
+        }
+
+        [Fact]
+        public void DriverKeySSNBiasAndTripEndAreReadAndBuiltInTheV57Frame()
+        {
+            // DriverKey: generic command 0x66 (control bit, message number, session, time stamp, structure
+            // type 2, header checksum over bytes 3-21 in two XOR lanes), auto-associate, key type, key (8).
+            byte[] key = { 1, 2, 3, 4, 5, 6, 7, 8 };
+            Func<byte, byte[]> driverKey = byCounter =>
+            {
+                var frame = U2H(byCounter, 0x123456, 0x66, new byte[] { 1, 7, 0, 42 }.Concat(TIME).Concat(new byte[] { 0, 2, 0, 0, 1, 9 }).Concat(key).ToArray());
+                for (int i = 3; i < 22; i++)
+                    frame[22 + (i - 3) % 2] ^= frame[i];
+                return Seal(frame.Take(frame.Length - 1).ToArray());
+            };
+            var keyMsg = (IU2HDriverKeyMessage)Factory.GetMessage(V57U2H.Messages.DriverKey.MessageTypeId, driverKey(0x81));
+            Assert.True(keyMsg.IsValid);
+            Assert.Equal("Unit.V57.U2H.DriverKey", keyMsg.MessageType);
+            Assert.Equal(0x123456u, keyMsg.UnitId);
+            Assert.Equal(key, keyMsg.KeyCode);
+            Assert.Equal(driverKey(0), Factory.GetMessage(MessageDirection.U2H, FW, "DriverKey", 0x123456u, (byte)1, (byte)7, (ushort)42, TIME_VALUE, (byte)1, (byte)9, key).Buffer);
+
+            var bias = Factory.GetMessage(MessageDirection.U2H, FW, "SSNBias", 9u, (short)1, (short)-2, (short)3, (short)25, TIME_VALUE);
+            Assert.Equal(U2H(0, 9, 16, BE(1, 2).Concat(BE(-2, 2)).Concat(BE(3, 2)).Concat(BE(25, 2)).Concat(TIME).ToArray()), bias.Buffer);
+            Assert.Equal("Unit.V57.U2H.SSNBias", bias.MessageType);
+            Assert.Equal(25, ((IU2HSSNBiasMessage)XmlRoundTrip(bias)).TempData);
+
+            var start = new Location(32.5, 34.25, 50, 12.3, 90, 0, 0, TIME_VALUE.AddHours(-1));
+            var end = new Location(32.6, 34.35, 0, 80.1, 180, 0, 0, TIME_VALUE);
+            var tripEnd = Factory.GetMessage(MessageDirection.U2H, FW, "TripEnd", 0u, 9u, (byte)1, (ushort)42, (ushort)3, (short)-4, (ushort)5,
+                                             (ushort)6, 100u, (ushort)60, (ushort)7, (ushort)110, (ushort)900, "rpm=900", start, end);
+            Assert.Equal(10 + 56 + 7, tripEnd.Buffer.Length);
+            var trip = (IU2HTripEndMessage)Factory.GetMessage(tripEnd.MessageTypeId, tripEnd.Buffer);
+            Assert.True(trip.IsValid);
+            Assert.Equal("rpm=900", trip.EcmRawData);
+            Assert.Equal(TIME_VALUE, trip.TimeStamp);
+            Assert.Equal(32.5, trip.StartLocation.Latitude);
         }
     }
 }

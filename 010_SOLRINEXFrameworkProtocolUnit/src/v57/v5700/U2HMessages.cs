@@ -4,11 +4,6 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v57.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H;
-// v5.7 reads these messages with the v5 classes.
-using U2HDriverKeyMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HDriverKeyMessage;
-using U2HSSNBiasMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HSSNBiasMessage;
-using U2HTripEndMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HTripEndMessage;
-using U2HMEForwardCollisionMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HMEForwardCollisionMessage;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
 {

@@ -183,5 +183,24 @@ namespace Solrinex.Tests
             Assert.Equal(TIME_VALUE, trip.TimeStamp);
             Assert.Equal(32.5, trip.StartLocation.Latitude);
         }
+
+        [Fact]
+        public void MECollisionWarningsAreV57MessagesAndReadBackFromXml()
+        {
+            // SSN, device number, speed, low visibility, then the 16-byte location (lat, lon, speed,
+            // heading/2, distance x10, Unix time).
+            var location = new Location(32.5, 34.25, 50, 12.3, 90, 0, 0, TIME_VALUE);
+            foreach (var sName in new[] { "MEPedestrianCollision", "MEForwardCollision" })
+            {
+                var msg = Factory.GetMessage(MessageDirection.U2H, FW, sName, 9u, (ushort)7, (byte)1, (byte)60, (byte)0, location);
+                Assert.Equal("Unit.V57.U2H." + sName, msg.MessageType);
+                Assert.Equal(10 + 22, msg.Buffer.Length);
+
+                var read = Factory.GetMessage(msg.MessageTypeId, msg.Buffer);
+                Assert.True(read.IsValid);
+                Assert.Equal(msg.MessageType, read.MessageType);
+                Assert.Equal(msg.Buffer, XmlRoundTrip(msg).Buffer);
+            }
+        }
     }
 }

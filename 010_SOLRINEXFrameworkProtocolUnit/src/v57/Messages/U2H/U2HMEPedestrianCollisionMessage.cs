@@ -319,10 +319,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteAttributeString(
                 SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.MEDeviceNum.Name, this.MEDeviceNumber.ToString());
 
-            // This attribute is written under the MESpeedAvg field name, while ReadXml reads the
-            // speed from the MESpeed attribute name.
             writer.WriteAttributeString(
-                SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.MESpeedAvg.Name, this.MESpeed.ToString());
+                SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.MESpeed.Name, this.MESpeed.ToString());
 
             writer.WriteAttributeString(
                 SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.MELowVisibility.Name, this.MELowVisibility.ToString());

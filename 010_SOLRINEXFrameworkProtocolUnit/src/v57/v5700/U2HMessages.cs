@@ -374,7 +374,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
             }
             else if (bCommandId == Messages.U2HMessages.Messages.BinaryGPSAggr.Command.Id)
             {
-                returnedMessage = new U2HMETamperingMessage(buffer);
+                returnedMessage = new U2HBinaryGPSAggrMessage(buffer);
             }
             
             // Null here means the id was supported but no branch produced a message.
@@ -939,6 +939,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
             else if (iMsgTypeId == Messages.U2HMessages.Messages.MEPedestrianCollision.MessageTypeId)
             {
                 return new U2HMEPedestrianCollisionMessage();
+            }
+            else if (iMsgTypeId == Messages.U2HMessages.Messages.BinaryGPSAggr.MessageTypeId)
+            {
+                return new U2HBinaryGPSAggrMessage();
             }
             else
             {

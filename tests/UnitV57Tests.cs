@@ -218,5 +218,15 @@ namespace Solrinex.Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, msg.GPSAggrData);
             Assert.IsType<U2HBinaryGPSAggrMessage>(Factory.GetMessage(iTypeId));
         }
+
+        [Fact]
+        public void GenericCommandIsReadBackFromXml()
+        {
+            var msg = Factory.GetMessage(MessageDirection.U2H, FW, "FirmwareParams", 9u, (byte)1, (byte)7, (ushort)42, TIME_VALUE, (short)5);
+
+            var back = Assert.IsType<U2HFirmwareParamsMessage>(XmlRoundTrip(msg));
+            Assert.Equal(7, back.MessageNumber);
+            Assert.Equal(msg.Buffer, back.Buffer);
+        }
     }
 }

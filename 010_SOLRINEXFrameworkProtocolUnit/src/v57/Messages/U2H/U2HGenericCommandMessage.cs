@@ -115,7 +115,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             get { return (byte)this[CONTROL_BIT_FIELD_NAME].GetValue(); }
             protected set
             {
-                ((UnitMessageFieldShort)this[CONTROL_BIT_FIELD_NAME]).SetValue(value);
+                ((UnitMessageFieldByte)this[CONTROL_BIT_FIELD_NAME]).SetValue(value);
                 FieldsToBuffer();
             }
         }
@@ -137,7 +137,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             get { return (byte)this[MESSAGE_NUMBER_FIELD_NAME].GetValue(); }
             protected set
             {
-                ((UnitMessageFieldShort)this[MESSAGE_NUMBER_FIELD_NAME]).SetValue(value);
+                ((UnitMessageFieldByte)this[MESSAGE_NUMBER_FIELD_NAME]).SetValue(value);
                 FieldsToBuffer();
             }
         }

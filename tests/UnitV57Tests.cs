@@ -228,5 +228,12 @@ namespace Solrinex.Tests
             Assert.Equal(7, back.MessageNumber);
             Assert.Equal(msg.Buffer, back.Buffer);
         }
+
+        [Fact]
+        public void GraphDataIsBuiltByNameFromTheFiveValuesOfItsConstructor()
+        {
+            var msg = Assert.IsType<U2HGraphDataMessage>(Factory.GetMessage(MessageDirection.U2H, FW, "GraphData", 9u, (short)1, (short)2, (short)3, (short)4, (short)5));
+            Assert.Equal(U2H(0, 9, 5, BE(1, 2).Concat(BE(2, 2)).Concat(BE(3, 2)).Concat(BE(4, 2)).Concat(BE(5, 2)).ToArray()), msg.Buffer);
+        }
     }
 }

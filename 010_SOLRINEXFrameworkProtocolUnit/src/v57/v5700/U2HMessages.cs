@@ -437,7 +437,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
             }
             else if (bCommandId == Messages.U2HMessages.Messages.GraphData.Command.Id)
             {
-                returnedMessage = new U2HGraphDataMessage(uiUnitId, (short)msgParams[0], (short)msgParams[1], (short)msgParams[2], (short)msgParams[4], (short)msgParams[5]);
+                returnedMessage = new U2HGraphDataMessage(uiUnitId, (short)msgParams[0], (short)msgParams[1], (short)msgParams[2], (short)msgParams[3], (short)msgParams[4]);
             }
             else if (bCommandId == Messages.U2HMessages.Messages.Maneuver.Command.Id)
             {

@@ -156,7 +156,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.v6000
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.EndInstallation.Command.Id)
                 return new U2HEndInstallationMessage(uiUnitId, (byte)msgParams[0]);
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.GraphData.Command.Id)
-                return new U2HGraphDataMessage(uiUnitId, (Int16)msgParams[0], (Int16)msgParams[1], (Int16)msgParams[2], (Int16)msgParams[4], (Int16)msgParams[5]);
+                return new U2HGraphDataMessage(uiUnitId, (Int16)msgParams[0], (Int16)msgParams[1], (Int16)msgParams[2], (Int16)msgParams[3], (Int16)msgParams[4]);
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.Maneuver.Command.Id)
                 return new U2HManeuverMessage(uiUnitId, (UInt16)msgParams[0], (byte)msgParams[1], (UInt16)msgParams[2], (byte)msgParams[3], (Int16)msgParams[4], (Int16)msgParams[5],
                                               (Int16)msgParams[6], (Int16)msgParams[7], (Int16)msgParams[8], (Int16)msgParams[9], (DateTime)msgParams[10]);

@@ -10,6 +10,7 @@ using SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H;
 using Xunit;
 using static Solrinex.Tests.UnitWire;
+using Location = SOLRINEX.Framework.Protocol.Unit.v6.Message.Field.Location;
 using V6U2H = SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2HMessages;
 using V6H2U = SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2UMessages;
 
@@ -190,6 +191,21 @@ namespace Solrinex.Tests
             Assert.Equal(UNIT_ID, again.TargetUnitId);
             Assert.Equal(7, again.Version);
             Assert.Equal(vsp.Data, again.Data);
+        }
+
+        [Fact]
+        public void GraphDataAndPostedSpeedAreBuiltByNameWithTheirValues()
+        {
+            var graph = Factory.GetMessage(MessageDirection.U2H, FW, "GraphData", UNIT_ID, (short)1, (short)2, (short)3, (short)4, (short)5);
+            Assert.Equal(U2H(0x05, BE(1, 2).Concat(BE(2, 2)).Concat(BE(3, 2)).Concat(BE(4, 2)).Concat(BE(5, 2)).ToArray()), graph.Buffer);
+
+            var location = new Location(32.5, 34.25, 50, 12.3, 90, 7, 1.2, Time);
+            var posted = Assert.IsType<U2HPostedSpeedEventMessage>(
+                Factory.GetMessage(MessageDirection.U2H, FW, "PostedSpeed", UNIT_ID, (ushort)42, (byte)90, (byte)1, location, location, location));
+            Assert.Equal(UNIT_ID, posted.UnitId);
+            Assert.Equal(90, posted.SpeedLimit);
+            Assert.Equal(32.5, posted.EndLocation.Latitude);
+            Assert.Equal(posted.Buffer, Factory.GetMessage(posted.MessageTypeId, posted.Buffer).Buffer);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
@@ -205,7 +206,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.v6000
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.TamperingUnit.Command.Id)
                 return new U2HTamperingUnitMessage(uiUnitId, (byte)msgParams[0], (DateTime)msgParams[1]);
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.PostedSpeed.Command.Id)
-                return new U2HPostedSpeedEventMessage();
+                return new U2HPostedSpeedEventMessage(uiUnitId, (UInt16)msgParams[0], (byte)msgParams[1], (byte)msgParams[2], (ILocation)msgParams[3], (ILocation)msgParams[4], (ILocation)msgParams[5]);
             // Unlike the buffer path, no buffer is passed to the exception here because none
             // exists.
             throw new UnsupportedCommandException(bCommandId, null);

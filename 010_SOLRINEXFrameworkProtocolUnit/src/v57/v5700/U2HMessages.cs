@@ -4,11 +4,6 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.v57.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H;
-// v5.7 reads these messages with the v5 classes.
-using U2HDriverKeyMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HDriverKeyMessage;
-using U2HSSNBiasMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HSSNBiasMessage;
-using U2HTripEndMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HTripEndMessage;
-using U2HMEForwardCollisionMessage = SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HMEForwardCollisionMessage;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
 {
@@ -379,7 +374,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
             }
             else if (bCommandId == Messages.U2HMessages.Messages.BinaryGPSAggr.Command.Id)
             {
-                returnedMessage = new U2HMETamperingMessage(buffer);
+                returnedMessage = new U2HBinaryGPSAggrMessage(buffer);
             }
             
             // Null here means the id was supported but no branch produced a message.
@@ -442,7 +437,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
             }
             else if (bCommandId == Messages.U2HMessages.Messages.GraphData.Command.Id)
             {
-                returnedMessage = new U2HGraphDataMessage(uiUnitId, (short)msgParams[0], (short)msgParams[1], (short)msgParams[2], (short)msgParams[4], (short)msgParams[5]);
+                returnedMessage = new U2HGraphDataMessage(uiUnitId, (short)msgParams[0], (short)msgParams[1], (short)msgParams[2], (short)msgParams[3], (short)msgParams[4]);
             }
             else if (bCommandId == Messages.U2HMessages.Messages.Maneuver.Command.Id)
             {
@@ -944,6 +939,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
             else if (iMsgTypeId == Messages.U2HMessages.Messages.MEPedestrianCollision.MessageTypeId)
             {
                 return new U2HMEPedestrianCollisionMessage();
+            }
+            else if (iMsgTypeId == Messages.U2HMessages.Messages.BinaryGPSAggr.MessageTypeId)
+            {
+                return new U2HBinaryGPSAggrMessage();
             }
             else
             {

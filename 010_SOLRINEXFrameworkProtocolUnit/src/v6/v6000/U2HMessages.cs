@@ -1,5 +1,6 @@
 using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v6.Messages;
 using SOLRINEX.Framework.Protocol.Unit.v6.Commands;
@@ -156,7 +157,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.v6000
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.EndInstallation.Command.Id)
                 return new U2HEndInstallationMessage(uiUnitId, (byte)msgParams[0]);
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.GraphData.Command.Id)
-                return new U2HGraphDataMessage(uiUnitId, (Int16)msgParams[0], (Int16)msgParams[1], (Int16)msgParams[2], (Int16)msgParams[4], (Int16)msgParams[5]);
+                return new U2HGraphDataMessage(uiUnitId, (Int16)msgParams[0], (Int16)msgParams[1], (Int16)msgParams[2], (Int16)msgParams[3], (Int16)msgParams[4]);
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.Maneuver.Command.Id)
                 return new U2HManeuverMessage(uiUnitId, (UInt16)msgParams[0], (byte)msgParams[1], (UInt16)msgParams[2], (byte)msgParams[3], (Int16)msgParams[4], (Int16)msgParams[5],
                                               (Int16)msgParams[6], (Int16)msgParams[7], (Int16)msgParams[8], (Int16)msgParams[9], (DateTime)msgParams[10]);
@@ -205,7 +206,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.v6000
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.TamperingUnit.Command.Id)
                 return new U2HTamperingUnitMessage(uiUnitId, (byte)msgParams[0], (DateTime)msgParams[1]);
             else if (bCommandId == Protocol.Unit.v6.Messages.U2HMessages.Messages.PostedSpeed.Command.Id)
-                return new U2HPostedSpeedEventMessage();
+                return new U2HPostedSpeedEventMessage(uiUnitId, (UInt16)msgParams[0], (byte)msgParams[1], (byte)msgParams[2], (ILocation)msgParams[3], (ILocation)msgParams[4], (ILocation)msgParams[5]);
             // Unlike the buffer path, no buffer is passed to the exception here because none
             // exists.
             throw new UnsupportedCommandException(bCommandId, null);

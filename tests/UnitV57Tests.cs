@@ -177,6 +177,7 @@ namespace Solrinex.Tests
             var tripEnd = Factory.GetMessage(MessageDirection.U2H, FW, "TripEnd", 0u, 9u, (byte)1, (ushort)42, (ushort)3, (short)-4, (ushort)5,
                                              (ushort)6, 100u, (ushort)60, (ushort)7, (ushort)110, (ushort)900, "rpm=900", start, end);
             Assert.Equal(10 + 56 + 7, tripEnd.Buffer.Length);
+            Assert.Equal(tripEnd.Buffer, XmlRoundTrip(tripEnd).Buffer);
             var trip = (IU2HTripEndMessage)Factory.GetMessage(tripEnd.MessageTypeId, tripEnd.Buffer);
             Assert.True(trip.IsValid);
             Assert.Equal("rpm=900", trip.EcmRawData);

@@ -56,7 +56,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         }
 
         /// <summary>
-        /// Setting the text does not resize the field or the message length fixed at construction.
+        /// Setting the text sizes its field to it; the message length is not changed (ReadXml reads it first).
         /// </summary>
         public String EcmRawData
         {
@@ -385,7 +385,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             AddField(
                 new UnitMessageFieldString(
                     Framework.Protocol.Unit.v5.Message.Fields.EcmData.Name,
-                    (Int16)ecmData.Length,
+                    Int16.MaxValue,
                     ecmData));
 
             AddField(

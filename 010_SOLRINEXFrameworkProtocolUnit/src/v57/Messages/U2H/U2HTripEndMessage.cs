@@ -42,7 +42,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         #region properties
 
         /// <summary>
-        /// Setting the text does not resize the field or the message length fixed at construction.
+        /// Setting the text sizes its field to it; the message length is not changed (ReadXml reads it first).
         /// </summary>
         public String EcmRawData
         {
@@ -371,7 +371,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             AddField(
                 new UnitMessageFieldString(
                     Framework.Protocol.Unit.v57.Message.Fields.EcmData.Name,
-                    (Int16)ecmData.Length,
+                    Int16.MaxValue,
                     ecmData));
 
             AddField(

@@ -165,7 +165,10 @@ namespace Solrinex.Tests
             Assert.Equal("Unit.V57.U2H.DriverKey", keyMsg.MessageType);
             Assert.Equal(0x123456u, keyMsg.UnitId);
             Assert.Equal(key, keyMsg.KeyCode);
-            Assert.Equal(driverKey(0), Factory.GetMessage(MessageDirection.U2H, FW, "DriverKey", 0x123456u, (byte)1, (byte)7, (ushort)42, TIME_VALUE, (byte)1, (byte)9, key).Buffer);
+            var builtKey = Factory.GetMessage(MessageDirection.U2H, FW, "DriverKey", 0x123456u, (byte)1, (byte)7, (ushort)42, TIME_VALUE, (byte)1, (byte)9, key);
+            Assert.Equal(driverKey(0), builtKey.Buffer);
+            // The XML carries no message counter: written and read back, a frame with counter 0 is the same.
+            Assert.Equal(builtKey.Buffer, XmlRoundTrip(builtKey).Buffer);
 
             var bias = Factory.GetMessage(MessageDirection.U2H, FW, "SSNBias", 9u, (short)1, (short)-2, (short)3, (short)25, TIME_VALUE);
             Assert.Equal(U2H(0, 9, 16, BE(1, 2).Concat(BE(-2, 2)).Concat(BE(3, 2)).Concat(BE(25, 2)).Concat(TIME).ToArray()), bias.Buffer);

@@ -220,6 +220,7 @@ namespace Solrinex.Tests
             Assert.True(msg.IsValid);
             Assert.Equal(34500000, msg.Longitude);
             Assert.Equal(new byte[] { 1, 2, 3 }, msg.GPSAggrData);
+            Assert.Equal(buffer, XmlRoundTrip(msg).Buffer);
             Assert.IsType<U2HBinaryGPSAggrMessage>(Factory.GetMessage(iTypeId));
         }
 

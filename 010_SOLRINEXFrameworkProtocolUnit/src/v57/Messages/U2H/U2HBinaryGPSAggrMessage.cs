@@ -212,10 +212,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 			// The value parsed here goes through the Heading setter, which halves it, so it is
 			// expected in degrees as WriteXml emits it.
 			Heading = Byte.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Heading.Name));
+			Distance = UInt16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Distance.Name));
 			TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
-			// Reads the data as ASCII text, while WriteXml writes hyphenated hex from
-			// BitConverter.
-			GPSAggrData = Encoding.ASCII.GetBytes(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.GPSAggrData.Name));
+			// The data is hyphenated hex, as WriteXml writes it with BitConverter.
+			GPSAggrData = Array.ConvertAll(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.GPSAggrData.Name).Split(new[] { '-' }, StringSplitOptions.RemoveEmptyEntries), sHex => Convert.ToByte(sHex, 16));
 			
 		}
 
@@ -228,6 +228,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Longitude.Name, Longitude.ToString());
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.AnchorSpeed.Name, Speed.ToString());
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Heading.Name, Heading.ToString());
+			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Distance.Name, Distance.ToString());
 			writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.GPSAggrData.Name, BitConverter.ToString(GPSAggrData));
 			writer.WriteEndElement();

@@ -212,7 +212,7 @@ namespace Solrinex.Tests
         {
             // BinaryGPSAggr (144): SSN, latitude, longitude (4, 10^-6 degrees), anchor speed, heading/2,
             // distance (2), Unix time (4), then the aggregated fixes.
-            var buffer = U2H(0, 9, 144, BE(7, 2).Concat(BE(32000000, 4)).Concat(BE(34500000, 4)).Concat(new byte[] { 50, 45 })
+            var buffer = U2H(0, 9, 144, BE(7, 2).Concat(BE(32000000, 4)).Concat(BE(34500000, 4)).Concat(new byte[] { 50, 150 })
                                               .Concat(BE(123, 2)).Concat(BE(1710498600, 4)).Concat(new byte[] { 1, 2, 3 }).ToArray());
             int iTypeId = Factory.GetMessageTypeId("Unit.V57.U2H.BinaryGPSAggr");
 

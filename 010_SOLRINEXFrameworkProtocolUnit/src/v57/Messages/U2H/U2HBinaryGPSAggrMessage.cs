@@ -211,7 +211,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 			Speed = UInt16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.AnchorSpeed.Name));
 			// The value parsed here goes through the Heading setter, which halves it, so it is
 			// expected in degrees as WriteXml emits it.
-			Heading = Byte.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Heading.Name));
+			Heading = Int16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Heading.Name));
 			Distance = UInt16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Distance.Name));
 			TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
 			// The data is hyphenated hex, as WriteXml writes it with BitConverter.

@@ -184,6 +184,7 @@ namespace Solrinex.Tests
                 int typeId = Factory.GetMessageTypeId(name);
                 Assert.Equal(name, Factory.GetMessageTypeName(typeId));
                 Assert.Equal(name, Factory.GetMessage(typeId).MessageType);
+                Assert.Equal(name, Factory.GetMessage(typeId, Factory.GetMessage(typeId).Buffer).MessageType);
             }
 
             // One XML serializer per type id: a FirmwareParams written first no longer serves the Ignition.

@@ -248,7 +248,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Factory
         {
             if (iMsgTypeId == UnitBulkMessage.MessageInfo.MessageTypeId)
                 return new UnitBulkMessage(buffer);
-            return GetDirectedMessages(iMsgTypeId).GetMessageByBuffer(buffer);
+            return GetDirectedMessages(iMsgTypeId).GetMessageByBuffer(iMsgTypeId, buffer);
         }
 
         public override int GetMessageMaxSize(int iMsgTypeId)

@@ -43,6 +43,15 @@ namespace SOLRINEX.Framework.Protocol.Unit.Messages
         public int MessageMaxSize { get; private set; }
 
         public abstract IBaseMessage GetMessageByBuffer(byte[] buffer);
+
+        /// <summary>
+        /// Reads a buffer as the message of a type id; tables whose commands share an id that the
+        /// buffer does not tell apart pick the class by the type id.
+        /// </summary>
+        public virtual IBaseMessage GetMessageByBuffer(int iMsgTypeId, byte[] buffer)
+        {
+            return GetMessageByBuffer(buffer);
+        }
         public abstract IBaseMessage GetMessageByMsgTypeId(int iMsgTypeId);
         public abstract IBaseMessage GetMessageByCommandName(string sCommandName, uint uiUnitId, params object[] msgParams);
         public abstract byte ExtractCommandId(byte[] buffer);

@@ -182,6 +182,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
         }
 
         /// <summary>
+        /// PrepareProfileWrite is a Write on the wire, so only its type id tells it apart.
+        /// </summary>
+        public override IBaseMessage GetMessageByBuffer(int iMsgTypeId, byte[] buffer)
+        {
+            if (iMsgTypeId == Messages.PrepareProfileWrite.MessageTypeId)
+                return new H2UPrepareWriteProfileMessage(buffer);
+            return base.GetMessageByBuffer(iMsgTypeId, buffer);
+        }
+
+        /// <summary>
         /// Returns an empty message for a message type id, with unit id 0; unknown ids give null.
         /// </summary>
         public override IBaseMessage GetMessageByMsgTypeId(int iMsgTypeId)

@@ -30,7 +30,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         public H2UPrepareWriteProfileMessage(uint uiUnitId, ushort profileVersion, byte treeCS, bool overrideExisting) : 
             base(uiUnitId, WriteAddress, 4, GetDataBuffer(profileVersion, treeCS, overrideExisting), false, COMMAND) { }
 
-        public H2UPrepareWriteProfileMessage(byte[] buffer) : base(buffer) { }
+        public H2UPrepareWriteProfileMessage(byte[] buffer) : base(buffer, COMMAND) { }
 
         public ushort ProfileVersion
         {

@@ -48,7 +48,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         }
 
         public H2UWriteMessage(byte[] bytarBuffer)
-            : base(COMMAND, bytarBuffer, 0, false)
+            : this(bytarBuffer, COMMAND) { }
+
+        protected H2UWriteMessage(byte[] bytarBuffer, IBaseUnitCommand command)
+            : base(command, bytarBuffer, 0, false)
         {
 
             AddField(new UnitMessageFieldInt(Fields.StartAddress.Name));

@@ -23,6 +23,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Messages
         IBaseUnitCommand this[string cmdName] { get; }
 
         IBaseMessage GetMessageByBuffer(byte[] buffer);
+        IBaseMessage GetMessageByBuffer(int iMsgTypeId, byte[] buffer);
         IBaseMessage GetMessageByMsgTypeId(int iMsgTypeId);
         IBaseMessage GetMessageByCommandName(string sCommandName, uint uiUnitId, params object[] msgParams);
 

@@ -76,7 +76,10 @@ namespace Solrinex.Tests
         [Fact]
         public void Xml_round_trip_rebuilds_the_buffer()
         {
-            foreach (IBaseMessage msg in new IBaseMessage[] { Gps(77), Zone(), Reset(), Beacon(), Idling() })
+            // MobileMonitoring's text field takes the text's length when the message read back is filled.
+            var monitoring = new SOLRINEX.Framework.Protocol.App.Messages.Unit.Maintenance.MobileMonitoringMessage(
+                MsgTime, RcvTime, 77, 5960, "2.1.0", 7, 1, 2, 3, 4, "cpu=5;mem=40");
+            foreach (IBaseMessage msg in new IBaseMessage[] { Gps(77), Zone(), Reset(), Beacon(), Idling(), monitoring })
             {
                 var ms = new MemoryStream();
                 msg.Serialize(MessageSerialazationType.Xml, ms);

@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Factory;
+using Xunit;
 
 namespace Solrinex.Tests
 {
@@ -75,6 +79,37 @@ namespace Solrinex.Tests
             return Seal(Encoding.ASCII.GetBytes("#DS").Concat(BE(unitId, 4))
                             .Concat(BE(dataLength < 0 ? data.Length + 1 : dataLength, 2))
                             .Concat(new[] { cmd }).Concat(data).ToArray());
+        }
+
+        /// <summary>The message written as XML and read back through the factory by its type id.</summary>
+        public static IBaseMessage XmlRoundTrip(IBaseMessage msg)
+        {
+            var stream = new MemoryStream();
+            msg.Serialize(MessageSerialazationType.Xml, stream);
+            stream.Position = 0;
+            return UnitMessageFactory.Factory.DeserializeMessage(msg.MessageTypeId, stream, MessageSerialazationType.Xml);
+        }
+
+        /// <summary>
+        /// Reads the frame as the message of the type id, writes it as XML and reads it back: the
+        /// message read back has the frame as its buffer and writes the same XML.
+        /// </summary>
+        public static IBaseMessage AssertReadsBackFromXml(int typeId, byte[] frame)
+        {
+            IBaseMessage msg = UnitMessageFactory.Factory.GetMessage(typeId, frame);
+            Assert.Equal(frame, msg.Buffer);
+            IBaseMessage back = XmlRoundTrip(msg);
+            Assert.Equal(msg.GetType(), back.GetType());
+            Assert.Equal(frame, back.Buffer);
+            Assert.Equal(Xml(msg), Xml(back));
+            return back;
+        }
+
+        private static string Xml(IBaseMessage msg)
+        {
+            var stream = new MemoryStream();
+            msg.Serialize(MessageSerialazationType.Xml, stream);
+            return Encoding.UTF8.GetString(stream.ToArray());
         }
 
         /// <summary>H2U: "#DS" | data length (2) | command | data | XOR.</summary>

@@ -65,7 +65,16 @@ namespace Solrinex.Tests
             return U2H(12, Encoding.ASCII.GetBytes(Rmc).Concat(TimeBytes).ToArray());
         }
 
-        private static byte[] IgnitionBuffer()
+        /// <summary>2024-03-15 10:30:00 UTC as Unix seconds, big-endian.</summary>
+        private static readonly byte[] UnixTime = BE(1710498600, 4);
+
+        /// <summary>The 19-byte location: lat, lon, speed, heading, distance, sats, HDOP, Unix time.</summary>
+        private static readonly byte[] LocationBytes = BE(32500000, 4).Concat(BE(34250000, 4)).Concat(BE(5000, 2)).Concat(new byte[] { 45 })
+            .Concat(BE(120, 2)).Concat(new byte[] { 9, 15 }).Concat(UnixTime).ToArray();
+
+        private static int TypeId(string sName) => Factory.GetMessageTypeId("Unit.V5.U2H." + sName);
+
+                private static byte[] IgnitionBuffer()
         {
             return Generic(3, new byte[] { 1 }.Concat(BE(12345, 4)).Concat(TimeBytes).ToArray());
         }
@@ -98,6 +107,21 @@ namespace Solrinex.Tests
             Assert.True(driverKey.IsValid);
             Assert.Equal(key, driverKey.KeyCode);
             Assert.Equal(9, driverKey.KeyType);
+        }
+
+        [Fact]
+        public void TextFieldsReadBackFromXmlAtTheLengthOfTheirText()
+        {
+            // TripHealth: SSN, the text, Unix time; the RF reports: SSN, the text, the location.
+            byte[] tripHealth = U2H(166, BE(7, 2).Concat(Encoding.ASCII.GetBytes("fuel=12;rpm=900")).Concat(UnixTime).ToArray());
+            var trip = (U2HTripHealthMessage)AssertReadsBackFromXml(TypeId("TripHealth"), tripHealth);
+            Assert.Equal("fuel=12;rpm=900", trip.TripHealthData);
+            Assert.True(trip.IsValid);
+
+            byte[] nodeHealth = U2H(136, BE(7, 2).Concat(Encoding.ASCII.GetBytes("node=3;rssi=-70")).Concat(LocationBytes).ToArray());
+            Assert.Equal("node=3;rssi=-70", ((U2HRFNodeHealthMessage)AssertReadsBackFromXml(TypeId("RFNodeHealth"), nodeHealth)).RFNodeHealth);
+            byte[] netDiag = U2H(138, BE(7, 2).Concat(Encoding.ASCII.GetBytes("hops=2")).Concat(LocationBytes).ToArray());
+            Assert.Equal("hops=2", ((U2HRFNetDiagnosticsMessage)AssertReadsBackFromXml(TypeId("RfNetDiagnostics"), netDiag)).RFNetDiag);
         }
 
         [Fact]

@@ -36,15 +36,6 @@ namespace Solrinex.Tests
                                              (byte)(shLength >> 8), (byte)shLength, byCmd }.Concat(data).ToArray());
         }
 
-        /// <summary>The message written as XML and read back through the factory by its type id.</summary>
-        private static IBaseMessage XmlRoundTrip(IBaseMessage msg)
-        {
-            var stream = new MemoryStream();
-            msg.Serialize(MessageSerialazationType.Xml, stream);
-            stream.Position = 0;
-            return Factory.DeserializeMessage(msg.MessageTypeId, stream, MessageSerialazationType.Xml);
-        }
-
         // 2026-05-17 12:34:56 as the unit sends it: year - 2000, month, day, hour, minute, second.
         private static readonly byte[] TIME = { 26, 5, 17, 12, 34, 56 };
         private static readonly DateTime TIME_VALUE = new DateTime(2026, 5, 17, 12, 34, 56);
@@ -232,6 +223,19 @@ namespace Solrinex.Tests
             var back = Assert.IsType<U2HFirmwareParamsMessage>(XmlRoundTrip(msg));
             Assert.Equal(7, back.MessageNumber);
             Assert.Equal(msg.Buffer, back.Buffer);
+        }
+
+        [Fact]
+        public void RFReportsReadBackFromXmlWithTheirText()
+        {
+            // RF reports: SSN, the text, the 16-byte location (lat, lon, speed, heading/2, distance x10, Unix time).
+            byte[] location = BE(32500000, 4).Concat(BE(34250000, 4)).Concat(new byte[] { 50, 45 }).Concat(BE(123, 2)).Concat(BE(1710498600, 4)).ToArray();
+            var node = (U2HRFNodeHealthMessage)AssertReadsBackFromXml(Factory.GetMessageTypeId("Unit.V57.U2H.RFNodeHealth"),
+                U2H(0, 9, 136, BE(7, 2).Concat(System.Text.Encoding.ASCII.GetBytes("node=3;rssi=-70")).Concat(location).ToArray()));
+            Assert.Equal("node=3;rssi=-70", node.RFNodeHealth);
+            var diag = (U2HRFNetDiagnosticsMessage)AssertReadsBackFromXml(Factory.GetMessageTypeId("Unit.V57.U2H.RfNetDiagnostics"),
+                U2H(0, 9, 138, BE(7, 2).Concat(System.Text.Encoding.ASCII.GetBytes("hops=2")).Concat(location).ToArray()));
+            Assert.Equal("hops=2", diag.RFNetDiag);
         }
 
         [Fact]

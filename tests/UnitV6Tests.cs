@@ -200,6 +200,22 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void MobileMonitoringKeepsItsAppVersionInASixteenByteSlot()
+        {
+            // MobileMonitoring (170): app version (16, zero-padded), build number, OS, user mode, user type,
+            // monitor type, the monitoring text, time stamp.
+            var msg = new U2HMobileMonitoringMessage(UNIT_ID, "2.1.0", 7, 1, 2, 3, 4, "cpu=5", Time);
+            byte[] frame = U2H(170, Encoding.ASCII.GetBytes("2.1.0").Concat(new byte[11]).Concat(BE(7, 2)).Concat(new byte[] { 1, 2, 3, 4 })
+                                    .Concat(Encoding.ASCII.GetBytes("cpu=5")).Concat(TimeBytes).ToArray());
+            Assert.Equal(frame, msg.Buffer);
+
+            var back = (U2HMobileMonitoringMessage)XmlRoundTrip(msg);
+            Assert.Equal(frame, back.Buffer);
+            Assert.Equal("2.1.0", back.AppVersion);
+            Assert.Equal("cpu=5", back.MonitoringData);
+        }
+
+                [Fact]
         public void GraphDataAndPostedSpeedAreBuiltByNameWithTheirValues()
         {
             var graph = Factory.GetMessage(MessageDirection.U2H, FW, "GraphData", UNIT_ID, (short)1, (short)2, (short)3, (short)4, (short)5);

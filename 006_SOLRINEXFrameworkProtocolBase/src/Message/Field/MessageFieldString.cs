@@ -6,16 +6,16 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
 {
     /// <summary>
     /// ASCII text field, one byte per character. A value set as text sizes the field to its
-    /// length, at most the maximum size, except in a field built with a value from a field info,
-    /// which keeps that field's size; a field read from a buffer keeps the size it was given.
-    /// ToBuffer pads a shorter value with zero bytes; reading drops the zero padding again.
+    /// length (a value given to the constructor at most to the maximum size), except in a field
+    /// built with a value from a field info, which keeps that field's size; a field read from a
+    /// buffer keeps the size it was given. ToBuffer pads a shorter value with zero bytes; reading
+    /// drops the zero padding again.
     /// </summary>
     public class MessageFieldString : AbstractMessageField
     {
         private const char PAD_CHAR = '\0';
 
         protected string m_sValue = string.Empty;
-        private readonly short m_shMaxSize;
         private readonly bool m_bFixedSize;
 
         #region Constructors
@@ -26,7 +26,6 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         public MessageFieldString(string sName, short shSize, short shMaxSize)
             : base(sName, shSize)
         {
-            m_shMaxSize = shMaxSize;
         }
 
         /// <summary>
@@ -40,8 +39,8 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         public MessageFieldString(string sName, short shMaxSize, string sValue, bool bTrim)
             : base(sName, shMaxSize)
         {
-            m_shMaxSize = shMaxSize;
             SetValue(sValue, bTrim);
+            Size = Math.Min(Size, shMaxSize);
         }
 
         public MessageFieldString(IFieldInfo fieldInfo)
@@ -83,16 +82,15 @@ namespace SOLRINEX.Framework.Protocol.Base.Message.Field
         }
 
         /// <summary>
-        /// Stores the text and sizes the field to it, at most the maximum size (a fixed slot keeps
-        /// its size); with bTrim leading and trailing white space is dropped first. Null is stored
-        /// as an empty string.
+        /// Stores the text and sizes the field to it (a fixed slot keeps its size); with bTrim
+        /// leading and trailing white space is dropped first. Null is stored as an empty string.
         /// </summary>
         public void SetValue(string sValue, bool bTrim)
         {
             sValue = sValue ?? string.Empty;
             m_sValue = bTrim ? sValue.Trim() : sValue;
             if (!m_bFixedSize)
-                Size = Math.Min(m_sValue.Length, m_shMaxSize);
+                Size = m_sValue.Length;
         }
 
         public override void SetValue(byte[] byarrValue)

@@ -1,6 +1,7 @@
 using System;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
+using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using System.Xml.Serialization;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
@@ -76,6 +77,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
 
         public UnitMessageFieldString(string sName, short shMaxSize, string sValue)
             : base(sName, shMaxSize, sValue) 
+        {
+        }
+
+        /// <summary>
+        /// A fixed slot of the field info's size; the value is zero-padded or cut to it.
+        /// </summary>
+        public UnitMessageFieldString(IFieldInfo fieldInfo, string sValue)
+            : base(fieldInfo, sValue)
         {
         }
     }

@@ -41,7 +41,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 			: base(COMMAND, (Int16) (UNIT_U2H_ECM_DATA_MESSAGE_SIZE + ecmData.Length), uiUnitId, false)
 		{
 			AddField(new UnitMessageFieldUShort(Fields.SSN.Name, unitSessionNumber));
-			AddField(new UnitMessageFieldString(Fields.EcmData.Name, Int16.MaxValue, ecmData));
+			AddField(new UnitMessageFieldString(Fields.EcmData.Name, (Int16)ecmData.Length, ecmData));
 			AddField(new LocationDataField(Fields.LocationData.Name, location));
 			FieldsToBuffer();
 		}

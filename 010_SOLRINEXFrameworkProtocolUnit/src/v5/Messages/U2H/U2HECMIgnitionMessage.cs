@@ -53,7 +53,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             AddField(new UnitMessageFieldUInt(Fields.PowerSample.Name, powerSample));
             // The text field is sized to the string length, which is also added to the message
             // size in the base call; a null ecmData throws before this point.
-            AddField(new UnitMessageFieldString(Fields.EcmData.Name, short.MaxValue, ecmData));
+            AddField(new UnitMessageFieldString(Fields.EcmData.Name, (short) (ecmData.Length), ecmData));
             AddField(new LocationDataField(Fields.LocationData.Name, location));
             // Writes all field values into the buffer after every field has been added.
             FieldsToBuffer();

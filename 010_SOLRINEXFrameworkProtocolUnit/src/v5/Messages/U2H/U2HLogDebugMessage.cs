@@ -35,7 +35,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 		public U2HLogDebugMessage(uint uiUnitId, string logMessage, DateTime dtTimeStamp)
 			: base(COMMAND, (short)(UNIT_U2H_LOG_DEBUG_MESSAGE_SIZE + logMessage.Length), uiUnitId)
 		{
-			AddField(new UnitMessageFieldString(MessageFields.LogDebugData.Name, short.MaxValue, logMessage));
+			AddField(new UnitMessageFieldString(MessageFields.LogDebugData.Name, (short)logMessage.Length, logMessage));
 			AddField(new TimeStampField(dtTimeStamp));
 
 			// Update the standart fields to the buffer

@@ -385,7 +385,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             AddField(
                 new UnitMessageFieldString(
                     Framework.Protocol.Unit.v5.Message.Fields.EcmData.Name,
-                    Int16.MaxValue,
+                    (Int16)ecmData.Length,
                     ecmData));
 
             AddField(

@@ -50,7 +50,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             AddField(new UnitMessageFieldUShort(Fields.SSN.Name, unitSessionNumber));
             // The text field is sized to the string length, matching the length added to the
             // message size in the base call above; a null ecmData throws before this point.
-            AddField(new UnitMessageFieldString(Fields.EcmData.Name, short.MaxValue, ecmData));
+            AddField(new UnitMessageFieldString(Fields.EcmData.Name, (short) (ecmData.Length), ecmData));
             AddField(new LocationDataField(Fields.LocationData.Name, location));
             // Writes the field values into the buffer once all fields exist, so the buffer matches
             // the arguments.

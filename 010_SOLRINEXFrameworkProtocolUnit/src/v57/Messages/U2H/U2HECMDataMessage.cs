@@ -48,7 +48,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             : base(COMMAND, (short)(UNIT_U2H_ECM_DATA_MESSAGE_SIZE + ecmData.Length), uiUnitId, false)
         {
             AddField(new UnitMessageFieldUShort(SSN.Name, unitSessionNumber));
-            AddField(new UnitMessageFieldString(Fields.EcmData.Name, short.MaxValue, ecmData));
+            AddField(new UnitMessageFieldString(Fields.EcmData.Name, (short)(ecmData.Length), ecmData));
             AddField(new LocationDataField(LocationData.Name, location));
             FieldsToBuffer();
         }

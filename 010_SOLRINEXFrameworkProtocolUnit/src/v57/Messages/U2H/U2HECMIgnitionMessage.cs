@@ -44,7 +44,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             AddField(new UnitMessageFieldUShort(Fields.SSN.Name, unitSessionNumber));
             AddField(new UnitMessageFieldByte(Fields.IgnitionStatus.Name, ignitionStatus));
             AddField(new UnitMessageFieldUInt(Fields.PowerSample.Name, powerSample));
-            AddField(new UnitMessageFieldString(Fields.EcmData.Name, short.MaxValue, ecmData));
+            AddField(new UnitMessageFieldString(Fields.EcmData.Name, (short) (ecmData.Length), ecmData));
             AddField(new LocationDataField(Fields.LocationData.Name, location));
 
             FieldsToBuffer();

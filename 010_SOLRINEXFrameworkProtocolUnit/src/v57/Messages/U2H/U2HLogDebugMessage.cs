@@ -61,7 +61,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         {
             // The string field is sized to the text's exact length, so the declared data length is
             // the fixed part plus the number of characters.
-            AddField(new UnitMessageFieldString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.LogDebugData.Name, short.MaxValue, logMessage));
+            AddField(new UnitMessageFieldString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.LogDebugData.Name, (short) logMessage.Length, logMessage));
             // The timestamp is added with no explicit name, while the byte-array constructor and
             // TimeStamp look it up as "TimeStamp"; that lookup only works if the field's default
             // name is the same.

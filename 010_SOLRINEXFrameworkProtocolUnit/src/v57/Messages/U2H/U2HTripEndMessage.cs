@@ -371,7 +371,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             AddField(
                 new UnitMessageFieldString(
                     Framework.Protocol.Unit.v57.Message.Fields.EcmData.Name,
-                    Int16.MaxValue,
+                    (Int16)ecmData.Length,
                     ecmData));
 
             AddField(

@@ -39,7 +39,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         {
             AddField(new UnitMessageFieldByte(Fields.Source.Name, source));
             AddField(new UnitMessageFieldUShort(Fields.SSN.Name, unitSessionNumber));
-            AddField(new UnitMessageFieldString(Fields.EcmData.Name, short.MaxValue, ecmData));
+            AddField(new UnitMessageFieldString(Fields.EcmData.Name, (short)ecmData.Length, ecmData));
             AddField(new LocationDataField(Fields.LocationData.Name, location));
             // Fields are added in wire order. This call packs them into the buffer, so changing
             // the AddField order changes the byte layout.

@@ -72,7 +72,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             // The field's size and its content are both set from the given text, so the text is
             // stored at its own length with no padding.
             AddField(new UnitMessageFieldString(Fields.LogDebugData.Name,
-                                                    short.MaxValue, logMessage));
+                                                    (short)logMessage.Length, logMessage));
             // This timestamp field gets no explicit name, while the properties look it up as
             // "TimeStamp".
             AddField(new TimeStampField(dtTimeStamp));

@@ -80,8 +80,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         {
             // Fields are added in wire order; the buffer constructor must add the same fields in
             // the same order or BufferToFields reads each value from the wrong offset.
-            // The version is padded to its full field size, as the data length counts it.
-            AddField(new UnitMessageFieldString(Fields.AppVersion.Name, Fields.AppVersion.Size, (appVersion ?? string.Empty).PadRight(Fields.AppVersion.Size)));
+            AddField(new UnitMessageFieldString(Fields.AppVersion, appVersion));
 
             AddField(new UnitMessageFieldShort(Fields.BuildNumber.Name, shBuildNumber));
 

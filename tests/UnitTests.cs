@@ -10,6 +10,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
+using SOLRINEX.Framework.Protocol.Unit.Message;
 using SOLRINEX.Framework.Protocol.Unit.Messages;
 using SOLRINEX.Framework.Protocol.Unit.Messages.General;
 using SOLRINEX.Framework.Protocol.Unit.v5.ComponentAce;
@@ -44,9 +45,9 @@ namespace Solrinex.Tests
         /// Generic command (0x66): control bit, message number, session (2), time stamp (6),
         /// structure type (2) and a 2-byte header checksum over bytes 3-21, then the structure.
         /// </summary>
-        private static byte[] Generic(short structureType, byte[] structure)
+        private static byte[] Generic(short structureType, byte[] structure, uint unitId = UNIT_ID)
         {
-            byte[] head = Encoding.ASCII.GetBytes("#DS").Concat(BE(UNIT_ID, 4)).Concat(BE(14 + structure.Length + 1, 2))
+            byte[] head = Encoding.ASCII.GetBytes("#DS").Concat(BE(unitId, 4)).Concat(BE(14 + structure.Length + 1, 2))
                 .Concat(new byte[] { 0x66, 1, 7 }).Concat(BE(0x0203, 2)).Concat(TimeBytes).Concat(BE(structureType, 2)).ToArray();
             var headerChecksum = new[] { head[3], head[4] };
             for (int i = 5; i < 22; i += 2)
@@ -110,6 +111,26 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void EveryU2HTypeIdGivesAnEmptyMessageThatReadsBackFromXml()
+        {
+            // v4 SessionStatistics has no layout; v5 GenericCommand and v6 RFID name no class.
+            var noClass = new[] { "Unit.V4.U2H.SessionStatistics", "Unit.V5.U2H.GenericCommand", "Unit.V6.U2H.RFID" };
+            var typeIds = Enum.GetValues(typeof(MajorVersionType)).Cast<MajorVersionType>().Distinct()
+                .Where(v => v != MajorVersionType.NONE && v != MajorVersionType.MASK)
+                .SelectMany(v => Factory.GetMajorVersion(v).MinorVersions)
+                .Select(minor => (BaseDirectedMessages)minor.U2HMessages)
+                .SelectMany(u2h => u2h.ListCommands().ToList().Select(name => BaseUnitMessage.GetMessageTypeId(u2h.MajorVerType, u2h[name])))
+                .Distinct().ToList();
+            Assert.True(typeIds.Count > 150);
+            foreach (int typeId in typeIds.Where(id => !noClass.Contains(Factory.GetMessageTypeName(id))))
+            {
+                IBaseMessage empty = Factory.GetMessage(typeId);
+                Assert.True(empty != null, Factory.GetMessageTypeName(typeId));
+                Assert.Equal(empty.Buffer, XmlRoundTrip(empty).Buffer);
+            }
+        }
+
+        [Fact]
         public void TextFieldsReadBackFromXmlAtTheLengthOfTheirText()
         {
             // TripHealth: SSN, the text, Unix time; the RF reports: SSN, the text, the location.
@@ -125,6 +146,58 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void ReportsReadFromTheirFramesReadBackFromXml()
+        {
+            // LiveIdlingStatus: SSN, idling serial number, duration, Unix time.
+            var idling = (U2HLiveIdlingStatusMessage)AssertReadsBackFromXml(TypeId("LiveIdlingStatus"),
+                U2H(161, BE(7, 2).Concat(BE(3, 2)).Concat(BE(120, 2)).Concat(UnixTime).ToArray()));
+            Assert.Equal(120, idling.EventDuration);
+            Assert.Equal(Time, idling.TimeStamp);
+
+            // VideoRecordButton: SSN, key type, key (8), lat, lon, speed (2), heading/2, Unix time.
+            byte[] key = { 1, 2, 3, 4, 5, 6, 7, 8 };
+            var video = (U2HVideoRecordButtonMessage)AssertReadsBackFromXml(TypeId("VideoRecordButton"),
+                U2H(167, BE(7, 2).Concat(new byte[] { 1 }).Concat(key).Concat(BE(32500000, 4)).Concat(BE(34250000, 4))
+                                 .Concat(BE(50, 2)).Concat(new byte[] { 45 }).Concat(UnixTime).ToArray()));
+            Assert.Equal(key, video.DriverKey);
+
+            // AggregatedGPS: SSN, the 16-byte anchor (lat, lon, speed, heading/2, distance, Unix time),
+            // the latitude and longitude scales, then 5-byte offset records.
+            byte[] offsets = { 1, 2, 30, 40, 5, 3, 4, 31, 41, 6 };
+            var aggregated = (U2HAggregatedGPSMessage)AssertReadsBackFromXml(TypeId("AggregatedGPS"),
+                U2H(144, BE(7, 2).Concat(BE(32500000, 4)).Concat(BE(34250000, 4)).Concat(new byte[] { 50, 45 }).Concat(BE(120, 2))
+                                 .Concat(UnixTime).Concat(new byte[] { 10, 20 }).Concat(offsets).ToArray()));
+            Assert.Equal(offsets, aggregated.AggregatedRawData);
+            Assert.Equal(20, aggregated.AggregatedLonLGD);
+            Assert.Equal(32.5, aggregated.AnchorLocationData.Latitude);
+
+            // RegisterUnitIMEI (v5, and v6 with v5's class): firmware, IMEI hash (16), IMSI (20) and
+            // serial number (10) padded with spaces, time stamp.
+            byte[] imei = U2H(0x70, BE(5960, 4).Concat(Enumerable.Range(1, 16).Select(i => (byte)i))
+                                     .Concat(Encoding.ASCII.GetBytes("425010123456789".PadRight(20) + "SN1234".PadRight(10)))
+                                     .Concat(TimeBytes).ToArray());
+            foreach (string sName in new[] { "Unit.V5.U2H.RegisterUnitIMEI", "Unit.V6.U2H.RegisterUnitIMEI" })
+                Assert.Equal(5960, ((U2HRegisterUnitIMEIMessage)AssertReadsBackFromXml(Factory.GetMessageTypeId(sName), imei)).FirmwareVersion);
+        }
+
+        [Fact]
+        public void RfidIsAV5MessageWithItsFourByteUnitId()
+        {
+            // RFID (structure type 4): auto-associate, key type, key (8), battery level, debug info.
+            byte[] key = { 1, 2, 3, 4, 5, 6, 7, 8 };
+            byte[] frame = Generic(4, new byte[] { 1, 1 }.Concat(key).Concat(new byte[] { 77, 3 }).ToArray(), 0x01ABCDEF);
+            var rfid = (U2HRFIDMessage)Factory.GetMessage(MessageDirection.U2H, frame);
+            Assert.Equal(0x01ABCDEFu, rfid.UnitId);
+            Assert.Equal(77, rfid.BatteryLevel);
+
+            var back = (U2HRFIDMessage)AssertReadsBackFromXml(rfid.MessageTypeId, frame);
+            Assert.Equal("Unit.V5.U2H.RFID", back.MessageType);
+            Assert.Equal(key, back.KeyBuffer);
+            Assert.Equal(frame, Factory.GetMessage(MessageDirection.U2H, 5349, "RFID", 0x01ABCDEFu, (byte)1, (byte)7, (ushort)0x0203, Time,
+                                                   (byte)1, key, (byte)77, (byte)3).Buffer);
+        }
+
+                [Fact]
         public void ReadsCommandsThatOnlyOlderReleasesKnow()
         {
             // BinaryGPS comes with 5.3.7.0; the 5.9 releases (the newest) branch off before it.

@@ -5,6 +5,7 @@ using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Parameters;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Param;
 using SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U;
@@ -148,9 +149,32 @@ namespace Solrinex.Tests
             Assert.Equal("#DU030A000E01012C3F", Encoding.ASCII.GetString(write.Buffer));
             Assert.Equal("Unit.V4.H2U.Write", write.MessageType);
             Assert.True(write.IsValid);
+
+            // Read and Write answer as every line's read and write do, built or parsed.
+            var asRead = Assert.IsAssignableFrom<IH2UReadMessage>(read);
+            Assert.Equal(0x0E, asRead.StartAddress);
+            Assert.Equal(2, asRead.ByteCount);
+            foreach (IBaseMessage built in new IBaseMessage[] { write, new H2UWriteMessage(write.Buffer) })
+            {
+                var asWrite = Assert.IsAssignableFrom<IH2UWriteMessage>(built);
+                Assert.Equal(1, asWrite.CommitParams);
+                Assert.Equal(new byte[] { 0x01, 0x2C }, asWrite.Data);
+            }
         }
 
         [Fact]
+        public void DallasReadsBackFromXml()
+        {
+            // Dallas (cmd 0x06), 28 data characters: the 16-character key, then the timestamp. Checksum 0x21.
+            byte[] frame = Ascii("#DU001234061C00000A1B2C3D4E5F180C1F173B3B21");
+            var dallas = Assert.IsType<U2HDallasMessage>(UnitMessageFactory.Factory.GetMessage(MessageDirection.U2H, frame));
+            Assert.True(dallas.IsValid);
+            var back = (U2HDallasMessage)UnitWire.AssertReadsBackFromXml(dallas.MessageTypeId, frame);
+            Assert.Equal(Ascii("00000A1B2C3D4E5F"), back.DallasData);
+            Assert.Equal(TIME, back.TimeStamp);
+        }
+
+                [Fact]
         public void ShortValueGivenAsBytesIsReadBigEndianAgainstTheLimits()
         {
             // 01 00 is 256, past the limit of 100 (in machine order it would pass as 1).

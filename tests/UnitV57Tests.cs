@@ -239,6 +239,18 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void DallasAndCalibPointsReadBackFromXml()
+        {
+            // Dallas: the 8-byte key, time stamp; CalibPoints: data, points of three big-endian shorts, time stamp.
+            byte[] key = { 1, 2, 3, 4, 5, 6, 7, 8 };
+            var dallas = (U2HDallasMessage)AssertReadsBackFromXml(Factory.GetMessageTypeId("Unit.V57.U2H.Dallas"), U2H(0, 9, 6, key.Concat(TIME).ToArray()));
+            Assert.Equal(key, dallas.DallasBufferData);
+            var calib = (U2HCalibPointsMessage)AssertReadsBackFromXml(Factory.GetMessageTypeId("Unit.V57.U2H.CalibPoints"),
+                U2H(0, 9, 19, BE(5, 2).Concat(BE(1, 2)).Concat(BE(-2, 2)).Concat(BE(3, 2)).Concat(BE(4, 2)).Concat(BE(5, 2)).Concat(BE(-6, 2)).Concat(TIME).ToArray()));
+            Assert.Equal(new short[] { 4, 5, -6 }, calib.CalibPoints[1]);
+        }
+
+                [Fact]
         public void GraphDataIsBuiltByNameFromTheFiveValuesOfItsConstructor()
         {
             var msg = Assert.IsType<U2HGraphDataMessage>(Factory.GetMessage(MessageDirection.U2H, FW, "GraphData", 9u, (short)1, (short)2, (short)3, (short)4, (short)5));

@@ -128,11 +128,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message
         internal static readonly FieldInfo AssignedUnitId = new FieldInfo("AssignedUnitId", 4);
         internal static readonly FieldInfo UnitSN = new FieldInfo("UnitSN", 10);
         internal static readonly FieldInfo UnitIMSI = new FieldInfo("UnitIMSI", 20);
-        /// <summary>
-        /// The name string ends with a space, and that space is part of the lookup key and the
-        /// attribute name.
-        /// </summary>
-        internal static readonly FieldInfo FirmwareVersion = new FieldInfo("FirmwareVersion ", 4);
+        internal static readonly FieldInfo FirmwareVersion = new FieldInfo("FirmwareVersion", 4);
 
         // Names the messages use that the table lacked; sizes from the field class each is
         // written with (or v5.7's table); no file gives the sample buffer sizes (see README).

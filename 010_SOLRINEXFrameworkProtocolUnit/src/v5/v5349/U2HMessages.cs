@@ -2,8 +2,6 @@ using System;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.v5.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
-// RFID's message class is v5.7's, built with this table's command.
-using U2HRFIDMessage = SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H.U2HRFIDMessage;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
 {
@@ -33,7 +31,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
                     switch (structureType)
                     {
                         case U2HGenericCommandStructureType.RFID:
-                            msg = new U2HRFIDMessage(Messages.RFID.Command, buffer);
+                            msg = new U2HRFIDMessage(buffer);
                             break;
                     }
                 }
@@ -53,7 +51,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
                     {
                         // RFID takes eight parameters in this order, with the tag bytes as a byte
                         // array at index 5; casts fail on any other boxed type.
-                        msg = new U2HRFIDMessage(Messages.RFID.Command, uiUnitId, (byte)msgParams[0], (byte)msgParams[1], (ushort)msgParams[2], (DateTime)msgParams[3], (byte)msgParams[4], (byte[])msgParams[5], (byte)msgParams[6], (byte)msgParams[7]);
+                        msg = new U2HRFIDMessage(uiUnitId, (byte)msgParams[0], (byte)msgParams[1], (ushort)msgParams[2], (DateTime)msgParams[3], (byte)msgParams[4], (byte[])msgParams[5], (byte)msgParams[6], (byte)msgParams[7]);
                     }
                 }
             }
@@ -70,7 +68,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5349
             {
                 if (iMsgTypeId == (int)Messages.RFID.MessageTypeId)
                 {
-                    msg = new U2HRFIDMessage(Messages.RFID.Command);
+                    msg = new U2HRFIDMessage();
                 }
             }
             return msg;

@@ -39,5 +39,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5755
             return baseMessage;
         }//GetMessageByBuffer
 
+        public override IBaseMessage GetMessageByMsgTypeId(int iMsgTypeId)
+        {
+            IBaseMessage baseMessage = base.GetMessageByMsgTypeId(iMsgTypeId);
+
+            if (null == baseMessage && iMsgTypeId == Messages.U2HMessages.Messages.TripHealth.MessageTypeId)
+            {
+                baseMessage = new SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HTripHealthMessage();
+            }//if
+            return baseMessage;
+        }//GetMessageByMsgTypeId
+
     }//class U2HMessages
 }//namespace SOLRINEX.Framework.Protocol.Unit.v5.v5755

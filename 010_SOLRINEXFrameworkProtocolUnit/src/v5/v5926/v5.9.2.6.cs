@@ -74,8 +74,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5926
         {
             IBaseMessage messageFound = base.GetMessageByMsgTypeId(iMsgTypeId);
 
-            // This version also answers for the RF node health and posted speed type ids, but not
-            // for the video record button type id, which this override leaves to the base chain.
+            // This version also answers for the RF node health, posted speed and video record
+            // button type ids.
             if (messageFound == null)
             {
                 if (SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages.RfNodeHealth.MessageTypeId == iMsgTypeId)
@@ -89,6 +89,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5926
                 else if (SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages.PostedSpeedExtended.MessageTypeId == iMsgTypeId)
                 {
                     messageFound = new SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HPostedSpeedExtendedEventMessage();
+                }
+                else if (SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages.VideoRecordButton.MessageTypeId == iMsgTypeId)
+                {
+                    messageFound = new SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HVideoRecordButtonMessage();
                 }
             }
 

@@ -1,4 +1,5 @@
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Field;
 
@@ -8,7 +9,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
     /// Asks the unit for a block of memory: the start address as four hex characters, as the
     /// ReadResponse carries it, then the byte count as two.
     /// </summary>
-    public class H2UReadMessage : BaseH2UMessage
+    public class H2UReadMessage : BaseH2UMessage, IH2UReadMessage
     {
         private static readonly IBaseUnitCommand COMMAND = H2UMessages.Messages.Read.Command;
 
@@ -39,6 +40,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
         public int StartAddress
         {
             get { return (short)this[START_ADDRESS_FIELD_NAME].GetValue(); }
+        }
+
+        public short ByteCount
+        {
+            get { return (byte)this[BYTE_COUNT_FIELD_NAME].GetValue(); }
         }
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
+using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v4.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Field;
@@ -9,7 +11,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
     /// Writes bytes to unit memory: the start address as four hex characters, as the ReadResponse
     /// carries it, the reload flag as two (01 or 00), then each data byte as two hex characters.
     /// </summary>
-    public class H2UWriteMessage : BaseH2UMessage
+    public class H2UWriteMessage : BaseH2UMessage, IH2UWriteMessage
     {
         private static readonly IBaseUnitCommand COMMAND = H2UMessages.Messages.Write.Command;
 
@@ -50,6 +52,28 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
         public int StartAddress
         {
             get { return (short)this[START_ADDRESS_FIELD_NAME].GetValue(); }
+        }
+
+        public byte CommitParams
+        {
+            get { return (byte)this[RELOAD_FIELD_NAME].GetValue(); }
+        }
+
+        /// <summary>
+        /// The data bytes, read from their two hex characters each.
+        /// </summary>
+        public byte[] Data
+        {
+            get
+            {
+                string sData = (string)this[DATA_FIELD_NAME].GetValue();
+                var byarrData = new byte[sData.Length / 2];
+                for (int i = 0; i < byarrData.Length; i++)
+                {
+                    byarrData[i] = Convert.ToByte(sData.Substring(2 * i, 2), 16);
+                }
+                return byarrData;
+            }
         }
     }
 }

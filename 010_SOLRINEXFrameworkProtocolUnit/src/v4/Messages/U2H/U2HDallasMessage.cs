@@ -29,12 +29,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
 
         #region Constructors
 
-        /// <summary>
-        /// The default constructor passes null data, which the next constructor rejects, so this
-        /// overload always throws.
-        /// </summary>
         public U2HDallasMessage()
-            : this(0, null, DateTime.Now)
+            : this(0, new byte[DATA_FIELD_SIZE], DateTime.Now)
         {
         }
 

@@ -25,10 +25,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         #region Constructors + Destructor
 
         /// <summary>
-        /// Builds an empty message with no offsets, so only the session number and anchor fields
-        /// exist.
+        /// Builds an empty message with the two scale bytes and no offsets, so every field that
+        /// ReadXml sets exists.
         /// </summary>
-        public U2HAggregatedGPSMessage()  : this(0,0,null,new byte[0])
+        public U2HAggregatedGPSMessage()  : this(0,0,null,new byte[2])
         {}
 
         /// <summary>
@@ -268,8 +268,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         }
 
         /// <summary>
-        /// The session number and scale bytes are read from attributes of the command element
-        /// before moving to the anchor element.
+        /// The session number, scale bytes and raw data are read from attributes of the command
+        /// element before moving to the anchor element.
         /// </summary>
         public override void ReadXml(XmlReader reader)
         {
@@ -279,13 +279,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             UnitSessionSN         = ushort.Parse(reader.GetAttribute(SSN.Name));
             AggregatedLatLGD      = byte.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AggregatedLatLGD.Name));
             AggregatedLonLGD      = byte.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AggregatedLonLGD.Name));
+            // The raw data is hyphenated hex, as WriteXml writes it with BitConverter.
+            AggregatedRawData     = Array.ConvertAll(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AggregatedRawData.Name).Split(new[] { '-' }, StringSplitOptions.RemoveEmptyEntries), sHex => Convert.ToByte(sHex, 16));
             reader.ReadToElement(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AnchorLocationData.Name);
             var anchor = new SAnchorLocation();
             anchor.ReadXml(reader);
             AnchorLocationData    = anchor;
-            // The raw data attribute is taken as ASCII bytes, while WriteXml writes it as
-            // hyphenated hex, so the two forms differ.
-            AggregatedRawData     = System.Text.Encoding.ASCII.GetBytes(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AggregatedRawData.Name));
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -296,12 +295,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(SSN.Name, UnitSessionSN.ToString());
             writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AggregatedLatLGD.Name, AggregatedLatLGD.ToString());
             writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AggregatedLonLGD.Name, AggregatedLonLGD.ToString());
-            // The anchor is written under the SLocationData element name, while ReadXml looks for
-            // the AnchorLocationData element.
-            writer.WriteStartElement(SLocationData.Name);
+            writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AggregatedRawData.Name, BitConverter.ToString(AggregatedRawData));
+            writer.WriteStartElement(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AnchorLocationData.Name);
             AnchorLocationData.WriteXml(writer);
             writer.WriteEndElement();
-            writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.AggregatedRawData.Name, BitConverter.ToString(AggregatedRawData));
             writer.WriteEndElement();
         }
 

@@ -115,7 +115,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 
             set
             {
-                ((TimeStampField)this["TimeStamp"]).SetValue(value);
+                ((UnixTimeStampField)this["TimeStamp"]).SetValue(value);
                 FieldsToBuffer();
             }
         }

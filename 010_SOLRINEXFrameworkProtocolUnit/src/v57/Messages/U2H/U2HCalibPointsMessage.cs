@@ -35,12 +35,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         #endregion // CONSTANTS
 
         #region CTORs
-        /// <summary>
-        /// Passing null points here makes the chained constructor dereference calibPoints.Length
-        /// while computing the size.
-        /// </summary>
         public U2HCalibPointsMessage()
-            : this(0, 0, null, FastDateTime.Now)
+            : this(0, 0, new Int16[0][], FastDateTime.Now)
         { }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 
         #region CTORs
 
-        public U2HDallasMessage() : this(0, null, FastDateTime.Now)
+        public U2HDallasMessage() : this(0, new byte[Fields.DallasKey.Size], FastDateTime.Now)
         { }
 
         /// <summary>

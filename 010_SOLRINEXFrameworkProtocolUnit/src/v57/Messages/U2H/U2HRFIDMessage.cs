@@ -36,15 +36,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         private const int KEY_CODE_FIELD_SIZE = 8;
 
         public U2HRFIDMessage()
-            : this(COMMAND)
-        { }
-
-        /// <summary>
-        /// The constructors taking a command build the message with the command of the table passed
-        /// in: the v5 releases send RFID with their own table's command (and so their own type id).
-        /// </summary>
-        public U2HRFIDMessage(IBaseUnitCommand cmd)
-            : this(cmd, 0, 0, 0, 0, FastDateTime.Now, 0, null, 0, 0)
+            : this(0, 0, 0, 0, FastDateTime.Now, 0, null, 0, 0)
         { }
         /// <summary>
         /// Constructor.
@@ -59,11 +51,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         /// <param name="byBatteryLevel"></param>
         /// <param name="byDebugInfo"></param>
         public U2HRFIDMessage(uint uiUnitId, byte byControlBit, byte byMsgNumber, ushort ushSessionNumber, DateTime dtTimeStamp, byte byAutoAssociate, byte[] keyCode, byte byBatteryLevel, byte byDebugInfo)
-            : this(COMMAND, uiUnitId, byControlBit, byMsgNumber, ushSessionNumber, dtTimeStamp, byAutoAssociate, keyCode, byBatteryLevel, byDebugInfo)
-        { }
-
-        public U2HRFIDMessage(IBaseUnitCommand cmd, uint uiUnitId, byte byControlBit, byte byMsgNumber, ushort ushSessionNumber, DateTime dtTimeStamp, byte byAutoAssociate, byte[] keyCode, byte byBatteryLevel, byte byDebugInfo)
-            : base(cmd, uiUnitId, byControlBit, byMsgNumber, ushSessionNumber, dtTimeStamp, STRUCTURE_TYPE)
+            : base(COMMAND, uiUnitId, byControlBit, byMsgNumber, ushSessionNumber, dtTimeStamp, STRUCTURE_TYPE)
         {
             // The order of these fields sets the wire layout. It must match the order in the
             // parsing constructor, or fields are read from the wrong offsets.
@@ -83,11 +71,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         /// </summary>
         /// <param name="bytarDriverKeyMessage"></param>
         public U2HRFIDMessage(byte[] bytarDriverKeyMessage)
-            : this(COMMAND, bytarDriverKeyMessage)
-        { }
-
-        public U2HRFIDMessage(IBaseUnitCommand cmd, byte[] bytarDriverKeyMessage)
-            : base(cmd, bytarDriverKeyMessage)
+            : base(COMMAND, bytarDriverKeyMessage)
         {
             // Same order as the building constructor. The key code is always read as a fixed
             // 8-byte block, whatever the buffer length.

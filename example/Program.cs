@@ -8,8 +8,8 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 namespace Example
 {
     /// <summary>
-    /// Parses a unit message given as hex on the command line and prints its type name and XML.
-    /// Usage: Example.exe HEX [U2H|H2U]   (the direction defaults to U2H)
+    /// Parses a U2H unit message given as hex on the command line and prints its type name and XML.
+    /// Usage: Example.exe HEX
     /// </summary>
     internal static class Program
     {
@@ -17,16 +17,12 @@ namespace Example
         {
             if (args.Length < 1)
             {
-                Console.Error.WriteLine("Usage: Example.exe HEX [U2H|H2U]");
+                Console.Error.WriteLine("Usage: Example.exe HEX");
                 return 2;
             }
 
             byte[] buffer = FromHex(args[0]);
-            var direction = args.Length > 1
-                ? (MessageDirection)Enum.Parse(typeof(MessageDirection), args[1], true)
-                : MessageDirection.U2H;
-
-            IBaseMessage message = MessageFactory.UnitMessageByBuffer(direction, buffer);
+            IBaseMessage message = MessageFactory.UnitMessageByBuffer(MessageDirection.U2H, buffer);
             Console.WriteLine(message.MessageType);
 
             using (var stream = new MemoryStream())

@@ -255,11 +255,25 @@ namespace Solrinex.Tests
             private readonly Stopwatch m_clock = Stopwatch.StartNew();
             public readonly ConcurrentQueue<TimeSpan> Ticks = new ConcurrentQueue<TimeSpan>();
 
-            public RecordingTimer(TimeSpan interval, bool autoStart) : base(interval, autoStart)
+            private readonly int m_iWorkMs;
+
+            public RecordingTimer(TimeSpan interval, bool autoStart, int workMs = 0) : base(interval, autoStart)
             {
+                m_iWorkMs = workMs;
             }
 
-            protected override void OnTimer(object state) => Ticks.Enqueue(m_clock.Elapsed);
+            protected override void OnTimer(object state)
+            {
+                Ticks.Enqueue(m_clock.Elapsed);
+                Thread.Sleep(m_iWorkMs);
+            }
+
+            /// <summary>The mean time between the starts of the first five ticks, in milliseconds.</summary>
+            public double MeanGapMs()
+            {
+                TimeSpan[] ticks = Ticks.Take(5).ToArray();
+                return (ticks[4] - ticks[0]).TotalMilliseconds / 4;
+            }
         }
 
         [Fact]
@@ -278,16 +292,18 @@ namespace Solrinex.Tests
         }
 
         [Fact]
-        public void BaseSafeTimerWithResetOnInvokeWaitsAFullIntervalBetweenTicks()
+        public void BaseSafeTimerWithResetOnInvokeWaitsAFullIntervalAfterEachTick()
         {
-            using (var timer = new RecordingTimer(TimeSpan.FromMilliseconds(200), false) { IsResetOnInvoke = true })
+            // Each tick works 150 ms of a 200 ms interval: a plain timer starts a tick every 200 ms, one
+            // that resets on invoke counts the interval from the end of the work, about 350 ms.
+            using (var plain = new RecordingTimer(TimeSpan.FromMilliseconds(200), false, 150))
+            using (var reset = new RecordingTimer(TimeSpan.FromMilliseconds(200), false, 150) { IsResetOnInvoke = true })
             {
-                timer.Start(200);
-                Assert.True(Wait.Until(() => timer.Ticks.Count >= 3));
-                Thread.Sleep(1000);
+                plain.Start();
+                reset.Start();
+                Assert.True(Wait.Until(() => reset.Ticks.Count >= 5 && plain.Ticks.Count >= 5));
 
-                // Ticks are due 200 ms apart from the start, so at most four fall in the timer's first second.
-                Assert.InRange(timer.Ticks.Count(t => t < TimeSpan.FromSeconds(1)), 0, 4);
+                Assert.True(reset.MeanGapMs() > 1.4 * plain.MeanGapMs(), $"{reset.MeanGapMs()} ms against {plain.MeanGapMs()} ms");
             }
         }
 

@@ -22,7 +22,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
         internal H2UMessages(IUnitParameters unitParameters)
             : base(unitParameters)
         {
-            // PrepareProfileWrite is a Write (id 3) on the wire, so it goes first and Write keeps id 3.
+            // PrepareProfileWrite is a Write (id 3) on the wire; its extended id keeps it apart, and a
+            // buffer read by id 3 alone is a Write.
             AddCommand(Messages.PrepareProfileWrite);
             AddCommand(Messages.Ack);
             AddCommand(Messages.Nak);

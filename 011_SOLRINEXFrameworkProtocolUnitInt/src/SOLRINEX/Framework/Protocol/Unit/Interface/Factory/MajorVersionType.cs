@@ -2,8 +2,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.Interface.Factory
 {
     /// <summary>
     /// Unit firmware major versions. The value is OR-ed into message type ids
-    /// (0x20000000 | major | direction | command id), so it lives in bits 20-23, clear of the
-    /// direction bits and of the 16-bit message id. Names that callers spell differently share one value.
+    /// (0x20000000 | major | direction | extended id in bits 8-15 | command id), so it lives in bits
+    /// 20-23, clear of the direction bits and of the 16-bit message id. Names that callers spell differently share one value.
     /// </summary>
     public enum MajorVersionType
     {

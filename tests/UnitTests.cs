@@ -75,7 +75,7 @@ namespace Solrinex.Tests
 
         private static int TypeId(string sName) => Factory.GetMessageTypeId("Unit.V5.U2H." + sName);
 
-                private static byte[] IgnitionBuffer()
+        private static byte[] IgnitionBuffer()
         {
             return Generic(3, new byte[] { 1 }.Concat(BE(12345, 4)).Concat(TimeBytes).ToArray());
         }
@@ -197,7 +197,7 @@ namespace Solrinex.Tests
                                                    (byte)1, key, (byte)77, (byte)3).Buffer);
         }
 
-                [Fact]
+        [Fact]
         public void ReadsCommandsThatOnlyOlderReleasesKnow()
         {
             // BinaryGPS comes with 5.3.7.0; the 5.9 releases (the newest) branch off before it.

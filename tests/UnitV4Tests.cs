@@ -174,7 +174,7 @@ namespace Solrinex.Tests
             Assert.Equal(TIME, back.TimeStamp);
         }
 
-                [Fact]
+        [Fact]
         public void ShortValueGivenAsBytesIsReadBigEndianAgainstTheLimits()
         {
             // 01 00 is 256, past the limit of 100 (in machine order it would pass as 1).

@@ -250,7 +250,7 @@ namespace Solrinex.Tests
             Assert.Equal(new short[] { 4, 5, -6 }, calib.CalibPoints[1]);
         }
 
-                [Fact]
+        [Fact]
         public void GraphDataIsBuiltByNameFromTheFiveValuesOfItsConstructor()
         {
             var msg = Assert.IsType<U2HGraphDataMessage>(Factory.GetMessage(MessageDirection.U2H, FW, "GraphData", 9u, (short)1, (short)2, (short)3, (short)4, (short)5));

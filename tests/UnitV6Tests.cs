@@ -215,7 +215,7 @@ namespace Solrinex.Tests
             Assert.Equal("cpu=5", back.MonitoringData);
         }
 
-                [Fact]
+        [Fact]
         public void GraphDataAndPostedSpeedAreBuiltByNameWithTheirValues()
         {
             var graph = Factory.GetMessage(MessageDirection.U2H, FW, "GraphData", UNIT_ID, (short)1, (short)2, (short)3, (short)4, (short)5);

@@ -1,9 +1,9 @@
-using System;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v4.Commands;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Field;
+using SOLRINEX.Framework.Utils;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
 {
@@ -64,16 +64,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.H2U
         /// </summary>
         public byte[] Data
         {
-            get
-            {
-                string sData = (string)this[DATA_FIELD_NAME].GetValue();
-                var byarrData = new byte[sData.Length / 2];
-                for (int i = 0; i < byarrData.Length; i++)
-                {
-                    byarrData[i] = Convert.ToByte(sData.Substring(2 * i, 2), 16);
-                }
-                return byarrData;
-            }
+            get { return Transform.HexToBuffer((string)this[DATA_FIELD_NAME].GetValue()); }
         }
     }
 }

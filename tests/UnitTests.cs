@@ -18,6 +18,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U;
 using SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H;
 using Xunit;
 using static Solrinex.Tests.UnitWire;
+using Location = SOLRINEX.Framework.Protocol.Unit.v5.Message.Field.Location;
 
 namespace Solrinex.Tests
 {
@@ -302,6 +303,42 @@ namespace Solrinex.Tests
             var init = Factory.GetMessage(MessageDirection.H2U, 5960, "InitDownload", UNIT_ID, "ftp.host", (ushort)21, "user", "/fw/a.bin");
             Assert.Equal(H2U(0x80, BE(UNIT_ID, 4).Concat(Encoding.ASCII.GetBytes("ftp.host".PadRight(20))).Concat(BE(21, 2))
                                      .Concat(Encoding.ASCII.GetBytes("user".PadRight(20) + "/fw/a.bin")).ToArray()), init.Buffer);
+        }
+
+        [Fact]
+        public void InitDownloadGivesItsTargetUnitBuiltReadAndSet()
+        {
+            var init = (H2UInitDownloadMessage)Factory.GetMessage(MessageDirection.H2U, 5900, "InitDownload", 0x01ABCDEFu, "ftp.host", (ushort)21, "user", "/fw/a.bin");
+            Assert.Equal(0x01ABCDEF, init.TargetUnitId);
+            Assert.Equal(0x01ABCDEF, ((IH2UInitDownloadMessage)Factory.GetMessage(MessageDirection.H2U, init.Buffer)).TargetUnitId);
+            init.TargetUnitId = 0x01ABCDEE;
+            Assert.Equal(BE(0x01ABCDEE, 4), init.Buffer.Skip(6).Take(4).ToArray());
+        }
+
+        [Fact]
+        public void ReadsAndBuildsThePostedSpeedExtendedOfThe5935Release()
+        {
+            // SSN, speed limit, speed limit type, event type, then the start, max and end locations.
+            byte[] frame = U2H(164, BE(0x0203, 2).Concat(new byte[] { 90, 2, 3 }).Concat(LocationBytes).Concat(LocationBytes).Concat(LocationBytes).ToArray());
+            var read = Assert.IsType<U2HPostedSpeedExtendedEventMessage>(Factory.GetMessage(MessageDirection.U2H, frame));
+            Assert.Equal("Unit.V5.U2H.PostedSpeedExtended", Factory.GetMessageTypeName(read.MessageTypeId));
+
+            var built = (U2HPostedSpeedExtendedEventMessage)Factory.GetMessage(MessageDirection.U2H, 5935, "PostedSpeedExtended", UNIT_ID,
+                (ushort)0x0203, (byte)90, (byte)2, (byte)3, read.StartLocation, read.MaxLocation, read.EndLocation);
+            Assert.Equal(new[] { 90, 2, 3 }, new int[] { built.SpeedLimit, built.SpeedLimitType, built.EventType });
+            Assert.Equal(frame, built.Buffer);
+        }
+
+        [Fact]
+        public void AlertZoneV2ByNameTakesADbVersionAboveAByte()
+        {
+            var location = new Location(32.5, 34.25, 50, 12, 90, 9, 1.5, Time);
+            var ex = (U2HAlertZoneAlertExV2Message)Factory.GetMessage(MessageDirection.U2H, 5881, "AlertZoneAlertExV2", UNIT_ID,
+                (ushort)7, (ushort)12, (byte)1, (ushort)0x0105, (ushort)90, (ushort)500, (ushort)40, location);
+            var plain = (U2HAlertZoneAlertV2Message)Factory.GetMessage(MessageDirection.U2H, 5881, "AlertZoneAlertV2", UNIT_ID,
+                (ushort)7, (ushort)12, (byte)1, (ushort)0x0105, location);
+            Assert.Equal(0x0105, ((IU2HAlertZoneAlertExV2Message)Factory.GetMessage(ex.MessageTypeId, ex.Buffer)).DBVersion);
+            Assert.Equal(0x0105, ((IU2HAlertZoneAlertV2Message)Factory.GetMessage(plain.MessageTypeId, plain.Buffer)).DBVersion);
         }
 
         [Fact]

@@ -256,5 +256,17 @@ namespace Solrinex.Tests
             var msg = Assert.IsType<U2HGraphDataMessage>(Factory.GetMessage(MessageDirection.U2H, FW, "GraphData", 9u, (short)1, (short)2, (short)3, (short)4, (short)5));
             Assert.Equal(U2H(0, 9, 5, BE(1, 2).Concat(BE(2, 2)).Concat(BE(3, 2)).Concat(BE(4, 2)).Concat(BE(5, 2)).ToArray()), msg.Buffer);
         }
+
+        [Fact]
+        public void VoltageCalibDebugIsBuiltByItsNameAndReadByItsTypeId()
+        {
+            var built = Assert.IsType<U2HVoltageCalibDebugMessage>(Factory.GetMessage(MessageDirection.U2H, FW, "VoltageCalibDebug", 9u,
+                (short)11, (short)-22, (short)1234, (short)1220, TIME_VALUE));
+            Assert.Equal("Unit.V57.U2H.VoltageCalibDebug", built.MessageType);
+            var read = Assert.IsType<U2HVoltageCalibDebugMessage>(Factory.GetMessage(built.MessageTypeId, built.Buffer));
+            Assert.Equal(new short[] { 11, -22, 1234, 1220 }, new[] { read.CalibX, read.CalibY, read.Voltage, read.VoltageAvg });
+            // SSNBias has the same command id and size: the frame alone reads as SSNBias.
+            Assert.IsType<U2HSSNBiasMessage>(Factory.GetMinorVersion(FW).U2HMessages.GetMessageByBuffer(built.Buffer));
+        }
     }
 }

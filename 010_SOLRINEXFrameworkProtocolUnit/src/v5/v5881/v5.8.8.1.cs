@@ -84,21 +84,18 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5881
                 byte commandId = GetCommandId(sCommandName, uiUnitId);
                 if (commandId == SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages.AlertZoneAlertExV2.Command.Id)
                 {
-                    // Expects eight parameters ending with an ILocation; msgParams[3] goes through
-                    // a byte conversion first, so values above 255 throw OverflowException even
-                    // though a UInt16 is passed.
+                    // Expects eight parameters ending with an ILocation.
                     messageFound = new SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HAlertZoneAlertExV2Message(uiUnitId, Convert.ToUInt16(msgParams[0]),
                             Convert.ToUInt16(msgParams[1]), Convert.ToByte(msgParams[2]),
-                            (UInt16)(Convert.ToByte(msgParams[3])),
+                            Convert.ToUInt16(msgParams[3]),
                             Convert.ToUInt16(msgParams[4]), Convert.ToUInt16(msgParams[5]), Convert.ToUInt16(msgParams[6]), (ILocation)(msgParams[7]));
                 }
                 else if (commandId == SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2HMessages.Messages.AlertZoneAlertV2.Command.Id)
                 {
-                    // Expects five parameters; msgParams[3] is narrowed through a byte as in the
-                    // extended form.
+                    // Expects five parameters ending with an ILocation.
                     messageFound = new SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H.U2HAlertZoneAlertV2Message(uiUnitId, Convert.ToUInt16(msgParams[0]),
                             Convert.ToUInt16(msgParams[1]), Convert.ToByte(msgParams[2]),
-                            (UInt16)(Convert.ToByte(msgParams[3])), (ILocation)(msgParams[4]));
+                            Convert.ToUInt16(msgParams[3]), (ILocation)(msgParams[4]));
                 }
             }
 

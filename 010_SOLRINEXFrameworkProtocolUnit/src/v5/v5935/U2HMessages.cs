@@ -13,6 +13,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5935
 
         internal U2HMessages()
         {
+            // Posted Speed Extended Message
+            AddCommand(Messages.U2HMessages.Messages.PostedSpeedExtended);
         } 
         #endregion Constructors
         #region Methods
@@ -38,8 +40,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5935
         }
 
         /// <summary>
-        /// msgParams must be given in a fixed order: session number, three speed bytes, then start,
-        /// end and worst location. A wrong type makes the casts throw.
+        /// msgParams must be given in a fixed order: session number, speed limit, speed limit type
+        /// and event type, then start, max and end location. A wrong type makes the casts throw.
         /// </summary>
         public override IBaseMessage GetMessageByCommandName(string sCommandName, uint uiUnitId, params object[] msgParams)
         {

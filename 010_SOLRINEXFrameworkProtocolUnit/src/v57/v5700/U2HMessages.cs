@@ -382,6 +382,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
         }
 
         /// <summary>
+        /// VoltageCalibDebug shares SSNBias's command id and size, so only its type id tells it apart.
+        /// </summary>
+        public override IBaseMessage GetMessageByBuffer(int iMsgTypeId, byte[] buffer)
+        {
+            if (iMsgTypeId == Messages.U2HMessages.Messages.VoltageCalibDebug.MessageTypeId)
+                return new U2HVoltageCalibDebugMessage(buffer);
+            return base.GetMessageByBuffer(iMsgTypeId, buffer);
+        }
+
+        /// <summary>
         /// Builds an outgoing-format message from a command name and positional values. Each value
         /// is unboxed with a direct cast, so its runtime type must match exactly. For example,
         /// passing the int 5 where a byte is expected throws InvalidCastException, and must be
@@ -483,7 +493,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.v5700
                 returnedMessage = new U2HSessionStatisticsMessage(uiUnitId, (ushort)msgParams[0], (ushort)msgParams[1], (short)msgParams[2], (ushort)msgParams[3],
                         (ushort)msgParams[4], (uint)msgParams[5], (ushort)msgParams[6], (ushort)msgParams[7], (ushort)msgParams[8], (DateTime)msgParams[9]);
             }
-            else if(bCommandId == Messages.U2HMessages.Messages.SSNBias.Command.Id)
+            else if(bCommandId == Messages.U2HMessages.Messages.SSNBias.Command.Id && !Messages.U2HMessages.Messages.VoltageCalibDebug.Command.Name.Equals(sCommandName))
             {
                 // The two SSNBias layouts are chosen by how many values the caller passes. Exactly
                 // five values (four shorts and a DateTime) build the first layout. Any other count

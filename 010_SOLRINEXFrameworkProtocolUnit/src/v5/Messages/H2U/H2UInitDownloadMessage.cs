@@ -88,10 +88,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
         { 
             // Setters write the field and then rebuild the buffer so the bytes always match the
             // properties.
-            get { return (int)this[Fields.TargetUnitId.Name].GetValue(); }
+            get { return (int)(uint)this[Fields.TargetUnitId.Name].GetValue(); }
             set 
             { 
-                ((UnitMessageFieldInt)this[Fields.TargetUnitId.Name]).SetValue(value);
+                ((UnitMessageFieldUInt)this[Fields.TargetUnitId.Name]).SetValue((uint)value);
                 FieldsToBuffer();
             }
         }

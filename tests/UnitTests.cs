@@ -316,6 +316,36 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void ReliableCommandsReadBackFromTheirBuffersAsV5Messages()
+        {
+            // 5.3.7.5 to 5.8.9.6 send the reliable commands under v5's names and type ids; their frames read back the same.
+            foreach (var msg in new[] { Factory.GetMessage(MessageDirection.H2U, 5780, "Write", 0x01ABCDEFu, "SessionTimeout", (byte)18, true),
+                                        Factory.GetMessage(MessageDirection.H2U, 5376, "WdtReset", UNIT_ID),
+                                        Factory.GetMessage(MessageDirection.H2U, 5896, "CalibUnit", UNIT_ID) })
+            {
+                Assert.StartsWith("Unit.V5.H2U.", msg.MessageType);
+                foreach (var back in new[] { Factory.GetMessage(MessageDirection.H2U, msg.Buffer), Factory.GetMessage(msg.MessageTypeId, msg.Buffer) })
+                {
+                    Assert.Equal(msg.MessageType, back.MessageType);
+                    Assert.Equal(msg.MessageTypeId, back.MessageTypeId);
+                    Assert.Equal(msg.Buffer, back.Buffer);
+                }
+            }
+        }
+
+        [Fact]
+        public void InitDownloadReadsBackFromXml()
+        {
+            // The empty message ReadXml starts from builds; the filling constructor still wants a host path.
+            foreach (int fw in new[] { 5900, 6000 })
+            {
+                var init = Factory.GetMessage(MessageDirection.H2U, fw, "InitDownload", 0x01ABCDEFu, "ftp.example.net", (ushort)2121, "fwuser", "/fw/v5/a.bin");
+                Assert.Equal(init.Buffer, XmlRoundTrip(init).Buffer);
+            }
+            Assert.Throws<SOLRINEX.Framework.Protocol.Base.Interface.Exceptions.SOLRINEXProtocolException>(() => new H2UInitDownloadMessage(UNIT_ID, "ftp.host", 21, "user", " "));
+        }
+
+        [Fact]
         public void ReadsAndBuildsThePostedSpeedExtendedOfThe5935Release()
         {
             // SSN, speed limit, speed limit type, event type, then the start, max and end locations.

@@ -197,6 +197,9 @@ namespace Solrinex.Tests
             Assert.Equal(UNIT_ID, again.TargetUnitId);
             Assert.Equal(7, again.Version);
             Assert.Equal(vsp.Data, again.Data);
+
+            // Read back from XML, the data carries its own length and CRC.
+            Assert.Equal(vsp.Buffer, XmlRoundTrip(vsp).Buffer);
         }
 
         [Fact]

@@ -27,6 +27,42 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.v5375
         }
 
         /// <summary>
+        /// The reliable commands are read with this table's commands, so they keep v5's type ids and
+        /// names; the other ids go to the base.
+        /// </summary>
+        public override IBaseMessage GetMessageByBuffer(byte[] buffer)
+        {
+            var cmdId = ExtractCommandId(buffer);
+
+            if (cmdId == Messages.ReliableWrite.Command.Id)
+            {
+                return new H2UReliableWriteMessage(Messages.ReliableWrite.Command, buffer);
+            }
+
+            if (cmdId == Messages.ReliableCalib3DStart.Command.Id)
+            {
+                return new H2UReliable3DCalibStartMessage(Messages.ReliableCalib3DStart.Command, buffer);
+            }
+
+            if (cmdId == Messages.ReliableCalibUnit.Command.Id)
+            {
+                return new H2UReliableCalibUnitMessage(Messages.ReliableCalibUnit.Command, buffer);
+            }
+
+            if (cmdId == Messages.ReliableResetBuffer.Command.Id)
+            {
+                return new H2UReliableResetBufferMessage(Messages.ReliableResetBuffer.Command, buffer);
+            }
+
+            if (cmdId == Messages.ReliableWdtReset.Command.Id)
+            {
+                return new H2UReliableWdtResetMessage(Messages.ReliableWdtReset.Command, buffer);
+            }
+
+            return base.GetMessageByBuffer(buffer);
+        }
+
+        /// <summary>
         /// Each reliable command is checked before the base, so it takes priority over any older
         /// command with the same id.
         /// </summary>

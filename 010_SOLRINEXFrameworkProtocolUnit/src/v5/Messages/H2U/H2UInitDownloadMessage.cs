@@ -24,19 +24,26 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
         /// Creates and empty message
         /// </summary>
         public H2UInitDownloadMessage()
-            : this(0, string.Empty, 0, string.Empty, string.Empty)
+            : this(0, string.Empty, 0, string.Empty, string.Empty, false)
         { }
 
         /// <summary>
         /// Create and fill message
         /// </summary>
         public H2UInitDownloadMessage(uint uiUnitId, string sHostName, ushort usHostPort, string sUser, string sHostPath)
+            : this(uiUnitId, sHostName, usHostPort, sUser, sHostPath, true)
+        { }
+
+        /// <summary>
+        /// A filled message needs its host path; the empty message, which ReadXml fills, has none.
+        /// </summary>
+        private H2UInitDownloadMessage(uint uiUnitId, string sHostName, ushort usHostPort, string sUser, string sHostPath, bool bHostPathMandatory)
             : base(COMMAND, (short)(UNIT_H2U_INIT_DOWNLOAD_MESSAGE_SIZE + (sHostPath ?? string.Empty).Length))
         {
             // Checked after the base constructor has already sized the message from the path
             // length, so an empty path still fails here rather than producing a message with no
             // path.
-            if (string.IsNullOrWhiteSpace(sHostPath))
+            if (bHostPathMandatory && string.IsNullOrWhiteSpace(sHostPath))
                 throw new SOLRINEXProtocolException("Message creation fail, Host path is a mandatory parameter.");
 
             // Host name and user are padded to their full field size so each occupies a fixed slot
@@ -197,11 +204,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
             // Reads the element written by WriteXml, with attributes matching the field names.
             reader.ReadToElement("InitDownload");
             // Each attribute goes through its property setter, so the buffer is rebuilt after
-            // every assignment.
+            // every assignment. Host name and user are written trimmed and padded back to their
+            // slots, as the filling constructor pads them.
             TargetUnitId = int.Parse(reader.GetAttribute(Fields.TargetUnitId.Name));
-            HostName = reader.GetAttribute(Fields.HostName.Name);
+            HostName = reader.GetAttribute(Fields.HostName.Name).PadRight(Fields.HostName.Size);
             HostPort = ushort.Parse(reader.GetAttribute(Fields.HostPort.Name));
-            User = reader.GetAttribute(Fields.User.Name);
+            User = reader.GetAttribute(Fields.User.Name).PadRight(Fields.User.Size);
             HostPath = reader.GetAttribute(Fields.HostPath.Name);
         }
 

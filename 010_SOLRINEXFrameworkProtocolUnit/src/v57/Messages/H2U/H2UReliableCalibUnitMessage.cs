@@ -36,7 +36,15 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         }
 
         public H2UReliableCalibUnitMessage(byte[] msgBuffer)
-            : base(COMMAND, msgBuffer, 0, false)
+            : this(COMMAND, msgBuffer)
+        {
+        }
+
+        /// <summary>
+        /// Read with the command of the table passed in, as the v5 releases build it.
+        /// </summary>
+        public H2UReliableCalibUnitMessage(IBaseUnitCommand cmd, byte[] msgBuffer)
+            : base(cmd, msgBuffer, 0, false)
         {
             AddField(new UnitIdField());
             BufferToFields();

@@ -64,7 +64,15 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         /// fixed-size fields.
         /// </summary>
         public H2UReliableWriteMessage(byte[] bytarBuffer)
-            : base(COMMAND, bytarBuffer, 0, false)
+            : this(COMMAND, bytarBuffer)
+        {
+        }
+
+        /// <summary>
+        /// Read with the command of the table passed in, as the v5 releases build it.
+        /// </summary>
+        public H2UReliableWriteMessage(IBaseUnitCommand cmd, byte[] bytarBuffer)
+            : base(cmd, bytarBuffer, 0, false)
         {
             AddField(new UnitIdField());
             AddField(new UnitMessageFieldInt(Fields.StartAddress.Name));

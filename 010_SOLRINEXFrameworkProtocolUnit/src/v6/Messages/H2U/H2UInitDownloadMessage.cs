@@ -57,7 +57,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
         /// H2UInitDownloadMessage Ctor.
         /// </summary>
         public H2UInitDownloadMessage()
-            : this(0, string.Empty, 0, string.Empty, string.Empty)
+            : this(0, string.Empty, 0, string.Empty, string.Empty, false)
         {
         }
 
@@ -70,11 +70,19 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
         /// <param name="sUser">The host ftp user</param>
         /// <param name="sHostPath">The target host path</param>
         public H2UInitDownloadMessage(uint uiUnitId, String sHostName, ushort usHostPort, String sUser, String sHostPath)
+            : this(uiUnitId, sHostName, usHostPort, sUser, sHostPath, true)
+        {
+        }
+
+        /// <summary>
+        /// A filled message needs its host path; the empty message, which ReadXml fills, has none.
+        /// </summary>
+        private H2UInitDownloadMessage(uint uiUnitId, String sHostName, ushort usHostPort, String sUser, String sHostPath, bool bHostPathMandatory)
             : base(COMMAND, (short)(UNIT_H2U_INIT_DOWNLOAD_MESSAGE_SIZE + (sHostPath ?? string.Empty).Length))
         {
             // HostPath is mandatory in order to allow the handset
             // to create the right download directory
-            if (String.IsNullOrWhiteSpace(sHostPath))
+            if (bHostPathMandatory && String.IsNullOrWhiteSpace(sHostPath))
             {
                 // The message is refused when the host path is null, empty or only whitespace.
                 // This check runs after the base constructor has already sized the message,
@@ -257,12 +265,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
             // attribute is missing or not a number, Parse throws.
             reader.ReadToElement("InitDownload");
             this.TargetUnitId = uint.Parse(reader.GetAttribute(Fields.TargetUnitId.Name));
-            // The string setters do not pad, and each one re-serializes the buffer. When reading
-            // XML, the values are stored exactly as they were written, and the original padding is
-            // not restored.
-            this.HostName = reader.GetAttribute(Fields.HostName.Name);
+            // The string setters do not pad, and each one re-serializes the buffer. Host name and
+            // user are written trimmed, so they are padded back to their slots here, as the
+            // filling constructor pads them.
+            this.HostName = reader.GetAttribute(Fields.HostName.Name).PadRight((int)Fields.HostName.Size);
             this.HostPort = ushort.Parse(reader.GetAttribute(Fields.HostPort.Name));
-            this.User = reader.GetAttribute(Fields.User.Name);
+            this.User = reader.GetAttribute(Fields.User.Name).PadRight((int)Fields.User.Size);
             this.HostPath = reader.GetAttribute(Fields.HostPath.Name);
         }
 

@@ -168,10 +168,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
             get { return (byte[])base[Fields.VSPData.Name].GetValue(); }
             private set
             {
+                // The CRC32 and the data length follow the new data.
                 ((MessageFieldBuffer)base[Fields.VSPData.Name]).SetValue(value);
-
-                // Replacing the data does not recompute the CRC32 field, which keeps whatever
-                // value it had before.
+                ((UnitMessageFieldInt)base[Fields.CRC32.Name]).SetValue(GetVspCRC(value));
+                DataLength = (short)(UNIT_H2U_VSP_MESSAGE_SIZE + value.Length);
                 FieldsToBuffer();
             }
         }
@@ -205,8 +205,6 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
 
             TargetUnitId = uint.Parse(reader.GetAttribute(Fields.TargetUnitId.Name));
             Version = ushort.Parse(reader.GetAttribute(Fields.VSPVersion.Name));
-            // The base size and the CRC are not updated from the XML, so the new data length can
-            // differ from the length fixed at construction.
             Data = Convert.FromBase64String(reader.GetAttribute(Fields.VSPData.Name));
         }
 
@@ -220,7 +218,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
 
             writer.WriteAttributeString(Fields.TargetUnitId.Name, TargetUnitId.ToString());
             writer.WriteAttributeString(Fields.VSPVersion.Name, Version.ToString());
-            // CRC32 is not written, and after ReadXml it keeps whatever value it had before.
+            // CRC32 is not written: ReadXml recomputes it from the data.
             writer.WriteAttributeString(Fields.VSPData.Name, Convert.ToBase64String(Data));
 
             writer.WriteEndElement();

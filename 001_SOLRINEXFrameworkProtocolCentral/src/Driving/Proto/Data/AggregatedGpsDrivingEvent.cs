@@ -204,17 +204,20 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
             if (ReferenceEquals(this, obj))
                 return true;
 
-            // A null Locations on either side is not handled in the element loop below.
+            // A null Locations on either side only matches a null Locations on the other side.
             var drivingEvent = obj as AggregatedGpsDrivingEvent;
             if (drivingEvent == null)
                 return false;
 
+            if ((drivingEvent.Locations == null) != (Locations == null))
+                return false;
+
             // Do we have the same number of locations ?
-            if (drivingEvent.Locations.Length != Locations.Length)
+            if (Locations != null && drivingEvent.Locations.Length != Locations.Length)
                 return false;
 
             // Do we have the same values in locations ?
-            for (int i = 0; i < Locations.Length; i++)
+            for (int i = 0; Locations != null && i < Locations.Length; i++)
                 if (!Locations[i].Equals(drivingEvent.Locations[i]))
                     return false;
 
@@ -238,9 +241,12 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
                 result = (result * 397) ^ TripStartTime.GetHashCode();
                 // Hashes the locations in order so that the hash agrees with the order-sensitive
                 // Equals(object).
-                foreach (GpsReading gpsRecord in Locations)
+                if (Locations != null)
                 {
-                    result = (result * 397) ^ (gpsRecord != null ? gpsRecord.GetHashCode() : 0);
+                    foreach (GpsReading gpsRecord in Locations)
+                    {
+                        result = (result * 397) ^ (gpsRecord != null ? gpsRecord.GetHashCode() : 0);
+                    }
                 }
                 return result;
             }
@@ -269,7 +275,7 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
                                               Vehicle, Driver, Ou, Trip, Location,
                                               ReceivedTime, EventTime, IsValidField, TripStartTime));
             // Each aggregated reading is appended as ", Location #i [...]", starting at index 0.
-            for (int i = 0; i < Locations.Length; i++)
+            for (int i = 0; Locations != null && i < Locations.Length; i++)
             {
                 sb.Append(string.Format(", Location #{0} [", i));
                 sb.Append(Locations[i] + "]");

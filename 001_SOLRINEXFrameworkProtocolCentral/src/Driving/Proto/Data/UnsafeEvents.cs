@@ -69,7 +69,7 @@ namespace SOLRINEX.Framework.Protocol.Central.Interface.Messages.Driving.Proto.D
 	    {
 		    if (ReferenceEquals(null, other)) return false;
 		    if (ReferenceEquals(this, other)) return true;
-		    return base.Equals(other) && Equals(other.Name, Name) && Equals(other.Description, Description);
+		    return base.Equals(other) && other.Id == Id && Equals(other.Name, Name) && Equals(other.Description, Description);
 	    }
 
 	    public override bool Equals(object obj)

@@ -221,7 +221,9 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            if (ReferenceEquals(null, obj)) return false;
+            if (ReferenceEquals(this, obj)) return true;
+            return Equals(obj as EcmDataData);
         }
 
         public bool Equals(EcmDataData other)
@@ -476,7 +478,9 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto
 
         public override bool Equals(object obj)
         {
-            return base.Equals(obj);
+            if (ReferenceEquals(null, obj)) return false;
+            if (ReferenceEquals(this, obj)) return true;
+            return Equals(obj as NoSeatbeltData);
         }
 
         public bool Equals(NoSeatbeltData other)

@@ -58,6 +58,7 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
         private Queue<T> AccumulatedItems { get; set; }
         private Dictionary<T, T> AccumulatedItemsDictionary { get; set; }
         private Task PersistenceTask { get; set; }
+        private Task RecoveryTask { get; set; }
         private bool IsClosed { get; set; }
         private TimerEx PeriodicPersistenceTimer { get; set; }
         private DateTime? LastPersistenceFailureTime { get; set; }
@@ -252,6 +253,7 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
                 // finishes.
                 task.Wait();
             }
+            WaitForPersistence();
 
             if (AccumulatedItems.Any())
             {
@@ -259,11 +261,7 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
                 // so every MaxItemsPerPersistence-sized batch is written.
                 ItemCountThreshold = 1;
                 PersistAsync();
-                task = PersistenceTask;
-                if (task != null)
-                {
-                    task.Wait();
-                }
+                WaitForPersistence();
                 if (AccumulatedItemsCount > 0)
                 {
                     Logger.LogCriticalFormat(LogCategory.General,
@@ -298,6 +296,23 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
         #endregion IDisposable Methods
 
         #region Private Methods
+
+        private void WaitForPersistence()
+        {
+            while (true)
+            {
+                Task task;
+                lock (m_SyncLock)
+                {
+                    task = PersistenceTask ?? RecoveryTask;
+                }
+                if (task == null || task.IsCompleted)
+                {
+                    return;
+                }
+                task.Wait();
+            }
+        }
 
         /// <summary>
         /// Returns whether the item was actually added (true) or replaced an existing item (false).
@@ -509,8 +524,14 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
                     }
                     finally
                     {
-                        // Cleared on every path so that a later PersistAsync can start.
-                        PersistenceTask = null;
+                        // This task's handle is cleared on every path so that a later PersistAsync can start.
+                        lock (m_SyncLock)
+                        {
+                            if (PersistenceTask != null && PersistenceTask.Id == Task.CurrentId)
+                            {
+                                PersistenceTask = null;
+                            }
+                        }
                     }
                 });
             }
@@ -530,7 +551,7 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
             var recoveryItems = new Queue<T>(itemsCount);
             items.ForEach(recoveryItems.Enqueue);
             var recoveryChunkSize = (int)Math.Ceiling(itemsCount / 2.0);
-            StartNewTask(() =>
+            RecoveryTask = StartNewTask(() =>
             {
                 Logger.LogDebugFormat(RecoveryCategory, "Starting Recovory for items first: {0}, last {1}", items.First(), items.Last());
 

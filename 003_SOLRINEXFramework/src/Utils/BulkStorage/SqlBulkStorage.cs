@@ -13,6 +13,7 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
     {
         private SqlBulkCopy BulkCopy { get; set; }
         private SqlConnection Connection { get; set; }
+        private bool OwnsConnection { get; set; }
         private Func<DataTable> TableCreator { get; set; }
         private Func<DataTable, TEntity, DataRow> RowCreator { get; set; }
 
@@ -26,7 +27,7 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
 
         public SqlBulkStorage(string connectionString, Func<DataTable> tableCreator, Func<DataTable, TEntity, DataRow> rowCreator) : this(new SqlConnection(connectionString), tableCreator, rowCreator)
         {
-
+            OwnsConnection = true;
         }
 
         public SqlBulkStorage(SqlConnection connection, Func<DataTable> tableCreator, Func<DataTable, TEntity, DataRow> rowCreator)
@@ -62,6 +63,10 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
             if (disposing)
             {
                 BulkCopy.TryDispose();
+                if (OwnsConnection)
+                {
+                    Connection.Dispose();
+                }
             }
         }
     }

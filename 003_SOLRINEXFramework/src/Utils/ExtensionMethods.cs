@@ -62,9 +62,8 @@ namespace SOLRINEX.Framework.Utils
 
             try
             {
-                // All stops at the first false, so objects after a failed dispose are not
-                // disposed.
-                return disposables.All(TryDispose);
+                // Every object is disposed first; the result is true only if all of them succeeded.
+                return disposables.Select(TryDispose).ToArray().All(ok => ok);
             }
             catch (Exception e)
             {

@@ -30,8 +30,8 @@ namespace SOLRINEX.Framework.Utils
 
 		public static string Replace(string sIn, string sPattern, string sReplace)
 		{
-			// If any argument is null or empty, the result is an empty string, not the input.
-			if (String.IsNullOrEmpty(sIn) || String.IsNullOrEmpty(sPattern) || String.IsNullOrEmpty(sReplace))
+			// If the input or pattern is null or empty, or the replacement is null, the result is an empty string, not the input.
+			if (String.IsNullOrEmpty(sIn) || String.IsNullOrEmpty(sPattern) || sReplace == null)
 				return String.Empty;
 			string sResult = Regex.Replace(sIn, sPattern, sReplace);
 			return sResult;

@@ -16,10 +16,12 @@ namespace SOLRINEX.Framework.Logging.Entities.Data
         public string LogMessage { get; set; }
 
         /// <summary>
-        /// Computed from the subclass on each read and has no setter.
+        /// Computed from the subclass on each read; the private setter ignores assigned values. The
+        /// XML serializer leaves it out, as it did when the property had no setter.
         /// </summary>
         [System.Runtime.Serialization.DataMember]
-        public string AdditionalData => GetAdditionalLogData();
+        [XmlIgnore]
+        public string AdditionalData { get => GetAdditionalLogData(); private set { } }
 
         /// <summary>
         /// Base data adds nothing; subclasses override this to add their own fields.

@@ -105,9 +105,14 @@ namespace SOLRINEX.Framework.Protocol.App.Messages.Unit.Maneuver
 
         public override int GetHashCode()
         {
-            // Hash comes from the array reference, so two instances that compare equal by content
-            // can still hash differently.
-            return Buffer.GetHashCode();
+            // Hash is computed from the raw bytes, matching the content comparison in Equals.
+            unchecked
+            {
+                int hash = 17;
+                foreach (var b in Buffer)
+                    hash = hash * 31 + b;
+                return hash;
+            }
         }
 
         #region Implementation of IXmlSerializable

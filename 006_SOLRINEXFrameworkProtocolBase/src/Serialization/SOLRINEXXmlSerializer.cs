@@ -31,8 +31,11 @@ namespace SOLRINEX.Framework.Protocol.Base.Serialization
             // Ids of zero or below are never looked up and always give null.
             if (iMsgTypeId > 0)
             {
-                // This read takes no lock while AddXmlSerializer may be writing under the lock.
-                XmlSerializersByMsgTypeId.TryGetValue(iMsgTypeId, out xmlSerializer);
+                // This read takes the same lock that AddXmlSerializer writes under.
+                lock (_lockXml)
+                {
+                    XmlSerializersByMsgTypeId.TryGetValue(iMsgTypeId, out xmlSerializer);
+                }
 
                 if (xmlSerializer == null && Deserializer != null)
                 {
@@ -60,7 +63,10 @@ namespace SOLRINEX.Framework.Protocol.Base.Serialization
 
             // The cache key is the message's type id, not its CLR type, so two classes that share
             // an id share the first serializer built.
-            XmlSerializersByMsgTypeId.TryGetValue(iMsgTypeId, out xmlSerializer);
+            lock (_lockXml)
+            {
+                XmlSerializersByMsgTypeId.TryGetValue(iMsgTypeId, out xmlSerializer);
+            }
 
             if (xmlSerializer == null)
             {

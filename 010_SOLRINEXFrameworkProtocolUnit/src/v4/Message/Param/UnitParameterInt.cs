@@ -49,8 +49,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
                 bValid = false;
             else if (value is byte[])
             {
-                // Read in machine byte order, while ToBuffer writes the reversed order.
-                int iVal = BitConverter.ToInt32((byte[])value, 0);
+                // Big-endian, as ToBuffer writes it.
+                int iVal = BitConverter.ToInt32(ToLittleEndian((byte[])value, SIZE), 0);
                 bValid = iVal >= MinValue && iVal <= MaxValue;
             }
             else if (value is int)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -87,13 +88,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
         }
 
         /// <summary>
-        /// Numbers and the timestamp are parsed with the current culture, matching the
-        /// culture-dependent ToString calls in WriteXml.
+        /// Coordinates are parsed with the invariant culture; the other numbers and the timestamp
+        /// are parsed with the current culture, matching the ToString calls in WriteXml.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
-            Latitude = double.Parse(reader.GetAttribute(Fields.Latitude.Name));
-            Longitude = double.Parse(reader.GetAttribute(Fields.Longitude.Name));
+            Latitude = double.Parse(reader.GetAttribute(Fields.Latitude.Name), CultureInfo.InvariantCulture);
+            Longitude = double.Parse(reader.GetAttribute(Fields.Longitude.Name), CultureInfo.InvariantCulture);
             SpeedKmh = ushort.Parse(reader.GetAttribute(Fields.Speed.Name));
             Heading = ushort.Parse(reader.GetAttribute(Fields.Heading.Name));
             Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName));
@@ -101,8 +102,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
 
         public void WriteXml(XmlWriter writer)
         {
-            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString());
-            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
+            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.Speed.Name, SpeedKmh.ToString());
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
             writer.WriteAttributeString(TimestampName, Timestamp.ToString());

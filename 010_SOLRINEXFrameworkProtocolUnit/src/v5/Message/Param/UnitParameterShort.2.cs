@@ -40,9 +40,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
                 valid = false;
             else if (value is byte[])
             {
-                // Reads in machine byte order, while ToBuffer writes big-endian, so a byte array
-                // from ToBuffer may check as another value.
-                int val = BitConverter.ToInt16((byte[])value, 0);
+                // Big-endian, as ToBuffer writes it.
+                int val = BitConverter.ToInt16(ToLittleEndian((byte[])value, SIZE), 0);
                 valid = val >= MinValue && val <= MaxValue;
             }
             else if (value is short)

@@ -99,6 +99,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
             reader.ReadToElement(COMMAND.Name);
             StartAddress = int.Parse(reader.GetAttribute(Fields.StartAddress.Name));
             ByteCount = Int16.Parse(reader.GetAttribute(Fields.ByteCount.Name));
+            FieldsToBuffer();
         }
 
         /// <summary>

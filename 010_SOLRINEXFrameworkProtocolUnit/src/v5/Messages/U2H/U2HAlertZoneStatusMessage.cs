@@ -116,8 +116,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         public DateTime TimeStamp 
         { 
             get { return Location.Timestamp; }
-            // Changes the location in place without rebuilding the buffer.
-            set { Location.Timestamp = value; }
+            // The location is a decoded copy, so it is changed and written back to rebuild the buffer.
+            set { var location = Location; location.Timestamp = value; Location = location; }
         }
 
         public bool IsValidTimeStamp { get { return Location.IsValidTimestamp;  } }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -197,9 +198,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             Longitude = int.Parse(reader.GetAttribute(MessageFields.Longitude.Name));
             Speed = ushort.Parse(reader.GetAttribute(MessageFields.Speed.Name));
             Heading = short.Parse(reader.GetAttribute(MessageFields.Heading.Name));
-            // DateTime.Parse uses the current culture, matching the ToString written by WriteXml
-            // only when both sides share a culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // DateTime.Parse uses the invariant culture, matching the ToString written by WriteXml
+            // on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
 		}
 
 		public override void WriteXml(XmlWriter writer)
@@ -212,7 +213,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(MessageFields.Longitude.Name, Longitude.ToString());
             writer.WriteAttributeString(MessageFields.Speed.Name, Speed.ToString());
             writer.WriteAttributeString(MessageFields.Heading.Name, Heading.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 		}
 		#endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -365,9 +366,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             NumGpsSats = byte.Parse(reader.GetAttribute(Fields.NumGpsSats.Name));
             GpsHdop = byte.Parse(reader.GetAttribute(Fields.GpsHdop.Name));
 
-            // Same current-culture dependence and loss of sub-second precision as the XML
-            // TimeStamp write.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Round-trip invariant format, with a current-culture parse for older XML.
+            string timeStampText = reader.GetAttribute("TimeStamp");
+            DateTime parsedTimeStamp;
+            TimeStamp = DateTime.TryParseExact(timeStampText, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out parsedTimeStamp)
+                ? parsedTimeStamp
+                : DateTime.Parse(timeStampText);
         }
 
         /// <summary>
@@ -387,8 +391,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.NumGpsSats.Name, NumGpsSats.ToString());
             writer.WriteAttributeString(Fields.GpsHdop.Name, GpsHdop.ToString());
 
-            // Written with the current culture, so ReadXml must parse it under the same culture.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written in the invariant round-trip format, so ReadXml parses it on any culture.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

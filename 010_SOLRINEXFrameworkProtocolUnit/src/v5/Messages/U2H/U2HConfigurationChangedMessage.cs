@@ -36,7 +36,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         /// Default cTor
         /// </summary>
         public U2HConfigurationChangedMessage()
-            : this(0, 0, null, FastDateTime.Now)
+            : this(0, 0, new byte[0], FastDateTime.Now)
         {
             // Intentionally left empty
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 
@@ -215,7 +216,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             StructureType = short.Parse(reader.GetAttribute(STRUCTURE_TYPE_FIELD_NAME));
             HeaderChecksum = Convert.FromBase64String(reader.GetAttribute(HEADER_CHECKSUM_FIELD_NAME));
 
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -229,9 +230,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(STRUCTURE_TYPE_FIELD_NAME, StructureType.ToString());
             writer.WriteAttributeString(HEADER_CHECKSUM_FIELD_NAME, Convert.ToBase64String(HeaderChecksum));
 
-            // Written with the current culture's ToString, and read back in ReadXml with
-            // DateTime.Parse, so both sides need the same culture.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written in the round-trip format with the invariant culture, and read back in
+            // ReadXml with DateTime.Parse under the invariant culture.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
 
             writer.WriteEndElement();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
@@ -175,8 +176,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // Read the fields
             PowerSample = int.Parse(reader.GetAttribute(POWER_SAMPLE_FIELD_NAME));
             // The attribute is looked up by the literal "IgnitionTimeStamp", which has to match
-            // the name written in WriteXml. DateTime.Parse depends on the current culture.
-            IgnitionTimeStamp = DateTime.Parse(reader.GetAttribute("IgnitionTimeStamp"));
+            // the name written in WriteXml. The value is parsed with the invariant culture.
+            IgnitionTimeStamp = DateTime.Parse(reader.GetAttribute("IgnitionTimeStamp"), CultureInfo.InvariantCulture);
             IgnitionStatus = byte.Parse(reader.GetAttribute(IGNITION_STATUS_FIELD_NAME));
         }
 
@@ -198,9 +199,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 
             // Write the data
             writer.WriteAttributeString(POWER_SAMPLE_FIELD_NAME, PowerSample.ToString());
-            // ToString drops fractions of a second and follows the current culture, so only the
+            // ToString drops fractions of a second and uses the invariant culture, so only the
             // whole-second value survives a round trip.
-            writer.WriteAttributeString("IgnitionTimeStamp", IgnitionTimeStamp.ToString());
+            writer.WriteAttributeString("IgnitionTimeStamp", IgnitionTimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(IGNITION_STATUS_FIELD_NAME, IgnitionStatus.ToString());
 
             // End the command header

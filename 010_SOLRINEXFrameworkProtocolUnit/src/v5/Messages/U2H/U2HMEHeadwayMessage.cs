@@ -391,11 +391,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
                 return this.Location.Timestamp;
             }
 
-            // This sets the timestamp on the location object that the field returns. It does not
-            // call FieldsToBuffer, so the buffer is not rebuilt here.
+            // The field returns a decoded copy of the end location, so the copy is changed and
+            // written back through EndLocation, which rebuilds the buffer.
             set
             {
-                this.Location.Timestamp = value;
+                ILocation endLocation = this.EndLocation;
+                endLocation.Timestamp = value;
+                this.EndLocation = endLocation;
             }
         }
 

@@ -270,10 +270,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
                 return this.Location.Timestamp;
             }
 
-            // This changes the location object in place; FieldsToBuffer is not called here.
+            // The field returns a decoded copy, so the copy is changed and written back through
+            // Location, which rebuilds the buffer.
             set
             {
-                this.Location.Timestamp = value;
+                ILocation location = this.Location;
+                location.Timestamp = value;
+                this.Location = location;
             }
         }
 

@@ -15,6 +15,7 @@ using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Diagnostics.Contracts;
+using System.Globalization;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 {
@@ -256,9 +257,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             UnitSessionSN = Int32.Parse(reader.GetAttribute(Fields.SSN.Name));
             MaxSpeed = UInt16.Parse( reader.GetAttribute(Fields.MaxSpeed.Name));
             EndSpeed = UInt16.Parse(reader.GetAttribute(Fields.EndSpeed.Name));
-            // Parsed with the current culture, matching the culture-dependent ToString used in
-            // WriteXml; both sides must run under the same culture to round-trip.
-            TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStamp.Name));
+            // Parsed with the invariant culture, matching the invariant ToString used in
+            // WriteXml, so the value round-trips between hosts with different cultures.
+            TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStamp.Name), CultureInfo.InvariantCulture);
 
             Location loc = new Location();
            
@@ -281,8 +282,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.SSN.Name, UnitSessionSN.ToString());
             writer.WriteAttributeString(Fields.MaxSpeed.Name, MaxSpeed.ToString());
             writer.WriteAttributeString(Fields.EndSpeed.Name, EndSpeed.ToString());
-            // TimeStamp.ToString() depends on the current culture and drops sub-second precision.
-            writer.WriteAttributeString(Fields.TimeStamp.Name, TimeStamp.ToString());
+            // Written with the invariant culture; this drops sub-second precision.
+            writer.WriteAttributeString(Fields.TimeStamp.Name, TimeStamp.ToString(CultureInfo.InvariantCulture));
             ((IXmlSerializable)Location).WriteXml(writer);
 
             // Closes the command element only after the nested location, which is written inside

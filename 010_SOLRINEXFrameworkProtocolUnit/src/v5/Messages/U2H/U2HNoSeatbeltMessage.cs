@@ -139,8 +139,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 		public DateTime TimeStamp
 		{
 			get { return Location.Timestamp; }
-			// Changes the end location's timestamp in place, without calling FieldsToBuffer.
-			set { Location.Timestamp = value; }
+			// The end location is a decoded copy, so it is changed and written back through
+			// EndLocation, which re-serializes the buffer.
+			set { var endLocation = EndLocation; endLocation.Timestamp = value; EndLocation = endLocation; }
 		}
 
 		#endregion

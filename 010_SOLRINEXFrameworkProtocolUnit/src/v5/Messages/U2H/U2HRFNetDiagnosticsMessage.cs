@@ -138,8 +138,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 
             set
             {
-                // Changes the location object in place without rebuilding the buffer.
-                Location.Timestamp = value;
+                // The location is a decoded copy, so it is changed and written back, which
+                // rebuilds the buffer.
+                var location = Location;
+                location.Timestamp = value;
+                Location = location;
             }
         }
 

@@ -128,8 +128,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 
             set
             {
-                // Writes to the location object directly; the buffer is not rebuilt.
-                Location.Timestamp = value;
+                // The location is a decoded copy, so it is changed and written back, which
+                // rebuilds the buffer.
+                var location = Location;
+                location.Timestamp = value;
+                Location = location;
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
@@ -177,7 +178,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             Speed = Byte.Parse(reader.GetAttribute(RTGPSSpeed.Name));
             // The XML holds the doubled heading, which the setter halves again before storing.
             Heading = Int16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.Heading.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            string timeStamp = reader.GetAttribute("TimeStamp");
+            DateTime dtTimeStamp;
+            if (!DateTime.TryParseExact(timeStamp, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out dtTimeStamp))
+                dtTimeStamp = DateTime.Parse(timeStamp);
+            TimeStamp = dtTimeStamp;
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -190,9 +195,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.Longitude.Name, Longitude.ToString());
             writer.WriteAttributeString(RTGPSSpeed.Name, Speed.ToString());
             writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields.Heading.Name, Heading.ToString());
-            // Written with the current culture's default format, and read back with
-            // DateTime.Parse, so both ends need the same culture.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written in the culture-independent round-trip format; older culture-formatted
+            // values are still read with DateTime.Parse.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
 
             writer.WriteEndElement();
         }

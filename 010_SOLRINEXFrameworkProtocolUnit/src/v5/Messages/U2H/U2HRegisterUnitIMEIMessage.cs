@@ -9,6 +9,7 @@ using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using System;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using System.Xml;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 
 namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
@@ -161,7 +162,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // width. A missing attribute gives null, which then goes to the field setter.
             UnitIMSI = reader.GetAttribute(v5.Message.Fields.UnitIMSI.Name);
             UnitSN = reader.GetAttribute(v5.Message.Fields.UnitSN.Name);
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            string sTimeStamp = reader.GetAttribute("TimeStamp");
+            DateTime dtTimeStamp;
+            if (!DateTime.TryParseExact(sTimeStamp, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out dtTimeStamp))
+            {
+                dtTimeStamp = DateTime.Parse(sTimeStamp);
+            }
+            TimeStamp = dtTimeStamp;
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -173,7 +180,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(IMEIHashCode.Name, Convert.ToBase64String(IMEIHash));
             writer.WriteAttributeString(v5.Message.Fields.UnitIMSI.Name, UnitIMSI);
             writer.WriteAttributeString(v5.Message.Fields.UnitSN.Name, UnitSN);
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

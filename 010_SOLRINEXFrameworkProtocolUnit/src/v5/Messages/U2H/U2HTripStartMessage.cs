@@ -181,7 +181,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             }
             set
             {
-                Location.Timestamp = value;
+                var location = Location;
+                location.Timestamp = value;
+                Location = location;
             }
         }
 

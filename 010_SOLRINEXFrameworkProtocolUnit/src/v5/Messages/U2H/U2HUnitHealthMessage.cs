@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -224,9 +225,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             CSQ = byte.Parse(reader.GetAttribute(Fields.CSQ.Name));
             NumGpsSats = byte.Parse(reader.GetAttribute(Fields.NumGpsSats.Name));
             GpsHdop = byte.Parse(reader.GetAttribute(Fields.GpsHdop.Name));
-            // DateTime.Parse uses the current culture, matching TimeStamp.ToString in WriteXml
-            // only when both sides share the culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // The round-trip format written by WriteXml is parsed culture-independently; older
+            // values in the current culture's format are still accepted.
+            string strTimeStamp = reader.GetAttribute("TimeStamp");
+            DateTime dtTimeStamp;
+            TimeStamp = DateTime.TryParseExact(strTimeStamp, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out dtTimeStamp)
+                            ? dtTimeStamp
+                            : DateTime.Parse(strTimeStamp);
         }
 
         public override void WriteXml(System.Xml.XmlWriter writer)
@@ -242,8 +247,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.CSQ.Name, CSQ.ToString());
             writer.WriteAttributeString(Fields.NumGpsSats.Name, NumGpsSats.ToString());
             writer.WriteAttributeString(Fields.GpsHdop.Name, GpsHdop.ToString());
-            // Written in the current culture's default format, which is what ReadXml parses back.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written in the culture-independent round-trip format, which is what ReadXml parses back.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
 
             writer.WriteEndElement();
         } 

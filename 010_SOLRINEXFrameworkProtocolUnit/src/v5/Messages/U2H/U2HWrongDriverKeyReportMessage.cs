@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -243,10 +244,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // The attribute holds whole degrees; the setter halves it again, so an odd value comes
             // back one degree lower.
             Heading = short.Parse(reader.GetAttribute(Fields.Heading.Name));
-            // The timestamp is written with DateTime.ToString and parsed with DateTime.Parse, both
-            // under the current culture, so reading it back depends on the machine's format
-            // settings being the same.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // The timestamp is written in the round-trip format under the invariant culture; older
+            // data written under the current culture is still parsed with DateTime.Parse.
+            string timeStampText = reader.GetAttribute("TimeStamp");
+            DateTime parsedTimeStamp;
+            TimeStamp = DateTime.TryParseExact(timeStampText, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out parsedTimeStamp)
+                ? parsedTimeStamp
+                : DateTime.Parse(timeStampText);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -263,7 +267,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
             writer.WriteAttributeString(Fields.Speed.Name, Speed.ToString());
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
 
             writer.WriteEndElement();
         }

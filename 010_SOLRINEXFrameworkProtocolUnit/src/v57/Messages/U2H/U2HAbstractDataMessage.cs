@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -93,9 +94,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             base.ReadXml(reader);
 
             reader.ReadToElement("U2HDataMessage");
-            // DateTime.Parse uses the current culture, matching the plain ToString in WriteXml.
-            // Reading under a different culture can therefore fail or change the value.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // DateTime.Parse uses the invariant culture and round-trip kind, matching the "o" format in WriteXml.
+            // The value therefore reads back the same under any culture.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         override public void WriteXml(System.Xml.XmlWriter writer)
@@ -103,7 +104,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             base.WriteXml(writer);
 
             writer.WriteStartElement("U2HDataMessage");
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
         #endregion

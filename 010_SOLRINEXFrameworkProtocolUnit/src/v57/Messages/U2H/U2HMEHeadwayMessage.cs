@@ -246,10 +246,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         }
 
         /// <summary>
-        /// Reads and writes the timestamp on the end location object itself, so setting it changes
-        /// EndLocation in place.
+        /// Reads and writes the timestamp of the end location; the setter writes the changed copy
+        /// back through EndLocation.
         /// </summary>
-        public DateTime TimeStamp { get { return Location.Timestamp; } set { Location.Timestamp = value; } }
+        public DateTime TimeStamp { get { return Location.Timestamp; } set { var endLocation = EndLocation; endLocation.Timestamp = value; EndLocation = endLocation; } }
         public bool IsValidTimeStamp { get { return Location.IsValidTimestamp; } }
 
         #endregion

@@ -5,6 +5,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
     using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
     using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
     using System;
+    using System.Globalization;
     using System.Xml;
 
     using Base.Interface.Exceptions;
@@ -196,9 +197,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 
             this.ErrorCode = byte.Parse(reader.GetAttribute(Fields.ErrorCode.Name));
 
-            // DateTime.Parse uses the current culture, and the writer uses the culture-dependent
-            // ToString, so both ends must run under compatible cultures.
-            this.TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // DateTime.Parse uses the invariant culture and keeps the kind, matching the round-trip
+            // format written by WriteXml.
+            this.TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         /// <summary>
@@ -218,11 +219,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
                 Fields.ErrorCode.Name,
                 this.ErrorCode.ToString());
 
-            // DateTime.ToString() uses the current culture's format; ReadXml parses it with
+            // The timestamp is written in the invariant round-trip format; ReadXml parses it with
             // DateTime.Parse.
             writer.WriteAttributeString(
                 "TimeStamp",
-                this.TimeStamp.ToString());
+                this.TimeStamp.ToString("o", CultureInfo.InvariantCulture));
 
             writer.WriteEndElement();
         }

@@ -132,7 +132,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             }
             set
             {
-                Location.Timestamp = value;
+                var endLocation = EndLocation;
+                endLocation.Timestamp = value;
+                EndLocation = endLocation;
             }
         }
 

@@ -105,7 +105,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             }
             set
             {
-                Location.Timestamp = value;
+                var location = Location;
+                location.Timestamp = value;
+                Location = location;
             }
         }
 

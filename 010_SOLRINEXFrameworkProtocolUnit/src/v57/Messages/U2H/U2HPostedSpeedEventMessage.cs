@@ -141,9 +141,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 		public DateTime TimeStamp
 		{
 			get { return Location.Timestamp; }
-			// Writes into the end location object itself, so a null end location (as from the
-			// parameterless constructor) throws here.
-			set { Location.Timestamp = value; }
+			// The end location is a decoded copy, so it is changed and written back through
+			// EndLocation, which rebuilds the buffer.
+			set
+			{
+				ILocation endLocation = EndLocation;
+				endLocation.Timestamp = value;
+				EndLocation = endLocation;
+			}
 		}
 
 		public bool IsValidTimeStamp

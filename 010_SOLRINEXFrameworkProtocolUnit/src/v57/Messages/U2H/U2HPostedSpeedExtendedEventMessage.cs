@@ -164,8 +164,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         public DateTime TimeStamp
         {
             get { return Location.Timestamp; }
-            // This writes to the end location object itself.
-            set { Location.Timestamp = value; }
+            // The end location is a decoded copy, so it is changed and written back through
+            // EndLocation, which rebuilds the buffer.
+            set
+            {
+                ILocation location = Location;
+                location.Timestamp = value;
+                EndLocation = location;
+            }
         }
 
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -111,9 +112,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             CalibY = Int16.Parse(reader.GetAttribute(Fields.CalibY.Name));
             Voltage = Int16.Parse(reader.GetAttribute(Fields.Voltage.Name));
             VoltageAvg = Int16.Parse(reader.GetAttribute(Fields.VoltageAvg.Name));
-            // The timestamp is parsed with the current culture, so it matches only when WriteXml
-            // wrote it under the same culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // The timestamp is parsed in round-trip form under the invariant culture; values in the
+            // older current-culture form are still parsed with the current culture.
+            string strTimeStamp = reader.GetAttribute("TimeStamp");
+            DateTime dtTimeStamp;
+            TimeStamp = DateTime.TryParseExact(strTimeStamp, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out dtTimeStamp) ? dtTimeStamp : DateTime.Parse(strTimeStamp);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -124,9 +127,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteAttributeString(Fields.CalibY.Name, CalibY.ToString());
             writer.WriteAttributeString(Fields.Voltage.Name, Voltage.ToString());
             writer.WriteAttributeString(Fields.VoltageAvg.Name, VoltageAvg.ToString());
-            // The DateTime is written with ToString under the current culture, so ReadXml depends
-            // on that same culture to parse it back.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // The DateTime is written in round-trip form under the invariant culture, so ReadXml
+            // can parse it back on any machine.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         } 
         #endregion

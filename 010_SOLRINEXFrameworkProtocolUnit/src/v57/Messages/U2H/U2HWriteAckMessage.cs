@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -186,9 +187,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             FlashAddress = uint.Parse(reader.GetAttribute(Fields.FlashAddress.Name));
             WriteDataLength = short.Parse(reader.GetAttribute(Fields.WriteDataLength.Name));
             ChecksumStatus = byte.Parse(reader.GetAttribute(Fields.ChecksumStatus.Name));
-            // The timestamp is parsed with the current culture and has to match the culture that
-            // WriteXml used.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // The timestamp is read in the invariant round-trip format. Older data written with the
+            // current culture is still parsed with the current culture.
+            string timeStamp = reader.GetAttribute("TimeStamp");
+            DateTime parsedTimeStamp;
+            if (!DateTime.TryParseExact(timeStamp, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out parsedTimeStamp))
+                parsedTimeStamp = DateTime.Parse(timeStamp);
+            TimeStamp = parsedTimeStamp;
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -201,7 +206,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteAttributeString(Fields.FlashAddress.Name, FlashAddress.ToString());
             writer.WriteAttributeString(Fields.WriteDataLength.Name, WriteDataLength.ToString());
             writer.WriteAttributeString(Fields.ChecksumStatus.Name, ChecksumStatus.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -382,7 +382,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message
         /// <summary>
         /// The unit firmware version field.
         /// </summary>
-        internal static readonly FieldInfo FirmwareVersion = new FieldInfo("FirmwareVersion ", 4);
+        internal static readonly FieldInfo FirmwareVersion = new FieldInfo("FirmwareVersion", 4);
 
         /// <summary>
         /// The unit IMEI hash code field.
@@ -667,9 +667,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message
                 // Holds the field's name, which the message classes use both as the key for
                 // looking up a field in a message and as the attribute name when writing XML. Two
                 // entries in Fields share a name: VSPData reuses "Data", the same name as the Data
-                // field. Because of this, both of them must never appear in the same message. The
-                // FirmwareVersion name also contains a trailing space, and any lookup must match
-                // that exact text.
+                // field. Because of this, both of them must never appear in the same message. Any
+                // lookup must match the name's exact text.
                 Name = sName;
                 // Holds the field's size in bytes on the wire. The default of -1 marks a field
                 // whose length varies, such as CalibPoints, VSPData, ResponseData, WriteData and

@@ -109,7 +109,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
 
         #region IXmlSerializable Implementation
         /// <summary>
-        /// The setters write into the field objects, but the byte buffer is not rebuilt here.
+        /// The setters write into the field objects, and the byte buffer is then rebuilt from them.
         /// </summary>
         public override void ReadXml(XmlReader reader)
         {
@@ -117,6 +117,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
             reader.ReadToElement(COMMAND.Name);
             StartAddress = int.Parse(reader.GetAttribute(Fields.StartAddress.Name));
             ByteCount = short.Parse(reader.GetAttribute(Fields.ByteCount.Name));
+            FieldsToBuffer();
         }
 
         public override void WriteXml(XmlWriter writer)

@@ -28,11 +28,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         #region Constructor
 
         /// <summary>
-        /// Empty message with no aggregated bytes, so only the session number and anchor fields are
-        /// added.
+        /// Empty message with the two scale bytes and no delta records, so every field that ReadXml
+        /// sets exists.
         /// </summary>
         public U2HAggregatedGPSMessage()
-            : this(0, 0, null, new byte[0])
+            : this(0, 0, null, new byte[2])
         {
         }
 
@@ -158,7 +158,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             get { return (IAnchorLocation)this[SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AnchorLocationData.Name].GetValue(); }
             private set
             {
-                ((SLocationDataField)this[SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AnchorLocationData.Name]).SetValue(value);
+                ((AnchorLocationDataField)this[SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AnchorLocationData.Name]).SetValue(value);
                 FieldsToBuffer();
             }
         }
@@ -200,7 +200,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             get { return this.AnchorLocationData.Timestamp; }
             set
             {
-                this.AnchorLocationData.Timestamp = value;
+                IAnchorLocation anchorLocationData = this.AnchorLocationData;
+                anchorLocationData.Timestamp = value;
+                this.AnchorLocationData = anchorLocationData;
             }
         }
         #endregion
@@ -342,13 +344,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 
             this.AggregatedLatLGD = byte.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AggregatedLatLGD.Name));
             this.AggregatedLonLGD = byte.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AggregatedLonLGD.Name));
+            this.AggregatedRawData = Array.ConvertAll(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AggregatedRawData.Name).Split(new[] { '-' }, StringSplitOptions.RemoveEmptyEntries), h => Convert.ToByte(h, 16));
 
             reader.ReadToElement(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AnchorLocationData.Name);
             SAnchorLocation anchorLocationData = new SAnchorLocation();
             anchorLocationData.ReadXml(reader);
             this.AnchorLocationData = anchorLocationData;
-
-            this.AggregatedRawData = System.Text.Encoding.ASCII.GetBytes(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AggregatedRawData.Name)); 
 
         }
 
@@ -360,13 +361,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.SSN.Name, this.UnitSessionSN.ToString());
             writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AggregatedLatLGD.Name, this.AggregatedLatLGD.ToString());
             writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AggregatedLonLGD.Name, this.AggregatedLonLGD.ToString());
+            // The payload is written as hyphen-separated hex pairs, e.g. "0A-FF".
+            writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AggregatedRawData.Name, BitConverter.ToString(this.AggregatedRawData));
 
-            writer.WriteStartElement(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.SLocationData.Name);
+            writer.WriteStartElement(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AnchorLocationData.Name);
             ((IXmlSerializable)this.AnchorLocationData).WriteXml(writer);
             writer.WriteEndElement();
 
-            // The payload is written as hyphen-separated hex pairs, e.g. "0A-FF".
-            writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.AggregatedRawData.Name, BitConverter.ToString(this.AggregatedRawData));
             writer.WriteEndElement();
         }
 

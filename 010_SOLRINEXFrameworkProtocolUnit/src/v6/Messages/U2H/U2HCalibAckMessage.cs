@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -190,9 +191,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             XBias = UInt16.Parse(reader.GetAttribute(XBiasField.Name));
             YBias = UInt16.Parse(reader.GetAttribute(YBiasField.Name)); 
             ZBias = UInt16.Parse(reader.GetAttribute(ZBiasField.Name));
-            // Parsed with current-culture rules, matching the ToString used in WriteXml, so the
-            // XML only round-trips between machines with the same culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with invariant round-trip rules, matching the format used in WriteXml, so the
+            // XML round-trips between machines regardless of culture.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         /// <summary>
@@ -206,7 +207,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(XBiasField.Name, XBias.ToString());
             writer.WriteAttributeString(YBiasField.Name, YBias.ToString());
             writer.WriteAttributeString(ZBiasField.Name, ZBias.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -141,11 +141,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 			{
 				return Location.Timestamp;
 			}
-			// This writes to the end location object but does not call FieldsToBuffer, so the
-			// packed buffer keeps the old timestamp until another setter re-packs it.
+			// This writes to a copy of the end location and stores it back through the
+			// EndLocation setter, which re-packs the buffer.
 			set
 			{
-				Location.Timestamp = value;
+				var endLocation = EndLocation;
+				endLocation.Timestamp = value;
+				EndLocation = endLocation;
 			}
 		}
 		public bool IsValidTimeStamp

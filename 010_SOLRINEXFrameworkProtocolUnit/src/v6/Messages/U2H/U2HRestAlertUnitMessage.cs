@@ -41,7 +41,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             get { return Convert.ToInt32(this[Fields.SSN.Name].GetValue()); }
             set
             {
-                ((UnitMessageFieldUShort)this[Fields.SSN.Name]).SetValue((UInt16)value);
+                ((UnitMessageFieldShort)this[Fields.SSN.Name]).SetValue((Int16)value);
                 FieldsToBuffer();
             }
         }
@@ -121,9 +121,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         }
 
         /// <summary>
-        /// The session number is stored here as a signed short, while the UnitSessionSN setter
-        /// casts it to UInt16. Negative values therefore depend on how that field type handles the
-        /// cast.
+        /// The session number is stored here as a signed short, and the UnitSessionSN setter
+        /// casts it to Int16. Values above Int16.MaxValue therefore wrap to negative values when
+        /// stored.
         /// </summary>
         public U2HRestAlertUnitMessage(UInt32 uiUnitId, Int16 unitSessionNumber, ILocation locationData, Int16 restAlertLimitInMin, Int16 restAlertGraceInMin, DateTime dtTimeStamp)
             : base(COMMAND, (short)UNIT_U2H_MOBILE_REST_ALERT_MESSAGE_SIZE, uiUnitId, false)

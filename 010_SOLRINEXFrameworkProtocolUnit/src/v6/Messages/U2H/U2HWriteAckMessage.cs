@@ -1,6 +1,7 @@
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 {
     using System;
+    using System.Globalization;
     using System.Xml;
     using System.Xml.Serialization;
 
@@ -204,9 +205,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             FlashAddress = uint.Parse(reader.GetAttribute(Fields.FlashAddress.Name));
             WriteDataLength = short.Parse(reader.GetAttribute(Fields.WriteDataLength.Name));
             ChecksumStatus = byte.Parse(reader.GetAttribute(Fields.ChecksumStatus.Name));
-            // DateTime.Parse and ToString both depend on the current culture, so XML written under
-            // one culture may not read back under another.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // The timestamp is written in the invariant round-trip format; older culture-formatted
+            // values are still read with the current culture.
+            string timeStamp = reader.GetAttribute("TimeStamp");
+            DateTime dtTimeStamp;
+            TimeStamp = DateTime.TryParseExact(timeStamp, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out dtTimeStamp) ? dtTimeStamp : DateTime.Parse(timeStamp);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -217,7 +220,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.FlashAddress.Name, FlashAddress.ToString());
             writer.WriteAttributeString(Fields.WriteDataLength.Name, WriteDataLength.ToString());
             writer.WriteAttributeString(Fields.ChecksumStatus.Name, ChecksumStatus.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

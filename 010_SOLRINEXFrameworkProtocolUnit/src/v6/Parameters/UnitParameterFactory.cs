@@ -622,7 +622,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Parameters
         /// <summary>
         /// A byte at 0x9CF with a 1–99 range, so both 0 and 100 are rejected.
         /// </summary>
-        public readonly IUnitParameter TmEndTripOnOopTestDurationInPercentage = new UnitParameterByte("TmEndTripOnOopTestDurationInPercentage ",
+        public readonly IUnitParameter TmEndTripOnOopTestDurationInPercentage = new UnitParameterByte("TmEndTripOnOopTestDurationInPercentage",
                                                                                            (BASE_ADDRESS + 0x9CF),
                                                                                            true,
                                                                                            ParameterSecurityLevel.Compatability,

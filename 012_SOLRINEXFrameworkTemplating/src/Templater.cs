@@ -63,8 +63,8 @@ namespace SOLRINEX.Framework.Templating
                    {
                        cache = new RazorTamplateCache();
                        cache.Hashcode = template.GetHashCode();
-                       // One execute context is created per cache entry and reused on every run of
-                       // that entry.
+                       // An execute context is created per cache entry and replaced before every run
+                       // of that entry.
                        cache.Context = new ExecuteContext();
                        cache.Template = (htmlEncoded ? RazorHtml : RazorPlain).GetTemplate(template, model, cacheKey);
                        Type typeI = cache.Template.GetType();
@@ -73,6 +73,7 @@ namespace SOLRINEX.Framework.Templating
                    }
                    if(cache.ModelProp != null)
                     cache.ModelProp.SetValue(cache.Template, model, null);
+                   cache.Context = new ExecuteContext();
                    var ret = cache.Template.Run(cache.Context);
                    if (cache.ModelProp != null)
                        cache.ModelProp.SetValue(cache.Template, default(object), null);

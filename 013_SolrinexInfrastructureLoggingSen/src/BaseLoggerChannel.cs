@@ -52,6 +52,7 @@ namespace Solrinex.Infrastructure.Logging.Sending
             // The set is rebuilt on each update, so tags removed from the configuration stop
             // matching.
             TagsFilterSet.Clear();
+            _channelConfiguration = (T)senderConfig;
             // Entries are split on commas and trimmed, so " a, ,b" yields "a" and "b"; a null
             // TagsFilter leaves the set empty.
             var filters = senderConfig.TagsFilter?.Split(new[] {","}, StringSplitOptions.RemoveEmptyEntries).Select(filter => filter.Trim());

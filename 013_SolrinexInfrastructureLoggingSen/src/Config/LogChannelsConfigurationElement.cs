@@ -42,12 +42,12 @@ namespace Solrinex.Infrastructure.Logging.Sending.Config
 
         private void SetSenders()
         {
-            // The list is assigned before it is filled, so another thread can see it half built
-            // through the unlocked first check.
-            _channels = new List<ILogChannelConfiguration>();
+            // The list is filled locally and assigned only when complete, so another thread never
+            // sees it half built through the unlocked first check.
+            var channels = new List<ILogChannelConfiguration>();
 
             // With no node or no children, the result is an empty list, not null.
-            if (Node?.ChildNodes == null) return;
+            if (Node?.ChildNodes == null) { _channels = channels; return; }
 
             for (int i = 0; i < Node.ChildNodes.Count; i++)
             {
@@ -67,9 +67,11 @@ namespace Solrinex.Infrastructure.Logging.Sending.Config
                     }
 
                     var senderConfig = System.Activator.CreateInstance(configType, node) as ILogChannelConfiguration;
-                    _channels.Add(senderConfig);
+                    channels.Add(senderConfig);
                 }
             }
+
+            _channels = channels;
         }
 
     }

@@ -21,7 +21,7 @@ namespace Solrinex.Infrastructure.Logging.Sending.Entities.Logs
     public class SolrinexLog<TSolrinexLogDataType> : ISolrinexLog where TSolrinexLogDataType : ISolrinexLogData
     {
         [DataMember]
-        public DateTime UtcTime { get; }
+        public DateTime UtcTime { get; private set; }
 
         /// <summary>
         /// Not a data member itself; it is carried on the wire as a string through the private

@@ -19,7 +19,7 @@ namespace Solrinex.Infrastructure.Logging.Sending
         private readonly AppLogDetailsBase _appLogDetails;
         private static LoggingConfigurationSection _config = LoggingConfigurationSection.Instance;
         private static readonly FileSystemWatcher Watcher;
-        private static Dictionary<string, ILogChannel> _channels;
+        private static volatile Dictionary<string, ILogChannel> _channels;
         protected static ILoggingLogger _loggingLogger;
         public const string ContextPropertyPrefix = "context.";
 
@@ -89,14 +89,15 @@ namespace Solrinex.Infrastructure.Logging.Sending
 
                 if (_config?.ChannelsElement != null)
                 {
+                    var channels = new Dictionary<string, ILogChannel>(_channels);
                     // Only names not already present are created here; existing channels are
                     // reconfigured in place below, not recreated.
-                    foreach (var senderConfig in _config.ChannelsElement.Channels.Where(c => !_channels.ContainsKey(c.Name)))
+                    foreach (var senderConfig in _config.ChannelsElement.Channels.Where(c => !channels.ContainsKey(c.Name)))
                     {
                         try
                         {
                             var logChannel = Activator.CreateInstance(Type.GetType(senderConfig.Type), senderConfig) as ILogChannel;
-                            _channels.Add(senderConfig.Name, logChannel);
+                            channels.Add(senderConfig.Name, logChannel);
                         }
                         catch (Exception ex)
                         {
@@ -107,7 +108,7 @@ namespace Solrinex.Infrastructure.Logging.Sending
                     // Removals are collected first because removing keys while enumerating the
                     // dictionary would throw.
                     var deletedChannels = new List<string>();
-                    foreach (var logSenderName in _channels.Keys)
+                    foreach (var logSenderName in channels.Keys)
                     {
                         // SingleOrDefault throws if two channels share a name; the outer catch
                         // then traces it and the reload stops partway.
@@ -115,21 +116,23 @@ namespace Solrinex.Infrastructure.Logging.Sending
 
                         if (refreshedSenderConfig != null)
                         {
-                            _channels[logSenderName].UpdateConfiguration(refreshedSenderConfig);
+                            channels[logSenderName].UpdateConfiguration(refreshedSenderConfig);
                         }
                         else
                         {
                             // A channel dropped from the configuration is stopped before it is
                             // removed.
-                            _channels[logSenderName].Stop();
+                            channels[logSenderName].Stop();
                             deletedChannels.Add(logSenderName);
                         }
                     }
 
                     foreach (var deletedChannel in deletedChannels)
                     {
-                        _channels.Remove(deletedChannel);
+                        channels.Remove(deletedChannel);
                     }
+
+                    _channels = channels;
                 }
             }
             catch (Exception ex)
@@ -165,9 +168,10 @@ namespace Solrinex.Infrastructure.Logging.Sending
 
             try
             {
-                foreach (var logChannelKey in _channels.Keys)
+                var channels = _channels;
+                foreach (var logChannelKey in channels.Keys)
                 {
-                    _channels[logChannelKey].SendLogMessage(log);
+                    channels[logChannelKey].SendLogMessage(log);
                 }
             }
             catch (Exception ex)

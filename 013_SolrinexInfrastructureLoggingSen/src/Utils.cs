@@ -21,7 +21,7 @@ namespace Solrinex.Infrastructure.Logging.Sending
 
             // Supplied settings have their Error handler overwritten, which also changes the
             // caller's settings object.
-            jsonSerializerSettings = jsonSerializerSettings ?? new JsonSerializerSettings {ReferenceLoopHandling = ReferenceLoopHandling.Serialize};
+            jsonSerializerSettings = jsonSerializerSettings ?? new JsonSerializerSettings {ReferenceLoopHandling = ReferenceLoopHandling.Error};
             jsonSerializerSettings.Error = (sender, args) =>
             {
                 serializationExceptions.Add(args.ErrorContext.Error);
@@ -41,9 +41,10 @@ namespace Solrinex.Infrastructure.Logging.Sending
                     SerializationExceptions = serializationExceptions
                 };
 
-                // Parsing as an object only works when the data serializes to a JSON object; an
-                // array or a primitive would make the parse throw.
-                var jsonObject = JObject.Parse(jsonResult);
+                // Data that does not serialize to a JSON object (an array or a primitive) is
+                // wrapped in an object so the warnings can be attached.
+                var jsonToken = JToken.Parse(jsonResult);
+                var jsonObject = jsonToken as JObject ?? new JObject { { "Data", jsonToken } };
                 var exceptionsJsonObject = JObject.FromObject(exceptionJson);
 
                 // Add throws if the data already has a member with this name.

@@ -158,7 +158,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         public DateTime TimeStamp
         {
             get { return AnchorLocationData.Timestamp; }
-            set { AnchorLocationData.Timestamp = value; }
+            set { var anchorLocationData = AnchorLocationData; anchorLocationData.Timestamp = value; AnchorLocationData = anchorLocationData; }
         }
 
         public ISLocation[] ToAggregatedLocations

@@ -154,7 +154,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         {
             // This goes through Location, so it throws if no location was supplied.
             get { return this.Location.Timestamp; }
-            set { this.Location.Timestamp = value; }
+            set { var location = this.Location; location.Timestamp = value; this.Location = location; }
         }
 
         /// <summary>

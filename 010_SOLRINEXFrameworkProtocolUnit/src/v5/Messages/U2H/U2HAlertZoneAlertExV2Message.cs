@@ -172,7 +172,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // This reads from and writes to the location object, so it fails if Location is null,
             // as it is after the parameterless constructor.
             get { return this.Location.Timestamp; }
-            set { this.Location.Timestamp = value; }
+            set { var location = this.Location; location.Timestamp = value; this.Location = location; }
         }
 
         /// <summary>

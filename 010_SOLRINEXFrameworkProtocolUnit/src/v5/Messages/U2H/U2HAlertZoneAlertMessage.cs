@@ -116,9 +116,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         public DateTime TimeStamp 
         { 
             get { return Location.Timestamp; }
-            // Does not call FieldsToBuffer, so the buffer holds the previous timestamp until
-            // rebuilt.
-            set { Location.Timestamp = value; }
+            // The location is a decoded copy, so it is changed and written back, which rebuilds
+            // the buffer.
+            set { var location = Location; location.Timestamp = value; Location = location; }
         }
 
         public bool IsValidTimeStamp { get { return Location.IsValidTimestamp;  } }

@@ -132,9 +132,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         public DateTime TimeStamp 
         { 
             get { return Location.Timestamp; }
-            // Writes through to the location object without calling FieldsToBuffer, so the buffer
-            // keeps the old timestamp until another setter runs.
-            set { Location.Timestamp = value; }
+            // The location is a decoded copy, so it is changed and written back, which rebuilds
+            // the buffer.
+            set { var location = Location; location.Timestamp = value; Location = location; }
         }
 
         public bool IsValidTimeStamp { get { return Location.IsValidTimestamp;  } }

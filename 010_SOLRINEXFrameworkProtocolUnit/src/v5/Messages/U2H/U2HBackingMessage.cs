@@ -160,9 +160,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         public DateTime TimeStamp
         {
             get { return Location.Timestamp; }
-            // Writes straight into the end location object, so it requires EndLocation to be
-            // non-null.
-            set { Location.Timestamp = value; }
+            // The end location is a decoded copy, so it is changed and written back through
+            // EndLocation, which rebuilds the buffer.
+            set { var endLocation = EndLocation; endLocation.Timestamp = value; EndLocation = endLocation; }
         }
 
         public bool IsValidTimeStamp

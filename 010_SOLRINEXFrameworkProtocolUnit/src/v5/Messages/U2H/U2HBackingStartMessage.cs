@@ -124,9 +124,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         public DateTime TimeStamp
         {
             get { return Location.Timestamp; }
-            // Changes the timestamp on the location object in place, which requires Location to be
-            // non-null.
-            set { Location.Timestamp = value; }
+            // The location is a decoded copy, so it is changed and written back, which rebuilds
+            // the buffer.
+            set { var location = Location; location.Timestamp = value; Location = location; }
         }
 
         public bool IsValidTimeStamp

@@ -118,7 +118,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 		public DateTime TimeStamp
 		{
 			get { return Location.Timestamp; }
-			set { Location.Timestamp = value; }
+			set { var location = Location; location.Timestamp = value; Location = location; }
 		}
 
 		#endregion

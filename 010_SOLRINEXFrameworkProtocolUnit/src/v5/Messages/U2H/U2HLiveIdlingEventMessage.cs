@@ -142,9 +142,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 
             set
             {
-                // Writes only into the location object and does not call FieldsToBuffer, so the
-                // byte buffer is not updated here.
-                Location.Timestamp = value;
+                // The location is a decoded copy, so it is changed and written back, which
+                // rebuilds the byte buffer.
+                var location = Location;
+                location.Timestamp = value;
+                Location = location;
             }
         }
 

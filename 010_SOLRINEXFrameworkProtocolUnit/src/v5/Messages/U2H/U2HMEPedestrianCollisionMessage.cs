@@ -140,7 +140,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
          {
             // Reads and writes go through Location, so this depends on a location having been set.
             get { return Location.Timestamp; }
-            set { Location.Timestamp = value; }
+            set { var location = Location; location.Timestamp = value; Location = location; }
          }
 
          public Boolean IsValidTimeStamp

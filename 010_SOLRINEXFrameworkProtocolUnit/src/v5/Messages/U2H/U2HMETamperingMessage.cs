@@ -138,7 +138,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             get { return Location.Timestamp; }
             // The timestamp lives inside Location, so these accessors need Location to be
             // non-null.
-            set { Location.Timestamp = value; }
+            set { var location = Location; location.Timestamp = value; Location = location; }
          }
 
          public Boolean IsValidTimeStamp

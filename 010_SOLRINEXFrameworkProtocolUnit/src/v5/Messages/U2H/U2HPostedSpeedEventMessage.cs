@@ -179,7 +179,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         {
             // Goes through Location to EndLocation, so the timestamp is the end location's.
             get { return Location.Timestamp; }
-            set { Location.Timestamp = value; }
+            set { var endLocation = EndLocation; endLocation.Timestamp = value; EndLocation = endLocation; }
         }
 
         public bool IsValidTimeStamp

@@ -116,9 +116,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         public DateTime TimeStamp
         {
             get { return Location.Timestamp; }
-            // This writes the location object directly and does not call FieldsToBuffer, so the
-            // byte buffer may not reflect the change until it is rebuilt.
-            set { Location.Timestamp = value; }
+            // The end location is a decoded copy, so it is changed and written back through
+            // EndLocation, which rebuilds the byte buffer.
+            set { var endLocation = EndLocation; endLocation.Timestamp = value; EndLocation = endLocation; }
         }
 
         public bool IsValidTimeStamp => Location.IsValidTimestamp;

@@ -564,7 +564,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             }
             set
             {
-                this.Location.Timestamp = value;
+                var location = this.Location;
+                location.Timestamp = value;
+                this.Location = location;
             }
         }
 

@@ -199,7 +199,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         public DateTime TimeStamp
         {
             get { return Location.Timestamp; }
-            set { Location.Timestamp = value; }
+            set { var endLocation = EndLocation; endLocation.Timestamp = value; EndLocation = endLocation; }
         }
 
         #endregion

@@ -143,7 +143,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         public DateTime TimeStamp
         {
             get { return Location.Timestamp; }
-            set { Location.Timestamp = value; }
+            set { var location = Location; location.Timestamp = value; Location = location; }
         }
 
         #endregion

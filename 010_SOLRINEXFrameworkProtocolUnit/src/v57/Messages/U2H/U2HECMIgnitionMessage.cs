@@ -177,7 +177,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         {
             get { return Location.Timestamp; }
 
-            set { Location.Timestamp = value; }
+            set { var location = Location; location.Timestamp = value; Location = location; }
         }
 
         ///<summary>

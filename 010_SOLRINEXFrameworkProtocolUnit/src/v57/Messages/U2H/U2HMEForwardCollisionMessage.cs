@@ -176,9 +176,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         {
             // The timestamp is stored on Location, so a null Location throws here.
             get { return Location.Timestamp; }
-            // Changes the Location object in place without calling FieldsToBuffer, so the raw
-            // buffer keeps the old time.
-            set { Location.Timestamp = value; }
+            // The location is a decoded copy, so it is changed and written back, which rebuilds
+            // the raw buffer.
+            set { var location = Location; location.Timestamp = value; Location = location; }
         }
 
         /// <summary>

@@ -173,7 +173,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             }
         }
 
-        public DateTime TimeStamp { get { return Location.Timestamp; } set { Location.Timestamp = value; } }
+        public DateTime TimeStamp { get { return Location.Timestamp; } set { var location = Location; location.Timestamp = value; Location = location; } }
         public bool IsValidTimeStamp { get { return Location.IsValidTimestamp; } }
 
         #endregion

@@ -243,11 +243,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
                 return this.Location.Timestamp;
             }
 
-            // Setting the timestamp changes the location object in place and does not call
-            // FieldsToBuffer, so the binary buffer is not updated by this setter.
+            // The location is a decoded copy, so the setter changes it and writes it back, which
+            // rebuilds the binary buffer.
             set
             {
-                this.Location.Timestamp = value;
+                var location = this.Location;
+                location.Timestamp = value;
+                this.Location = location;
             }
         }
 

@@ -238,11 +238,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
                 return this.Location.Timestamp;
             }
 
-            // Changes the location object in place without calling FieldsToBuffer, so the buffer
-            // is not rewritten here.
+            // The location is a decoded copy, so it is changed and written back, which rewrites
+            // the buffer.
             set
             {
-                this.Location.Timestamp = value;
+                var location = this.Location;
+                location.Timestamp = value;
+                this.Location = location;
             }
         }
 

@@ -114,7 +114,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         /// <summary>
         /// Gets or sets <see cref="DateTime"/> Timestamp.
         /// </summary>
-        public DateTime TimeStamp { get { return Location.Timestamp; } set { Location.Timestamp = value; } }
+        public DateTime TimeStamp { get { return Location.Timestamp; } set { var location = Location; location.Timestamp = value; Location = location; } }
 
         /// <summary>
         /// Gets a <see cref="bool"/> indicating the timestamp validity.

@@ -550,7 +550,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             }
             set
             {
-                this.Location.Timestamp = value;
+                var location = this.Location;
+                location.Timestamp = value;
+                this.Location = location;
             }
         }
 

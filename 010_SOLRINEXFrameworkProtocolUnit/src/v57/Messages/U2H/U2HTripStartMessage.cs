@@ -149,7 +149,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             // The trip timestamp lives in the location record. It has no field of its own, so it
             // throws if Location is null.
             get { return Location.Timestamp; }
-            set { Location.Timestamp = value; }
+            set { var location = Location; location.Timestamp = value; Location = location; }
         }
 
         public bool IsValidTimeStamp

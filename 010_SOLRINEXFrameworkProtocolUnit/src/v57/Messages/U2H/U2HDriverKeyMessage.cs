@@ -86,9 +86,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
                 return driverKeyBuffer;
 
             byte[] buffer = new byte[COMMAND.BufferSize];
-            // Copies buffer.Length bytes, so the input must be at least BufferSize long; a shorter
-            // one makes Array.Copy throw.
-            Array.Copy(driverKeyBuffer, 0, buffer, 0, buffer.Length);
+            // Copies at most buffer.Length bytes; a shorter input leaves the remaining bytes zero.
+            Array.Copy(driverKeyBuffer, 0, buffer, 0, Math.Min(driverKeyBuffer.Length, buffer.Length));
 
             Array.Copy(DataLengthBuffer, 0, buffer, DataLengthOffset, DataLengthBuffer.Length);
 

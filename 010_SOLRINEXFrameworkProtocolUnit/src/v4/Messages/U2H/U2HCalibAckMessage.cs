@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Schema;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
@@ -122,9 +123,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
 
             XBias = Int16.Parse(reader.GetAttribute(X_BIAS_FIELD_NAME));
             YBias = Int16.Parse(reader.GetAttribute(Y_BIAS_FIELD_NAME));
-            // The timestamp is written with the current culture's DateTime.ToString, so reading it
-            // back with DateTime.Parse works only under a matching culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME));
+            // Parsed with invariant round-trip rules, matching the format used in WriteXml, so the
+            // XML round-trips between machines regardless of culture.
+            TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -134,7 +135,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(X_BIAS_FIELD_NAME, XBias.ToString());
             writer.WriteAttributeString(Y_BIAS_FIELD_NAME, YBias.ToString());
-            writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString());
+            writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -68,16 +69,16 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H {
         public override void ReadXml( XmlReader reader ) {
             base.ReadXml( reader );
             reader.ReadToElement( "U2HDataMessage" );
-            // DateTime.Parse reads the text using the current culture, as ToString wrote it; the
-            // two must run under the same culture for the round trip to work.
-            TimeStamp = DateTime.Parse( reader.GetAttribute( "TimeStamp" ) );
+            // DateTime.Parse uses the invariant culture and round-trip kind, matching the "o" format
+            // in WriteXml, so the value reads back the same under any culture.
+            TimeStamp = DateTime.Parse( reader.GetAttribute( "TimeStamp" ), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind );
         }
 
         public override void WriteXml( XmlWriter writer ) {
             base.WriteXml( writer );
             writer.WriteStartElement( "U2HDataMessage" );
-            // Written in culture-dependent form, paired with the DateTime.Parse in ReadXml.
-            writer.WriteAttributeString( "TimeStamp", TimeStamp.ToString() );
+            // Written in the invariant round-trip form, paired with the DateTime.Parse in ReadXml.
+            writer.WriteAttributeString( "TimeStamp", TimeStamp.ToString( "o", CultureInfo.InvariantCulture ) );
             writer.WriteEndElement();
         }
 

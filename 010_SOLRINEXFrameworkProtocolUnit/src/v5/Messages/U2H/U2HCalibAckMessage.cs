@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -245,9 +246,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             XBias = Int16.Parse(reader.GetAttribute(Fields.XBias.Name));
             YBias = Int16.Parse(reader.GetAttribute(Fields.YBias.Name));
             ZBias = Int16.Parse(reader.GetAttribute(Fields.ZBias.Name));
-            // DateTime.Parse uses the current culture, the same one ToString uses in WriteXml. A
-            // file saved under one culture may not parse under another.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with invariant round-trip rules, matching the format used in WriteXml, so the
+            // XML round-trips between machines regardless of culture.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         /// <summary>
@@ -269,9 +270,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.XBias.Name, XBias.ToString());
             writer.WriteAttributeString(Fields.YBias.Name, YBias.ToString());
             writer.WriteAttributeString(Fields.ZBias.Name, ZBias.ToString());
-            // TimeStamp.ToString() uses the default format, which has no fractional seconds, so
-            // sub-second precision is lost on a round trip.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -122,9 +123,11 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             CalibY = short.Parse(reader.GetAttribute(MessageFields.CalibY.Name));
             Voltage = short.Parse(reader.GetAttribute(MessageFields.Voltage.Name));
             VoltageAvg = short.Parse(reader.GetAttribute(MessageFields.VoltageAvg.Name));
-            // DateTime.Parse uses the current culture, as ToString does on write; reading XML
-            // written under another culture may fail or misread the date.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // The timestamp is parsed in round-trip form under the invariant culture; values in the
+            // older current-culture form are still parsed with the current culture.
+            string strTimeStamp = reader.GetAttribute("TimeStamp");
+            DateTime dtTimeStamp;
+            TimeStamp = DateTime.TryParseExact(strTimeStamp, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out dtTimeStamp) ? dtTimeStamp : DateTime.Parse(strTimeStamp);
         }
         public override void WriteXml(XmlWriter writer)
         {
@@ -135,9 +138,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(MessageFields.CalibY.Name, CalibY.ToString());
             writer.WriteAttributeString(MessageFields.Voltage.Name, Voltage.ToString());
             writer.WriteAttributeString(MessageFields.VoltageAvg.Name, VoltageAvg.ToString());
-            // Written with the default culture-specific format, which the reader has to parse
-            // back.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written in round-trip form under the invariant culture, so ReadXml can parse it back
+            // on any machine.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

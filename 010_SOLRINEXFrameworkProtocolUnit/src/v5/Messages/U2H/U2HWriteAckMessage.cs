@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
@@ -197,9 +198,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             FlashAddress = uint.Parse(reader.GetAttribute(Fields.FlashAddress.Name));
             WriteDataLength =  short.Parse(reader.GetAttribute(Fields.WriteDataLength.Name));
             ChecksumStatus = byte.Parse(reader.GetAttribute(Fields.ChecksumStatus.Name));
-            // The text is parsed with the current culture. It must match the format that
-            // TimeStamp.ToString wrote in WriteXml.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // The timestamp is read in the invariant round-trip format. Older data written with the
+            // current culture is still parsed with the current culture.
+            string timeStamp = reader.GetAttribute("TimeStamp");
+            DateTime parsedTimeStamp;
+            if (!DateTime.TryParseExact(timeStamp, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out parsedTimeStamp))
+                parsedTimeStamp = DateTime.Parse(timeStamp);
+            TimeStamp = parsedTimeStamp;
         }
 
         /// <summary>
@@ -216,9 +221,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.FlashAddress.Name, FlashAddress.ToString());
             writer.WriteAttributeString(Fields.WriteDataLength.Name, WriteDataLength.ToString());
             writer.WriteAttributeString(Fields.ChecksumStatus.Name, ChecksumStatus.ToString());
-            // The culture-dependent ToString keeps the seconds but not the milliseconds, which the
-            // wire format drops anyway.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // The invariant round-trip format reads back under any culture.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

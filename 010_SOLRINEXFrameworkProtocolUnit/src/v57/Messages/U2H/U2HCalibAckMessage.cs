@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -138,9 +139,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 			XBias = UInt16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.XBias.Name));
 			YBias = UInt16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.YBias.Name));
 			ZBias = UInt16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.ZBias.Name));
-			// DateTime.Parse uses the current culture, as does ToString in WriteXml, so a round
-			// trip is only reliable under the same culture.
-			TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+			// Parsed with invariant round-trip rules, matching the format used in WriteXml, so the
+			// XML round-trips between machines regardless of culture.
+			TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
 		}
 
 		public override void WriteXml(System.Xml.XmlWriter writer)
@@ -150,7 +151,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.XBias.Name, XBias.ToString());
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.YBias.Name, YBias.ToString());
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.ZBias.Name, ZBias.ToString());
-			writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+			writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 		}
 	}

@@ -1,6 +1,7 @@
 namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 {
     using System;
+    using System.Globalization;
     using System.Linq;
     using System.Xml;
 
@@ -224,7 +225,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             ControlBit = byte.Parse(reader.GetAttribute(CONTROL_BIT_FIELD_NAME));
             StructureType = short.Parse(reader.GetAttribute(STRUCTURE_TYPE_FIELD_NAME));
             HeaderChecksum = Convert.FromBase64String(reader.GetAttribute(HEADER_CHECKSUM_FIELD_NAME));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -236,9 +237,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteAttributeString(CONTROL_BIT_FIELD_NAME, ControlBit.ToString());
             writer.WriteAttributeString(STRUCTURE_TYPE_FIELD_NAME, StructureType.ToString());
             writer.WriteAttributeString(HEADER_CHECKSUM_FIELD_NAME, Convert.ToBase64String(HeaderChecksum));
-            // TimeStamp uses the current culture's format and ReadXml parses it the same way, so
-            // writer and reader must share a culture for the value to round-trip.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written in the round-trip format with the invariant culture, and read back in
+            // ReadXml with DateTime.Parse under the invariant culture.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,6 +1,7 @@
 #region Using Directives
 
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -158,9 +159,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             reader.ReadToElement(STRUCTURE_TYPE.ToString());
             PowerSample = int.Parse(reader.GetAttribute(POWER_SAMPLE_FIELD_NAME));
             // The XML name is "IgnitionTimeStamp", which is not the buffer field name;
-            // DateTime.Parse uses the current culture, as does ToString in WriteXml, so the value
-            // only round-trips under the same culture.
-            IgnitionTimeStamp = DateTime.Parse(reader.GetAttribute("IgnitionTimeStamp"));
+            // the value is parsed with the invariant culture, as ToString in WriteXml writes it.
+            IgnitionTimeStamp = DateTime.Parse(reader.GetAttribute("IgnitionTimeStamp"), CultureInfo.InvariantCulture);
             IgnitionStatus = byte.Parse(reader.GetAttribute(IGNITION_STATUS_FIELD_NAME));
         }
 
@@ -175,7 +175,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 
             writer.WriteAttributeString(POWER_SAMPLE_FIELD_NAME, PowerSample.ToString());
             // The literal must match the one in ReadXml.
-            writer.WriteAttributeString("IgnitionTimeStamp", IgnitionTimeStamp.ToString());
+            writer.WriteAttributeString("IgnitionTimeStamp", IgnitionTimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(IGNITION_STATUS_FIELD_NAME, IgnitionStatus.ToString());
 
             writer.WriteEndElement();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -145,9 +146,13 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             CSQ = byte.Parse(reader.GetAttribute(Fields.CSQ.Name));
             NumGpsSats = byte.Parse(reader.GetAttribute(Fields.NumGpsSats.Name));
             GpsHdop = byte.Parse(reader.GetAttribute(Fields.GpsHdop.Name));
-            // Parsed with the current culture, the same as the ToString in WriteXml. A reader on a
-            // different culture may fail to parse it.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // The round-trip format written by WriteXml is parsed culture-independently; older
+            // values in the current culture's format are still accepted.
+            string strTimeStamp = reader.GetAttribute("TimeStamp");
+            DateTime dtTimeStamp;
+            TimeStamp = DateTime.TryParseExact(strTimeStamp, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out dtTimeStamp)
+                            ? dtTimeStamp
+                            : DateTime.Parse(strTimeStamp);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -161,9 +166,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteAttributeString(Fields.CSQ.Name, CSQ.ToString());
             writer.WriteAttributeString(Fields.NumGpsSats.Name, NumGpsSats.ToString());
             writer.WriteAttributeString(Fields.GpsHdop.Name, GpsHdop.ToString());
-            // Default DateTime formatting, which depends on culture and drops sub-second
-            // precision.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written in the culture-independent round-trip format, which is what ReadXml parses back.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -114,7 +115,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             // same inner element before its own element.
             reader.ReadToElement("U2HDataMessage");
             
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         public override void WriteXml(System.Xml.XmlWriter writer)
@@ -123,10 +124,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 
             writer.WriteStartElement("U2HDataMessage");
 
-            // The timestamp is written with default culture formatting and read back with
-            // DateTime.Parse. Both ends need the same culture settings, or parsing fails or gives
-            // a different date.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // The timestamp is written in the invariant round-trip format and read back with
+            // DateTime.Parse under the invariant culture, so it reads back under any culture.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
 
             writer.WriteEndElement();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -213,7 +214,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             Heading = short.Parse(reader.GetAttribute(Fields.Heading.Name));
             // Each setter above re-packs the whole buffer, so the buffer is rebuilt once per
             // attribute.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(System.Xml.XmlWriter writer)
@@ -227,7 +228,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
             writer.WriteAttributeString(Fields.Speed.Name, Speed.ToString());
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
 
             writer.WriteEndElement();
         }

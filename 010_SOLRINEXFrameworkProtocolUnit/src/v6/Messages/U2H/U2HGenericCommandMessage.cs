@@ -1,6 +1,7 @@
 #region Includes
 
 using System;
+using System.Globalization;
 using System.Linq;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -185,7 +186,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             ControlBit = byte.Parse(reader.GetAttribute(CONTROL_BIT_FIELD_NAME));
             StructureType = short.Parse(reader.GetAttribute(STRUCTURE_TYPE_FIELD_NAME));
             HeaderChecksum = Convert.FromBase64String(reader.GetAttribute(HEADER_CHECKSUM_FIELD_NAME));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
         }
 
         public override void WriteXml(System.Xml.XmlWriter writer)
@@ -199,7 +200,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(CONTROL_BIT_FIELD_NAME, ControlBit.ToString());
             writer.WriteAttributeString(STRUCTURE_TYPE_FIELD_NAME, StructureType.ToString());
             writer.WriteAttributeString(HEADER_CHECKSUM_FIELD_NAME, Convert.ToBase64String(HeaderChecksum));
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             
             writer.WriteEndElement();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Xml;
 using System.Xml.Serialization;
@@ -136,7 +137,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             PowerSample = Int32.Parse(reader.GetAttribute(POWER_SAMPLE_FIELD_NAME));
             // The XML attribute is named by this literal and not by IGNITION_TIMESTAMP_FIELD_NAME.
             // The reader and the writer must keep the same literal.
-            IgnitionTimeStamp = DateTime.Parse(reader.GetAttribute("IgnitionTimeStamp"));
+            IgnitionTimeStamp = DateTime.Parse(reader.GetAttribute("IgnitionTimeStamp"), CultureInfo.InvariantCulture);
             IgnitionStatus = Byte.Parse(reader.GetAttribute(IGNITION_STATUS_FIELD_NAME));
         }
 
@@ -148,9 +149,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             base.WriteXml(writer);
             writer.WriteStartElement(STRUCTURE_TYPE.ToString());
             writer.WriteAttributeString(POWER_SAMPLE_FIELD_NAME, PowerSample.ToString());
-            // DateTime.ToString uses the current culture, and DateTime.Parse in ReadXml must read
-            // it back under a compatible culture.
-            writer.WriteAttributeString("IgnitionTimeStamp", IgnitionTimeStamp.ToString());
+            // Written and read back with the invariant culture, so the value reads back on any
+            // machine.
+            writer.WriteAttributeString("IgnitionTimeStamp", IgnitionTimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(IGNITION_STATUS_FIELD_NAME, IgnitionStatus.ToString());
             writer.WriteEndElement();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -80,7 +81,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             reader.ReadToElement(COMMAND.Name);
             ((UnitMessageFieldByte)this[Fields.AckCommand.Name]).SetValue(byte.Parse(reader.GetAttribute(Fields.AckCommand.Name)));
             ((UnitMessageFieldByte)this[Fields.ErrorCode.Name]).SetValue(byte.Parse(reader.GetAttribute(Fields.ErrorCode.Name)));
-            ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME)));
+            ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind));
             FieldsToBuffer();
         }
 
@@ -91,7 +92,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteStartElement(COMMAND.Name);
             writer.WriteAttributeString(Fields.AckCommand.Name, AckCommand.ToString());
             writer.WriteAttributeString(Fields.ErrorCode.Name, ErrorCode.ToString());
-            writer.WriteAttributeString(TimeStampField.NAME, TimeStamp.ToString("o"));
+            writer.WriteAttributeString(TimeStampField.NAME, TimeStamp.ToString("o", CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

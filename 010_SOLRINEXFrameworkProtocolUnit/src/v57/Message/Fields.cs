@@ -109,11 +109,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message
         internal static readonly FieldInfo AssignedUnitId = new FieldInfo("AssignedUnitId", 4);
         internal static readonly FieldInfo UnitSN = new FieldInfo("UnitSN", 100);
         internal static readonly FieldInfo UnitIMSI = new FieldInfo("UnitIMSI", 20);
-        /// <summary>
-        /// The name carries a trailing space, and any lookup or XML attribute keyed by name must
-        /// match it exactly.
-        /// </summary>
-        internal static readonly FieldInfo FirmwareVersion = new FieldInfo("FirmwareVersion ", 4);
+        internal static readonly FieldInfo FirmwareVersion = new FieldInfo("FirmwareVersion", 4);
         internal static readonly FieldInfo LogDebugData = new FieldInfo("LogDebugData", -1);
         /// <summary>
         /// Latitude and Longitude names double as XML attribute names in Location, so renaming them

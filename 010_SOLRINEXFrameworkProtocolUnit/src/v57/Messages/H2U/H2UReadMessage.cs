@@ -101,6 +101,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
             reader.ReadToElement(COMMAND.Name);
             StartAddress = int.Parse(reader.GetAttribute(Fields.StartAddress.Name));
             ByteCount = short.Parse(reader.GetAttribute(Fields.ByteCount.Name));
+            FieldsToBuffer();
         }
 
         public override void WriteXml(XmlWriter writer)

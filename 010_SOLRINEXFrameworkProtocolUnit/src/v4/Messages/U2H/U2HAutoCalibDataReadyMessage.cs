@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
@@ -56,9 +57,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
         {
             base.ReadXml(reader);
             reader.ReadToElement(Command.Name);
-            // DateTime.Parse uses the current culture, so the XML round-trips only when it is read
-            // under the same culture that wrote it.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
             writer.WriteStartElement(Command.Name);
             // ToString drops the sub-second part and the DateTimeKind, so a time read back from
             // XML can differ from the original.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Message;
@@ -99,7 +100,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
             // XML carries the key bytes as Base64; for example, 16 bytes encode to a 24-character
             // string.
             DallasData = Convert.FromBase64String(reader.GetAttribute(DATA_FIELD_NAME));
-            TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME));
+            TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -108,7 +109,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
 
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(DATA_FIELD_NAME, Convert.ToBase64String(DallasData));
-            writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString());
+            writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

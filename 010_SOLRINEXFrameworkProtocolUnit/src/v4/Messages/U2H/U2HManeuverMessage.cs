@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Schema;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
@@ -206,7 +207,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
             MaxX = SByte.Parse(reader.GetAttribute(MAX_X_FIELD_NAME));
             MaxY = SByte.Parse(reader.GetAttribute(MAX_Y_FIELD_NAME));
             EndSpeed = Int16.Parse(reader.GetAttribute(END_SPEED_FIELD_NAME));
-            TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME));
+            TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -220,7 +221,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
             writer.WriteAttributeString(MAX_X_FIELD_NAME, MaxX.ToString());
             writer.WriteAttributeString(MAX_Y_FIELD_NAME, MaxY.ToString());
             writer.WriteAttributeString(END_SPEED_FIELD_NAME, EndSpeed.ToString());
-            writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString());
+            writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

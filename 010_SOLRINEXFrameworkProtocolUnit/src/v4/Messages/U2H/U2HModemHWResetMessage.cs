@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 
@@ -50,9 +51,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
 
 			reader.ReadToElement(Command.Name);
 
-			// TimeStamp is declared in U2HDefaultMessage; the text must parse under the same
-			// culture that wrote it.
-			TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME));
+			// TimeStamp is declared in U2HDefaultMessage; the text is parsed with the invariant
+			// culture, as WriteXml writes it.
+			TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME), CultureInfo.InvariantCulture);
 		}
 
 		public override void WriteXml(XmlWriter writer)
@@ -60,7 +61,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
 			base.WriteXml(writer);
 
 			writer.WriteStartElement(Command.Name);
-			writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString());
+			writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Field;
@@ -172,7 +173,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
             // short.Parse throws if the attribute is missing or out of range.
             AvgXBias = short.Parse(reader.GetAttribute(AVG_X_BIAS_FIELD_NAME));
             AvgYBias = short.Parse(reader.GetAttribute(AVG_Y_BIAS_FIELD_NAME));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -185,9 +186,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(AVG_X_BIAS_FIELD_NAME, AvgXBias.ToString());
             writer.WriteAttributeString(AVG_Y_BIAS_FIELD_NAME, AvgYBias.ToString());
-            // The timestamp text uses the current culture's default format, and ReadXml parses it
-            // with DateTime.Parse.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // The timestamp is written with the invariant culture, and ReadXml parses it with
+            // DateTime.Parse under the same culture.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

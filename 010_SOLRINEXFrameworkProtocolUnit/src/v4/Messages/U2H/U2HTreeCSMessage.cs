@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message;
 using SOLRINEX.Framework.Protocol.Unit.v4.Message.Field;
@@ -147,9 +148,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
             reader.ReadToElement(Command.Name);
             TreeCS = byte.Parse(reader.GetAttribute(TREE_CS_FIELD_NAME));
             TreeVersion = short.Parse(reader.GetAttribute(TREE_VERSION_FIELD_NAME));
-            // DateTime.Parse uses the current culture, the same culture that WriteXml's ToString
-            // uses.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Messages.U2H
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(TREE_CS_FIELD_NAME, TreeCS.ToString());
             writer.WriteAttributeString(TREE_VERSION_FIELD_NAME, TreeVersion.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

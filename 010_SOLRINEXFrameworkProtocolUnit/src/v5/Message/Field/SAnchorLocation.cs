@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -31,33 +32,31 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
 
         /// <summary>
         /// Every attribute must be present; a missing one reaches Parse as null and throws. Parsing
-        /// uses the current culture, so XML written on a machine with another decimal separator may
-        /// not read back.
+        /// uses the invariant culture, as WriteXml writes, so the XML reads back on any machine.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
-            Latitude = Double.Parse(reader.GetAttribute(Fields.Latitude.Name));
-            Longitude = Double.Parse(reader.GetAttribute(Fields.Longitude.Name));
+            Latitude = Double.Parse(reader.GetAttribute(Fields.Latitude.Name), CultureInfo.InvariantCulture);
+            Longitude = Double.Parse(reader.GetAttribute(Fields.Longitude.Name), CultureInfo.InvariantCulture);
 
             SpeedKmh = UInt16.Parse(reader.GetAttribute(Fields.Speed.Name));
             Heading = UInt16.Parse(reader.GetAttribute(Fields.Heading.Name));
 
-            Distance = Double.Parse(reader.GetAttribute(Fields.Distance.Name));
-            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName));
+            Distance = Double.Parse(reader.GetAttribute(Fields.Distance.Name), CultureInfo.InvariantCulture);
+            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName), CultureInfo.InvariantCulture);
         }
 
         public void WriteXml(XmlWriter writer)
         {
-            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString());
-            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
+            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString(CultureInfo.InvariantCulture));
 
             writer.WriteAttributeString(Fields.Speed.Name, SpeedKmh.ToString());
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
 
-            writer.WriteAttributeString(Fields.Distance.Name, Distance.ToString());
-            // Timestamp is written with the current culture's default format, so ReadXml must run
-            // under a matching culture to parse it.
-            writer.WriteAttributeString(TimestampName, Timestamp.ToString());
+            writer.WriteAttributeString(Fields.Distance.Name, Distance.ToString(CultureInfo.InvariantCulture));
+            // Written with the invariant culture, which is how ReadXml parses it back.
+            writer.WriteAttributeString(TimestampName, Timestamp.ToString(CultureInfo.InvariantCulture));
         }
 
         public override string ToString()

@@ -88,8 +88,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
         }
 
         /// <summary>
-        /// Coordinates are parsed with the invariant culture; the other numbers and the timestamp
-        /// are parsed with the current culture, matching the ToString calls in WriteXml.
+        /// Numbers and the timestamp are parsed with the invariant culture, matching the ToString
+        /// calls in WriteXml.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
@@ -97,7 +97,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
             Longitude = double.Parse(reader.GetAttribute(Fields.Longitude.Name), CultureInfo.InvariantCulture);
             SpeedKmh = ushort.Parse(reader.GetAttribute(Fields.Speed.Name));
             Heading = ushort.Parse(reader.GetAttribute(Fields.Heading.Name));
-            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName));
+            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName), CultureInfo.InvariantCulture);
         }
 
         public void WriteXml(XmlWriter writer)
@@ -106,7 +106,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Field
             writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.Speed.Name, SpeedKmh.ToString());
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
-            writer.WriteAttributeString(TimestampName, Timestamp.ToString());
+            writer.WriteAttributeString(TimestampName, Timestamp.ToString(CultureInfo.InvariantCulture));
         }
         #endregion IXmlSerializable Implementations
 

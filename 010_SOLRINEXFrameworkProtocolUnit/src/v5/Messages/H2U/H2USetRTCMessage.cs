@@ -1,6 +1,8 @@
 #region Using Directives
 
 using System;
+
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
@@ -86,15 +88,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
         public override void ReadXml(XmlReader reader)
         {
             reader.ReadToElement(COMMAND.Name);
-            // DateTime.Parse uses the current culture, as ToString in WriteXml does, so both sides
-            // should run under the same culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
         {
             writer.WriteStartElement(COMMAND.Name);
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

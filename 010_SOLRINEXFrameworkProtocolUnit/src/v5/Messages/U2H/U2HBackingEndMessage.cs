@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
@@ -215,8 +216,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // Values above 65535 wrap through the ushort cast in the setter instead of throwing.
             UnitSessionSN = Int32.Parse(reader.GetAttribute(Fields.SSN.Name));
             MaxSpeed = UInt16.Parse( reader.GetAttribute(Fields.MaxSpeed.Name));
-            // Culture-dependent parse; it must see the same culture that WriteXml used.
-            TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStamp.Name));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStamp.Name), CultureInfo.InvariantCulture);
 
             Location loc = new Location();
 
@@ -236,7 +237,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.Source.Name, Source.ToString());
             writer.WriteAttributeString(Fields.SSN.Name, UnitSessionSN.ToString());
             writer.WriteAttributeString(Fields.MaxSpeed.Name, MaxSpeed.ToString());
-            writer.WriteAttributeString(Fields.TimeStamp.Name, TimeStamp.ToString());
+            writer.WriteAttributeString(Fields.TimeStamp.Name, TimeStamp.ToString(CultureInfo.InvariantCulture));
             ((IXmlSerializable)Location).WriteXml(writer);
 
             // Ends the command element after the nested location.

@@ -1,6 +1,8 @@
 #region Using Directives
 
 using System;
+
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface;
@@ -226,7 +228,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             base.ReadXml(reader);
             reader.ReadToElement(Command.Name);
             Data = Int16.Parse(reader.GetAttribute(Fields.CalibData.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
             // The XML form of the points is the same big-endian byte layout, encoded as base64.
             CalibPoints = BufferToCalibPoints(Convert.FromBase64String(reader.GetAttribute(Fields.CalibPoints.Name)));
         }
@@ -236,7 +238,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             base.WriteXml(writer);
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(Fields.CalibData.Name, Data.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.CalibPoints.Name,Convert.ToBase64String(CalibPointsToBuffer(CalibPoints)));
             writer.WriteEndElement();
         }

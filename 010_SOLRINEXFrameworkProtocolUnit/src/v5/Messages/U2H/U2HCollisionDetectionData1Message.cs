@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
@@ -313,9 +314,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             IntAccZSamples = ByteArrayToShortList(Convert.FromBase64String(reader.GetAttribute(Fields.IntAccZSamples.Name)));
             Speed = byte.Parse(reader.GetAttribute(Fields.SpeedByte.Name));
             SpeedsBeforeEvent = Convert.FromBase64String(reader.GetAttribute(Fields.SpeedsBeforeEvent.Name));
-            // Parsed with the current culture, so it has to match the culture WriteXml used to
-            // format the value.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -337,8 +337,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.IntAccZSamples.Name, Convert.ToBase64String(ShortListToByteArray(IntAccZSamples)));
             writer.WriteAttributeString(Fields.SpeedByte.Name, Speed.ToString());
             writer.WriteAttributeString(Fields.SpeedsBeforeEvent.Name, Convert.ToBase64String(SpeedsBeforeEvent));
-            // Formatted with the current culture, which is the format ReadXml expects to parse.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written with the invariant culture, which is how ReadXml parses it back.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

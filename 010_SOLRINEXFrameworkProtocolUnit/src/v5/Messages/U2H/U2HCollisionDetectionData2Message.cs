@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -177,7 +178,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             Sample10thDegreeY = Convert.FromBase64String(reader.GetAttribute(Fields.Sample10thDegreeY.Name));
             Sample10thDegreeZ = Convert.FromBase64String(reader.GetAttribute(Fields.Sample10thDegreeZ.Name));
             Sample80thDegreeX = Convert.FromBase64String(reader.GetAttribute(Fields.Sample80thDegreeX.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -194,7 +195,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.Sample10thDegreeY.Name, Convert.ToBase64String(Sample10thDegreeY));
             writer.WriteAttributeString(Fields.Sample10thDegreeZ.Name, Convert.ToBase64String(Sample10thDegreeZ));
             writer.WriteAttributeString(Fields.Sample80thDegreeX.Name, Convert.ToBase64String(Sample80thDegreeX));
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

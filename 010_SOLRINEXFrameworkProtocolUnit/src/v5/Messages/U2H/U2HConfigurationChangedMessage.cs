@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -150,7 +151,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // set first, so the buffer takes on its length before the later fields are written.
             Data = Convert.FromBase64String(reader.GetAttribute(Fields.ResponseData.Name));
             StartAddress = Int32.Parse(reader.GetAttribute(Fields.StartAddress.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -160,9 +161,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(Fields.ResponseData.Name, Convert.ToBase64String(Data));
             writer.WriteAttributeString(Fields.StartAddress.Name, StartAddress.ToString());
-            // ToString and DateTime.Parse in ReadXml both use the current culture, so
-            // round-tripping depends on both ends sharing it.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written with the invariant culture, which is how ReadXml parses it back.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

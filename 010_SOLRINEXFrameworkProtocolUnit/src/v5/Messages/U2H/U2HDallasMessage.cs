@@ -1,6 +1,8 @@
 #region Using Directives
 
 using System;
+
+using System.Globalization;
 using System.Resources;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Exceptions;
@@ -166,7 +168,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // The key is stored in XML as base64 and decoded straight into the field, so a base64
             // value of the wrong length is not checked here.
             DallasData = Convert.FromBase64String(reader.GetAttribute(Fields.DallasKey.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -174,7 +176,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             base.WriteXml(writer);
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(Fields.DallasKey.Name, Convert.ToBase64String(DallasData));
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

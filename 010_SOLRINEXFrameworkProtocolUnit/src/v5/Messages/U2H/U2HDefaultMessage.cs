@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -53,14 +54,14 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H {
         public override void ReadXml( XmlReader reader ) {
             base.ReadXml( reader );
             reader.ReadToElement( "U2HDefault" );
-            // The same culture-dependent round trip as in the write below.
-            TimeStamp = DateTime.Parse( reader.GetAttribute( "TimeStamp" ) );
+            // The same invariant-culture round trip as in the write below.
+            TimeStamp = DateTime.Parse( reader.GetAttribute( "TimeStamp" ), CultureInfo.InvariantCulture );
         }
 
         public override void WriteXml( XmlWriter writer ) {
             base.WriteXml( writer );
             writer.WriteStartElement( "U2HDefault" );
-            writer.WriteAttributeString( "TimeStamp", TimeStamp.ToString() );
+            writer.WriteAttributeString( "TimeStamp", TimeStamp.ToString( CultureInfo.InvariantCulture ) );
             writer.WriteEndElement();
         }
 

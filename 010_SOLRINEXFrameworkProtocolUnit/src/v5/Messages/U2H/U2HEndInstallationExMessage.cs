@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -343,9 +344,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // Each setter rewrites the whole buffer, so this method re-serialises once per
             // attribute.
             Status = byte.Parse(reader.GetAttribute(Fields.InstallStatus.Name));
-            // Parsed with the current culture, matching the culture-dependent TimeStamp.ToString
-            // in WriteXml, so both sides need the same culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -368,7 +368,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.InstallStatus.Name, Status.ToString());
             // DateTime.ToString drops sub-second precision, so a round trip through XML can lose
             // milliseconds.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
@@ -171,7 +172,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             GPSRMC = reader.GetAttribute(RMC.Name);
 
 	        // Get the time stamp
-	        TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME));
+	        TimeStamp = DateTime.Parse(reader.GetAttribute(TIME_STAMP_FIELD_NAME), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -191,9 +192,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 
             // Write the GPS RMC
             writer.WriteAttributeString(RMC.Name, GPSRMC);
-            // ToString uses the current culture and omits fractions of a second, so ReadXml's
-            // DateTime.Parse only round-trips under the same culture and to whole seconds.
-            writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString());
+            // ToString uses the invariant culture and omits fractions of a second, so ReadXml's
+            // DateTime.Parse round-trips to whole seconds.
+            writer.WriteAttributeString(TIME_STAMP_FIELD_NAME, TimeStamp.ToString(CultureInfo.InvariantCulture));
 
             // End the command header
             writer.WriteEndElement();

@@ -7,6 +7,7 @@ using SOLRINEX.Framework.Protocol.Unit.v5.Message.Field;
 using static SOLRINEX.Framework.Protocol.Unit.v5.Message.Fields;
 using SOLRINEX.Framework.Utils.Time;
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
@@ -136,9 +137,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             UnitSessionSN = int.Parse(reader.GetAttribute(Fields.SSN.Name));
             IdlingSerialNumber = ushort.Parse(reader.GetAttribute(Fields.IdlingSerialNumber.Name));
             EventDuration = ushort.Parse(reader.GetAttribute(Fields.EventDuration.Name));
-            // Parsed with the current culture, matching the culture-dependent ToString in
-            // WriteXml; reading XML written under another culture may fail.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));             
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);             
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -148,9 +148,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.SSN.Name, UnitSessionSN.ToString());
             writer.WriteAttributeString(Fields.IdlingSerialNumber.Name, IdlingSerialNumber.ToString());
             writer.WriteAttributeString(Fields.EventDuration.Name, EventDuration.ToString());
-            // DateTime.ToString uses the current culture and drops sub-second precision, which the
+            // DateTime.ToString uses the invariant culture and drops sub-second precision, which the
             // 4-byte Unix timestamp does not hold anyway.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -112,7 +113,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 
             // A missing attribute yields null, which is passed straight to the string field.
             LogDebugData = reader.GetAttribute(MessageFields.LogDebugData.Name);
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
 		}
 
 		public override void WriteXml(XmlWriter writer)
@@ -121,7 +122,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
 
 			writer.WriteStartElement(COMMAND.Name);
             writer.WriteAttributeString(MessageFields.LogDebugData.Name, LogDebugData);
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 		}
 		#endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 using System.Xml;
@@ -319,9 +320,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             Speed = ushort.Parse(reader.GetAttribute(Fields.Speed.Name));
             // The XML holds full degrees, because WriteXml uses the doubled getter value.
             Heading = short.Parse(reader.GetAttribute(Fields.Heading.Name));
-            // The text comes from DateTime.ToString in WriteXml and is parsed with the current
-            // culture, so reading it back depends on writer and reader sharing culture settings.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // The text comes from DateTime.ToString in WriteXml and is parsed with the invariant
+            // culture, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -346,7 +347,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
             writer.WriteAttributeString(Fields.Speed.Name, Speed.ToString());
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

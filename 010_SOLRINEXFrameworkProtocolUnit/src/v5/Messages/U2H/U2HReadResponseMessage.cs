@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Message.Field;
@@ -136,7 +137,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // length; the data travels in XML as Base64.
             Data = Convert.FromBase64String(reader.GetAttribute(ResponseData.Name));
             StartAddress = int.Parse(reader.GetAttribute(v5.Message.Fields.StartAddress.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -145,9 +146,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(ResponseData.Name, Convert.ToBase64String(Data));
             writer.WriteAttributeString(v5.Message.Fields.StartAddress.Name, StartAddress.ToString());
-            // DateTime.ToString and DateTime.Parse use the current culture, so XML written on a
-            // machine with one culture setting may not parse on a machine with another.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // DateTime.ToString and DateTime.Parse use the invariant culture, so the XML reads back on
+            // any machine.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -129,7 +130,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H {
             AvgYBias = Int16.Parse(reader.GetAttribute(Message.Fields.AvgYBias.Name));
             AvgZBias = Int16.Parse(reader.GetAttribute(Message.Fields.AvgZBias.Name));
             TempData = Int16.Parse(reader.GetAttribute(Message.Fields.TempData.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute(TimeStampField.FieldName));
+            TimeStamp = DateTime.Parse(reader.GetAttribute(TimeStampField.FieldName), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer) {
@@ -140,9 +141,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H {
             writer.WriteAttributeString(Message.Fields.AvgYBias.Name, AvgYBias.ToString());
             writer.WriteAttributeString(Message.Fields.AvgZBias.Name, AvgZBias.ToString());
             writer.WriteAttributeString(Message.Fields.TempData.Name, TempData.ToString());
-            // DateTime.ToString uses the current culture, and DateTime.Parse in ReadXml reads it
-            // back under the same culture, so both ends need matching culture settings.
-            writer.WriteAttributeString(TimeStampField.FieldName, TimeStamp.ToString());
+            // Written with the invariant culture, which is how ReadXml parses it back.
+            writer.WriteAttributeString(TimeStampField.FieldName, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

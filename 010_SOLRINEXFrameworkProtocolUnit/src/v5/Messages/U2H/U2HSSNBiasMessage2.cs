@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -117,7 +118,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H {
             AvgYBias = Int16.Parse(reader.GetAttribute(Message.Fields.AvgYBias.Name));
             AvgZBias = Int16.Parse(reader.GetAttribute(Message.Fields.AvgZBias.Name));
 
-            TimeStamp = DateTime.Parse(reader.GetAttribute(TimeStampField.FieldName));
+            TimeStamp = DateTime.Parse(reader.GetAttribute(TimeStampField.FieldName), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer) {
@@ -128,9 +129,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H {
             writer.WriteAttributeString(Message.Fields.AvgYBias.Name, AvgYBias.ToString());
             writer.WriteAttributeString(Message.Fields.AvgZBias.Name, AvgZBias.ToString());
             
-            // The timestamp is written in the current culture and parsed back in ReadXml under the
-            // same culture.
-            writer.WriteAttributeString(TimeStampField.FieldName, TimeStamp.ToString());
+            // Written with the invariant culture, which is how ReadXml parses it back.
+            writer.WriteAttributeString(TimeStampField.FieldName, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

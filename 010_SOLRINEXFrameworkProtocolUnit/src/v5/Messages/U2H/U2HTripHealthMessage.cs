@@ -1,5 +1,6 @@
 using System.Xml;
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -140,7 +141,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             // while DateTime.Parse throws on a missing TimeStamp.
             UnitSessionSN = Convert.ToInt32(reader.GetAttribute(Fields.SSN.Name));
             TripHealthData = reader.GetAttribute(Fields.TripHealthData.Name);
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -151,10 +152,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             base.WriteXml(writer);
             writer.WriteStartElement(COMMAND.Name);
             writer.WriteAttributeString(Fields.TripHealthData.Name, TripHealthData);
-            // Written with the current culture and read back with DateTime.Parse, so a round trip
-            // needs the same culture on both sides. Attribute order does not matter because
-            // ReadXml looks attributes up by name.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written with the invariant culture and read back with DateTime.Parse under the same
+            // culture. Attribute order does not matter because ReadXml looks attributes up by name.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.SSN.Name, UnitSessionSN.ToString());
             writer.WriteEndElement();
         }

@@ -1,5 +1,6 @@
 using System;
 
+using System.Globalization;
 using System.Xml;
 
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -264,9 +265,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             Longitude = int.Parse(reader.GetAttribute(Fields.Longitude.Name));
             Speed = ushort.Parse(reader.GetAttribute(Fields.Speed.Name));
             Heading = short.Parse(reader.GetAttribute(Fields.Heading.Name));
-            // The value is parsed with the current culture and must match the culture used by
-            // TimeStamp.ToString in WriteXml.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -287,7 +287,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
             writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
             writer.WriteAttributeString(Fields.Speed.Name, Speed.ToString());
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

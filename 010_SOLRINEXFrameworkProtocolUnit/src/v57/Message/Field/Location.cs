@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -92,35 +93,35 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Message.Field
         }
 
         /// <summary>
-        /// Every attribute must be present and parse under the current culture; a missing attribute
+        /// Every attribute must be present and parse under the invariant culture; a missing attribute
         /// or a parse failure throws.
         /// </summary>
         public void ReadXml(XmlReader reader)
         {
-            Latitude = Double.Parse(reader.GetAttribute(Fields.Latitude.Name));
-            Longitude = Double.Parse(reader.GetAttribute(Fields.Longitude.Name));
-            SpeedKmh = Double.Parse(reader.GetAttribute(Fields.Speed.Name));
+            Latitude = Double.Parse(reader.GetAttribute(Fields.Latitude.Name), CultureInfo.InvariantCulture);
+            Longitude = Double.Parse(reader.GetAttribute(Fields.Longitude.Name), CultureInfo.InvariantCulture);
+            SpeedKmh = Double.Parse(reader.GetAttribute(Fields.Speed.Name), CultureInfo.InvariantCulture);
             Heading = UInt16.Parse(reader.GetAttribute(Fields.Heading.Name));
-            DistanceKm = Double.Parse(reader.GetAttribute(Fields.Distance.Name));
+            DistanceKm = Double.Parse(reader.GetAttribute(Fields.Distance.Name), CultureInfo.InvariantCulture);
             NumSats = Byte.Parse(reader.GetAttribute(Fields.NumGpsSats.Name));
-            Hdop = Double.Parse(reader.GetAttribute(Fields.GpsHdop.Name));
-            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName));
+            Hdop = Double.Parse(reader.GetAttribute(Fields.GpsHdop.Name), CultureInfo.InvariantCulture);
+            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
-        /// ToString uses the current culture, so a reader in a different culture may fail to parse
-        /// the decimal separators or dates written here.
+        /// ToString uses the invariant culture, so a reader on any machine parses the decimal
+        /// separators and dates written here.
         /// </summary>
         public void WriteXml(XmlWriter writer)
         {
-            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString());
-            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
-            writer.WriteAttributeString(Fields.Speed.Name, SpeedKmh.ToString());
+            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(Fields.Speed.Name, SpeedKmh.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
-            writer.WriteAttributeString(Fields.Distance.Name, DistanceKm.ToString());
+            writer.WriteAttributeString(Fields.Distance.Name, DistanceKm.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.NumGpsSats.Name, NumSats.ToString());
-            writer.WriteAttributeString(Fields.GpsHdop.Name, Hdop.ToString());
-            writer.WriteAttributeString(TimestampName, Timestamp.ToString());
+            writer.WriteAttributeString(Fields.GpsHdop.Name, Hdop.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(TimestampName, Timestamp.ToString(CultureInfo.InvariantCulture));
         }
 
         public override string ToString()

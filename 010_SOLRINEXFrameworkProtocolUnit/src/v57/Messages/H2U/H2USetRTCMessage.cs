@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 using SOLRINEX.Framework.Protocol.Base.Message.Field;
@@ -64,9 +65,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         {
             base.ReadXml(reader);
             reader.ReadToElement(COMMAND.Name);
-            // Parsed with the current culture, as is ToString in WriteXml; writer and reader must
-            // share a culture for the value to round-trip.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -74,7 +74,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
             base.WriteXml(writer);
             writer.WriteStartElement(COMMAND.Name);
             // The default DateTime format drops sub-second precision.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -76,9 +77,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 
             reader.ReadToElement("U2HDefault");
 
-            // DateTime.Parse uses the current culture, as does ToString in WriteXml, so reader and
-            // writer must share culture settings for the round trip to work.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -87,7 +87,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 
             writer.WriteStartElement("U2HDefault");
 
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
 
             writer.WriteEndElement();
         }

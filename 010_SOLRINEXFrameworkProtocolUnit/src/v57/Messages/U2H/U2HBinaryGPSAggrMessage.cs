@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -213,7 +214,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 			// expected in degrees as WriteXml emits it.
 			Heading = Int16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Heading.Name));
 			Distance = UInt16.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Distance.Name));
-			TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+			TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
 			// The data is hyphenated hex, as WriteXml writes it with BitConverter.
 			GPSAggrData = Array.ConvertAll(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.GPSAggrData.Name).Split(new[] { '-' }, StringSplitOptions.RemoveEmptyEntries), sHex => Convert.ToByte(sHex, 16));
 			
@@ -229,7 +230,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.AnchorSpeed.Name, Speed.ToString());
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Heading.Name, Heading.ToString());
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.Distance.Name, Distance.ToString());
-			writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+			writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
 			writer.WriteAttributeString(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.GPSAggrData.Name, BitConverter.ToString(GPSAggrData));
 			writer.WriteEndElement();
 		}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -171,7 +172,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             base.ReadXml(reader);
             reader.ReadToElement(Command.Name);
             this.Data = Int16.Parse(reader.GetAttribute(Fields.CalibData.Name));
-            this.TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStampField.Name));
+            this.TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStampField.Name), CultureInfo.InvariantCulture);
             // Points travel in XML as Base64 of the same big-endian buffer used on the wire.
             CalibPoints = U2HCalibPointsMessage.BufferToCalibPoints(Convert.FromBase64String(reader.GetAttribute(Fields.CalibPoints.Name)));
         }
@@ -181,9 +182,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             base.WriteXml(writer);
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(Fields.CalibData.Name, Data.ToString());
-            // The timestamp is written with the current culture's default format and read back
-            // with DateTime.Parse, so both sides need matching culture settings.
-            writer.WriteAttributeString(Fields.TimeStampField.Name, TimeStamp.ToString());
+            // Written with the invariant culture, which is how ReadXml parses it back.
+            writer.WriteAttributeString(Fields.TimeStampField.Name, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.CalibPoints.Name, Convert.ToBase64String(CalibPointsToBuffer(this.CalibPoints)));
             writer.WriteEndElement();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -113,7 +114,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             // attribute is applied.
             Data = Convert.FromBase64String(reader.GetAttribute(Fields.ResponseData.Name));
             StartAddress = int.Parse(reader.GetAttribute(Fields.StartAddress.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStampField.Name));
+            TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStampField.Name), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -122,7 +123,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(Fields.ResponseData.Name, Convert.ToBase64String(Data));
             writer.WriteAttributeString(Fields.StartAddress.Name, StartAddress.ToString());
-            writer.WriteAttributeString(Fields.TimeStampField.Name, TimeStamp.ToString());
+            writer.WriteAttributeString(Fields.TimeStampField.Name, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
         #endregion // IXmlSerializable implementation

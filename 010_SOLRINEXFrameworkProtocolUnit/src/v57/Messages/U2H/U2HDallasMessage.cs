@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
 using SOLRINEX.Framework.Protocol.Unit.Message.Field;
 using static SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields;
@@ -102,7 +103,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             base.ReadXml(reader);
             reader.ReadToElement(Command.Name);
             this.DallasBufferData = Convert.FromBase64String(reader.GetAttribute(Fields.DallasKey.Name));
-            this.TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStampField.Name));
+            this.TimeStamp = DateTime.Parse(reader.GetAttribute(Fields.TimeStampField.Name), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -110,7 +111,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             base.WriteXml(writer);
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(Fields.DallasKey.Name, Convert.ToBase64String(DallasBufferData));
-            writer.WriteAttributeString(Fields.TimeStampField.Name, TimeStamp.ToString());
+            writer.WriteAttributeString(Fields.TimeStampField.Name, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
         #endregion // IXmlSerializable implementation

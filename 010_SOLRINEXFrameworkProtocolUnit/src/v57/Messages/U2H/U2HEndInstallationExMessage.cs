@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -215,9 +216,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             NumGpsSats = byte.Parse(reader.GetAttribute(Fields.NumGpsSats.Name));
             GpsHdop = byte.Parse(reader.GetAttribute(Fields.GpsHdop.Name));
             Status = byte.Parse(reader.GetAttribute(Fields.InstallStatus.Name));
-            // The format depends on the current culture, so it must match the one
-            // TimeStamp.ToString() used when the XML was written.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -233,9 +233,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteAttributeString(Fields.NumGpsSats.Name, NumGpsSats.ToString());
             writer.WriteAttributeString(Fields.GpsHdop.Name, GpsHdop.ToString());
             writer.WriteAttributeString(Fields.InstallStatus.Name, Status.ToString());
-            // The timestamp is written with the culture-dependent default format, and ReadXml
-            // parses it back under the same assumption.
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            // Written with the invariant culture, which is how ReadXml parses it back.
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

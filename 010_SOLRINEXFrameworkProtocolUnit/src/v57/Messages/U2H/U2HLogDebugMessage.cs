@@ -1,6 +1,8 @@
 #region Using Directives
 
 using System;
+
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
@@ -164,8 +166,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             base.ReadXml(reader);
             reader.ReadToElement(COMMAND.Name);
             LogDebugData = reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.LogDebugData.Name);
-            // DateTime.Parse follows the current culture, matching the ToString call in WriteXml.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
 
@@ -181,7 +183,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteAttributeString(
                 SOLRINEX.Framework.Protocol.Unit.v57.Message.Fields.LogDebugData.Name, LogDebugData);
             writer.WriteAttributeString("TimeStamp",
-                                        TimeStamp.ToString());
+                                        TimeStamp.ToString(CultureInfo.InvariantCulture));
 
             writer.WriteEndElement();
         }

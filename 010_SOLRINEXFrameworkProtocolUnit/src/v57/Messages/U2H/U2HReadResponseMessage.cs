@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
@@ -112,7 +113,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 			// matching the write order.
 			Data = Convert.FromBase64String(reader.GetAttribute(Fields.ResponseData.Name));
 			StartAddress = int.Parse(reader.GetAttribute(Fields.StartAddress.Name));
-			TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+			TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
 		}
 
 
@@ -122,9 +123,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
 			writer.WriteStartElement(Command.Name);
 			writer.WriteAttributeString(Fields.ResponseData.Name, Convert.ToBase64String(Data));
 			writer.WriteAttributeString(Fields.StartAddress.Name, StartAddress.ToString());
-			// DateTime.ToString uses the current culture, and DateTime.Parse in ReadXml reads it
-			// back with the same culture.
-			writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+			// Written with the invariant culture, which is how ReadXml parses it back.
+			writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
 			writer.WriteEndElement();
 		}
 	}

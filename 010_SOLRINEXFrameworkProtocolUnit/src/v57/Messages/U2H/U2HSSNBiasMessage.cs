@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Messages.U2H;
@@ -95,7 +96,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
         }
 
         /// <summary>
-        /// Reads the attributes WriteXml writes; the time stamp goes through the current culture
+        /// Reads the attributes WriteXml writes; the time stamp goes through the invariant culture
         /// both ways.
         /// </summary>
         public override void ReadXml(System.Xml.XmlReader reader)
@@ -107,7 +108,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             AvgYBias = Int16.Parse(reader.GetAttribute(Fields.AvgYBias.Name));
             AvgZBias = Int16.Parse(reader.GetAttribute(Fields.AvgZBias.Name));
             TempData = Int16.Parse(reader.GetAttribute(Fields.TempData.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute(TimeStampField.NAME));
+            TimeStamp = DateTime.Parse(reader.GetAttribute(TimeStampField.NAME), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(System.Xml.XmlWriter writer)
@@ -119,7 +120,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteAttributeString(Fields.AvgYBias.Name, AvgYBias.ToString());
             writer.WriteAttributeString(Fields.AvgZBias.Name, AvgZBias.ToString());
             writer.WriteAttributeString(Fields.TempData.Name, TempData.ToString());
-            writer.WriteAttributeString(TimeStampField.NAME, TimeStamp.ToString());
+            writer.WriteAttributeString(TimeStampField.NAME, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
@@ -165,9 +166,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             AvgXBias = Int16.Parse(reader.GetAttribute(Fields.AvgXBias.Name));
             AvgYBias = Int16.Parse(reader.GetAttribute(Fields.AvgYBias.Name));
             AvgZBias = Int16.Parse(reader.GetAttribute(Fields.AvgZBias.Name));
-            // DateTime.Parse uses the current culture, the same as TimeStamp.ToString in WriteXml,
-            // so a file only reads back reliably under the culture that wrote it.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.U2H
             writer.WriteAttributeString(Fields.AvgXBias.Name, AvgXBias.ToString());
             writer.WriteAttributeString(Fields.AvgYBias.Name, AvgYBias.ToString());
             writer.WriteAttributeString(Fields.AvgZBias.Name, AvgZBias.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -43,27 +44,25 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message.Field {
         /// reference skips Distance.
         /// </summary>
         public new void ReadXml(XmlReader reader) {
-            Latitude = double.Parse(reader.GetAttribute(Fields.Latitude.Name));
-            Longitude = double.Parse(reader.GetAttribute(Fields.Longitude.Name));
+            Latitude = double.Parse(reader.GetAttribute(Fields.Latitude.Name), CultureInfo.InvariantCulture);
+            Longitude = double.Parse(reader.GetAttribute(Fields.Longitude.Name), CultureInfo.InvariantCulture);
             SpeedKmh = ushort.Parse(reader.GetAttribute(Fields.Speed.Name));
             Heading = ushort.Parse(reader.GetAttribute(Fields.Heading.Name));
 
-            Distance = double.Parse(reader.GetAttribute(Fields.Distance.Name));
-            // Parsed with the current culture, so the text must come from a writer using the same
-            // culture.
-            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName));
+            Distance = double.Parse(reader.GetAttribute(Fields.Distance.Name), CultureInfo.InvariantCulture);
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName), CultureInfo.InvariantCulture);
         }
 
         public new void WriteXml(XmlWriter writer) {
-            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString());
-            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
+            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.Speed.Name, SpeedKmh.ToString());
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
 
-            writer.WriteAttributeString(Fields.Distance.Name, Distance.ToString());
-            // Written with the current culture's default format, matching the parse in ReadXml
-            // only under that culture.
-            writer.WriteAttributeString(TimestampName, Timestamp.ToString());
+            writer.WriteAttributeString(Fields.Distance.Name, Distance.ToString(CultureInfo.InvariantCulture));
+            // Written with the invariant culture, which is how ReadXml parses it back.
+            writer.WriteAttributeString(TimestampName, Timestamp.ToString(CultureInfo.InvariantCulture));
         }
 
         #endregion
@@ -138,20 +137,20 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message.Field {
         }
 
         public void ReadXml(XmlReader reader) {
-            Latitude = double.Parse(reader.GetAttribute(Fields.Latitude.Name));
-            Longitude = double.Parse(reader.GetAttribute(Fields.Longitude.Name));
+            Latitude = double.Parse(reader.GetAttribute(Fields.Latitude.Name), CultureInfo.InvariantCulture);
+            Longitude = double.Parse(reader.GetAttribute(Fields.Longitude.Name), CultureInfo.InvariantCulture);
             SpeedKmh = ushort.Parse(reader.GetAttribute(Fields.Speed.Name));
             Heading = ushort.Parse(reader.GetAttribute(Fields.Heading.Name));
 
-            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName));
+            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName), CultureInfo.InvariantCulture);
         }
 
         public void WriteXml(XmlWriter writer) {
-            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString());
-            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
+            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.Speed.Name, SpeedKmh.ToString());
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
-            writer.WriteAttributeString(TimestampName, Timestamp.ToString());
+            writer.WriteAttributeString(TimestampName, Timestamp.ToString(CultureInfo.InvariantCulture));
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -96,28 +97,27 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Message.Field
 
         public void ReadXml(XmlReader reader)
         {
-            Latitude = double.Parse(reader.GetAttribute(Fields.Latitude.Name));
-            Longitude = double.Parse(reader.GetAttribute(Fields.Longitude.Name));
-            SpeedKmh = double.Parse(reader.GetAttribute(Fields.Speed.Name));
+            Latitude = double.Parse(reader.GetAttribute(Fields.Latitude.Name), CultureInfo.InvariantCulture);
+            Longitude = double.Parse(reader.GetAttribute(Fields.Longitude.Name), CultureInfo.InvariantCulture);
+            SpeedKmh = double.Parse(reader.GetAttribute(Fields.Speed.Name), CultureInfo.InvariantCulture);
             Heading = ushort.Parse(reader.GetAttribute(Fields.Heading.Name));
-            DistanceKm = double.Parse(reader.GetAttribute(Fields.Distance.Name));
+            DistanceKm = double.Parse(reader.GetAttribute(Fields.Distance.Name), CultureInfo.InvariantCulture);
             NumSats =  byte.Parse(reader.GetAttribute(Fields.NumGpsSats.Name));
-            Hdop = double.Parse(reader.GetAttribute(Fields.GpsHdop.Name));
-            // Parsing uses the current culture, matching the culture-sensitive ToString in
-            // WriteXml.
-            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName));
+            Hdop = double.Parse(reader.GetAttribute(Fields.GpsHdop.Name), CultureInfo.InvariantCulture);
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            Timestamp = DateTime.Parse(reader.GetAttribute(TimestampName), CultureInfo.InvariantCulture);
         }
 
         public void WriteXml(XmlWriter writer)
         {
-            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString());
-            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString());
-            writer.WriteAttributeString(Fields.Speed.Name, SpeedKmh.ToString());
+            writer.WriteAttributeString(Fields.Latitude.Name, Latitude.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(Fields.Longitude.Name, Longitude.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(Fields.Speed.Name, SpeedKmh.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.Heading.Name, Heading.ToString());
-            writer.WriteAttributeString(Fields.Distance.Name, DistanceKm.ToString());
+            writer.WriteAttributeString(Fields.Distance.Name, DistanceKm.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(Fields.NumGpsSats.Name, NumSats.ToString());
-            writer.WriteAttributeString(Fields.GpsHdop.Name, Hdop.ToString());
-            writer.WriteAttributeString(TimestampName, Timestamp.ToString());  
+            writer.WriteAttributeString(Fields.GpsHdop.Name, Hdop.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString(TimestampName, Timestamp.ToString(CultureInfo.InvariantCulture));  
         }
         #endregion
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -198,9 +199,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             this.BeaconShortCodeBuffer = System.Convert.FromBase64String(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.BeaconShortCode.Name));
             this.BatteryLevel = byte.Parse(reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.BatteryLevel.Name));
             string reserved = reader.GetAttribute(SOLRINEX.Framework.Protocol.Unit.v6.Message.Fields.Reserved.Name);
-            // Parsed with the current culture, so it must match the culture that wrote the
-            // attribute.
-            DateTime h_timeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            DateTime h_timeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
             this.TimeStamp = h_timeStamp;
         }
 
@@ -212,8 +212,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.BeaconShortCode.Name, System.Convert.ToBase64String(this.BeaconShortCodeBuffer));
             writer.WriteAttributeString(Fields.BatteryLevel.Name, this.BatteryLevel.ToString());
             writer.WriteAttributeString(Fields.Reserved.Name, string.Empty);
-            // Written with current-culture formatting.
-            writer.WriteAttributeString("TimeStamp", this.TimeStamp.ToString());
+            // Written with the invariant culture, which is how ReadXml parses it back.
+            writer.WriteAttributeString("TimeStamp", this.TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

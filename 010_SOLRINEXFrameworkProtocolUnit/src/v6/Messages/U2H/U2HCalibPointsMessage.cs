@@ -1,6 +1,8 @@
 #region
 
 using System;
+
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -213,7 +215,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             // Data has a private setter, so XML is one of the few ways to change it after
             // construction.
             Data = Int16.Parse(reader.GetAttribute(CalibData.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
             // Points travel in XML as Base64 of the same big-endian layout used on the wire.
             CalibPoints = BufferToCalibPoints(Convert.FromBase64String(reader.GetAttribute(CalibPointsField.Name)));
         }
@@ -227,7 +229,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             base.WriteXml(writer);
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(CalibData.Name, Data.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteAttributeString(CalibPointsField.Name, Convert.ToBase64String(CalibPointsToBuffer(CalibPoints)));
             writer.WriteEndElement();
         }

@@ -1,6 +1,8 @@
 #region
 
 using System;
+
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -172,7 +174,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             // looked up by name.
             Data = Convert.FromBase64String(reader.GetAttribute(ResponseData.Name));
             StartAddress = Int32.Parse(reader.GetAttribute(StartAddressField.Name));
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -185,7 +187,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteStartElement(Command.Name);
             writer.WriteAttributeString(ResponseData.Name, Convert.ToBase64String(Data));
             writer.WriteAttributeString(StartAddressField.Name, StartAddress.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

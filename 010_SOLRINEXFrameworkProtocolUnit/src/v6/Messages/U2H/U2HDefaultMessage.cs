@@ -1,6 +1,8 @@
 #region
 
 using System;
+
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
@@ -107,7 +109,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             // Every subclass uses the same element name, so XML alone cannot tell which message
             // type it holds.
             reader.ReadToElement("U2HDefault");
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -119,7 +121,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             base.WriteXml(writer);
             // The fixed element name must match the one ReadXml looks for.
             writer.WriteStartElement("U2HDefault");
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.InteropServices;
 using System.Xml;
 using System.Xml.Serialization;
@@ -165,7 +166,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         // GetAttribute returns null when the attribute is absent, and that null is passed straight
         // to the string field.
         LogDebugData = reader.GetAttribute(Fields.LogDebugData.Name);
-        TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+        TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -176,9 +177,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         base.WriteXml(writer);
         writer.WriteStartElement(COMMAND.Name);
         writer.WriteAttributeString(Fields.LogDebugData.Name, LogDebugData);
-        // The timestamp is written with the current culture format and must parse back under the
-        // same culture in ReadXml.
-        writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+        // Written with the invariant culture, which is how ReadXml parses it back.
+        writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
         writer.WriteEndElement();
     } 
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -170,7 +171,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             ((UnitMessageFieldShort)this[Fields.StartSpeed.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.StartSpeed.Name)));
             ((UnitMessageFieldShort)this[Fields.EndSpeed.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.EndSpeed.Name)));
             ((UnitMessageFieldShort)this[Fields.Duration.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.Duration.Name)));
-            ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME)));
+            ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME), CultureInfo.InvariantCulture));
         }
 
         public override void WriteXml(XmlWriter writer)

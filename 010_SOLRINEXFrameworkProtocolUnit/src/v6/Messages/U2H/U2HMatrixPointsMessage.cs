@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -152,7 +153,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             ((UnitMessageFieldShort)this[Fields.A31.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.A31.Name)));
             ((UnitMessageFieldShort)this[Fields.A32.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.A32.Name)));
             ((UnitMessageFieldShort)this[Fields.A33.Name]).SetValue(short.Parse(reader.GetAttribute(Fields.A33.Name)));
-            ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME)));
+            ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME), CultureInfo.InvariantCulture));
             FieldsToBuffer();
         }
 

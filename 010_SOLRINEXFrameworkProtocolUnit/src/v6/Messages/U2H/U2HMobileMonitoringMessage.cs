@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
@@ -320,9 +321,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             // The monitoring text is reset through the field's SetValue; the field's length stays
             // as it was set in the constructor.
             MonitoringData = reader.GetAttribute(Fields.MonitoringData.Name);
-            // Parsed with the current culture, matching TimeStamp.ToString() in WriteXml; writer
-            // and reader must share a culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -341,7 +341,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.UserType.Name, UserType.ToString());
             writer.WriteAttributeString(Fields.MonitorType.Name, MonitorType.ToString());
             writer.WriteAttributeString(Fields.MonitoringData.Name, MonitoringData);
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
@@ -291,10 +292,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             // Reserved is read and discarded; its XML value never reaches the binary field.
             reader.GetAttribute(Fields.Reserved.Name);
 
-            EventStartTime = DateTime.Parse(reader.GetAttribute(Fields.EventStartTime.Name));
-            // Both dates are parsed with the current culture, to match the ToString() calls in
+            EventStartTime = DateTime.Parse(reader.GetAttribute(Fields.EventStartTime.Name), CultureInfo.InvariantCulture);
+            // Both dates are parsed with the invariant culture, to match the ToString calls in
             // WriteXml.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
 
             // Locations are child elements read after the attributes, so they must follow the
             // attributes in this order, start before end.
@@ -323,8 +324,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 
             writer.WriteAttributeString(Fields.Reserved.Name, string.Empty);
 
-            writer.WriteAttributeString(Fields.EventStartTime.Name, EventStartTime.ToString());
-            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+            writer.WriteAttributeString(Fields.EventStartTime.Name, EventStartTime.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
 
             // The casts require both locations to be set; a message built with null locations
             // fails here.

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -261,9 +262,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             // The reserved attribute is read and its value discarded. The field keeps its buffer
             // content.
             reader.GetAttribute(Fields.Reserved.Name);
-            // DateTime.Parse uses the current culture. It must match the culture that WriteXml
-            // formatted with, or parsing fails or gives a different date.
-            this.EventStartTime = DateTime.Parse(reader.GetAttribute(Fields.EventStartTime.Name));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            this.EventStartTime = DateTime.Parse(reader.GetAttribute(Fields.EventStartTime.Name), CultureInfo.InvariantCulture);
             // Captured now, while its attributes are still readable, and applied only at the end.
             string timeStamp = reader.GetAttribute("TimeStamp");
 
@@ -289,7 +289,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 
             // Assigned last. Each earlier setter rebuilds the buffer, and this leaves the final
             // timestamp in place.
-            this.TimeStamp = DateTime.Parse(timeStamp);
+            this.TimeStamp = DateTime.Parse(timeStamp, CultureInfo.InvariantCulture);
         }
 
         /// <summary>Writes the message to XML</summary>
@@ -310,8 +310,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.Reserved.Name, string.Empty);
             // ToString without a format drops milliseconds, so a write then read does not
             // round-trip exactly. For example, 12:00:00.750 comes back as 12:00:00.
-            writer.WriteAttributeString(Fields.EventStartTime.Name, this.EventStartTime.ToString());
-            writer.WriteAttributeString("TimeStamp", this.TimeStamp.ToString());
+            writer.WriteAttributeString(Fields.EventStartTime.Name, this.EventStartTime.ToString(CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("TimeStamp", this.TimeStamp.ToString(CultureInfo.InvariantCulture));
 
             // Child elements go after all attributes. XmlWriter accepts attributes only before
             // content is written.

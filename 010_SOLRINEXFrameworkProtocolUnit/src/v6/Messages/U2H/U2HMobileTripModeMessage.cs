@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 
@@ -180,8 +181,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             this.UnitSessionSN = int.Parse(reader.GetAttribute(Fields.SSN.Name));
             this.TripId = long.Parse(reader.GetAttribute(Fields.TripId.Name));
             this.TripModeType = byte.Parse(reader.GetAttribute(Fields.TripModeType.Name));
-            // Culture-dependent parse. It must match the culture used by ToString in WriteXml.
-            this.TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            this.TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         /// <summary>Writes the message to XML</summary>
@@ -200,7 +201,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.TripModeType.Name, this.TripModeType.ToString());
             // The default ToString drops sub-second precision, so the timestamp loses its
             // milliseconds on a round trip.
-            writer.WriteAttributeString("TimeStamp", this.TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", this.TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

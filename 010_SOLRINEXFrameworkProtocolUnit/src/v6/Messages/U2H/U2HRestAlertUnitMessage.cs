@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 
@@ -161,9 +162,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             UnitSessionSN = int.Parse(reader.GetAttribute(Fields.SSN.Name));
             RestAlertLimitInMin = short.Parse(reader.GetAttribute(Fields.RestAlertLimitInMin.Name));
             RestAlertGraceInMin = short.Parse(reader.GetAttribute(Fields.RestAlertGraceInMin.Name));
-            // DateTime.Parse uses the current culture, and so does TimeStamp.ToString in WriteXml.
-            // Round-tripping is reliable only when both ends run under the same culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
 
             reader.ReadToElement(Fields.LocationData.Name);
             var locationData = new Location();
@@ -178,7 +178,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.SSN.Name, UnitSessionSN.ToString());
             writer.WriteAttributeString(Fields.RestAlertLimitInMin.Name, RestAlertLimitInMin.ToString());
             writer.WriteAttributeString(Fields.RestAlertGraceInMin.Name, RestAlertGraceInMin.ToString());
-            writer.WriteAttributeString(Fields.TimeStamp.Name, TimeStamp.ToString());
+            writer.WriteAttributeString(Fields.TimeStamp.Name, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteStartElement(Fields.LocationData.Name);
             LocationData.WriteXml(writer);
             writer.WriteEndElement();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message.Field;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -232,9 +233,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
                 (reader.GetAttribute(ProtocolBase.Fields.RestPeriodPolicyInMin.Name));
             this.DriverRestPeriodInMin = short.Parse
                 (reader.GetAttribute(ProtocolBase.Fields.DriverRestPeriodInMin.Name));
-            // DateTime.Parse uses the current culture, which matches the ToString call in WriteXml
-            // only when both sides run under the same culture.
-            this.TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            this.TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
         /// <summary>
         /// Writes the XML.
@@ -251,7 +251,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(ProtocolBase.Fields.PreviousUnitSessionSN.Name, this.PreviousUnitSessionSN.ToString());
             writer.WriteAttributeString(ProtocolBase.Fields.RestPeriodPolicyInMin.Name, this.RestPeriodPolicyInMin.ToString());
             writer.WriteAttributeString(ProtocolBase.Fields.DriverRestPeriodInMin.Name, this.DriverRestPeriodInMin.ToString());
-            writer.WriteAttributeString("TimeStamp", this.TimeStamp.ToString());
+            writer.WriteAttributeString("TimeStamp", this.TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteEndElement();
         }
 

@@ -1,6 +1,7 @@
 namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
 {
     using System;
+    using System.Globalization;
     using System.Xml;
     using System.Xml.Serialization;
 
@@ -154,9 +155,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             AvgYBias = short.Parse(reader.GetAttribute(Fields.AvgYBias.Name));
             AvgZBias = short.Parse(reader.GetAttribute(Fields.AvgZBias.Name));
             TempData = short.Parse(reader.GetAttribute(Fields.TempData.Name));
-            // DateTime.Parse uses the current culture, matching the culture-dependent ToString in
-            // WriteXml.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
         }
 
         public override void WriteXml(XmlWriter writer)
@@ -167,7 +167,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.AvgYBias.Name, AvgYBias.ToString());
             writer.WriteAttributeString(Fields.AvgZBias.Name, AvgZBias.ToString());
 	        writer.WriteAttributeString(Fields.TempData.Name, TempData.ToString());
-	        writer.WriteAttributeString("TimeStamp", TimeStamp.ToString());
+	        writer.WriteAttributeString("TimeStamp", TimeStamp.ToString(CultureInfo.InvariantCulture));
 	        writer.WriteEndElement();
         }
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using SOLRINEX.Framework.Protocol.Base.Serialization;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Commands;
@@ -136,7 +137,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             ((UnitMessageFieldUShort)this[Fields.AvgSpeed.Name]).SetValue(ushort.Parse(reader.GetAttribute(Fields.AvgSpeed.Name)));
             ((UnitMessageFieldUShort)this[Fields.VarSpeed.Name]).SetValue(ushort.Parse(reader.GetAttribute(Fields.VarSpeed.Name)));
             ((UnitMessageFieldUShort)this[Fields.MaxSpeed.Name]).SetValue(ushort.Parse(reader.GetAttribute(Fields.MaxSpeed.Name)));
-            ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME)));
+            ((TimeStampField)this[TimeStampField.NAME]).SetValue(DateTime.Parse(reader.GetAttribute(TimeStampField.NAME), CultureInfo.InvariantCulture));
             FieldsToBuffer();
         }
 

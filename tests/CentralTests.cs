@@ -295,6 +295,19 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void AnAggregatedEventWithoutReadingsComparesHashesAndPrints()
+        {
+            var start = new DrivingEvent { Trip = NewTrip(), Location = At(32.1, 0), EventTime = T0 };
+            var withoutReadings = new AggregatedGpsDrivingEvent(start);
+            var copy = new AggregatedGpsDrivingEvent(start);
+
+            Assert.True(withoutReadings.Equals((object)copy));
+            Assert.False(withoutReadings.Equals((object)new AggregatedGpsDrivingEvent(start, new[] { At(32.1, 0) })));
+            Assert.Equal(copy.GetHashCode(), withoutReadings.GetHashCode());
+            Assert.DoesNotContain("Location #", withoutReadings.ToString());
+        }
+
+        [Fact]
         public void NestedSpeedingSubtypeRoundTripsAndClones()
         {
             var start = new DrivingEvent { Trip = NewTrip(), Location = At(32.1, 0), EventTime = T0 };

@@ -130,6 +130,25 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void CloseWaitsForTheRecoveryOfAFailedLastBatch()
+        {
+            var persisted = new ConcurrentQueue<Item>();
+            Action<IEnumerable<Item>> persist = items =>
+            {
+                Thread.Sleep(50);
+                if (items.Any(i => i.Key == "bad"))
+                    throw new InvalidOperationException("constraint violated");
+                items.ToList().ForEach(persisted.Enqueue);
+            };
+
+            var manager = Manager(null, 0, TimeSpan.FromMinutes(1), persist: persist);
+            manager.AddItems(new[] { "a", "b", "c", "bad", "e" }.Select(k => new Item { Key = k }).ToList());
+            manager.Close();
+
+            Assert.Equal(new[] { "a", "b", "c", "e" }, persisted.Select(i => i.Key).OrderBy(k => k));
+        }
+
+        [Fact]
         public void RefusesItemsBeyondMaxAccumulatedItems()
         {
             var manager = Manager(new ConcurrentQueue<Item[]>(), 0, TimeSpan.FromMinutes(1));
@@ -215,6 +234,32 @@ namespace Solrinex.Tests
 
             var utc = new DateTime(2020, 5, 6, 7, 8, 9, DateTimeKind.Utc);
             Assert.Equal(utc, Transform.StringToDateTime(Transform.DateTimeToString(utc)));
+        }
+
+        [Fact]
+        public void RegExReplaceWithAnEmptyReplacementStripsTheMatches()
+        {
+            Assert.Equal("0A1F", RegEx.Replace("0A-1F", RegEx.PATTERN_NO_VALID_HEX_CHAR, string.Empty));
+        }
+
+        private sealed class Disposer : IDisposable
+        {
+            private readonly Action m_Dispose;
+            public Disposer(Action dispose) { m_Dispose = dispose; }
+            public void Dispose() { m_Dispose(); }
+        }
+
+        [Fact]
+        public void TryDisposeAllDisposesEveryObjectAfterAFailedOne()
+        {
+            var disposed = new List<int>();
+            var disposables = new IDisposable[]
+            {
+                new Disposer(() => disposed.Add(1)), null, new Disposer(() => { throw new InvalidOperationException(); }), new Disposer(() => disposed.Add(4))
+            };
+
+            Assert.False(disposables.TryDisposeAll());
+            Assert.Equal(new[] { 1, 4 }, disposed);
         }
 
         [Fact]

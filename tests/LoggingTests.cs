@@ -2,13 +2,16 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Messaging;
+using System.Runtime.Serialization;
 using System.Xml;
 using Microsoft.Practices.EnterpriseLibrary.Logging;
 using Newtonsoft.Json.Linq;
 using SOLRINEX.Framework.Logging;
 using SOLRINEX.Framework.Logging.Entities;
+using SOLRINEX.Framework.Logging.Entities.Data;
 using FrameworkLogData = SOLRINEX.Framework.Logging.Entities.Data.SolrinexLogData;
 using Solrinex.Infrastructure.Logging.Sending;
 using Solrinex.Infrastructure.Logging.Sending.AppLogDetails;
@@ -126,6 +129,23 @@ namespace Solrinex.Tests
         }
     }
 
+    public class MessageLoggerDataTests
+    {
+        [Fact]
+        public void ALogWithItsDataGoesThroughTheDataContractSerializer()
+        {
+            var log = new SolrinexLog { Severity = LogSeverity.Error, Data = new ExceptionLogData { LogMessage = "m", ExceptionName = "E", StackTrace = "st" } };
+            var serializer = new DataContractSerializer(typeof(SolrinexLog), new[] { typeof(ExceptionLogData) });
+            var stream = new MemoryStream();
+
+            serializer.WriteObject(stream, log);
+            stream.Position = 0;
+
+            var data = Assert.IsType<ExceptionLogData>(((SolrinexLog)serializer.ReadObject(stream)).Data);
+            Assert.Equal("ExceptionName: E, StackTrace: st", data.AdditionalData);
+        }
+    }
+
     public class SendingLoggerTests
     {
         [Fact]
@@ -144,6 +164,24 @@ namespace Solrinex.Tests
             Assert.Equal(SendingSeverity.Critical, mine[1].Severity);
             Assert.IsType<InvalidOperationException>(mine[1].Data.Exception);
             Assert.Equal("SolrinexTests", mine[0].ApplicationName);
+        }
+
+        private class Node
+        {
+            public Node Next { get; set; }
+            public string Name => throw new InvalidOperationException("no name");
+        }
+
+        [Fact]
+        public void ToJsonStringRecordsWhatFailsToSerializeInsteadOfFailing()
+        {
+            var loop = new Node();
+            loop.Next = loop;
+            Assert.NotNull(JObject.Parse(loop.ToJsonString())[Utils.SerializationExceptionsFieldName]);
+
+            var list = JObject.Parse(new[] { new Node() }.ToJsonString());
+            Assert.IsType<JArray>(list["Data"]);
+            Assert.NotNull(list[Utils.SerializationExceptionsFieldName]);
         }
 
         [Fact]

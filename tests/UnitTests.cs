@@ -1,8 +1,10 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using SOLRINEX.Framework.Protocol.Base.Interface.Message;
 using SOLRINEX.Framework.Protocol.Unit.Factory;
 using SOLRINEX.Framework.Protocol.Unit.Interface.Exceptions;
@@ -213,6 +215,38 @@ namespace Solrinex.Tests
             Assert.Equal("Unit.V5.U2H.BinaryGPS", Factory.GetMessageTypeName(binaryGps.MessageTypeId));
             Assert.IsType<U2HBinaryGPSMessage>(Factory.GetMessage(binaryGps.MessageTypeId, buffer));
             Assert.Equal(binaryGps.MessageTypeId, Factory.GetMessageTypeId("Unit.V5.U2H.BinaryGPS"));
+        }
+
+        [Fact]
+        public void ATimeStampSetOnAReportReachesItsBufferAndItsXmlReadsBackUnderAnotherCulture()
+        {
+            // RFNodeHealth: SSN, the text, the location, whose time is the report's time.
+            var nodeHealth = (U2HRFNodeHealthMessage)Factory.GetMessage(MessageDirection.U2H,
+                U2H(136, BE(7, 2).Concat(Encoding.ASCII.GetBytes("node=3")).Concat(LocationBytes).ToArray()));
+            nodeHealth.TimeStamp = Time.AddDays(1);
+            Assert.Equal(Time.AddDays(1), ((U2HRFNodeHealthMessage)Factory.GetMessage(MessageDirection.U2H, nodeHealth.Buffer)).TimeStamp);
+
+            // BinaryGPS: SSN, lat, lon, speed, heading, Unix time; its time is an attribute of its own.
+            var binaryGps = Factory.GetMessage(MessageDirection.U2H, U2H(21, BE(0x0102, 2).Concat(BE(32051234, 4)).Concat(BE(34809463, 4))
+                .Concat(BE(5056, 2)).Concat(new byte[] { 45 }).Concat(UnixTime).ToArray()));
+            var culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                foreach (IBaseMessage msg in new[] { nodeHealth, binaryGps })
+                {
+                    // Written where decimals take a comma and dates start with the day, read where they do not.
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                    var stream = new MemoryStream();
+                    msg.Serialize(MessageSerialazationType.Xml, stream);
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                    stream.Position = 0;
+                    Assert.Equal(msg.Buffer, Factory.DeserializeMessage(msg.MessageTypeId, stream, MessageSerialazationType.Xml).Buffer);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]

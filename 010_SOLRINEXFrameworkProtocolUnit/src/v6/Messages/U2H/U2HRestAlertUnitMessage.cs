@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 
@@ -41,7 +42,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             get { return Convert.ToInt32(this[Fields.SSN.Name].GetValue()); }
             set
             {
-                ((UnitMessageFieldUShort)this[Fields.SSN.Name]).SetValue((UInt16)value);
+                ((UnitMessageFieldShort)this[Fields.SSN.Name]).SetValue((Int16)value);
                 FieldsToBuffer();
             }
         }
@@ -121,9 +122,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
         }
 
         /// <summary>
-        /// The session number is stored here as a signed short, while the UnitSessionSN setter
-        /// casts it to UInt16. Negative values therefore depend on how that field type handles the
-        /// cast.
+        /// The session number is stored here as a signed short, and the UnitSessionSN setter
+        /// casts it to Int16. Values above Int16.MaxValue therefore wrap to negative values when
+        /// stored.
         /// </summary>
         public U2HRestAlertUnitMessage(UInt32 uiUnitId, Int16 unitSessionNumber, ILocation locationData, Int16 restAlertLimitInMin, Int16 restAlertGraceInMin, DateTime dtTimeStamp)
             : base(COMMAND, (short)UNIT_U2H_MOBILE_REST_ALERT_MESSAGE_SIZE, uiUnitId, false)
@@ -161,9 +162,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             UnitSessionSN = int.Parse(reader.GetAttribute(Fields.SSN.Name));
             RestAlertLimitInMin = short.Parse(reader.GetAttribute(Fields.RestAlertLimitInMin.Name));
             RestAlertGraceInMin = short.Parse(reader.GetAttribute(Fields.RestAlertGraceInMin.Name));
-            // DateTime.Parse uses the current culture, and so does TimeStamp.ToString in WriteXml.
-            // Round-tripping is reliable only when both ends run under the same culture.
-            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"));
+            // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
+            TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);
 
             reader.ReadToElement(Fields.LocationData.Name);
             var locationData = new Location();
@@ -178,7 +178,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             writer.WriteAttributeString(Fields.SSN.Name, UnitSessionSN.ToString());
             writer.WriteAttributeString(Fields.RestAlertLimitInMin.Name, RestAlertLimitInMin.ToString());
             writer.WriteAttributeString(Fields.RestAlertGraceInMin.Name, RestAlertGraceInMin.ToString());
-            writer.WriteAttributeString(Fields.TimeStamp.Name, TimeStamp.ToString());
+            writer.WriteAttributeString(Fields.TimeStamp.Name, TimeStamp.ToString(CultureInfo.InvariantCulture));
             writer.WriteStartElement(Fields.LocationData.Name);
             LocationData.WriteXml(writer);
             writer.WriteEndElement();

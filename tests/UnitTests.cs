@@ -406,6 +406,18 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void AlertZoneExReportsASessionNumberAboveInt16()
+        {
+            var location = new Location(32.5, 34.25, 50, 12, 90, 9, 1.5, Time);
+            var ex = Factory.GetMessage(MessageDirection.U2H, 5927, "AlertZoneAlertEx", UNIT_ID,
+                (ushort)40000, (ushort)12, (byte)1, (ushort)90, (ushort)500, (ushort)40, location);
+            var exV2 = Factory.GetMessage(MessageDirection.U2H, 5881, "AlertZoneAlertExV2", UNIT_ID,
+                (ushort)40000, (ushort)12, (byte)1, (ushort)0x0105, (ushort)90, (ushort)500, (ushort)40, location);
+            Assert.Equal(40000, ((U2HAlertZoneAlertExMessage)Factory.GetMessage(ex.MessageTypeId, ex.Buffer)).UnitSessionSN);
+            Assert.Equal(40000, ((U2HAlertZoneAlertExV2Message)AssertReadsBackFromXml(exV2.MessageTypeId, exV2.Buffer)).UnitSessionSN);
+        }
+
+        [Fact]
         public void ExtractsTheEnvelope()
         {
             byte[] buffer = GpsBuffer();

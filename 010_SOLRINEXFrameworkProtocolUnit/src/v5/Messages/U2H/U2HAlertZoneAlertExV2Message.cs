@@ -58,9 +58,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.U2H
         /// </summary>
         public Int32 UnitSessionSN
         {
-            // The stored field is an unsigned 16-bit value, read here through a signed 16-bit
-            // conversion and widened to Int32.
-            get { return Convert.ToInt16(this[Fields.SSN.Name].GetValue()); }
+            // The stored field is an unsigned 16-bit value, widened to Int32.
+            get { return Convert.ToInt32(this[Fields.SSN.Name].GetValue()); }
             private set
             {
                 ((UnitMessageFieldUShort)this[Fields.SSN.Name]).SetValue((UInt16)value);

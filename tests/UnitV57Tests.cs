@@ -106,6 +106,15 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void WriteIsReadBackFromXmlWithItsUnitId()
+        {
+            var write = new H2UWriteMessage(9, PARAMS_BASE + 0x13, 2, new byte[] { 120, 1 }, true);
+            var back = Assert.IsType<H2UWriteMessage>(XmlRoundTrip(write));
+            Assert.Equal(write.Buffer, back.Buffer);
+            Assert.Equal(9u, back.UnitId);
+        }
+
+        [Fact]
         public void ParameterWriteChecksLimitsAndAccess()
         {
             var h2u = Factory.GetMinorVersion(FW).H2UMessages;

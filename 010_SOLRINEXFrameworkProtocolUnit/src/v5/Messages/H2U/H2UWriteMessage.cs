@@ -37,6 +37,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
         /// <summary>
         /// The default instance has no data buffer and a maximum length of 0.
         /// </summary>
+        public H2UWriteMessage() : this(0)
+        {
+        }
+
         public H2UWriteMessage(uint uiUnitId = 0)
             : this(uiUnitId, 0, 0, null, false)
         {
@@ -121,6 +125,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
         /// </summary>
         public override void ReadXml(XmlReader reader)
         {
+            base.ReadXml(reader);
             reader.ReadToElement(COMMAND.Name);
             StartAddress = int.Parse(reader.GetAttribute(Fields.StartAddress.Name));
             CommitParams = byte.Parse(reader.GetAttribute(IsCommit.Name));
@@ -129,6 +134,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Messages.H2U
 
         public override void WriteXml(XmlWriter writer)
         {
+            base.WriteXml(writer);
             writer.WriteStartElement(COMMAND.Name);
             writer.WriteAttributeString(Fields.StartAddress.Name, StartAddress.ToString());
             writer.WriteAttributeString(IsCommit.Name, CommitParams.ToString());

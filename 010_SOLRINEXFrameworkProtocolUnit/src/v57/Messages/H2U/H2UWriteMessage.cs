@@ -24,6 +24,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
         /// </summary>
         private static readonly int UNIT_H2U_WRITE_MESSAGE_SIZE = Fields.StartAddress.Size + IsCommit.Size + 1;
 
+        public H2UWriteMessage() : this(0) { }
+
         public H2UWriteMessage(uint uiUnitId = 0) : this(uiUnitId, 0, 0, null, false) { }
 
         public H2UWriteMessage(uint uiUnitId, int iStartAddress, short shMaxLength, byte[] buffValue, bool bReloadFromFlash)
@@ -117,8 +119,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
 
         public override void ReadXml(XmlReader reader)
         {
-            // Unlike the other messages, the base XML is not read first, so this only handles the
-            // write element's own attributes.
+            // Base header attributes come first, then this command's element, mirroring WriteXml.
+            base.ReadXml(reader);
             reader.ReadToElement(COMMAND.Name);
             StartAddress = int.Parse(reader.GetAttribute(Fields.StartAddress.Name));
             CommitParams = byte.Parse(reader.GetAttribute(Fields.IsCommit.Name));
@@ -128,6 +130,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v57.Messages.H2U
 
         public override void WriteXml(XmlWriter writer)
         {
+            base.WriteXml(writer);
             writer.WriteStartElement(COMMAND.Name);
             writer.WriteAttributeString(Fields.StartAddress.Name, StartAddress.ToString());
             writer.WriteAttributeString(Fields.IsCommit.Name, CommitParams.ToString());

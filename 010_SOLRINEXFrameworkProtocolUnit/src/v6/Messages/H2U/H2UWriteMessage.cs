@@ -41,6 +41,10 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
         /// <summary>
         /// Produces an empty write: address 0, no data and the commit flag clear.
         /// </summary>
+        public H2UWriteMessage() : this(0)
+        {
+        }
+
         public H2UWriteMessage(uint uiUnitId = 0)
             : this(uiUnitId,
                    0,
@@ -161,11 +165,12 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
 
         public override void ReadXml(System.Xml.XmlReader reader)
         {
-            // Unlike the other messages, this one does not call base.ReadXml, so only this
-            // element's attributes are read.
+            // Base header attributes come first, then this command's element, mirroring WriteXml.
+            base.ReadXml(reader);
             reader.ReadToElement(COMMAND.Name);
 
             UnitId = uint.Parse(reader.GetAttribute(Fields.UnitId.Name));
+            ((UnitIdField)this["UnitID"]).SetValue(UnitId);
             // The StartAddress setter does not re-pack the buffer, but the setters that follow do,
             // so the buffer is current once this method returns.
             StartAddress = Int32.Parse(reader.GetAttribute(Fields.StartAddress.Name));
@@ -176,6 +181,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.H2U
 
         public override void WriteXml(System.Xml.XmlWriter writer)
         {
+            base.WriteXml(writer);
             writer.WriteStartElement(COMMAND.Name);
 
             writer.WriteAttributeString(Fields.UnitId.Name, UnitId.ToString());

@@ -120,6 +120,16 @@ namespace Solrinex.Tests
         }
 
         [Fact]
+        public void Backing_data_compares_and_hashes_its_own_fields()
+        {
+            var start = new BackingStartData { UnitId = 9, TimeParkedSeconds = 30 };
+            Assert.False(start.Equals((object)new BackingStartData { UnitId = 9, TimeParkedSeconds = 40 }));
+            Assert.Single(new System.Collections.Generic.HashSet<object> { start, new BackingStartData { UnitId = 9, TimeParkedSeconds = 30 } });
+            var end = new LocationInfo { Latitude = 1.5 };
+            Assert.False(new BackingData { UnitId = 9, EndLocation = end }.Equals((object)new BackingData { UnitId = 9 }));
+        }
+
+        [Fact]
         public void Bulk_of_several_messages_reads_back()
         {
             var bulk = new AppBulkMessage(new IBaseMessage[] { Gps(1), Reset(), Idling() });

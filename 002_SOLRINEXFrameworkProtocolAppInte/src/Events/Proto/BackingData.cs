@@ -53,7 +53,7 @@ namespace SOLRINEX.Framework.Protocol.App.Interface.Messages.Unit.Events.Proto
 
 		public override bool Equals(object obj)
 		{	
-			return base.Equals (obj);
+			return Equals(obj as BackingData);
 		}
 		
 		public bool Equals(BackingData other)

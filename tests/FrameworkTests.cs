@@ -200,6 +200,7 @@ namespace Solrinex.Tests
         [InlineData("A,291.1001,N,12100.0876,W,027.30,000.00", GPSError.INVALID_LATITUDE)]
         [InlineData("A,2919.1001,X,12100.0876,W,027.30,000.00", GPSError.INVALID_LATITUDE_DIRECTION)]
         [InlineData("A,2919.1001,N,12100.0876,W,027.30", GPSError.INVALID_GPS)]
+        [InlineData("V,,,,,,", GPSError.INVALID_GPS)]
         public void FlagsInvalidRmcFields(string rmc, GPSError error)
         {
             var gps = new GPS(rmc);

@@ -467,15 +467,15 @@ namespace SOLRINEX.Framework.Utils
 				return false;
 			}
 
-			// An empty field here throws an IndexOutOfRangeException.
-			this.Status = RMCFields[0][0];
+			// An empty field reads as '\0', which marks the fix invalid.
+			this.Status = RMCFields[0].FirstOrDefault();
 			if (this.Status != 'A') //Our validity bit is false
 				this.Error = GPSError.INVALID_GPS; //QA_DVGPS0002
 
 			// Both directions are set first because CalculateLatitude and CalculateLongitude read
 			// them to choose the sign.
-			CalculateLatitudeDirection(RMCFields[2][0]);
-			CalculateLongitudeDirection(RMCFields[4][0]);
+			CalculateLatitudeDirection(RMCFields[2].FirstOrDefault());
+			CalculateLongitudeDirection(RMCFields[4].FirstOrDefault());
 
 			String[] sLatitude = RMCFields[1].Split(new char[] { '.' });
 			if (sLatitude.Length != 2)

@@ -447,6 +447,9 @@ namespace Solrinex.Tests
             // A value already in bytes is big-endian, as the unit takes it: 00 80 is 128, within the limits.
             var bytes = version.H2UMessages.WriteMessageByParamName(UNIT_ID, "GPSTrackingInterval", new byte[] { 0x00, 0x80 }, true);
             Assert.Equal(H2U(0x03, BE(0x5000FC15, 4).Concat(new byte[] { 1, 0x00, 0x80 }).ToArray()), bytes.Buffer);
+            // UnitId's bounds are unsigned: an id above Int32.MaxValue goes out as its four bytes.
+            var unitId = version.H2UMessages.WriteMessageByParamName(UNIT_ID, "UnitId", 3000000000u, false);
+            Assert.Equal(H2U(0x03, BE(0x5000FC08, 4).Concat(new byte[] { 0 }).Concat(BE(3000000000, 4)).ToArray()), unitId.Buffer);
 
             Assert.Contains(parameters.ListParameters(), p => p.Name == "UnitId");
             Assert.True(parameters.IsParamSupported("SoftwareVersion"));

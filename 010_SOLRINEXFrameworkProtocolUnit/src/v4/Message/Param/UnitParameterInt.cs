@@ -14,8 +14,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
         private const short SIZE = 4;
 
         /// <summary>
-        /// By default the upper bound is uint.MaxValue, though the values checked below are signed
-        /// ints.
+        /// By default the upper bound is uint.MaxValue; the bounds are unsigned, and so are the
+        /// values checked below.
         /// </summary>
         public UnitParameterInt(string sName, int iStartAddress, bool bWritable) : 
             this(sName, iStartAddress, bWritable, 0, uint.MaxValue)
@@ -40,7 +40,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
         #region IBaseUnitParameter Members
 
         /// <summary>
-        /// Accepts a raw buffer, an int, or text that parses as an int; null is rejected.
+        /// Accepts a raw buffer, an int, or text that parses as a uint; null is rejected.
         /// </summary>
         public override bool IsValid(object value)
         {
@@ -50,7 +50,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
             else if (value is byte[])
             {
                 // Big-endian, as ToBuffer writes it.
-                int iVal = BitConverter.ToInt32(ToLittleEndian((byte[])value, SIZE), 0);
+                uint iVal = BitConverter.ToUInt32(ToLittleEndian((byte[])value, SIZE), 0);
                 bValid = iVal >= MinValue && iVal <= MaxValue;
             }
             else if (value is int)
@@ -60,9 +60,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
             }
             else
             {
-                int iVal;
-                // A value that does not fit in an int fails TryParse and is reported as invalid.
-                if (int.TryParse(value.ToString(), out iVal))
+                uint iVal;
+                // A value that does not fit in a uint fails TryParse and is reported as invalid.
+                if (uint.TryParse(value.ToString(), out iVal))
                 {
                     bValid = iVal >= MinValue && iVal <= MaxValue;
                 }
@@ -92,8 +92,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v4.Message.Param
             }
             else
             {
-                // int.Parse throws on text that is not an int.
-                int iVal = int.Parse(oValue.ToString());
+                // uint.Parse throws on text that is not a uint.
+                uint iVal = uint.Parse(oValue.ToString());
                 byte[] bytarTmp = BitConverter.GetBytes(iVal);
                 Array.Reverse(bytarTmp);
                 bytarValue = bytarTmp;

@@ -38,8 +38,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
         }
 
         /// <summary>
-        /// Accepts a byte array, an int or numeric text. Null, and text that does not parse as an
-        /// int, give false.
+        /// Accepts a byte array, an int or numeric text. Null, and text that does not parse as a
+        /// uint, give false.
         /// </summary>
         public override bool IsValid(
             object value)
@@ -53,7 +53,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
             {
                 // Reads the first four bytes big-endian, as ToBuffer writes them. An array
                 // shorter than four bytes throws.
-                int iVal = BitConverter.ToInt32(ToLittleEndian((byte[]) value, SIZE), 0);
+                uint iVal = BitConverter.ToUInt32(ToLittleEndian((byte[]) value, SIZE), 0);
                 bIsValid = iVal >= MinValue && iVal <= MaxValue;
             }
             else if (value is int)
@@ -63,8 +63,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
             }
             else
             {
-                int iVal;
-                if (int.TryParse(value.ToString(), out iVal))
+                uint iVal;
+                if (uint.TryParse(value.ToString(), out iVal))
                 {
                     bIsValid = iVal >= MinValue && iVal <= MaxValue;
                 }
@@ -73,7 +73,7 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
         }
 
         /// <summary>
-        /// An int or int text is encoded big-endian. A byte array is passed through as it is, with
+        /// An int or uint text is encoded big-endian. A byte array is passed through as it is, with
         /// no reordering.
         /// </summary>
         public override byte[] ToBuffer(
@@ -97,9 +97,9 @@ namespace SOLRINEX.Framework.Protocol.Unit.v5.Message.Param
             }
             else
             {
-                // Non-numeric text or a value outside the int range throws FormatException or
+                // Non-numeric text or a value outside the uint range throws FormatException or
                 // OverflowException.
-                int iVal = int.Parse(oValue.ToString());
+                uint iVal = uint.Parse(oValue.ToString());
                 bytarBuffer = BitConverter.GetBytes(iVal);
                 Array.Reverse(bytarBuffer);
             }

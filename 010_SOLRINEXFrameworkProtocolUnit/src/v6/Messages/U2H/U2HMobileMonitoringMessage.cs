@@ -318,8 +318,8 @@ namespace SOLRINEX.Framework.Protocol.Unit.v6.Messages.U2H
             UserMode = byte.Parse(reader.GetAttribute(Fields.UserMode.Name));
             UserType = byte.Parse(reader.GetAttribute(Fields.UserType.Name));
             MonitorType = byte.Parse(reader.GetAttribute(Fields.MonitorType.Name));
-            // The monitoring text is reset through the field's SetValue; the field's length stays
-            // as it was set in the constructor.
+            // The monitoring text is reset through the field's SetValue, which sizes the field to
+            // it; the data length comes from the header read by the base.
             MonitoringData = reader.GetAttribute(Fields.MonitoringData.Name);
             // Parsed with the invariant culture, as WriteXml writes it, so it reads back on any machine.
             TimeStamp = DateTime.Parse(reader.GetAttribute("TimeStamp"), CultureInfo.InvariantCulture);

@@ -158,6 +158,9 @@ namespace Solrinex.Tests
             // A value already in bytes is big-endian, as the unit takes it: 0x1000 is 4096, not 16.
             var bytes = h2u.WriteMessageByParamName(UNIT_ID, "HostPort", BE(4096, 2), true);
             Assert.Equal(H2U(0x53, BE(UNIT_ID, 4).Concat(BE(0x50010258, 4)).Concat(new byte[] { 1 }).Concat(BE(4096, 2)).ToArray()), bytes.Buffer);
+            // A plain write read back from XML carries its unit id in the buffer.
+            var plain = new H2UWriteMessage(UNIT_ID, 0x50010258, 2, BE(4096, 2), true);
+            Assert.Equal(plain.Buffer, XmlRoundTrip(plain).Buffer);
 
             Assert.Throws<SOLRINEXProtocolException>(() => h2u.WriteMessageByParamName(UNIT_ID, "HostPort", (ushort)999, false));
         }

@@ -194,6 +194,23 @@ namespace Solrinex.Tests
             Assert.Equal(GPS.BUFFER_LENGTH, gps.Buffer.Length);
             Assert.Equal(gps, copy);
             Assert.Equal(gps.GetHashCode(), copy.GetHashCode());
+
+            // The legacy ASCII layout: 27 knots and 123 degrees, scaled as the RMC ones are.
+            var legacy = new GPS(Encoding.ASCII.GetBytes("A2919.1001N12100.0876W027.0123.0"), GPSVersion.V4);
+            Assert.Equal("A,2919.1001,N,12100.0876,W,027.00,123.00", legacy.ToRMC());
+
+            // A culture with a decimal comma changes neither the RMC written nor the one read.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(Rmc, gps.ToRMC());
+                Assert.Equal(gps, new GPS(Rmc));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Theory]

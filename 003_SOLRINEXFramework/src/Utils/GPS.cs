@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using SOLRINEX.Framework.Exceptions;
 
@@ -365,9 +366,11 @@ namespace SOLRINEX.Framework.Utils
 
 		public GPS(byte[] byarrBuffer, GPSVersion version)
 		{
-			// Any other version leaves the zero-filled record untouched.
+			// V5 is the 17-byte record itself; the legacy ASCII layout is parsed by ParseBuffer.
 			if (version == GPSVersion.V5) //New style
 				this.Buffer = byarrBuffer;
+			else
+				this.ParseBuffer(byarrBuffer);
 		}
 
 		public GPS(ushort ushSpeed, ushort ushHeading, char cLatDirection, Int32 iLatitude, char cLongDirection, Int32 iLongitude, char cStatus, GPSError eError = GPSError.NONE)
@@ -446,11 +449,11 @@ namespace SOLRINEX.Framework.Utils
 			CalculateLongitude(iLongitudeMinutes, iLongitudeDecimalMinutes, iLongitudeDegrees);
 
 			string sSpeed = System.Text.Encoding.ASCII.GetString(buffer, V4_SPEED_OFFSET, 3);
-			// Unlike CalculateSpeed, this stores whole km/h without the x100 scale used elsewhere.
-			this.Speed = Convert.ToUInt16(SpeedUtils.KnotsToKmHr(UInt16.Parse(sSpeed)));
+			// Whole knots, stored as hundredths of km/h as CalculateSpeed stores them.
+			this.Speed = Convert.ToUInt16(SpeedUtils.KnotsToVVVVvvSpeed(UInt16.Parse(sSpeed)));
 
 			string sHeading = System.Text.Encoding.ASCII.GetString(buffer, V4_HEADING_OFFSET, 3);
-			this.Heading = UInt16.Parse(sHeading);
+			this.Heading = (UInt16) (UInt16.Parse(sHeading) * HEADING_MULTIPLIER);
 			return true;
 		}
 
@@ -544,7 +547,7 @@ namespace SOLRINEX.Framework.Utils
             Single fSpeedKnot = SpeedUtils.KmHrToKnotsSpeed(SpeedKmHr);
 
 			// create the RMC fields
-			string sRMC = String.Format(FMT_SOLRINEX_GPS_RMC, this.Status,
+			string sRMC = String.Format(CultureInfo.InvariantCulture, FMT_SOLRINEX_GPS_RMC, this.Status,
 													iLatitudeDeg, fLatitudeMin, this.LatitudeDirection,
 													iLongitudeDeg, fLongitudeMin, this.LongitudeDirection,
 													fSpeedKnot, this.HeadingDecDeg);
@@ -566,7 +569,7 @@ namespace SOLRINEX.Framework.Utils
 		{
 			Single outValue;
 			// On a failed parse the value is 0, so an error is flagged and heading 0 is stored.
-			if (!Single.TryParse(sHeading, out outValue))
+			if (!Single.TryParse(sHeading, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out outValue))
 				this.Error = GPSError.INVALID_HEADING;
 
 			if (outValue < HEADING_MIN || outValue > HEADING_MAX)
@@ -580,7 +583,7 @@ namespace SOLRINEX.Framework.Utils
 		protected void CalculateSpeed(String sSpeed)
 		{
 			Single outValue;
-			if (!Single.TryParse(sSpeed, out outValue))
+			if (!Single.TryParse(sSpeed, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out outValue))
 				this.Error = GPSError.INVALID_SPEED;
 
 			if (outValue < SPEED_KNOT_MIN || outValue > SPEED_KNOT_MAX)

@@ -104,6 +104,19 @@ namespace Solrinex.Tests
                 Assert.Equal("[General|Information] Successfully closed BulkStorageManager 'BulkStorageManager<Item>' - all items were persisted.",
                              trace.Find("Successfully closed"));
             }
+
+            // Recovery disabled: the failed batch is discarded and logged as such, not as persisted.
+            using (var trace = new TraceCapture())
+            {
+                var storage = new GenericBulkStorage<Item>(items => { throw new InvalidOperationException("storage down"); });
+                var manager = new BulkStorageManager<Item>(storage, allowRecovery: false);
+                manager.AddItem(new Item { Key = "a" });
+                manager.Close();
+
+                Assert.StartsWith("[General|Critical] Recovery disabled for BulkStorage 'BulkStorageManager<Item>': 1 items could not be persisted and have been discarded",
+                                  trace.Find("Recovery disabled"));
+                Assert.Null(trace.Find("Successfully closed", 200));
+            }
         }
 
         [Fact]

@@ -269,7 +269,8 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
                         Name,
                         AccumulatedItemsCount);
                 }
-                else
+                // With recovery disabled, a failed last batch is discarded, so its failure time stays set.
+                else if (AllowRecovery || LastPersistenceFailureTime == null)
                 {
                     Logger.LogInfoFormat(LogCategory.General.ToString(),
                         "Successfully closed BulkStorageManager '{0}' - all items were persisted.",
@@ -516,9 +517,9 @@ namespace SOLRINEX.Framework.Utils.BulkStorage
                             }
                             else
                             {
-                                // With recovery disabled, the failed batch is dropped.
+                                // With recovery disabled, the failed batch is dropped, and the loss is logged.
+                                Logger.LogCriticalFormat(LogCategory.General, "Recovery disabled for BulkStorage '{0}': {1} items could not be persisted and have been discarded: {2}", Name, items.Count(), ex);
                                 items = null;
-                                Logger.LogDebugFormat(LogCategory.General, "Recovery disabled for BulkStorage '{0}': {1}", Name, ex);
                             }
                         }
                     }
